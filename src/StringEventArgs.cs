@@ -1,0 +1,17 @@
+using System;
+
+internal sealed class StringEventArgs : EventArgs
+{
+    private string text;
+    internal StringEventArgs()
+    {
+    }
+    internal string GetText()
+    {
+        return text;
+    }
+    internal void SetText(string @as)
+    {
+        text = @as;
+    }
+}

@@ -1,0 +1,1 @@
+internal delegate void ErrorEventHandler(object sender, ItemEventArgs e);

@@ -1,0 +1,1 @@
+internal delegate void ActionEventHandler(object sender, ActionEventArgs e);

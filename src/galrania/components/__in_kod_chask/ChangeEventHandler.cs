@@ -1,0 +1,1 @@
+public delegate void ChangeEventHandler(object sender, ColorEventArgs2 e);

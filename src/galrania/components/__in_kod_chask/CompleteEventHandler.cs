@@ -1,0 +1,1 @@
+public delegate void CompleteEventHandler(object sender, FontChangedEventArgs e);

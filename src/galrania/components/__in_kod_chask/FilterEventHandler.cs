@@ -1,0 +1,1 @@
+internal delegate void FilterEventHandler(object sender, TextEventArgs2 e);

@@ -1,0 +1,1 @@
+internal delegate void LoadEventHandler(object sender, StringEventArgs e);

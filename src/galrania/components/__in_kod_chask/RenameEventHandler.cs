@@ -1,0 +1,1 @@
+internal delegate void RenameEventHandler(object sender, TreeNodeEventArgs2 e);

@@ -1,0 +1,1 @@
+internal delegate void SortEventHandler(object sender, TreeNodeState e);

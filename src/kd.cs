@@ -1,0 +1,234 @@
+using System;
+using System.Drawing;
+
+/// <summary>
+/// 문자열 및 상수 값을 저장하는 클래스.
+/// </summary>
+internal sealed class AppConstants {
+
+  #region 문자열 상수
+
+  internal readonly static string AppConstant01 = StringTable.bhj(23815805);
+  internal readonly static string AppConstant02 = StringTable.bhj(23815785);
+  internal readonly static string AppConstant03 = StringTable.bhj(23815785);
+  internal readonly static string AppConstant04 = StringTable.bhj(23815778);
+  internal readonly static string AppConstant05 = StringTable.bhj(23815765);
+  internal readonly static string AppConstant06 = StringTable.bhj(23816124);
+  internal readonly static string AppConstant07 = StringTable.bhj(23816119);
+  internal readonly static string AppConstant08 = StringTable.bhj(23816106);
+  internal readonly static string AppConstant09 = StringTable.bhj(23816094);
+  internal readonly static string AppConstant10 = StringTable.bhj(23816082);
+  internal readonly static string AppConstant11 = StringTable.bhj(23816070);
+  internal readonly static string AppConstant12 = StringTable.bhj(23816185);
+  internal readonly static string AppConstant13 = StringTable.bhj(23816172);
+  internal readonly static string AppConstant14 = StringTable.bhj(23816160);
+  internal readonly static string AppConstant15 = StringTable.bhj(23816147);
+  internal readonly static string AppConstant16 = StringTable.bhj(23815992);
+  internal readonly static string AppConstant17 = StringTable.bhj(23815206);
+  internal readonly static string AppConstant18 = StringTable.bhj(23815564);
+  internal readonly static string AppConstant19 = StringTable.bhj(23815451);
+  internal readonly static string AppConstant20 = StringTable.bhj(23820956);
+  internal readonly static string AppConstant21 = StringTable.bhj(23820861);
+  internal readonly static string AppConstant22 = StringTable.bhj(23820810);
+  internal readonly static string AppConstant23 = StringTable.bhj(23810874);
+  internal readonly static string AppConstant24 = StringTable.bhj(23820893);
+
+  internal readonly static string AppConstant25 =
+    AppConstant01 + StringTable.bhj(23821310) + AppConstant08 + StringTable.bhj(23821283) + AppConstant08;
+  internal readonly static string AppConstant26 =
+    AppConstant01 + StringTable.bhj(23821269) + AppConstant09 + StringTable.bhj(23821283) + AppConstant09;
+  internal readonly static string AppConstant27 =
+    AppConstant01 + StringTable.bhj(23821112) + AppConstant10 + StringTable.bhj(23821283) + AppConstant10;
+
+  internal readonly static string AppConstant28 = StringTable.bhj(23809941);
+  internal readonly static string AppConstant29 = StringTable.bhj(23821085);
+  internal readonly static string AppConstant30 = StringTable.bhj(23821074);
+  internal readonly static string AppConstant31 = StringTable.bhj(23821063);
+  internal readonly static string AppConstant32 = StringTable.bhj(23821172);
+  internal readonly static string AppConstant33 = StringTable.bhj(23821152);
+  internal readonly static string AppConstant34 = StringTable.bhj(23821147);
+  internal readonly static string AppConstant35 = StringTable.bhj(23821130);
+  internal readonly static string AppConstant36 = StringTable.bhj(23820472);
+  internal readonly static string AppConstant37 = StringTable.bhj(23820462);
+  internal readonly static string AppConstant38 = StringTable.bhj(23820445);
+  internal readonly static string AppConstant39 = StringTable.bhj(23820432);
+  internal readonly static string AppConstant40 = StringTable.bhj(23818063);
+  internal readonly static string AppConstant41 = StringTable.bhj(23817905);
+  internal readonly static string AppConstant42 = StringTable.bhj(23815126);
+  internal readonly static string AppConstant43 = StringTable.bhj(23815138);
+  internal readonly static string AppConstant44 = StringTable.bhj(23820421);
+  internal readonly static string AppConstant45 = StringTable.bhj(23820522);
+  internal readonly static string AppConstant46 = StringTable.bhj(23820505);
+  internal readonly static string AppConstant47 = StringTable.bhj(23815138);
+  internal readonly static string AppConstant48 = StringTable.bhj(23815109);
+  internal readonly static string AppConstant49 = StringTable.bhj(23820480);
+  internal readonly static string AppConstant50 = StringTable.bhj(23820340);
+  internal readonly static string AppConstant51 = StringTable.bhj(23820328);
+  internal readonly static string AppConstant52 = StringTable.bhj(23820309);
+
+  #endregion
+
+  #region 기타
+
+  /// <summary>
+  /// 썸네일 크기.
+  /// </summary>
+  internal readonly static Size ThumbnailSize = new Size(48, 48);
+
+  internal readonly static int AppConstant53 = 70;
+
+  internal readonly static int AppConstant54 = 17;
+
+  internal readonly static int AppConstant55 = 18;
+
+  internal readonly static string AppConstant56 = StringTable.bhj(23820412);
+  internal readonly static string AppConstant57 = StringTable.bhj(23820397);
+  internal readonly static string AppConstant58 = StringTable.bhj(23820379);
+
+  internal readonly static int AppConstant59 = 1024;
+
+  internal static float AppConstant60 = 30.0f;
+
+  internal static int AppConstant61 = 60;
+
+  internal static string AppConstant62 = StringTable.bhj(23820371);
+  internal static string AppConstant63 = StringTable.bhj(23820352);
+  internal static string AppConstant64 = StringTable.bhj(23820725);
+  internal static string AppConstant65 = StringTable.bhj(23820714);
+  internal static string AppConstant66 = StringTable.bhj(23820701);
+  internal static string AppConstant67 = StringTable.bhj(23820689);
+  internal static string AppConstant68 = StringTable.bhj(23820677);
+  internal static string AppConstant69 = StringTable.bhj(23820794);
+  internal static string AppConstant70 = StringTable.bhj(23820783);
+  internal static string AppConstant71 = StringTable.bhj(23820764);
+  internal static string AppConstant72 = StringTable.bhj(23820752);
+  internal static string AppConstant73 = StringTable.bhj(23820746);
+
+  internal static int AppConstant74 = 30;
+
+  internal static int AppConstant75 = 100;
+
+  internal static string AppConstant76 = AppConstant01 + StringTable.bhj(23820600);
+
+  internal readonly static string AppConstant77 = StringTable.bhj(23820595);
+  internal readonly static string AppConstant78 = StringTable.bhj(23820573);
+  internal readonly static string AppConstant79 = StringTable.bhj(23820558);
+  internal readonly static string AppConstant80 = StringTable.bhj(23820669);
+  internal readonly static string AppConstant81 = StringTable.bhj(23820659);
+  internal readonly static string AppConstant82 = StringTable.bhj(23820647);
+  internal readonly static string AppConstant83 = StringTable.bhj(23820626);
+
+  internal static decimal AppConstant84 = 1024m;
+
+  internal static string AppConstant85 = StringTable.bhj(23822013);
+  internal static string AppConstant86 = StringTable.bhj(23821998);
+  internal static string AppConstant87 = StringTable.bhj(23817251);
+  internal static string AppConstant88 = StringTable.bhj(23821975);
+  internal static string AppConstant89 = StringTable.bhj(23821872);
+
+  #endregion
+
+  #region 메서드
+
+  /// <summary>
+  /// 지정된 텍스트를 앞뒤 태그로 감싼다.
+  /// </summary>
+  /// <param name="text">감쌀 텍스트.</param>
+  internal static string WrapInTags(string text) {
+    string result = String.Empty;
+    result = result + StringTable.bhj(23807264) + text + StringTable.bhj(23807256);
+    result += StringTable.bhj(23807359);
+    return result;
+  }
+
+  /// <summary>
+  /// 네 개의 값을 구분자로 이어 붙인 문자열.
+  /// </summary>
+  internal static string BuildCombinedValue() {
+    string separator = StringTable.bhj(23812856);
+    return StringTable.bhj(23821833) + separator +
+      StringTable.bhj(23821930) + separator +
+      StringTable.bhj(23822251) + separator +
+      StringTable.bhj(23822214);
+  }
+
+  /// <summary>
+  /// 알려진 이름 목록.
+  /// </summary>
+  internal static string[] GetKnownNames() {
+    return new string[] {
+      StringTable.bhj(23822273),
+      StringTable.bhj(23822138),
+      StringTable.bhj(23822131),
+      StringTable.bhj(23822116),
+      StringTable.bhj(23822109),
+      StringTable.bhj(23822096),
+      StringTable.bhj(23822089),
+      StringTable.bhj(23822082),
+      StringTable.bhj(23822203),
+      StringTable.bhj(23822188),
+      StringTable.bhj(23822181),
+      StringTable.bhj(23822174),
+      StringTable.bhj(23822167)
+    };
+  }
+
+  #endregion
+
+  #region 중첩 클래스
+
+  internal sealed class ConfigKeys {
+    internal readonly static string ConfigKey01 = StringTable.bhj(23814984);
+    internal readonly static string ConfigKey02 = StringTable.bhj(23814301);
+    internal readonly static string ConfigKey03 = StringTable.bhj(23814386);
+    internal readonly static string ConfigKey04 = StringTable.bhj(23814343);
+    internal readonly static string ConfigKey05 = StringTable.bhj(23814164);
+    internal readonly static string ConfigKey06 = StringTable.bhj(23814249);
+    internal readonly static string ConfigKey07 = StringTable.bhj(23814590);
+    internal readonly static string ConfigKey08 = StringTable.bhj(23814547);
+    internal readonly static string ConfigKey09 = StringTable.bhj(23814624);
+    internal readonly static string ConfigKey10 = StringTable.bhj(23814453);
+    internal readonly static string ConfigKey11 = StringTable.bhj(23814410);
+    internal readonly static string ConfigKey12 = StringTable.bhj(23814495);
+  }
+
+  internal sealed class PaletteColors {
+    internal readonly static Color PaletteColorA = Color.FromArgb(239, 255, 255);
+    internal readonly static Color PaletteColorB = Color.FromArgb(255, 255, 239);
+    internal readonly static Color PaletteColorC = Color.FromArgb(255, 128, 192);
+  }
+
+  internal sealed class KeyGroup {
+    internal readonly string[] KeyGroupList = new string[] {
+      KeyGroupName01, KeyGroupName02, KeyGroupName03, KeyGroupName04, KeyGroupName05
+    };
+
+    internal KeyGroup() {
+    }
+
+    internal readonly static string KeyGroupName01 = StringTable.bhj(23815852);
+    internal readonly static string KeyGroupName02 = StringTable.bhj(23815843);
+    internal readonly static string KeyGroupName03 = StringTable.bhj(23815820);
+    internal readonly static string KeyGroupName04 = StringTable.bhj(23815814);
+    internal readonly static string KeyGroupName05 = StringTable.bhj(23815931);
+  }
+
+  internal sealed class EmptyHolderA {
+  }
+
+  internal sealed class EmptyHolderB {
+  }
+
+  internal sealed class MessageKeys {
+    internal readonly static string MessageKey01 = StringTable.bhj(23815914);
+    internal readonly static string MessageKey02 = StringTable.bhj(23815903);
+    internal readonly static string MessageKey03 = StringTable.bhj(23815882);
+    internal readonly static string MessageKey04 = StringTable.bhj(23815733);
+    internal readonly static string MessageKey05 = StringTable.bhj(23815718);
+    internal readonly static string MessageKey06 = StringTable.bhj(23815707);
+    internal readonly static string MessageKey07 = StringTable.bhj(23815690);
+    internal readonly static int MessageLimit = 16;
+  }
+
+  #endregion
+}
