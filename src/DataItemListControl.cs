@@ -666,7 +666,7 @@ using System.Data;
             if (this.m__DT_Handle != null)
             {
                 ItemActivatedArgs _d = new ItemActivatedArgs();
-                _d.cig(_id);
+                _d.ChangeKey(_id);
                 this.m__DT_Handle(this, _d);
             }
         }

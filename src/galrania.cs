@@ -1225,7 +1225,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
                 string location = rowview["TABLEREFNAME"].ToString();
                 string url = rowview["PARTCATEGORY"].ToString();
                 string kindText = rowview[StringTable.bhj(23813015)].ToString();
-                NodeKind kind = NodeKindParser.fwn(kindText);
+                NodeKind kind = NodeKindParser.Parse(kindText);
 
                 TreeNode addnode = new TreeNode();
                 addnode.Text = nodetext;

@@ -417,7 +417,7 @@ internal sealed class DataSelectionForm : WizardDialog
 				string height = row[StringTable.bhj(23813027)].ToString();
 
 				// 入力形式
-				NodeKind kind = NodeKindParser.fwn(kindText);
+				NodeKind kind = NodeKindParser.Parse(kindText);
 
 				// 名前
 				string name = groupName;

@@ -1,0 +1,1 @@
+internal delegate void ItemHandler(object sender, ValueHolder2 e);

@@ -1,0 +1,9 @@
+/// <summary>
+/// Direction of a wizard step.
+/// </summary>
+internal enum PageIndex
+{
+    Current = 0,
+    Back,
+    Next
+}

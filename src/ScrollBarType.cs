@@ -1,0 +1,8 @@
+/// <summary>
+/// The scroll bar of a window (SB_HORZ, SB_VERT).
+/// </summary>
+internal enum ScrollBarType
+{
+    Horizontal = 0,
+    Vertical = 1
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Layout of the date range picker.
+/// </summary>
+internal enum DateLayoutMode
+{
+    Left
+}

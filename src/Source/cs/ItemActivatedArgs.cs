@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// The key of the row an editor removed.
+/// </summary>
+internal sealed class ItemActivatedArgs : EventArgs
+{
+    private string key;
+
+    internal void ChangeKey(string value)
+    {
+        this.key = value;
+    }
+}

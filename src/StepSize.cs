@@ -1,0 +1,7 @@
+/// <summary>
+/// Step of the minute list, in minutes.
+/// </summary>
+public enum StepSize
+{
+    One = 1
+}

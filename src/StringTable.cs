@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// The program's string table. Its data was lost: it holds the strings whose value a job depends on,
+/// and answers "ce.bhj(id)" for any other id, as the program's own literals do.
+/// </summary>
+internal static class StringTable
+{
+    private static readonly Dictionary<int, string> table = new Dictionary<int, string>
+    {
+        // Application name, folders, files and extensions
+        [23815805] = "InventList",
+        [23840417] = "InventList",
+        [23840400] = "Settings",
+        [23815785] = "InventList",
+        [23816124] = ".config",
+        [23815778] = "Contents",
+        [23816106] = ".ivl",
+        [23815765] = "History",
+        [23816094] = ".ivh",
+        // Separators and formats
+        [23809941] = Path.DirectorySeparatorChar.ToString(),
+        [23812856] = "\r\n",
+        [23820103] = "\n",
+        [23812115] = " ",
+        [23818229] = "/",
+        [23839426] = ":",
+        [23840449] = "yyyyMMddHHmmssfff",
+        [23820412] = "00000000",
+        // Filters and sorts
+        [23801297] = " = '",
+        [23812828] = "'",
+        [23807171] = " DESC",
+    };
+
+    internal static string GetString(int id)
+    {
+        string value;
+        if (table.TryGetValue(id, out value))
+        {
+            return value;
+        }
+        return "ce.bhj(" + id + ")";
+    }
+
+    internal static string Get(int id)
+    {
+        return GetString(id);
+    }
+
+    internal static string bhj(int id)
+    {
+        return GetString(id);
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Direction of a gradient fill.
+/// </summary>
+public enum GradientDirection
+{
+    Vertical = 0,
+    Horizontal,
+    ForwardDiagonal,
+    BackwardDiagonal
+}

@@ -1,0 +1,1 @@
+internal delegate void NotifyHandler(object sender, System.EventArgs e);

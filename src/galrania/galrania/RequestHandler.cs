@@ -1,0 +1,1 @@
+internal delegate void RequestHandler(object sender, ColorEventArgs e);

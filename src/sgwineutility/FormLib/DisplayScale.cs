@@ -1,0 +1,4 @@
+public enum DisplayScale
+{
+    DataTable
+}
