@@ -55,8 +55,6 @@ public class OkCancelDialog : BaseDialog
         this.buttonSeparator.Name = "buttonSeparator";
         this.buttonSeparator.Size = new Size(284, 2);
         this.buttonSeparator.TabIndex = 2;
-        this.AutoScaleDimensions = new SizeF(6f, 12f);
-        this.AutoScaleMode = AutoScaleMode.Font;
         this.CancelButton = this.cancelButton;
         this.ClientSize = new Size(292, 123);
         this.Controls.Add(this.okButton);

@@ -62,6 +62,7 @@ public sealed class TreeEditorControl2:UserControl
 		tree.SetDefaultTableName(StringTable.GetString(23790722));
 		tree.SetImageList(treeImageList);
 		tree.GetTreeView().LabelEdit=false;
+		tree.SetEditMode(DragMode.copy);
 		addGroupButton.Click+=new EventHandler(AddGroup_Click);
 		addTableButton.Click+=new EventHandler(AddTable_Click);
 		editTableButton.Click+=new EventHandler(EditTable_Click);
@@ -81,6 +82,9 @@ public sealed class TreeEditorControl2:UserControl
 		moveUpMenuItem.Click+=new EventHandler(MoveUp_Click);
 		moveDownMenuItem.Click+=new EventHandler(MoveDown_Click);
 		contextMenu.Items.Remove(extraMenuItem);
+		// Mono registers a menu item's shortcut keys only when the item is inserted with them already set.
+		contextMenu.Items.Insert(contextMenu.Items.IndexOf(moveUpMenuItem),moveUpMenuItem);
+		contextMenu.Items.Insert(contextMenu.Items.IndexOf(moveDownMenuItem),moveDownMenuItem);
 		extraMenuItem.Enabled=false;
 		extraMenuItem.Visible=false;
 		menuSeparator3.Visible=false;
@@ -702,6 +706,9 @@ public sealed class TreeEditorControl2:UserControl
 					for(int i=0;i<nodes.Length;i++)
 					{
 						TreeNode node=nodes[i];
+						bool inside=false;
+						for(TreeNode parent=target;parent!=null;parent=parent.Parent){inside|=parent==node;}
+						if(inside){continue;}
 						sourceNode.Nodes.Remove(node);
 						target.Nodes.Add(node);
 					}
@@ -849,6 +856,7 @@ public sealed class TreeEditorControl2:UserControl
 					for(int i=0;i<nodes.Count;i++)
 					{
 						target.Nodes.Add((TreeNode)nodes[i].Clone());
+						tree.RenewKeys(target.Nodes[target.Nodes.Count-1]);
 					}
 					target.Expand();
 				}

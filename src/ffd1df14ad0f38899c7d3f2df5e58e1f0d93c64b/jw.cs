@@ -30,7 +30,7 @@ internal sealed class CsvReader
 					int addedCount = length - columnCount;
 					int existingCount = table.Columns.Count;
 					int lastIndex = existingCount + addedCount;
-					for (int columnIndex = existingCount; columnIndex <= lastIndex; columnIndex++)
+					for (int columnIndex = existingCount; columnIndex < lastIndex; columnIndex++)
 					{
 						string columnName = StringTable.Get(23842308) + columnIndex;
 						table.Columns.Add(columnName, typeof(string));

@@ -65,6 +65,13 @@ internal sealed class FolderTreeView : UserControl
         dropTarget = null;
         treeView.AfterSelect += new TreeViewEventHandler(OnAfterSelect);
         treeView.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(OnNodeMouseDoubleClick);
+        treeView.NodeMouseClick += new TreeNodeMouseClickEventHandler(OnNodeMouseClick);
+        treeView.KeyDown += new KeyEventHandler(OnTreeKeyDown);
+        treeView.BeforeLabelEdit += new NodeLabelEditEventHandler(OnBeforeLabelEdit);
+        treeView.AfterLabelEdit += new NodeLabelEditEventHandler(OnAfterLabelEdit);
+        treeView.ItemDrag += new ItemDragEventHandler(OnItemDrag);
+        treeView.DragOver += new DragEventHandler(OnDragOver);
+        treeView.DragDrop += new DragEventHandler(OnDragDrop);
     }
 
     internal void AddNodeDeleted(TreeViewEventHandler handler)
@@ -285,7 +292,7 @@ internal sealed class FolderTreeView : UserControl
     internal bool AddFolder()
     {
         string name = string.Empty;
-        using (RenameDialog dialog = new RenameDialog())
+        using (EntryDialog dialog = new EntryDialog())
         {
             dialog.Text = StringTable.GetString(23806281);
             if (DialogResult.Cancel == dialog.ShowDialog(this))
@@ -416,7 +423,7 @@ internal sealed class FolderTreeView : UserControl
         {
             return false;
         }
-        treeView.Nodes.Remove(node);
+        node.Remove();
         if (nodeDeleted != null)
         {
             nodeDeleted(this, new TreeViewEventArgs(node));
@@ -1019,7 +1026,7 @@ internal sealed class FolderTreeView : UserControl
             DragDropEffects effect = tree.DoDragDrop(e.Item, DragDropEffects.All);
             if (DragDropEffects.Move == effect)
             {
-                tree.Nodes.Remove((TreeNode)e.Item);
+                ((TreeNode)e.Item).Remove();
             }
             if (DragDropEffects.Move == effect || DragDropEffects.Copy == effect)
             {

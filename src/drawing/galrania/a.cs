@@ -343,7 +343,7 @@ internal sealed class DataTreeControl : UserControl
     internal bool AddGroup()
     {
         var text = string.Empty;
-        RenameDialog dialog = new RenameDialog();
+        EntryDialog dialog = new EntryDialog();
         try
         {
             dialog.Text = StringTable.GetString(23806281);
@@ -533,7 +533,7 @@ internal sealed class DataTreeControl : UserControl
         }
 
         var array = (string[])arrayList.ToArray(typeof(string));
-        mainTreeView.Nodes.Remove(selectedNode);
+        selectedNode.Remove();
 
         if (nodeRemoved != null)
         {
@@ -853,6 +853,20 @@ internal sealed class DataTreeControl : UserControl
             {
                 ExportNodes(treeNode, ref as_DataTable);
             }
+        }
+    }
+
+    // Gives a copied node and its descendants ids of their own (a TreeNode clone shares its Tag).
+    internal void RenewKeys(TreeNode treeNode)
+    {
+        SyncDataTable();
+        var nodeData = new TextPair();
+        nodeData.SetFirst(AppUtilities.GetNextId(dataTable, StringTable.GetString(23807439)));
+        nodeData.SetSecond(TextPairHelper.GetSecondText(treeNode.Tag));
+        treeNode.Tag = nodeData;
+        foreach (TreeNode child in treeNode.Nodes)
+        {
+            RenewKeys(child);
         }
     }
 
@@ -1353,7 +1367,7 @@ internal sealed class DataTreeControl : UserControl
             //If necessary, delete the node.
             if (DragDropEffects.Move == dragdropEffects)
             {
-                treeView.Nodes.Remove((TreeNode)as_ItemDragEventArgs.Item);
+                ((TreeNode)as_ItemDragEventArgs.Item).Remove();
             }
 
             if (DragDropEffects.Move == dragdropEffects || DragDropEffects.Copy == dragdropEffects)
@@ -1730,6 +1744,7 @@ internal sealed class DataTreeControl : UserControl
                     {
                         var addtreenode_Clone = (TreeNode)treeNode.Clone();
                         nodeAt.Nodes.Add(addtreenode_Clone);
+                        if (DragDropEffects.Copy == e.Effect) RenewKeys(addtreenode_Clone);
                         nodeAt.Expand();
 
                         treeView.SelectedNode = addtreenode_Clone;
