@@ -1363,9 +1363,11 @@ internal sealed class DataTreeControl : UserControl
 
             //このNodeをドラッグする
             var dragdropEffects = treeView.DoDragDrop(as_ItemDragEventArgs.Item, DragDropEffects.All);
+            // Mono: the drop can come after DoDragDrop returns the last DragOver effect; let it come, and move only a dropped node.
+            for (int i = 0; i < 50 && droppedNode == null && DragDropEffects.None != dragdropEffects; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 
             //If necessary, delete the node.
-            if (DragDropEffects.Move == dragdropEffects)
+            if (DragDropEffects.Move == dragdropEffects && droppedNode != null)
             {
                 ((TreeNode)as_ItemDragEventArgs.Item).Remove();
             }
