@@ -163,15 +163,19 @@ public class TreeTests : IDisposable
     }
 
     [Fact]
-    public void RenamesTheSelectedFolder()
+    public void RenamesTheSelectedFolderBetweenSelectedAndRefreshed()
     {
         editor.SelectPath("00000000");
+        int selected = 0, refreshed = 0;
+        window.AddSelectedHandler((s, e) => selected++);
+        window.AddRefreshedHandler((s, e) => refreshed++);
         string shown = null;
         Answer<EntryDialog>(d => { shown = d.GetText(); d.SetText("Salutations"); Ok(d); });
         Click(23806816);
 
         Assert.Equal("Greetings", shown);
         Assert.Equal("Salutations", Node("00000000").Text);
+        Assert.Equal(new[] { 1, 1 }, new[] { selected, refreshed });
         Assert.NotEqual(0, committed);
     }
 
