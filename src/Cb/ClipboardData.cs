@@ -1,0 +1,38 @@
+using System.Drawing;
+
+/// <summary>
+/// What the clipboard held at one change: its kind, and its image, text, RTF and HTML.
+/// </summary>
+internal sealed class ClipboardData
+{
+    private NodeKind kind;
+    private Image image;
+    private string text;
+    private string rtf;
+    private string html;
+
+    internal void cki(NodeKind kind)
+    {
+        this.kind = kind;
+    }
+
+    internal void cki(Image image)
+    {
+        this.image = image;
+    }
+
+    internal void cki(string text)
+    {
+        this.text = text;
+    }
+
+    internal void ckj(string rtf)
+    {
+        this.rtf = rtf;
+    }
+
+    internal void ckk(string html)
+    {
+        this.html = html;
+    }
+}

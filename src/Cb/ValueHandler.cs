@@ -1,0 +1,1 @@
+internal delegate void ValueHandler(object sender, ClipboardData data);
