@@ -120,27 +120,26 @@ public class Win32Tests
     }
 
     [Fact]
-    public void BorderlessWindowIsSizedAfterTheMouseFromItsEdge()
+    public void BorderlessFormIsSizedFromItsCornerAfterTheMouse()
     {
-        using (Form form = new Form())
+        using (BorderlessForm form = new BorderlessForm())
         {
-            form.FormBorderStyle = FormBorderStyle.None;
-            form.StartPosition = FormStartPosition.Manual;
-            form.Bounds = new Rectangle(400, 300, 120, 80);
+            form.Bounds = new Rectangle(400, 300, 200, 120);
             form.Show();
             NativeWindows.ActivateWindow(form.Handle);
             Pump(() => false);
-            Run("xdotool", "mousemove --sync 401 301 mousedown 1");
-            Process.Start(new ProcessStartInfo("xdotool", "sleep 0.3 mousemove 381 291 sleep 0.3 mouseup 1") { UseShellExecute = false });
+            NativeWindows.Rect before = NativeWindows.GetWindowInformation(form.Handle).WindowBounds;
 
-            // HTTOPLEFT: returns when the button is up, as Windows' size loop does.
-            NativeMethods.ReleaseMouseCapture();
-            NativeMethods.SendWindowMessage(form.Handle, 0xA1, 13, 0);
-            NativeWindows.Rect bounds = NativeWindows.GetWindowInformation(form.Handle).WindowBounds;
-            Pump(() => form.Width == 140);
+            // A press in the top-left corner starts the size loop (ReleaseCapture + WM_NCLBUTTONDOWN HTTOPLEFT), which
+            // follows the pointer until the button is up; the opposite corner stays.
+            using (Process mouse = Process.Start(new ProcessStartInfo("xdotool", "mousemove --sync 401 301 mousedown 1 sleep 0.5 mousemove 381 291 sleep 0.3 mouseup 1") { UseShellExecute = false }))
+            {
+                Pump(() => mouse.HasExited && form.Left == 380);
+            }
+            NativeWindows.Rect after = NativeWindows.GetWindowInformation(form.Handle).WindowBounds;
 
-            Assert.Equal(new[] { 380, 290, 520, 380 }, new[] { bounds.Left, bounds.Top, bounds.Right, bounds.Bottom });
-            Assert.Equal(new Rectangle(380, 290, 140, 90), form.Bounds);
+            Assert.Equal(new Rectangle(380, 290, 220, 130), form.Bounds);
+            Assert.Equal(new[] { 380, 290, before.Right, before.Bottom }, new[] { after.Left, after.Top, after.Right, after.Bottom });
         }
     }
 
@@ -175,6 +174,7 @@ public class Win32Tests
             form.Show();
             watcher.RecreateHandle();
 
+            Assert.Equal(form.Handle, watcher.Handle);
             Assert.Equal(IntPtr.Zero, ClipboardWatcher.GetCurrentViewer());
             form.Close();
             Assert.True(form.IsDisposed);
@@ -197,18 +197,18 @@ public class Win32Tests
     }
 
     [Fact]
-    public void ClipboardHtmlGivesItsFragment()
+    public void ClipboardHtmlGivesItsFragmentByUtf8Offsets()
     {
-        const string html = "<html><body><!--StartFragment--><b>\u65E5\u672C</b><!--EndFragment--></body></html>";
-        string header = "Version:0.9\r\nStartHTML:{0:D8}\r\nEndHTML:{1:D8}\r\nStartFragment:{2:D8}\r\nEndFragment:{3:D8}\r\n";
+        const string html = "<html><body>\u65E5<!--StartFragment--><b>\u672C</b><!--EndFragment--></body></html>";
+        const string header = "Version:0.9\r\nStartHTML:{0:D8}\r\nEndHTML:{1:D8}\r\nStartFragment:{2:D8}\r\nEndFragment:{3:D8}\r\n";
+        System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
         int start = string.Format(header, 0, 0, 0, 0).Length;
-        int fragment = start + html.IndexOf("<b>");
-        int end = start + System.Text.Encoding.UTF8.GetByteCount(html.Substring(0, html.IndexOf("<!--EndFragment")));
-        string cfHtml = string.Format(header, start, start + System.Text.Encoding.UTF8.GetByteCount(html), fragment, end) + html;
+        int fragment = start + utf8.GetByteCount(html.Substring(0, html.IndexOf("<b>")));
+        int end = start + utf8.GetByteCount(html.Substring(0, html.IndexOf("<!--EndFragment")));
 
-        Clipboard.SetText(cfHtml, TextDataFormat.Html);
+        Clipboard.SetText(string.Format(header, start, start + utf8.GetByteCount(html), fragment, end) + html, TextDataFormat.Html);
 
-        Assert.Equal("<b>\u65E5\u672C</b>", NodeKindParser.fwm(NodeKindParser.fwl(IntPtr.Zero)));
+        Assert.Equal("<b>\u672C</b>", NodeKindParser.fwm(NodeKindParser.fwl(IntPtr.Zero)));
         Assert.Equal(html, NodeKindParser.fwm(html));
     }
 }

@@ -193,8 +193,9 @@ int SetForegroundWindow(void *hwnd)
     t = top_level((Window)hwnd);
     if (t && wm_supports("_NET_ACTIVE_WINDOW")) {
         send_to_root(t, "_NET_ACTIVE_WINDOW", 2, CurrentTime, 0, 0, 0);
-    } else if (t) {
-        XMapRaised(dpy, t);
+    } else if (t) {                       /* no window manager: restore an iconic window, raise and focus it */
+        if (iconic(t)) XMapWindow(dpy, t);
+        XRaiseWindow(dpy, t);
         XSetInputFocus(dpy, t, RevertToPointerRoot, CurrentTime);
     }
     return end(t != 0);
