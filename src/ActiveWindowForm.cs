@@ -82,7 +82,7 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 			row[SettingsData.SettingName] = processName;
 			row[SettingsData.SettingValue] = fileName;
 			this.workingTable.Rows.Add(row);
-			this.applicationListView.ehl(true, processName, fileName);
+			this.applicationListView.ehl(true, processName, fileName).Tag = row;
 			this.applicationListView.AutoResizeColumns(System.Windows.Forms.ColumnHeaderAutoResizeStyle.HeaderSize);
 		} catch (System.Exception ex) {
 			_ = ex.Message;

@@ -58,6 +58,14 @@ internal static class StringTable
         [23821283] = ")|*",
         [23793741] = ",",
         [23842308] = "Column",
+        // Options, target applications, the docked palette (issue 8)
+        [23812488] = "1",
+        [23810808] = "2",
+        [23810800] = "3",
+        [23793996] = "4",
+        [23821310] = " content files (*",
+        [23821269] = " history files (*",
+        [23808642] = "MS UI Gothic",
     };
 
     internal static string GetString(int id)
