@@ -25,7 +25,7 @@ public sealed class SegmentedCodeInput : UserControl
 
     internal string GetCombinedCode()
     {
-        return this.firstBox.Text + "" + this.secondBox.Text + "" + this.thirdBox.Text;
+        return this.firstBox.Text + "|" + this.secondBox.Text + "|" + this.thirdBox.Text;
     }
 
     #region 破棄処理

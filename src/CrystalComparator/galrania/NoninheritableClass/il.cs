@@ -31,7 +31,7 @@ public sealed class ColorEntry
 		this.m_background = value;
 	}
 
-	public string GetName()
+	public string GetTip()
 	{
 		return this.m_text;
 	}

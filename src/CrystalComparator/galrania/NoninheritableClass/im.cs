@@ -26,7 +26,7 @@ public sealed class ColorGrid
 		return;
 	}
 
-	public ColorEntry GetItem(int column, int row)
+	public ColorEntry GetCell(int column, int row)
 	{
 		return this.m_data[column, row];
 	}

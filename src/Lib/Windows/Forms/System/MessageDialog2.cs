@@ -81,6 +81,11 @@ sealed class MessageDialog2 : BaseDialog
         op();
     }
 
+    void op()
+    {
+        AppUtilities.TryOpenFile(m_indexLabel.Text);
+    }
+
     #region Designer
 
     protected override void Dispose(bool disposing)
