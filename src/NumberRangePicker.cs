@@ -212,7 +212,7 @@ public sealed class NumberRangePicker : UserControl
             f["FIELD2"] = js;
             dtSecond.Rows.Add(f);
 
-            j += (int) SecondInterval;
+            j += Math.Max(1, (int) SecondInterval);
         }
 
         DataRow dBlank = dt.NewRow();

@@ -32,6 +32,22 @@ internal static class StringTable
         [23801297] = " = '",
         [23812828] = "'",
         [23807171] = " DESC",
+        // Misc controls and dialogs: colour tooltip, date selector columns and formats, number formats, combo value member, image filter
+        [23812025] = "R:{0} G:{1} B:{2}",
+        [23818221] = "Value",
+        [23818209] = "Text",
+        [23818199] = "0000",
+        [23818186] = "00",
+        [23793733] = "#,##",
+        [23794104] = "",
+        [23812107] = "0",
+        [23794098] = "#",
+        [23794090] = ".",
+        [23794082] = "#.",
+        [23794075] = "0.",
+        [23793741] = ",",
+        [23839953] = "Value",
+        [23820810] = "Image files (*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif;*.tiff)|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif;*.tiff|All files (*.*)|*.*",
     };
 
     internal static string GetString(int id)

@@ -210,7 +210,7 @@ internal sealed class DateSelectorControl :
     return yearValue;
   }
   public void SetYear(int? year) {
-    yearValue = year;
+    SelectValues(yearValue = year, GetSelectedMonth(), GetSelectedDay());
     return;
   }
 
@@ -219,7 +219,7 @@ internal sealed class DateSelectorControl :
     return monthValue;
   }
   public void SetMonth(int? month) {
-    monthValue = month;
+    SelectValues(GetSelectedYear(), monthValue = month, GetSelectedDay());
     return;
   }
 
@@ -228,7 +228,7 @@ internal sealed class DateSelectorControl :
     return dayValue;
   }
   public void SetDay(int? day) {
-    dayValue = day;
+    SelectValues(GetSelectedYear(), GetSelectedMonth(), dayValue = day);
     return;
   }
   internal void SetDate(int? year, int? month, int? day) {
@@ -421,11 +421,11 @@ internal sealed class DateSelectorControl :
     var dtMon = new DataTable();
     var dtDays = new DataTable();
 
-    dtYears.Columns.Add(StringTable.GetString(23818221));
+    dtYears.Columns.Add(StringTable.GetString(23818221), typeof(int));
     dtYears.Columns.Add(StringTable.GetString(23818209));
-    dtMon.Columns.Add(StringTable.GetString(23818221));
+    dtMon.Columns.Add(StringTable.GetString(23818221), typeof(int));
     dtMon.Columns.Add(StringTable.GetString(23818209));
-    dtDays.Columns.Add(StringTable.GetString(23818221));
+    dtDays.Columns.Add(StringTable.GetString(23818221), typeof(int));
     dtDays.Columns.Add(StringTable.GetString(23818209));
 
     var rowYed = dtYears.NewRow();

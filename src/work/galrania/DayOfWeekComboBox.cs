@@ -111,8 +111,9 @@ internal sealed class DayOfWeekComboBox : ComboBox
             return Text;
         }
 
-        public string Text;
-        public int Index;
+        public string Text { get; set; }
+        public int Index { get; set; }
+        public int Value { get { return Index; } }
         public System.DayOfWeek Weekday;
     }
 }
