@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -356,5 +357,34 @@ public class MiscTests
         MiscUi.Raise(button, "OnMouseDown", MiscUi.Left());
         face = (Bitmap)button.Image;
         Assert.True(face.GetPixel(15, 1).R < 50 && face.GetPixel(15, 58).R > 200);
+    }
+
+    [Fact]
+    public void PathBoxBrowsesForAFileAndShowsItsButtonImages()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+        File.WriteAllBytes(file, new byte[0]);
+        FilePathBox box = new FilePathBox();
+        Form host = new Form();
+        host.Controls.Add(box);
+        host.Show();
+        Application.DoEvents();
+        Assert.All(MiscUi.All<Button>(box), b => Assert.NotNull(b.Image));
+
+        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == AppConstants.AppConstant51);
+                if (dialog == null) return;
+                timer.Stop();
+                MiscUi.All<ComboBox>(dialog).First(c => c.Text.Length == 0).Text = file;
+                MiscUi.All<Button>(dialog).Single(b => b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+            MiscUi.All<Button>(box).OrderBy(b => b.Left).First().PerformClick();
+        }
+        Assert.Equal(file, box.GetPath());
+        host.Dispose();
     }
 }
