@@ -560,7 +560,7 @@ public class BorderlessForm : BaseDialog
         //
         //fSm
         //
-        minimizeButton.SetImage((System.Drawing.Image)resources.GetObject("rs_Maximize"));
+        minimizeButton.SetImage((System.Drawing.Image)resources.GetObject("rs_Minimize"));
         minimizeButton.Location = new System.Drawing.Point(52, 4);
         minimizeButton.Name = "fSm";
         minimizeButton.Size = new System.Drawing.Size(28, 20);
@@ -591,7 +591,7 @@ public class BorderlessForm : BaseDialog
         //
         //fMi
         //
-        maximizeButton.SetImage((System.Drawing.Image)resources.GetObject("rs_Minimize"));
+        maximizeButton.SetImage((System.Drawing.Image)resources.GetObject("rs_Maximize"));
         maximizeButton.Location = new System.Drawing.Point(80, 4);
         maximizeButton.Name = "fMi";
         maximizeButton.Size = new System.Drawing.Size(28, 20);
