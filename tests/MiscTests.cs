@@ -50,6 +50,23 @@ internal static class MiscUi
         return texts;
     }
 
+    /// <summary>Runs the action while the user answers the dialog titled so, once it shows.</summary>
+    internal static void Answering(string title, Action<Form> user, Action action)
+    {
+        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
+                if (dialog == null) return;
+                timer.Stop();
+                user(dialog);
+            };
+            timer.Start();
+            action();
+        }
+    }
+
     internal static MouseEventArgs Left()
     {
         return new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
@@ -148,6 +165,26 @@ public class MiscTests
         form.Show();
         Application.DoEvents();
         MiscUi.Raise(form, "OnDeactivate", EventArgs.Empty);
+        Assert.True(dismissed);
+    }
+
+    [Fact]
+    public void MoreButtonPicksFromTheColourDialogAndOpeningItDirectlyThenCancellingDismisses()
+    {
+        ColorPickerForm form = new ColorPickerForm();
+        Color picked = Color.Empty;
+        form.AddColorSelectedHandler((s, e) => picked = e.color);
+        form.Show();
+        Application.DoEvents();
+        MiscUi.Answering("Color", d => MiscUi.All<Button>(d).Single(b => b.Text == "OK").PerformClick(), MiscUi.All<Button>(form).Single().PerformClick);
+        Assert.Equal(Color.Black, picked);
+        Assert.True(form.IsDisposed);
+
+        form = new ColorPickerForm();
+        form.SetOpenDialogDirectly(true);
+        bool dismissed = false;
+        form.AddDismissedHandler((s, e) => dismissed = true);
+        MiscUi.Answering("Color", d => MiscUi.All<Button>(d).Single(b => b.Text == "Cancel").PerformClick(), form.Show);
         Assert.True(dismissed);
     }
 
@@ -371,19 +408,11 @@ public class MiscTests
         Application.DoEvents();
         Assert.All(MiscUi.All<Button>(box), b => Assert.NotNull(b.Image));
 
-        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+        MiscUi.Answering(AppConstants.AppConstant51, dialog =>
         {
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == AppConstants.AppConstant51);
-                if (dialog == null) return;
-                timer.Stop();
-                MiscUi.All<ComboBox>(dialog).First(c => c.Text.Length == 0).Text = file;
-                MiscUi.All<Button>(dialog).Single(b => b.Text == "Open").PerformClick();
-            };
-            timer.Start();
-            MiscUi.All<Button>(box).OrderBy(b => b.Left).First().PerformClick();
-        }
+            MiscUi.All<ComboBox>(dialog).First(c => c.Text.Length == 0).Text = file;
+            MiscUi.All<Button>(dialog).Single(b => b.Text == "Open").PerformClick();
+        }, MiscUi.All<Button>(box).OrderBy(b => b.Left).First().PerformClick);
         Assert.Equal(file, box.GetPath());
         host.Dispose();
     }

@@ -1429,6 +1429,7 @@ internal sealed class ColorPickerForm : Form
 
     private void Form_Shown(object sender, EventArgs e)
     {
+        if (this.IsDisposed) return; // Mono raises Shown for a form closed in its Load (SetOpenDialogDirectly)
         this.focusSink.Focus();
         this.paletteTab.Refresh();
         this.DrawFocusFrame(this.paletteTab, this.focusedCell);
