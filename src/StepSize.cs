@@ -3,5 +3,9 @@
 /// </summary>
 public enum StepSize
 {
-    One = 1
+    One = 1,
+    Five = 5,
+    Ten = 10,
+    Fifteen = 15,
+    Thirty = 30
 }
