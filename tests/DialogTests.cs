@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
+[Collection("WinForms")]
 public class DialogTests
 {
     /// <summary>Shows the dialog modally and lets the user act once it is up; returns how it closed.</summary>

@@ -73,6 +73,7 @@ internal static class MiscUi
     }
 }
 
+[Collection("WinForms")]
 public class MiscTests
 {
     private static ColorGrid Palette()
