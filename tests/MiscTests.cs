@@ -73,7 +73,6 @@ internal static class MiscUi
     }
 }
 
-[Collection("WinForms")]
 public class MiscTests
 {
     private static ColorGrid Palette()
