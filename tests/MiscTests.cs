@@ -326,11 +326,23 @@ public class MiscTests
     }
 
     [Fact]
-    public void PhoneticBoxReportsWhenItsTextIsCleared()
+    public void PhoneticBoxReportsTheReadingOfTypedTextInTheChosenKanaAndWhenItIsCleared()
     {
         PhoneticTextBox box = new PhoneticTextBox();
+        List<string> readings = new List<string>();
         int cleared = 0;
+        box.AddPhoneticHandler((s, e) => readings.Add(e.text));
         box.AddTextClearedHandler((s, e) => cleared++);
+        foreach (PhoneticMode mode in new[] { PhoneticMode.Hiragana, PhoneticMode.Katakana, PhoneticMode.None })
+        {
+            box.PhoneticMode(mode);
+            foreach (char typed in "ｶカa")
+            {
+                Message key = Message.Create(box.Handle, 0x0102, (IntPtr)typed, IntPtr.Zero);
+                MiscUi.Raise(box, "WndProc", key);
+            }
+        }
+        Assert.Equal(new[] { "か", "か", "ａ", "カ", "カ", "ａ", "ｶ", "カ", "a" }, readings);
         box.Text = "かな";
         box.Text = string.Empty;
         Assert.Equal(1, cleared);
@@ -424,5 +436,28 @@ public class MiscTests
         }, MiscUi.All<Button>(box).OrderBy(b => b.Left).First().PerformClick);
         Assert.Equal(file, box.GetPath());
         host.Dispose();
+    }
+
+    [Fact]
+    public void TreeSidePanelListsTheTreesPhrasesAndTogglesItsWidth()
+    {
+        TreeView tree = new TreeView();
+        TreeNode folder = tree.Nodes.Add("root").Nodes.Add("Greetings");
+        TextPair phrase = new TextPair();
+        phrase.SetSecond("Hello, world");
+        folder.Nodes.Add(new TreeNode("Hello") { ImageKey = DataTreeControl.TableImageKey, Tag = phrase });
+        TreeSidePanel panel = new TreeSidePanel();
+        panel.SetTreeView(tree);
+        panel.RefreshTree();
+        ListView list = MiscUi.All<ListView>(panel).Single();
+        Assert.Equal(new[] { "Greetings", "Hello" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+        Assert.Equal("Hello, world", list.Items[1].Tag);
+
+        Label toggle = MiscUi.All<Label>(panel).Single(l => l.Cursor == Cursors.Hand);
+        MiscUi.Raise(toggle, "OnClick", EventArgs.Empty);
+        Assert.Equal(new Size(340, 340), panel.Size);
+        MiscUi.Raise(toggle, "OnClick", EventArgs.Empty);
+        Assert.Equal(new Size(170, 340), panel.Size);
+        panel.Dispose();
     }
 }
