@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -182,5 +183,25 @@ public class DialogTests
             Assert.Equal(new[] { StringTable.GetString(23797385) }, errors);
             Assert.Equal(string.Empty, dialog.GetCode() + dialog.GetRegion() + dialog.GetSerial());
         }
+    }
+
+    [Fact]
+    public void ConfigFormHandsItsSettingsToItsPageAndOnlyHidesWhenTheUserClosesIt()
+    {
+        ConfigForm form = new ConfigForm();
+        Font font = new Font(FontFamily.GenericSansSerif, 11f);
+        form.SetFont(font);
+        form.SetPageIndex(2);
+        form.SetIsLocked(true);
+        ContentView page = MiscUi.All<ContentView>(form).Single();
+        Assert.Equal(font, page.GetFont());
+        Assert.Equal(2, form.GetPageIndex());
+        Assert.False(page.Enabled);
+
+        form.Show();
+        MiscUi.Raise(MiscUi.All<GradationButton>(form).Single(b => b.Text == "X"), "OnClick", EventArgs.Empty);
+        Assert.False(form.Visible);
+        Assert.False(form.IsDisposed);
+        form.Dispose();
     }
 }
