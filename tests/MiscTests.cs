@@ -294,35 +294,43 @@ public class MiscTests
     [Fact]
     public void DecimalBoxFormatsClampsAndReportsItsValue()
     {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
         Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-        DecimalTextBox box = new DecimalTextBox();
-        int changes = 0;
-        box.AddValueChanged((s, e) => changes++);
-        box.SetMaximum(100000m);
-        box.SetGroupDigits(true);
-        box.SetDecimalPlaces(2);
-        box.SetFixedDecimals(true);
-        box.SetShowSign(true);
-        box.SetValue(1234.5m);
-        Assert.Equal("1,234.50", box.Text);
-        Assert.Equal(1, changes);
+        try
+        {
+            DecimalTextBox box = new DecimalTextBox();
+            int changes = 0;
+            box.AddValueChanged((s, e) => changes++);
+            box.SetMaximum(100000m);
+            box.SetGroupDigits(true);
+            box.SetDecimalPlaces(2);
+            box.SetFixedDecimals(true);
+            box.SetShowSign(true);
+            box.SetValue(1234.5m);
+            Assert.Equal("1,234.50", box.Text);
+            Assert.Equal(1, changes);
 
-        MiscUi.Raise(box, "OnEnter", EventArgs.Empty);
-        Assert.Equal("1234.50", box.Text);
-        box.Text = "250000";
-        MiscUi.Raise(box, "OnValidating", new CancelEventArgs());
-        Assert.Equal("100,000.00", box.Text);
-        Assert.Equal(100000m, box.GetValue());
+            MiscUi.Raise(box, "OnEnter", EventArgs.Empty);
+            Assert.Equal("1234.50", box.Text);
+            box.Text = "250000";
+            MiscUi.Raise(box, "OnValidating", new CancelEventArgs());
+            Assert.Equal("100,000.00", box.Text);
+            Assert.Equal(100000m, box.GetValue());
 
-        box = new DecimalTextBox();
-        box.SetDecimalPlaces(2);
-        box.Text = "0.5";
-        MiscUi.Raise(box, "OnValidating", new CancelEventArgs());
-        Assert.Equal("0.5", box.Text);
-        box.Text = "x";
-        MiscUi.Raise(box, "OnValidating", new CancelEventArgs());
-        Assert.Equal(string.Empty, box.Text);
-        Assert.Null(box.GetValue());
+            box = new DecimalTextBox();
+            box.SetDecimalPlaces(2);
+            box.Text = "0.5";
+            MiscUi.Raise(box, "OnValidating", new CancelEventArgs());
+            Assert.Equal("0.5", box.Text);
+            box.Text = "x";
+            MiscUi.Raise(box, "OnValidating", new CancelEventArgs());
+            Assert.Equal(string.Empty, box.Text);
+            Assert.Null(box.GetValue());
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     [Fact]
