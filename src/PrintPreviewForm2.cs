@@ -2086,7 +2086,7 @@ internal sealed partial class PrintPreviewForm2 : Form
                 ZoomIn_Click(this, e);
             }
         }
-        else
+        else try // Mono's user32 lacks the scroll calls
         {
             IntPtr val;
 
@@ -2110,6 +2110,9 @@ internal sealed partial class PrintPreviewForm2 : Form
             IntPtr wParam = new IntPtr((ptr.Position << 16) + SB_THUMBPOSITION);
 
             PostMessage(val, WM_VSCROLL, wParam, IntPtr.Zero);
+        }
+        catch (EntryPointNotFoundException)
+        {
         }
     }
 

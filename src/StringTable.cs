@@ -32,6 +32,10 @@ internal static class StringTable
         [23801297] = " = '",
         [23812828] = "'",
         [23807171] = " DESC",
+        // Print previews: the page box's "i/ n" separator, the zoom text's number format and "%"
+        [23812121] = "/ ",
+        [23812107] = "0",
+        [23812099] = "%",
     };
 
     internal static string GetString(int id)

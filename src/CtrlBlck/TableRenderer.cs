@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Data;
+using GridVerticalAlign = DisplayMode;
 
 /// <summary>
 /// 將資料表繪製成格線表格

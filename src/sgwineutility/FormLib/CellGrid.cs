@@ -156,7 +156,7 @@ internal sealed class CellGrid
 
     public GridCell GetCell(int columnIndex, int rowIndex)
     {
-        ResizeCells();
+        if (cells == null || cells.GetLength(0) != rows.Count || cells.GetLength(1) != columns.Count) ResizeCells();
         return cells[columnIndex, rowIndex];
     }
 }

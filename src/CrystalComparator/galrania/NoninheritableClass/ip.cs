@@ -17,6 +17,10 @@ internal sealed class TimingOptionCollection : CollectionBase
 		}
 	}
 
+	public TimingOption GetColumn(int index) => this[index];
+
+	public TimingOption AddColumn(TimingOption value) => this.Add(value);
+
 	public TimingOption Add(TimingOption value)
 	{
 		this.List.Add(value);

@@ -326,7 +326,7 @@ public sealed partial class PrintPreviewForm : Form {
 		if(DesignMode)
 			return;
 		try {
-			PrintDocument document = _sourceChart.Printing.PrintDocument;
+			PrintDocument document = _sourceChart.Printing?.PrintDocument ?? new PrintDocument(); // Mono's Chart has no Printing
 			_landscape = true;
 
 			Visible = false;
@@ -565,7 +565,7 @@ public sealed partial class PrintPreviewForm : Form {
 			if(0 < e.Delta) {
 				ZoomInButton_Click(this, e);
 			}
-		} else {
+		} else try { // Mono's user32 lacks the scroll calls
 			IntPtr handle = _previewControl.Handle;
 			ScrollInfo info = new ScrollInfo();
 			info.Size = Marshal.SizeOf(info);
@@ -582,6 +582,7 @@ public sealed partial class PrintPreviewForm : Form {
 
 			IntPtr wParam = (IntPtr)((info.Position << 16) + SbThumbPosition);
 			PostMessage(handle, WmVScroll, wParam, IntPtr.Zero);
+		} catch (EntryPointNotFoundException) {
 		}
 	}
 	private void ApplyTabStops() {
@@ -601,7 +602,7 @@ public sealed partial class PrintPreviewForm : Form {
 			try {
 				Cursor = Cursors.WaitCursor;
 				Visible = false;
-				PrintDocument document = _sourceChart.Printing.PrintDocument;
+				PrintDocument document = _sourceChart.Printing?.PrintDocument ?? new PrintDocument(); // Mono's Chart has no Printing
 				InitializeDocument(document);
 
 				KeyPreview = true;
@@ -818,8 +819,9 @@ public sealed partial class PrintPreviewForm : Form {
 		}
 	}
 	internal void ShowChartPreview(Chart chart) {
+		_sourceChart = chart;
 
-		PrintDocument document = chart.Printing.PrintDocument;
+		PrintDocument document = chart.Printing?.PrintDocument ?? new PrintDocument(); // Mono's Chart has no Printing
 
 		document.DefaultPageSettings.Landscape = true;
 

@@ -58,7 +58,7 @@ sealed class EditableChart : Chart
       this.m_MenuitemPropertySave = new System.Windows.Forms.ToolStripMenuItem();
       this.m_imageListChart = new System.Windows.Forms.ImageList(this.components);
       this.m_ChartMenu.SuspendLayout();
-      ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+      try { ((System.ComponentModel.ISupportInitialize)(this)).BeginInit(); } catch (NotImplementedException) { } // Mono's Chart lacks it
       this.SuspendLayout();
       // 
       // m_ChartMenu
@@ -92,7 +92,7 @@ sealed class EditableChart : Chart
       this.m_imageListChart.Images.SetKeyName(10, "screen_2.png");
       this.m_imageListChart.Images.SetKeyName(11, "Setting_16x16.png");
       this.m_ChartMenu.ResumeLayout(false);
-      ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+      try { ((System.ComponentModel.ISupportInitialize)(this)).EndInit(); } catch (NotImplementedException) { } // Mono's Chart lacks it
       this.ResumeLayout(false);
     }
     #endregion
