@@ -45,9 +45,9 @@ using System.Data;
         private bool m__UI_TS_Vis_New;
         private bool m__UI_TS_Vis_Del;
 
-        private static readonly string m__Col_Index_UI = "DisplayName";
-        private static readonly string m__Col_ItemIndex = "_ItemIndex";
-        private static readonly string m__Col_ItemID = "_ItemID";
+        private static readonly string m__Col_Index_UI = StringTable.bhj(23806265);
+        private static readonly string m__Col_ItemIndex = StringTable.bhj(23806252);
+        private static readonly string m__Col_ItemID = StringTable.bhj(23806240);
 
         public DataItemListControl()
         {	

@@ -161,6 +161,7 @@ internal sealed partial class PrintPreviewForm2 : Form
         tag = string.Empty;
         bottomOffset = 30F;
         spacing = 30F;
+        headerText = string.Empty;
 
         this.ViewMode(PreviewMode.Form1);
         printableRichTextBox = new PrintableRichTextBox();
@@ -1670,6 +1671,7 @@ internal sealed partial class PrintPreviewForm2 : Form
             }
 
             // 印刷
+            printDocument.PrintController = new StandardPrintController(); // Mono's preview leaves its own controller on the document
             printDocument.Print();
         }
         catch

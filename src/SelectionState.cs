@@ -9,6 +9,11 @@ internal sealed class SelectionState
     private ListViewItem selectedItem;
     private string label;
 
+    internal bool GetSelected()
+    {
+        return this.selected;
+    }
+
     internal void SetSelected(bool value)
     {
         this.selected = value;
@@ -17,6 +22,11 @@ internal sealed class SelectionState
     internal void SetSelectedItem(ListViewItem value)
     {
         this.selectedItem = value;
+    }
+
+    internal string GetLabel()
+    {
+        return this.label;
     }
 
     internal void SetLabel(string value)

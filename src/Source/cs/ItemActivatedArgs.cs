@@ -7,6 +7,11 @@ internal sealed class ItemActivatedArgs : EventArgs
 {
     private string key;
 
+    internal string GetKey()
+    {
+        return this.key;
+    }
+
     internal void ChangeKey(string value)
     {
         this.key = value;

@@ -372,6 +372,7 @@ public sealed partial class PrintPreviewForm : Form {
 				Cursor = Cursors.WaitCursor;
 				if(!ShowPrintDialog())
 					return;
+				_printDocument.PrintController = new StandardPrintController(); // Mono's preview leaves its own controller on the document
 				_printDocument.Print();
 			} catch {
 			}

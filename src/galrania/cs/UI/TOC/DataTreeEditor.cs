@@ -273,7 +273,9 @@ public sealed class DataTreeEditor : UserControl
 
 	private void InitializeNode( System.Windows.Forms.TreeNode node )
 	{
-		node.ImageIndex   =  0;
+		int imageIndex   =  0;
+		int.TryParse( ( ( System.Data.DataRow )node.Tag )[ImageIndexColumn].ToString(), out imageIndex );
+		node.ImageIndex   =  imageIndex;
 	}
 
 	private void UpdateOrder()
@@ -397,6 +399,7 @@ public sealed class DataTreeEditor : UserControl
 				{
 					dialog.Text   =  StringTable.bhj( 23796239 );
 					dialog.SetInputText( text );
+					dialog.SetSelectedIndex( imageIndex );
 					if( System.Windows.Forms.DialogResult.Cancel == dialog.ShowDialog( this ) )
 					{
 						result   =  false;
@@ -743,7 +746,7 @@ public sealed class DataTreeEditor : UserControl
 	private void InitializeComponent()
 	{
 		this.components = new System.ComponentModel.Container();
-		System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager( typeof( CategoryTreePanel ) );
+		System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager( typeof( DataTreeEditor ) );
 		this._toolStrip = new System.Windows.Forms.ToolStrip();
 		this._windowToolStripSeparator = new System.Windows.Forms.ToolStripSeparator();
 		this._addToolStripButton = new System.Windows.Forms.ToolStripButton();
