@@ -3,108 +3,140 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
-using Xunit.Abstractions;
 
 public class ListEditorTests
 {
-    private readonly ITestOutputHelper output;
-    public ListEditorTests(ITestOutputHelper o) { output = o; }
+    private static readonly string Id = StringTable.bhj(23806240);
+    private static readonly string Name = StringTable.bhj(23806265);
+    private static readonly string Order = StringTable.bhj(23806252);
+    private static readonly string Icon = StringTable.bhj(23796278);
 
-    static DataTable Table(bool icons)
+    // The named, ordered table an editor binds: id, name, order and (for the icon editors) an icon index.
+    private static DataTable Table()
     {
-        var t = new DataTable("items");
-        t.Columns.Add(StringTable.bhj(23806240));
-        t.Columns.Add(StringTable.bhj(23806265));
-        t.Columns.Add(StringTable.bhj(23806252), typeof(int));
-        if (icons) t.Columns.Add(StringTable.bhj(23796278), typeof(int));
+        var table = new DataTable("items");
+        table.Columns.Add(Id);
+        table.Columns.Add(Name);
+        table.Columns.Add(Order, typeof(int));
+        table.Columns.Add(Icon, typeof(int));
         string[] names = { "Beta", "Alpha", "Gamma" };
         for (int i = 0; i < names.Length; i++)
         {
-            DataRow r = t.NewRow(); r[0] = (i + 1).ToString("00000000"); r[1] = names[i]; r[2] = i; if (icons) r[3] = i; t.Rows.Add(r);
+            table.Rows.Add((i + 1).ToString("00000000"), names[i], i, i);
         }
-        return t;
+        return table;
     }
 
-    void OnModal(Action<Form> act)
+    // The rows in their stored order as "name icon".
+    private static string Rows(DataTable table)
     {
-        var timer = new Timer { Interval = 200 };
-        timer.Tick += (s, e) => {
-            Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
-            if (f == null) return;
-            timer.Stop();
-            output.WriteLine("modal " + f.GetType().Name + " " + f.Text);
-            act(f);
-        };
-        timer.Start();
+        return string.Join(",", table.Select(string.Empty, Order).Select(r => r[Name] + " " + r[Icon]));
+    }
+
+    private static T Show<T>(T editor) where T : Control
+    {
+        Modal.Guard();
+        var host = new Form();
+        host.Controls.Add(editor);
+        host.Show();
+        Application.DoEvents();
+        return editor;
+    }
+
+    private static void AnswerNewItem(string name, int icon, Action<NewItemDialog> check = null)
+    {
+        Modal.Answer<NewItemDialog>(dialog =>
+        {
+            check?.Invoke(dialog);
+            dialog.SetInputText(name);
+            dialog.SetSelectedIndex(icon);
+            Modal.Click(dialog, "OK");
+        });
     }
 
     [Fact]
-    public void ExperimentRecordList()
+    public void RecordListAddsEditsDeletesMovesAndSortsRows()
     {
-        DataTable t = Table(true);
-        var host = new Form();
-        var c = new RecordListControl();
-        host.Controls.Add(c);
-        c.SetDataSource(t);
-        host.Show();
-        Application.DoEvents();
-        ToolStrip ts = c.GetToolStrip();
-        DataListView lv = c.GetItemListView();
-        output.WriteLine(string.Join(",", lv.Items.Cast<ListViewItem>().Select(i => i.Text + i.ImageIndex)));
-        OnModal(f => { ((NewItemDialog)f).SetInputText("Delta"); ((NewItemDialog)f).SetSelectedIndex(5); ((Button)f.Controls.Find("okButton", true)[0]).PerformClick(); });
-        ts.Items[1].PerformClick();
-        output.WriteLine(string.Join(",", lv.Items.Cast<ListViewItem>().Select(i => i.Text + i.ImageIndex + (i.Selected ? "*" : ""))));
-        foreach (DataRow r in t.Rows) output.WriteLine(string.Join("|", r.ItemArray));
-        string key = null;
-        c.AddChangeHandler((s, e) => key = e.GetKey());
-        lv.Items[0].Selected = true;
-        OnModal(f => { output.WriteLine(string.Join(";", f.Controls.Cast<Control>().Select(x => x.GetType().Name + ":" + x.Text))); var b = f.Controls.OfType<Button>().First(x => x.Text == "OK"); b.PerformClick(); });
-        try { c.DeleteSelectedItem(); } catch (Exception ex) { output.WriteLine(ex.ToString()); }
-        output.WriteLine("deleted key " + key + " rows " + t.Rows.Count);
-        lv.Items[0].Selected = true;
-        ts.Items[6].PerformClick();
-        output.WriteLine(string.Join(",", lv.Items.Cast<ListViewItem>().Select(i => i.Text + ((DataRow)i.Tag)[2])));
-        ((ToolStripDropDownButton)ts.Items[8]).DropDownItems[1].PerformClick();
-        output.WriteLine(string.Join(",", lv.Items.Cast<ListViewItem>().Select(i => i.Text + ((DataRow)i.Tag)[2] + "i" + i.ImageIndex)));
-        host.Close();
+        DataTable table = Table();
+        var list = new RecordListControl();
+        list.SetDataSource(table);
+        Show(list);
+        ToolStrip tools = list.GetToolStrip();
+        DataListView view = list.GetItemListView();
+        string removed = null;
+        list.AddChangeHandler((sender, e) => removed = e.GetKey());
+
+        AnswerNewItem("Delta", 5);
+        tools.Items[1].PerformClick();
+        Assert.Equal("Beta 0,Alpha 1,Gamma 2,Delta 5", Rows(table));
+        Assert.Equal("00000004", table.Rows[3][Id]);
+        Assert.Equal(5, view.SelectedItems[0].ImageIndex);
+
+        int shown = -1;
+        AnswerNewItem("Epsilon", 6, dialog => shown = dialog.GetSelectedIndex());
+        tools.Items[2].PerformClick();
+        Assert.Equal(5, shown);
+        Assert.Equal("Beta 0,Alpha 1,Gamma 2,Epsilon 6", Rows(table));
+
+        view.Items[0].Selected = true;
+        Modal.Confirm("Cancel");
+        tools.Items[3].PerformClick();
+        Assert.Equal(4, table.Rows.Count);
+        Modal.Confirm("OK");
+        tools.Items[3].PerformClick();
+        Assert.Equal("00000001", removed);
+        Assert.Equal("Alpha 1,Gamma 2,Epsilon 6", Rows(table));
+
+        view.Items[0].Selected = true;
+        tools.Items[6].PerformClick();
+        Assert.Equal("Gamma 2,Alpha 1,Epsilon 6", Rows(table));
+        tools.Items[5].PerformClick();
+        Assert.Equal("Alpha 1,Gamma 2,Epsilon 6", Rows(table));
+
+        ((ToolStripDropDownButton)tools.Items[8]).DropDownItems[1].PerformClick();
+        Assert.Equal("Gamma 2,Epsilon 6,Alpha 1", Rows(table));
+        Assert.Equal(new[] { "Gamma", "Epsilon", "Alpha" }, view.Items.Cast<ListViewItem>().Select(i => i.Text));
     }
 
     [Fact]
-    public void ExperimentTree()
+    public void DataTreeEditorAddsEditsDeletesMovesAndSortsNodes()
     {
-        DataTable t = Table(true);
-        var host = new Form();
-        var c = new DataTreeEditor();
-        host.Controls.Add(c);
-        c.SetDataTable(t);
-        host.Show();
-        Application.DoEvents();
-        ToolStrip ts = c.GetToolStrip();
-        var tv = c.GetTreeView();
-        Func<string> dump = () => string.Join(",", tv.Nodes.Cast<TreeNode>().Select(n => n.Text + ((DataRow)n.Tag)[2] + "i" + n.ImageIndex + (n.IsSelected ? "*" : "")));
-        output.WriteLine(dump());
-        ts.Items[1].PerformClick();
-        Application.DoEvents();
-        output.WriteLine(dump() + " editing " + tv.SelectedNode.IsEditing + " " + string.Join(";", tv.Controls.Cast<Control>().Select(x => x.GetType().Name + ":" + x.Text)));
-        var tb = tv.Controls.OfType<TextBox>().FirstOrDefault();
-        if (tb != null) { tb.Text = "Epsilon"; tv.SelectedNode.EndEdit(false); }
-        Application.DoEvents();
-        output.WriteLine(dump());
-        foreach (DataRow r in t.Rows) output.WriteLine(string.Join("|", r.ItemArray));
-        OnModal(f => { output.WriteLine("idx " + ((NewItemDialog)f).GetSelectedIndex()); ((NewItemDialog)f).SetInputText("Zeta"); ((NewItemDialog)f).SetSelectedIndex(7); ((Button)f.Controls.Find("okButton", true)[0]).PerformClick(); });
-        ts.Items[2].PerformClick();
-        output.WriteLine(dump());
-        string key = null;
-        c.AddActivatedHandler((s, e) => key = (string)e.GetValue());
-        tv.SelectedNode = tv.Nodes[0];
-        OnModal(f => f.Controls.OfType<Button>().First(x => x.Text == "OK").PerformClick());
-        ts.Items[3].PerformClick();
-        output.WriteLine("deleted key " + key + " rows " + t.Rows.Count + " " + dump());
-        tv.SelectedNode = tv.Nodes[0];
-        ts.Items[6].PerformClick();
-        output.WriteLine(dump());
-        ((ToolStripDropDownButton)ts.Items[8]).DropDownItems[1].PerformClick();
-        output.WriteLine(dump());
-        host.Close();
+        DataTable table = Table();
+        var editor = new DataTreeEditor();
+        editor.SetDataTable(table);
+        Show(editor);
+        ToolStrip tools = editor.GetToolStrip();
+        TreeView tree = editor.GetTreeView();
+        string removed = null;
+        editor.AddActivatedHandler((sender, e) => removed = e.GetValue());
+
+        tools.Items[1].PerformClick();
+        Assert.True(tree.SelectedNode.IsEditing);
+        tree.Controls.OfType<TextBox>().First().Text = "Delta";
+        tree.SelectedNode.EndEdit(false);
+        Assert.Equal("Beta 0,Alpha 1,Gamma 2,Delta 0", Rows(table));
+
+        tree.SelectedNode = tree.Nodes[2];
+        int shown = -1;
+        AnswerNewItem("Epsilon", 6, dialog => shown = dialog.GetSelectedIndex());
+        tools.Items[2].PerformClick();
+        Assert.Equal(2, shown);
+        Assert.Equal("Beta 0,Alpha 1,Epsilon 6,Delta 0", Rows(table));
+
+        tree.SelectedNode = tree.Nodes[0];
+        Modal.Confirm("OK");
+        tools.Items[3].PerformClick();
+        Assert.Equal("00000001", removed);
+        Assert.Equal("Alpha 1,Epsilon 6,Delta 0", Rows(table));
+
+        tree.SelectedNode = tree.Nodes[2];
+        tools.Items[5].PerformClick();
+        Assert.Equal("Alpha 1,Delta 0,Epsilon 6", Rows(table));
+        tools.Items[6].PerformClick();
+        Assert.Equal("Alpha 1,Epsilon 6,Delta 0", Rows(table));
+
+        ((ToolStripDropDownButton)tools.Items[8]).DropDownItems[1].PerformClick();
+        Assert.Equal("Epsilon 6,Delta 0,Alpha 1", Rows(table));
+        Assert.Equal(new[] { 6, 0, 1 }, tree.Nodes.Cast<TreeNode>().Select(n => n.ImageIndex));
     }
 }

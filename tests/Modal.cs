@@ -7,6 +7,19 @@ using System.Windows.Forms;
 // and every modal form after 15 seconds, so that a broken path fails instead of hanging.
 internal static class Modal
 {
+    [ThreadStatic]
+    private static Timer guard;
+
+    // Closes the error boxes an editor shows when no answer waits for a dialog, so that a failing click fails the test.
+    internal static void Guard()
+    {
+        if (guard != null) return;
+        guard = new Timer { Interval = 200 };
+        guard.Tick += (sender, e) => Application.OpenForms.Cast<Form>()
+            .Where(f => f.Modal && IsMessageBox(f) && !All(f).Any(c => c.Text == "Cancel")).ToList().ForEach(f => f.Close());
+        guard.Start();
+    }
+
     internal static void Answer(Func<Form, bool> match, Action<Form> act)
     {
         var timer = new Timer { Interval = 200 };

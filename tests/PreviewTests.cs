@@ -28,6 +28,7 @@ public class PreviewTests
 
     private static PrintPreviewForm2 OpenTablePreview(int rows, bool repeatHeaders)
     {
+        Modal.Guard();
         var form = new PrintPreviewForm2();
         form.DataSource(Table(rows));
         form.PrintFont(new Font(FontFamily.GenericSansSerif, 10f));
