@@ -622,7 +622,7 @@ using System.Data;
 
                 string _orgname = _row[m__Col_Index_UI].ToString();
 
-                RenameDialog _frm = new RenameDialog();
+                EntryDialog _frm = new EntryDialog();
                 _frm.Text = StringTable.bhj(23807031);
                 _frm.wr(_orgname);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -31,6 +32,11 @@ public class ListEditorTests
     private static string Rows(DataTable table)
     {
         return string.Join(",", table.Select(string.Empty, Order).Select(r => r[Name] + " " + r[Icon]));
+    }
+
+    private static string Names(DataTable table)
+    {
+        return string.Join(",", table.Select(string.Empty, Order).Select(r => r[Name]));
     }
 
     private static T Show<T>(T editor) where T : Control
@@ -138,5 +144,96 @@ public class ListEditorTests
         ((ToolStripDropDownButton)tools.Items[8]).DropDownItems[1].PerformClick();
         Assert.Equal("Epsilon 6,Delta 0,Alpha 1", Rows(table));
         Assert.Equal(new[] { 6, 0, 1 }, tree.Nodes.Cast<TreeNode>().Select(n => n.ImageIndex));
+    }
+
+    private static void AnswerName(string name)
+    {
+        Modal.Answer<EntryDialog>(dialog =>
+        {
+            dialog.SetName(name);
+            Modal.Click(dialog, "OK");
+        });
+    }
+
+    [Fact]
+    public void DataItemListAddsRenamesDeletesMovesAndSortsRows()
+    {
+        DataTable table = Table();
+        var list = new DataItemListControl();
+        list.SetDataTable(table);
+        Show(list);
+        ToolStrip tools = list.GetToolStrip();
+        DataListView view = list.GetItemListView();
+        string removed = null, selected = null;
+        list.AddItemActivated((sender, e) => removed = e.GetKey());
+        list.AddSelectionChanged((sender, e) => selected = e.GetLabel());
+
+        tools.Items[1].PerformClick();
+        Assert.Equal("00000004", selected);
+        typeof(ListView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(view, new object[] { new LabelEditEventArgs(3, "Delta") });
+        Assert.Equal("Beta,Alpha,Gamma,Delta", Names(table));
+
+        AnswerName("Epsilon");
+        tools.Items[2].PerformClick();
+        Assert.Equal("Beta,Alpha,Gamma,Epsilon", Names(table));
+        Assert.Equal("Epsilon", view.Items[3].Text);
+
+        view.Items[0].Selected = true;
+        Modal.Confirm("OK");
+        tools.Items[3].PerformClick();
+        Assert.Equal("00000001", removed);
+        Assert.Equal("Alpha,Gamma,Epsilon", Names(table));
+
+        view.Items[0].Selected = true;
+        tools.Items[6].PerformClick();
+        Assert.Equal("Gamma,Alpha,Epsilon", Names(table));
+        tools.Items[5].PerformClick();
+        Assert.Equal("Alpha,Gamma,Epsilon", Names(table));
+
+        ((ToolStripDropDownButton)tools.Items[8]).DropDownItems[1].PerformClick();
+        Assert.Equal("Gamma,Epsilon,Alpha", Names(table));
+    }
+
+    [Fact]
+    public void CategoryTreeAddsRenamesDeletesMovesAndSortsNodes()
+    {
+        DataTable table = Table();
+        var panel = new CategoryTreePanel();
+        panel.SetDataTable(table);
+        Show(panel);
+        ToolStrip tools = panel.GetToolStrip();
+        TreeView tree = panel.GetTreeView();
+        string removed = null;
+        panel.AddItemAction((sender, e) => removed = e.GetValue());
+
+        tools.Items[1].PerformClick();
+        tree.Controls.OfType<TextBox>().First().Text = "Delta";
+        tree.SelectedNode.EndEdit(false);
+        Assert.Equal("Beta,Alpha,Gamma,Delta", Names(table));
+
+        AnswerName("Epsilon");
+        tools.Items[2].PerformClick();
+        Assert.Equal("Beta,Alpha,Gamma,Epsilon", Names(table));
+        Assert.Equal("Epsilon", tree.SelectedNode.Text);
+
+        tree.SelectedNode = tree.Nodes[0];
+        Modal.Confirm("Cancel");
+        tools.Items[3].PerformClick();
+        Assert.Equal(4, table.Rows.Count);
+        Modal.Confirm("OK");
+        tools.Items[3].PerformClick();
+        Assert.Equal("00000001", removed);
+        Assert.Equal("Alpha,Gamma,Epsilon", Names(table));
+
+        tree.SelectedNode = tree.Nodes[0];
+        tools.Items[6].PerformClick();
+        Assert.Equal("Gamma,Alpha,Epsilon", Names(table));
+        tools.Items[5].PerformClick();
+        Assert.Equal("Alpha,Gamma,Epsilon", Names(table));
+
+        ((ToolStripDropDownButton)tools.Items[8]).DropDownItems[1].PerformClick();
+        Assert.Equal("Gamma,Epsilon,Alpha", Names(table));
+        Assert.Equal(new[] { "Gamma", "Epsilon", "Alpha" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
     }
 }

@@ -646,7 +646,7 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
             DataRow row = (DataRow)node.Tag;
             string originalName = row[NameColumn].ToString();
 
-            RenameDialog nameForm = new RenameDialog();
+            EntryDialog nameForm = new EntryDialog();
             nameForm.Text = StringTable.GetString(23807031);
 
             nameForm.SetName(originalName);
