@@ -2088,7 +2088,7 @@ internal sealed partial class PrintPreviewForm2 : Form
                 ZoomIn_Click(this, e);
             }
         }
-        else try // Mono's user32 lacks the scroll calls
+        else
         {
             IntPtr val;
 
@@ -2112,9 +2112,6 @@ internal sealed partial class PrintPreviewForm2 : Form
             IntPtr wParam = new IntPtr((ptr.Position << 16) + SB_THUMBPOSITION);
 
             PostMessage(val, WM_VSCROLL, wParam, IntPtr.Zero);
-        }
-        catch (EntryPointNotFoundException)
-        {
         }
     }
 

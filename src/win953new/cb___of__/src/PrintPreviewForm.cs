@@ -566,7 +566,7 @@ public sealed partial class PrintPreviewForm : Form {
 			if(0 < e.Delta) {
 				ZoomInButton_Click(this, e);
 			}
-		} else try { // Mono's user32 lacks the scroll calls
+		} else {
 			IntPtr handle = _previewControl.Handle;
 			ScrollInfo info = new ScrollInfo();
 			info.Size = Marshal.SizeOf(info);
@@ -583,7 +583,6 @@ public sealed partial class PrintPreviewForm : Form {
 
 			IntPtr wParam = (IntPtr)((info.Position << 16) + SbThumbPosition);
 			PostMessage(handle, WmVScroll, wParam, IntPtr.Zero);
-		} catch (EntryPointNotFoundException) {
 		}
 	}
 	private void ApplyTabStops() {
