@@ -9,11 +9,6 @@ internal sealed class SelectionState
     private ListViewItem selectedItem;
     private string label;
 
-    internal bool GetSelected()
-    {
-        return this.selected;
-    }
-
     internal void SetSelected(bool value)
     {
         this.selected = value;

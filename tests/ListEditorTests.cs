@@ -5,8 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
-public class ListEditorTests
+public class ListEditorTests : IDisposable
 {
+    private Form host;
+
     private static readonly string Id = StringTable.bhj(23806240);
     private static readonly string Name = StringTable.bhj(23806265);
     private static readonly string Order = StringTable.bhj(23806252);
@@ -39,10 +41,15 @@ public class ListEditorTests
         return string.Join(",", table.Select(string.Empty, Order).Select(r => r[Name]));
     }
 
-    private static T Show<T>(T editor) where T : Control
+    public void Dispose()
+    {
+        host?.Dispose();
+    }
+
+    private T Show<T>(T editor) where T : Control
     {
         Modal.Guard();
-        var host = new Form();
+        host = new Form();
         host.Controls.Add(editor);
         host.Show();
         Application.DoEvents();
