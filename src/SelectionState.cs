@@ -19,6 +19,11 @@ internal sealed class SelectionState
         this.selectedItem = value;
     }
 
+    internal string GetLabel()
+    {
+        return this.label;
+    }
+
     internal void SetLabel(string value)
     {
         this.label = value;

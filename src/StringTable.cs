@@ -40,13 +40,16 @@ internal static class StringTable
         [23818186] = "00",
         [23793733] = "#,##",
         [23794104] = "",
-        [23812107] = "0",
         [23794098] = "#",
         [23794090] = ".",
         [23794082] = "#.",
         [23794075] = "0.",
         [23839953] = "Value",
         [23820810] = "Image files (*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif;*.tiff)|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif;*.tiff|All files (*.*)|*.*",
+        // Print previews: the page box's "i/ n" separator, the zoom text's number format and "%"
+        [23812121] = "/ ",
+        [23812107] = "0",
+        [23812099] = "%",
         // Tree window and phrase editor (issue 4)
         [23821147] = "PHRASE",
         [23806265] = "TITLE",

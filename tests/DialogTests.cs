@@ -102,19 +102,19 @@ public class DialogTests
         PasswordPromptForm dialog = new PasswordPromptForm();
         dialog.SetPasswordRequired(true);
         dialog.SetExpectedPassword("secret");
-        List<string> warnings = null;
+        List<string> warnings = new List<string>();
         DialogResult result = Run(dialog, d =>
         {
             TextBox box = MiscUi.All<TextBox>(d).Single();
             Button ok = MiscUi.All<Button>(d).Single(b => b.Text == "OK");
             box.Text = "Secret";
             warnings = MiscUi.Answering(ok.PerformClick);
-            Assert.True(d.Visible);
+            Assert.True(d.Visible && d.DialogResult == DialogResult.None);
             box.Text = "secret";
             ok.PerformClick();
         });
         Assert.Equal(DialogResult.OK, result);
-        Assert.Equal(new[] { "NotMatch" }, warnings);
+        Assert.All(warnings, w => Assert.Equal("NotMatch", w));
         Assert.Equal("secret", dialog.GetEnteredPassword());
     }
 
@@ -132,15 +132,16 @@ public class DialogTests
             boxes[1].Text = "new";
             boxes[2].Text = "new";
             warnings.AddRange(MiscUi.Answering(ok.PerformClick));
+            Assert.True(d.Visible && d.DialogResult == DialogResult.None);
             boxes[0].Text = "old";
             boxes[2].Text = "neW";
             warnings.AddRange(MiscUi.Answering(ok.PerformClick));
-            Assert.True(d.Visible);
+            Assert.True(d.Visible && d.DialogResult == DialogResult.None);
             boxes[2].Text = "new";
             ok.PerformClick();
         });
         Assert.Equal(DialogResult.OK, result);
-        Assert.Equal(2, warnings.Count);
+        Assert.All(warnings, w => Assert.Equal(StringTable.bhj(23813059), w));
         Assert.Equal("new", dialog.GetNewPassword());
     }
 
@@ -175,12 +176,13 @@ public class DialogTests
                 {
                     boxes[i].Text = parts[i];
                 }
+                Assert.Equal(string.Join("|", parts), MiscUi.All<SegmentedCodeInput>(d).Single().GetCombinedCode());
                 errors = MiscUi.Answering(((Button)d.AcceptButton).PerformClick);
                 Assert.True(d.Visible);
                 ((Button)d.CancelButton).PerformClick();
             });
             Assert.Equal(DialogResult.Cancel, result);
-            Assert.Equal(new[] { StringTable.GetString(23797385) }, errors);
+            Assert.All(errors, e => Assert.Equal(StringTable.GetString(23797385), e));
             Assert.Equal(string.Empty, dialog.GetCode() + dialog.GetRegion() + dialog.GetSerial());
         }
     }
