@@ -3,9 +3,5 @@
 /// </summary>
 public enum StepSize
 {
-    One = 1,
-    Five = 5,
-    Ten = 10,
-    Fifteen = 15,
-    Thirty = 30
+    One = 1
 }

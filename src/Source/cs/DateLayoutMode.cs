@@ -1,8 +1,7 @@
 /// <summary>
-/// Layout of the date range picker: the two dates side by side, or one date filling the width (a single date).
+/// Layout of the date range picker.
 /// </summary>
 internal enum DateLayoutMode
 {
-    Left,
-    Fill
+    Left
 }
