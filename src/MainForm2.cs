@@ -613,7 +613,7 @@ public sealed class MainForm2 : StatusForm
     {
         try
         {
-            projectState.aeq(true);
+            projectState.SetClipboardSuppressed(true);
             ToolStripMenuItem @do = (ToolStripMenuItem)@as;
             if (!(@do.Tag == null))
             {
@@ -629,13 +629,13 @@ public sealed class MainForm2 : StatusForm
         }
         finally
         {
-            projectState.aeq(false);
+            projectState.SetClipboardSuppressed(false);
         }
     }
 
     private void BuildChartMenu()
     {
-        TreeView t = projectState.fkx().fsp();
+        TreeView t = projectState.GetHistoryPanel().GetTreeView();
         ImageList i = t.ImageList;
         if (0 < t.Nodes.Count)
         {
@@ -684,7 +684,7 @@ public sealed class MainForm2 : StatusForm
     {
         try
         {
-            projectState.aeq(true);
+            projectState.SetClipboardSuppressed(true);
             ToolStripMenuItem @do = (ToolStripMenuItem)@as;
             if (!(@do.Tag == null))
             {
@@ -700,7 +700,7 @@ public sealed class MainForm2 : StatusForm
         }
         finally
         {
-            projectState.aeq(false);
+            projectState.SetClipboardSuppressed(false);
         }
     }
 }
