@@ -326,7 +326,7 @@ public sealed partial class PrintPreviewForm : Form {
 		if(DesignMode)
 			return;
 		try {
-			PrintDocument document = _sourceChart.Printing.PrintDocument;
+			PrintDocument document = _sourceChart.Printing?.PrintDocument ?? new PrintDocument(); // Mono's Chart has no Printing
 			_landscape = true;
 
 			Visible = false;
@@ -372,6 +372,7 @@ public sealed partial class PrintPreviewForm : Form {
 				Cursor = Cursors.WaitCursor;
 				if(!ShowPrintDialog())
 					return;
+				_printDocument.PrintController = new StandardPrintController(); // Mono's preview leaves its own controller on the document
 				_printDocument.Print();
 			} catch {
 			}
@@ -601,7 +602,7 @@ public sealed partial class PrintPreviewForm : Form {
 			try {
 				Cursor = Cursors.WaitCursor;
 				Visible = false;
-				PrintDocument document = _sourceChart.Printing.PrintDocument;
+				PrintDocument document = _sourceChart.Printing?.PrintDocument ?? new PrintDocument(); // Mono's Chart has no Printing
 				InitializeDocument(document);
 
 				KeyPreview = true;
@@ -818,8 +819,9 @@ public sealed partial class PrintPreviewForm : Form {
 		}
 	}
 	internal void ShowChartPreview(Chart chart) {
+		_sourceChart = chart;
 
-		PrintDocument document = chart.Printing.PrintDocument;
+		PrintDocument document = chart.Printing?.PrintDocument ?? new PrintDocument(); // Mono's Chart has no Printing
 
 		document.DefaultPageSettings.Landscape = true;
 
