@@ -83,6 +83,7 @@ public class OptionsTests
         using (OptionsForm options = new OptionsForm())
         {
             FontPicker display = Field<FontPicker>(options, "displayFontPicker");
+            float sample = 0;
             DialogResult result = RunOptions(options, Apps(), delegate
             {
                 Field<TextBox>(options, "fileTextBox").Text = "/tmp/contents.ivl";
@@ -92,12 +93,12 @@ public class OptionsTests
                 Field<ComboBox>(options, "spacingYComboBox").SelectedIndex = 1;
                 Click(Field<Panel>(options, "layoutPanel3"));
                 display.SelectedFontSize = 12f;
-                // The sample follows the picked font at once.
-                Assert.Equal(12f, Field<ColorPreview>(options, "displayFontPreview").Font.Size);
+                sample = Field<ColorPreview>(options, "displayFontPreview").Font.Size;
                 Field<Button>(options, "okButton").PerformClick();
             });
 
             Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(12f, sample); // the sample follows the picked font at once
             Assert.Equal("/tmp/contents.ivl", owner.GetSetting(SettingsData.BaseDirectory, string.Empty));
             Assert.True(owner.GetSetting(SettingsData.GroupByProcess, false));
             Assert.False(owner.GetSetting(SettingsData.AutoHideEnabled, true));
@@ -133,7 +134,7 @@ public class OptionsTests
     public void EachPositionCodeSelectsItsRadioAndIsWrittenBack()
     {
         string[] codes = { StringTable.Get(23812488), StringTable.Get(23810808), StringTable.Get(23810800), StringTable.Get(23793996) };
-        Assert.Equal(4, codes.Distinct().Count());
+        Assert.Equal(new[] { "1", "2", "3", "4" }, codes); // MainForm's PollTimer_Tick compares the same four
         for (int i = 0; i < 4; i++)
         {
             owner.SetSetting(SettingsData.ExcludedNames, codes[i]);
