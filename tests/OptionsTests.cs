@@ -152,26 +152,33 @@ public class OptionsTests
         }
     }
 
-    // Browse: the history file is chosen in a save dialog (answered by typing, as a user does) filtered to history files.
+    // Browse: the history file is chosen in the save dialog, which offers the history files.
     [Fact]
     public void BrowseSetsTheHistoryFileChosenInTheDialog()
     {
         using (OptionsForm options = new OptionsForm())
-        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
         {
             string filter = null;
-            int ticks = 0;
             timer.Tick += delegate
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != options && f.Visible);
-                if (dialog != null && ticks++ == 0)
+                if (dialog == null)
                 {
-                    filter = dialog.Controls.OfType<ComboBox>().First().Text;
-                    Process.Start(new ProcessStartInfo("sh", "-c \"xdotool type --delay 20 /tmp/saved.ivh; xdotool key Return\"") { UseShellExecute = false });
+                    return;
                 }
-                else if (dialog != null && 25 < ticks)
+                timer.Stop();
+                try
                 {
-                    dialog.Close(); // the keys were lost: fail rather than hang
+                    // Mono's dialog: a type list (drop-down list) and a file name box; Save is its accept button.
+                    ComboBox[] boxes = dialog.Controls.Cast<Control>().Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().ToArray();
+                    filter = boxes.Single(c => c.DropDownStyle == ComboBoxStyle.DropDownList).Text;
+                    boxes.Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = "/tmp/saved.ivh";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+                catch
+                {
+                    dialog.Close(); // fail rather than hang
                 }
             };
             RunOptions(options, Apps(), delegate
