@@ -1281,7 +1281,7 @@ internal sealed class AppUtilities{
 	internal static void PrintTextWithStyle( IWin32Window win, string header, string contents, string footer ){
 		PrintSettings pds = new PrintSettings();
 		try{
-			pds.PrintMode( ContentKind.Text );
+			pds.PrintMode( ContentKind.Rtf );
 			pds.Caption( contents );
 			if( 0 < header.Length ){
 				pds.Subtitle( header );

@@ -340,13 +340,13 @@ public sealed class MainForm2 : StatusForm
 
     internal string GetEditorText()
     {
-        editorText = grd.EditorText();
+        editorText = grd.EditorText;
         return editorText;
     }
     internal void SetEditorText(string @as)
     {
         editorText = @as;
-        grd.EditorText(editorText);
+        grd.EditorText = editorText;
     }
 
     internal Font GetEditorFont()

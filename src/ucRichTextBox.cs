@@ -136,8 +136,8 @@ public sealed class RichTextEditor
         this.editor.FontChanged += new EventHandler(this.Editor_FontChanged);
 
         System.Drawing.Font initialFont = this.editor.Font;
-        this.editor.Font = new System.Drawing.Font(mah.lma, 10F);
-        this.editor.SelectionFont = new System.Drawing.Font(mah.lma, 10F);
+        this.editor.Font = new System.Drawing.Font(StringTable.GetString(23798664), 10F);
+        this.editor.SelectionFont = new System.Drawing.Font(StringTable.GetString(23798664), 10F);
         this.editor.ContextMenuStrip = this.contextMenu;
         this.editor.TextChanged += new EventHandler(this.Editor_TextChanged);
         this.editor.KeyDown += new KeyEventHandler(this.Editor_KeyDown);
@@ -1486,7 +1486,7 @@ public sealed class RichTextEditor
         this.copyMenuItem.Click += new EventHandler(this.Copy_Click);
         this.pasteMenuItem.Click += new EventHandler(this.Paste_Click);
         this.selectAllMenuItem.Click += new EventHandler(this.SelectAll_Click);
-        this.fontMenuItem.Click += new EventHandler(this.Font_Click);
+        this.fontMenuItem.Click += delegate { this.ToggleStrikeout(); };
         this.customColorMenuItem.Click += new EventHandler(this.CustomColor_Click);
         this.alignLeftMenuItem.Click += new EventHandler(this.AlignLeft_Click);
         this.alignCenterMenuItem.Click += new EventHandler(this.AlignCenter_Click);

@@ -95,18 +95,18 @@ public sealed class PrintableEditor : UserControl
 			richTextBox.SelectionFont = font;
 			rtf = richTextBox.Rtf;
 		}
-		printSettings.PrintMode = ContentKind.RichText;
-		printSettings.Font = font;
-		printSettings.Caption = rtf;
-		printSettings.Subtitle = path;
-		printSettings.Footer = StringTable.Get(23799685);
-		printSettings.Orientation = HeaderFooterAlignment.BottomLeft;
-		printSettings.BottomMargin = AppConstants.AppConstant60;
-		printSettings.TopMargin = AppConstants.AppConstant60;
-		printSettings.RightMargin = AppConstants.AppConstant60;
-		printSettings.LeftMargin = AppConstants.AppConstant60;
-		printSettings.HeaderHeight = AppConstants.AppConstant60;
-		printSettings.Margins = new System.Drawing.Printing.Margins(AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61);
+		printSettings.PrintMode(ContentKind.RichText);
+		printSettings.Font(font);
+		printSettings.Caption(rtf);
+		printSettings.Subtitle(path);
+		printSettings.Footer(StringTable.Get(23799685));
+		printSettings.Orientation(HeaderFooterAlignment.BottomLeft);
+		printSettings.BottomMargin(AppConstants.AppConstant60);
+		printSettings.TopMargin(AppConstants.AppConstant60);
+		printSettings.RightMargin(AppConstants.AppConstant60);
+		printSettings.LeftMargin(AppConstants.AppConstant60);
+		printSettings.HeaderHeight(AppConstants.AppConstant60);
+		printSettings.Margins(new System.Drawing.Printing.Margins(AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61));
 	}
 
 	protected override void Dispose(bool disposing)

@@ -872,7 +872,7 @@ public sealed class TextEditorControl : UserControl
     private void InitializeComponent()
     {
         this.components = new Container();
-        ComponentResourceManager resources = new ComponentResourceManager(typeof(TextEditor));
+        ComponentResourceManager resources = new ComponentResourceManager(typeof(TextEditorControl));
         this.leftLine = new Panel();
         this.topLine = new Panel();
         this.rightLine = new Panel();

@@ -833,6 +833,11 @@ internal sealed partial class PrintPreviewForm3 : Form
 				i = this.richTextPrinter.PrintRange(i, textLength, e);
 			}
 			while (i < textLength);
+			while (e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages && this.printingPage < e.PageSettings.PrinterSettings.FromPage && this.printPosition < textLength)
+			{
+				this.printPosition = this.richTextPrinter.PrintRange(this.printPosition, textLength, e);
+				this.printingPage++;
+			}
 			Color white = Color.White;
 			Brush brush = new SolidBrush(white);
 			try
@@ -992,7 +997,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			bool flag = this.previewMode == PreviewMode.ToolStrip;
 			if (flag)
 			{
-				this.ComboZoom.SelectedIndex = this.tscbZoom.SelectedIndex;
+				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
 			int num = this.ComboZoom.GetZoomPercent();
 			bool flag2 = num < 0;
@@ -1077,7 +1082,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			bool flag = this.previewMode == PreviewMode.ToolStrip;
 			if (flag)
 			{
-				this.ComboZoom.SelectedIndex = this.tscbZoom.SelectedIndex;
+				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
 			int num = this.ComboZoom.GetZoomPercent();
 			bool flag2 = num < 0;

@@ -93,19 +93,19 @@ public sealed class RichTextPrintPanel : UserControl {
 		}
 
 		// set up the content
-		_doc.PrintMode = ContentKind.RichText;
-		_doc.Font = font;
-		_doc.Caption = body;
-		_doc.Subtitle = header;
-		_doc.Footer = "Footer";
-		_doc.Orientation = HeaderFooterAlignment.BottomLeft;
+		_doc.PrintMode( ContentKind.RichText );
+		_doc.Font( font );
+		_doc.Caption( body );
+		_doc.Subtitle( header );
+		_doc.Footer( StringTable.GetString( 23799685 ) );
+		_doc.Orientation( HeaderFooterAlignment.BottomLeft );
 		// set up the margins
-		_doc.BottomMargin = AppConstants.AppConstant60;
-		_doc.TopMargin = AppConstants.AppConstant60;
-		_doc.RightMargin = AppConstants.AppConstant60;
-		_doc.LeftMargin = AppConstants.AppConstant60;
-		_doc.HeaderHeight = AppConstants.AppConstant60;
-		_doc.Margins = new Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 );
+		_doc.BottomMargin( AppConstants.AppConstant60 );
+		_doc.TopMargin( AppConstants.AppConstant60 );
+		_doc.RightMargin( AppConstants.AppConstant60 );
+		_doc.LeftMargin( AppConstants.AppConstant60 );
+		_doc.HeaderHeight( AppConstants.AppConstant60 );
+		_doc.Margins( new Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
 	}
 	#endregion
 

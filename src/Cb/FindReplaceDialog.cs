@@ -1,0 +1,69 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// リッチテキストを編集して印刷もできるダイアログ。<see cref="MainForm2"/> のリッチテキスト版。
+/// </summary>
+internal sealed class FindReplaceDialog : StatusForm
+{
+    private Panel pnlMain;
+
+    private RichTextPrintPanel grd;
+
+    private string findText;
+
+    public FindReplaceDialog()
+    {
+        this.InitializeComponent();
+        this.grd.Dock = DockStyle.Fill;
+    }
+
+    internal string GetFindText()
+    {
+        this.findText = this.grd.GetRtf();
+        return this.findText;
+    }
+
+    internal void SetFindText(string value)
+    {
+        this.findText = value;
+        this.grd.SetRtf(this.findText);
+    }
+
+    private void InitializeComponent()
+    {
+        this.pnlMain = new Panel();
+        this.grd = new RichTextPrintPanel();
+        this.pnlMain.SuspendLayout();
+        this.SuspendLayout();
+        this.cancelButton.Location = new Point(346, 354);
+        this.okButton.Location = new Point(8, 354);
+        this.buttonSeparator.Location = new Point(4, 384);
+        this.buttonSeparator.Size = new Size(426, 2);
+        this.buttonSeparator.TabIndex = 4;
+        this.buttonSeparator.Visible = false;
+        this.grd.Location = new Point(8, 8);
+        this.grd.Name = "grd";
+        this.grd.Size = new Size(376, 272);
+        this.grd.TabIndex = 0;
+        this.pnlMain.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+        this.pnlMain.Controls.Add(this.grd);
+        this.pnlMain.Location = new Point(0, 0);
+        this.pnlMain.Name = "pnlMain";
+        this.pnlMain.Size = new Size(434, 348);
+        this.pnlMain.TabIndex = 0;
+        this.AutoScaleDimensions = new SizeF(6f, 12f);
+        this.AutoScaleMode = AutoScaleMode.Font;
+        this.ClientSize = new Size(434, 412);
+        this.Controls.Add(this.pnlMain);
+        this.Name = "FindReplaceDialog";
+        this.Controls.SetChildIndex(this.pnlMain, 0);
+        this.Controls.SetChildIndex(this.okButton, 0);
+        this.Controls.SetChildIndex(this.cancelButton, 0);
+        this.Controls.SetChildIndex(this.buttonSeparator, 0);
+        this.pnlMain.ResumeLayout(false);
+        this.ResumeLayout(false);
+        this.PerformLayout();
+    }
+}
