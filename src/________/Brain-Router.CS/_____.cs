@@ -978,6 +978,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			{
 				return;
 			}
+			this.document.PrintController = new StandardPrintController();
 			this.document.Print();
 		}
 		catch
@@ -997,6 +998,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			bool flag = this.previewMode == PreviewMode.ToolStrip;
 			if (flag)
 			{
+				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
 			int num = this.ComboZoom.GetZoomPercent();
@@ -1082,6 +1084,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			bool flag = this.previewMode == PreviewMode.ToolStrip;
 			if (flag)
 			{
+				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
 			int num = this.ComboZoom.GetZoomPercent();
