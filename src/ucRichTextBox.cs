@@ -2293,7 +2293,7 @@ public sealed class RichTextEditor
             //  :メインメニューバーのセレクションフォント
             Font icu = this.GetFirstCharFont(this.editor, this.workBox);
             if (icu == null) {
-                icu = this.editor.SelectionFont;
+                icu = this.editor.SelectionFont ?? this.editor.Font;
             }
 
             //  :メインメニューバーのセレクションフォントコンボボックスをセットする
