@@ -781,7 +781,7 @@ public sealed class TextEditorControl : UserControl
                 {
                     return;
                 }
-                File.AppendAllText(path, text, Encoding.GetEncoding(932));
+                File.WriteAllText(path, text, Encoding.GetEncoding(932));
             }
             catch (Exception ex)
             {
