@@ -58,15 +58,16 @@ public class EditorTests
         box.SetSearchEnabled(true);
         box.StartUndoRedoText = box.Text = "Cat cat CAT dog";
         string status = null;
-        PrintTests.OnModal<TabIndentDialog>(d => true, d =>
+        Modal.Guard();
+        Modal.Answer<TabIndentDialog>(d =>
         {
             Find<TextBox>(d, "findTextBox").Text = "cat";
             Find<TextBox>(d, "replaceTextBox").Text = "fox";
             Find<Button>(d, "replaceAllButton").PerformClick();
             status = Find<Label>(d, "statusLabel").Text;
+            d.Close();
         });
         box.HandleReplaceClick(box, EventArgs.Empty);
-        PrintTests.Rethrow();
         string replaced = box.Text;
         box.Undo();
 
@@ -135,7 +136,8 @@ public class EditorTests
         RichTextBox box = rich.GetEditor();
         DateTime date = new DateTime(2024, 3, 5, 7, 8, 9);
         string pattern = null;
-        PrintTests.OnModal<DateFormatDialog>(d => true, d =>
+        Modal.Guard();
+        Modal.Answer<DateFormatDialog>(d =>
         {
             ComboBox formats = d.Controls.OfType<ComboBox>().Single();
             formats.SelectedIndex = 17;
@@ -144,7 +146,6 @@ public class EditorTests
             Find<Button>(d, "okButton").PerformClick();
         });
         MenuItem(rich.ContextMenuStrip.Items, i => i.Text == "連続指定で日付時刻作成(&C)").PerformClick();
-        PrintTests.Rethrow();
 
         Assert.Equal(date.ToString(pattern), box.Text);
         Assert.Equal(date.Date, DateTime.Parse(box.Text));
@@ -179,7 +180,8 @@ public class EditorTests
         string handedBack = null;
         viewer.AddReplaceRequested((s, e) => handedBack = e.GetText());
         string caption = null;
-        PrintTests.OnModal<FindReplaceDialog>(d => true, d =>
+        Modal.Guard();
+        Modal.Answer<FindReplaceDialog>(d =>
         {
             caption = d.Text;
             RichTextPrintPanel panel = d.Controls.Find("grd", true).OfType<RichTextPrintPanel>().Single();
@@ -188,7 +190,6 @@ public class EditorTests
             Find<Button>(d, "okButton").PerformClick();
         });
         MenuItem(viewer.ContextMenuStrip.Items, i => i.ShortcutKeys == (Keys.Control | Keys.E)).PerformClick();
-        PrintTests.Rethrow();
 
         Assert.Equal("note title", caption);
         using (RichTextBox result = new RichTextBox())
@@ -207,9 +208,9 @@ public class EditorTests
         viewer.SetFilePath(@"{\rtf1 hello}");
         bool handedBack = false;
         viewer.AddReplaceRequested((s, e) => handedBack = true);
-        PrintTests.OnModal<FindReplaceDialog>(d => true, d => Find<Button>(d, "cancelButton").PerformClick());
+        Modal.Guard();
+        Modal.Answer<FindReplaceDialog>(d => Find<Button>(d, "cancelButton").PerformClick());
         MenuItem(viewer.ContextMenuStrip.Items, i => i.ShortcutKeys == (Keys.Control | Keys.E)).PerformClick();
-        PrintTests.Rethrow();
 
         Assert.False(handedBack);
     }

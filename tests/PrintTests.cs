@@ -9,29 +9,15 @@ using Xunit;
 // Printing needs a printer: the CUPS PDF printer (README) writes each job to ~/PDF.
 public class PrintTests
 {
-    // Runs act on the first open form of type T that ready accepts (waiting at most 30 s), then closes the form.
-    // An exception in act is kept and thrown by Rethrow once the modal call has returned.
-    internal static void OnModal<T>(Func<T, bool> ready, Action<T> act) where T : Form
+    // Answers the preview once it has counted its pages (closing it after act).
+    internal static void OnPreview(Action<PrintPreviewForm3> act)
     {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-        DateTime until = DateTime.Now.AddSeconds(30);
-        timer.Tick += (s, e) =>
+        Modal.Guard();
+        Modal.Answer(f => f is PrintPreviewForm3 && ((PrintPreviewForm3)f).GetPageCount() > 1, f =>
         {
-            T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (ready(f) || until < DateTime.Now));
-            if (form == null) return;
-            timer.Stop();
-            try { act(form); } catch (Exception ex) { error = ex; } finally { form.Close(); timer.Dispose(); }
-        };
-        timer.Start();
-    }
-
-    static Exception error;
-
-    internal static void Rethrow()
-    {
-        Exception ex = error;
-        error = null;
-        if (ex != null) throw new Exception("in the modal form", ex);
+            act((PrintPreviewForm3)f);
+            f.Close();
+        });
     }
 
     static string Lines(int count)
@@ -46,10 +32,10 @@ public class PrintTests
         string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
         string[] before = Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0];
         int count = 0;
-        OnModal<PrintPreviewForm3>(f => f.GetPageCount() > 1, f =>
+        OnPreview(f =>
         {
             count = f.GetPageCount();
-            OnModal<Form>(d => d.Text == "Print" && d.AcceptButton != null, d =>
+            Modal.Answer(d => d.Text == "Print" && d.AcceptButton != null, d =>
             {
                 if (0 < from)
                 {
@@ -64,7 +50,6 @@ public class PrintTests
             ((ToolStrip)f.Controls.Find("ToolStrip1", true)[0]).Items[1].PerformClick();
         });
         open();
-        Rethrow();
         pageCount = count;
         for (int i = 0; i < 150; i++)
         {
@@ -98,13 +83,12 @@ public class PrintTests
         FormattingToolbar toolbar = editor.Controls.OfType<FormattingToolbar>().Single();
         string pageBox = null;
         string format = null;
-        OnModal<PrintPreviewForm3>(f => f.GetPageCount() > 1, f =>
+        OnPreview(f =>
         {
             pageBox = f.Controls.Find("TextEndPage", true)[0].Text;
             format = f.GetHeaderFormat();
         });
         toolbar.lastButton.PerformClick();
-        Rethrow();
 
         int count;
         string[] pages = PrintThroughPreview(editor.FilePath, 0, 0, () => toolbar.lastButton.PerformClick(), out count);
@@ -123,13 +107,12 @@ public class PrintTests
         panel.SetRtf(Rtf(Lines(150)));
         string[] seen = null;
         int count = 0;
-        OnModal<PrintPreviewForm3>(f => f.GetPageCount() > 1, f =>
+        OnPreview(f =>
         {
             seen = new[] { f.GetHeaderFormat(), f.GetRtfContent(), f.GetTopText() };
             count = f.GetPageCount();
         });
         panel.Controls.OfType<FormattingToolbar>().Single().lastButton.PerformClick();
-        Rethrow();
 
         Assert.Equal(new[] { StringTable.GetString(23799685), panel.GetRtf(), "title" }, seen);
         Assert.True(2 <= count);
@@ -139,9 +122,8 @@ public class PrintTests
     public void RtfPrintedByPrintTextWithStyleFillsItsPages()
     {
         int count = 0;
-        OnModal<PrintPreviewForm3>(f => f.GetPageCount() > 1, f => count = f.GetPageCount());
+        OnPreview(f => count = f.GetPageCount());
         AppUtilities.PrintTextWithStyle(null, "", Rtf(Lines(150)), "");
-        Rethrow();
 
         Assert.True(2 <= count);
     }
@@ -194,7 +176,7 @@ public class PrintTests
         string zoomText = null;
         int[] visited = null;
         bool nextEnabledAtEnd = true;
-        OnModal<PrintPreviewForm3>(f => f.GetPageCount() > 1, f =>
+        OnPreview(f =>
         {
             ToolStrip bar = (ToolStrip)f.Controls.Find("ToolStrip1", true)[0];
             PrintPreviewControl view = (PrintPreviewControl)f.Controls.Find("PreviewControl", true)[0];
@@ -213,7 +195,6 @@ public class PrintTests
             visited = new[] { second, last, prior, f.GetCurrentPage(), view.StartPage };
         });
         AppUtilities.PrintText(null, "", Lines(150), "");
-        Rethrow();
 
         Assert.Equal(1.5, zoom, 3);
         Assert.Equal("150%", zoomText);
