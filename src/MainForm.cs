@@ -109,6 +109,8 @@ internal sealed class MainForm : BaseDialog {
         Application.DoEvents();
         Thread.Sleep(100);
         this.InitializeComponent();
+        this.ShowInTaskbar = false;
+        this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
         this.startDate = DateTime.Today;
         this.settingsData = null;
         this.pollTimer = new System.Windows.Forms.Timer();
@@ -343,7 +345,7 @@ internal sealed class MainForm : BaseDialog {
         this.helpContentsMenuItem.Name = "ce.bhj(23846640)";
         this.helpContentsMenuItem.ShortcutKeyDisplayString = "ce.bhj(23846627)";
         this.helpContentsMenuItem.Size = new Size(0xbd, 0x16);
-        this.helpContentsMenuItem.Text = "ce.bhj(23846612)";
+        this.helpContentsMenuItem.Text = "{0} Help";
         this.hiddenHelpMenuItem.Name = "ce.bhj(23846459)";
         this.hiddenHelpMenuItem.Size = new Size(0xbd, 0x16);
         this.hiddenHelpMenuItem.Text = "ce.bhj(23846437)";
@@ -422,7 +424,7 @@ internal sealed class MainForm : BaseDialog {
         this.traySeparator5.Size = new Size(0xba, 6);
         this.trayHelpMenuItem.Name = "ce.bhj(23846219)";
         this.trayHelpMenuItem.Size = new Size(0xbd, 0x16);
-        this.trayHelpMenuItem.Text = "ce.bhj(23846612)";
+        this.trayHelpMenuItem.Text = "{0} Help";
         this.trayWebsiteMenuItem.Name = "ce.bhj(23843506)";
         this.trayWebsiteMenuItem.Size = new Size(0xbd, 0x16);
         this.trayWebsiteMenuItem.Text = "ce.bhj(23846513)";
@@ -532,16 +534,16 @@ internal sealed class MainForm : BaseDialog {
             int num7 = 2;
             int num8 = 0x20;
             string str6 = this.panelPosition;
-            if (str6 == "ce.bhj(23812488)") {
+            if (str6 == "1") {
                 num5 = num3 + num7;
                 num6 += num7;
-            } else if (str6 == "ce.bhj(23810808)") {
+            } else if (str6 == "2") {
                 num5 = num3 + num7;
                 num6 = num4 - (this.dockablePanel.Height + num7);
-            } else if (str6 == "ce.bhj(23810800)") {
+            } else if (str6 == "3") {
                 num5 += num8;
                 num6 = num4 - (this.dockablePanel.Height + num8);
-            } else if (str6 == "ce.bhj(23793996)") {
+            } else if (str6 == "4") {
                 num5 = num3 - (this.dockablePanel.Width + num8);
                 num6 = num4 - (this.dockablePanel.Height + num8);
             }
@@ -617,8 +619,6 @@ internal sealed class MainForm : BaseDialog {
         }
         this.Location = new Point(-9999, -9999);
         this.Size = new Size(0, 0);
-        this.ShowInTaskbar = false;
-        this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
         this.Visible = false;
         bool flag = true;
         try {
@@ -845,38 +845,38 @@ internal sealed class MainForm : BaseDialog {
 
     private bool ApplyLayout() {
         DataRow row = this.layoutTable.Rows[0];
-        int num = Convert.ToInt32(row["ce.bhj(23803596)"]);
-        int num2 = Convert.ToInt32(row["ce.bhj(23803609)"]);
-        int num3 = Convert.ToInt32(row["ce.bhj(23803590)"]);
-        int num4 = Convert.ToInt32(row["ce.bhj(23803450)"]);
-        int num5 = Convert.ToInt32(row["ce.bhj(23803439)"]);
+        int num = Convert.ToInt32(row["windowStateNormal"]);
+        int num2 = Convert.ToInt32(row["topNormal"]);
+        int num3 = Convert.ToInt32(row["leftNormal"]);
+        int num4 = Convert.ToInt32(row["bottomNormal"]);
+        int num5 = Convert.ToInt32(row["rightNormal"]);
         if (num < 0) {
             num = 0;
         }
         if (num2 < 0) {
             num2 = 0;
         }
-        int num6 = Convert.ToInt32(row["ce.bhj(23803417)"]);
-        int num7 = Convert.ToInt32(row["ce.bhj(23803393)"]);
-        int num8 = Convert.ToInt32(row["ce.bhj(23803497)"]);
-        int num9 = Convert.ToInt32(row["ce.bhj(23803457)"]);
-        int num10 = Convert.ToInt32(row["ce.bhj(23803477)"]);
-        int num11 = Convert.ToInt32(row["ce.bhj(23803820)"]);
-        int num12 = Convert.ToInt32(row["ce.bhj(23803801)"]);
-        int num13 = Convert.ToInt32(row["ce.bhj(23803783)"]);
-        int num14 = Convert.ToInt32(row["ce.bhj(23803865)"]);
-        int num15 = Convert.ToInt32(row["ce.bhj(23803884)"]);
-        int num16 = Convert.ToInt32(row["ce.bhj(23803845)"]);
-        int num17 = Convert.ToInt32(row["ce.bhj(23803699)"]);
-        int num18 = Convert.ToInt32(row["ce.bhj(23803674)"]);
-        int num19 = Convert.ToInt32(row["ce.bhj(23803757)"]);
-        int num20 = Convert.ToInt32(row["ce.bhj(23803648)"]);
-        int num21 = Convert.ToInt32(row["ce.bhj(23803737)"]);
-        int num22 = Convert.ToInt32(row["ce.bhj(23803719)"]);
-        int num23 = Convert.ToInt32(row["ce.bhj(23803054)"]);
-        bool flag = Convert.ToBoolean(row["ce.bhj(23803028)"]);
-        int num24 = Convert.ToInt32(row["ce.bhj(23803009)"]);
-        int num25 = Convert.ToInt32(row["ce.bhj(23803118)"]);
+        int num6 = Convert.ToInt32(row["leftMin"]);
+        int num7 = Convert.ToInt32(row["topMin"]);
+        int num8 = Convert.ToInt32(row["bottomMin"]);
+        int num9 = Convert.ToInt32(row["windowStateMin"]);
+        int num10 = Convert.ToInt32(row["rightMin"]);
+        int num11 = Convert.ToInt32(row["leftMax"]);
+        int num12 = Convert.ToInt32(row["topMax"]);
+        int num13 = Convert.ToInt32(row["bottomMax"]);
+        int num14 = Convert.ToInt32(row["windowStateMax"]);
+        int num15 = Convert.ToInt32(row["rightMax"]);
+        int num16 = Convert.ToInt32(row["modeMessageMinimized"]);
+        int num17 = Convert.ToInt32(row["modeMessageMaximized"]);
+        int num18 = Convert.ToInt32(row["modeCapture"]);
+        int num19 = Convert.ToInt32(row["modeMessageNormal"]);
+        int num20 = Convert.ToInt32(row["modeConverter"]);
+        int num21 = Convert.ToInt32(row["modeAssembly"]);
+        int num22 = Convert.ToInt32(row["modeAssemblyWindowId"]);
+        int num23 = Convert.ToInt32(row["modeAssemblySetActive"]);
+        bool flag = Convert.ToBoolean(row["showSource"]);
+        int num24 = Convert.ToInt32(row["modeAssemblyZoomRate"]);
+        int num25 = Convert.ToInt32(row["modeAssemblyIntervalMs"]);
         this.actionWindow.Location = new Point(num2, num);
         this.actionWindow.Size = new Size(num3, num4);
         FormWindowState state = (FormWindowState) num5;
@@ -917,14 +917,14 @@ internal sealed class MainForm : BaseDialog {
             width = this.actionWindow.RestoreBounds.Width;
             height = this.actionWindow.RestoreBounds.Height;
         }
-        row["ce.bhj(23803439)"] = (int)windowState;
-        row["ce.bhj(23803596)"] = top;
-        row["ce.bhj(23803609)"] = left;
-        row["ce.bhj(23803590)"] = width;
-        row["ce.bhj(23803450)"] = height;
-        row["ce.bhj(23803417)"] = this.detailSettings.GetPrimarySplitterDistance();
-        row["ce.bhj(23803393)"] = this.detailSettings.GetSecondarySplitterDistance();
-        row["ce.bhj(23803497)"] = this.detailSettings.GetSelectedTabIndex();
+        row["rightNormal"] = (int)windowState;
+        row["windowStateNormal"] = top;
+        row["topNormal"] = left;
+        row["leftNormal"] = width;
+        row["bottomNormal"] = height;
+        row["leftMin"] = this.detailSettings.GetPrimarySplitterDistance();
+        row["topMin"] = this.detailSettings.GetSecondarySplitterDistance();
+        row["bottomMin"] = this.detailSettings.GetSelectedTabIndex();
         FormWindowState state2 = this.treeToolWindow.WindowState;
         int num6 = this.treeToolWindow.Top;
         int num7 = this.treeToolWindow.Left;
@@ -959,26 +959,26 @@ internal sealed class MainForm : BaseDialog {
             num17 = this.processWatcher.RestoreBounds.Height;
         }
         bool visible = this.processWatcher.Visible;
-        row["ce.bhj(23803783)"] = (int)state2;
-        row["ce.bhj(23803457)"] = num6;
-        row["ce.bhj(23803477)"] = num7;
-        row["ce.bhj(23803820)"] = num8;
-        row["ce.bhj(23803801)"] = num9;
-        row["ce.bhj(23803674)"] = (int)state3;
-        row["ce.bhj(23803865)"] = num10;
-        row["ce.bhj(23803884)"] = num11;
-        row["ce.bhj(23803845)"] = num12;
-        row["ce.bhj(23803699)"] = num13;
-        row["ce.bhj(23803054)"] = (int)state4;
-        row["ce.bhj(23803757)"] = num14;
-        row["ce.bhj(23803648)"] = num15;
-        row["ce.bhj(23803737)"] = num16;
-        row["ce.bhj(23803719)"] = num17;
-        row["ce.bhj(23803028)"] = visible;
+        row["bottomMax"] = (int)state2;
+        row["windowStateMin"] = num6;
+        row["rightMin"] = num7;
+        row["leftMax"] = num8;
+        row["topMax"] = num9;
+        row["modeCapture"] = (int)state3;
+        row["windowStateMax"] = num10;
+        row["rightMax"] = num11;
+        row["modeMessageMinimized"] = num12;
+        row["modeMessageMaximized"] = num13;
+        row["modeAssemblySetActive"] = (int)state4;
+        row["modeMessageNormal"] = num14;
+        row["modeConverter"] = num15;
+        row["modeAssembly"] = num16;
+        row["modeAssemblyWindowId"] = num17;
+        row["showSource"] = visible;
         int num18 = this.floatingTreeForm.Top;
         int num19 = this.floatingPanel.Top;
-        row["ce.bhj(23803009)"] = num18;
-        row["ce.bhj(23803118)"] = num19;
+        row["modeAssemblyZoomRate"] = num18;
+        row["modeAssemblyIntervalMs"] = num19;
         this.settingsData.Tables.Remove(AppConstants.AppConstant32);
         this.settingsData.Tables.Add(this.targetAppsTable);
         string path = this.GetSettingsFilePath();
@@ -1026,18 +1026,18 @@ internal sealed class MainForm : BaseDialog {
         this.treeToolWindow.Data = this.treeTable;
         try {
             DataRow row = this.captionTable.Rows[0];
-            string rubikDragTabText = row["ce.bhj(23839014)"].ToString();
-            string clipboardTabText = row["ce.bhj(23838998)"].ToString();
+            string rubikDragTabText = row["PRIMARYCAPTION"].ToString();
+            string clipboardTabText = row["SECONDARYCAPTION"].ToString();
             bool str3flag = false;
-            string s = row["ce.bhj(23839100)"].ToString();
+            string s = row["STATUSBARVISIBLE"].ToString();
             bool.TryParse(s, out str3flag);
             this.detailSettings.SetPrimaryCaption(rubikDragTabText);
             this.detailSettings.SetSecondaryCaption(clipboardTabText);
             this.detailSettings.SetStatusBarVisible(str3flag);
-            string printTabText = row["ce.bhj(23839215)"].ToString();
-            string pageTabText = row["ce.bhj(23839195)"].ToString();
+            string printTabText = row["TREEROOTTEXT"].ToString();
+            string pageTabText = row["TREESELECTEDPATH"].ToString();
             bool flag2 = false;
-            string str6 = row["ce.bhj(23839037)"].ToString();
+            string str6 = row["TREEAUTOEXPAND"].ToString();
             bool.TryParse(str6, out flag2);
             this.treeToolWindow.SearchText = printTabText;
             this.treeToolWindow.Caption = pageTabText;
@@ -1055,12 +1055,12 @@ internal sealed class MainForm : BaseDialog {
         string pageTabText = this.treeToolWindow.Caption;
         bool flag = this.treeToolWindow.AutoExpand;
         DataRow row = this.captionTable.Rows[0];
-        row["ce.bhj(23839014)"] = rubikDragTabText;
-        row["ce.bhj(23838998)"] = clipboardTabText;
-        row["ce.bhj(23839100)"] = showStatusBar;
-        row["ce.bhj(23839215)"] = printTabText;
-        row["ce.bhj(23839195)"] = pageTabText;
-        row["ce.bhj(23839037)"] = flag;
+        row["PRIMARYCAPTION"] = rubikDragTabText;
+        row["SECONDARYCAPTION"] = clipboardTabText;
+        row["STATUSBARVISIBLE"] = showStatusBar;
+        row["TREEROOTTEXT"] = printTabText;
+        row["TREESELECTEDPATH"] = pageTabText;
+        row["TREEAUTOEXPAND"] = flag;
         this.contentTable = this.detailSettings.GetTable();
         this.treeTable = this.treeToolWindow.Data;
         string filePath = this.GetContentFilePath();
@@ -1107,13 +1107,13 @@ internal sealed class MainForm : BaseDialog {
             if (!Directory.Exists(path)) {
                 Directory.CreateDirectory(path);
             }
-            string str3 = "ce.bhj(23843608)";
-            if (!path.EndsWith("ce.bhj(23809941)")) {
-                path = path + "ce.bhj(23809941)";
+            string str3 = "yyyyMMddHHmmss";
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString())) {
+                path = path + Path.DirectorySeparatorChar;
             }
             string str4 = string.Empty;
             do {
-                str = path + AppConstants.AppConstant01 + "ce.bhj(23812115)" + DateTime.Now.ToString(str3) + AppConstants.AppConstant08;
+                str = path + AppConstants.AppConstant01 + " " + DateTime.Now.ToString(str3) + AppConstants.AppConstant08;
             }
             while (File.Exists(str));
             str4 = str;
@@ -1465,7 +1465,7 @@ internal sealed class MainForm : BaseDialog {
     private void AboutMenuItem_Click(object sender, EventArgs e) {
         try {
             this.Cursor = Cursors.WaitCursor;
-            AboutDialog version = new AboutDialog();
+            AboutForm version = new AboutForm();
             version.ShowDialog(this.actionWindow);
         } catch (Exception exception) {
             AppUtilities.ShowError(this, exception);
@@ -1592,7 +1592,7 @@ internal sealed class MainForm : BaseDialog {
                 if (flag) {
                     string str5 = executeFile;
                     if (this.maxTooltipLength < str5.Length) {
-                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "ce.bhj(23808696)";
+                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "...";
                     }
                     item2.ToolTipText = str5;
                     item2.Tag = executeFile;
@@ -1668,7 +1668,7 @@ internal sealed class MainForm : BaseDialog {
                     parentItem.DropDownItems.Add(item2);
                     string str5 = executeFile;
                     if (this.maxTooltipLength < str5.Length) {
-                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "ce.bhj(23808696)";
+                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "...";
                     }
                     item2.ToolTipText = str5;
                     item2.Tag = executeFile;
@@ -1907,7 +1907,7 @@ internal sealed class MainForm : BaseDialog {
                 break;
         }
         this.detailSettings.SetPollInterval(num9);
-        this.pollInterval = num9;
+        this.pollTimer.Interval = this.pollInterval = num9;
         int num10 = 20;
         switch (num8) {
             case 0:
@@ -2052,7 +2052,7 @@ internal sealed class MainForm : BaseDialog {
         this.targetAppPaths.Clear();
         for (int j = 0; j < this.targetAppsTable.Rows.Count; j++) {
             string str23 = this.targetAppsTable.Rows[j][SettingsData.SettingValue].ToString();
-            if (!this.targetAppPaths.Contains(str23)) {
+            if (!this.targetAppPaths.Contains(str23.ToUpper())) {
                 this.targetAppPaths.Add(str23.ToUpper());
             }
         }

@@ -124,6 +124,13 @@ internal static class StringTable
         [23821310] = " content files (*",
         [23821269] = " history files (*",
         [23808642] = "MS UI Gothic",
+        // Main program (issue 9): the content file's caption columns (MainForm writes the same names)
+        [23839014] = "PRIMARYCAPTION",
+        [23838998] = "SECONDARYCAPTION",
+        [23839100] = "STATUSBARVISIBLE",
+        [23839215] = "TREEROOTTEXT",
+        [23839195] = "TREESELECTEDPATH",
+        [23839037] = "TREEAUTOEXPAND",
     };
 
     internal static string GetString(int id)

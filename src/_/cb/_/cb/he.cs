@@ -252,8 +252,8 @@ internal sealed class SettingsData
     private static void GenOptionsRow(DataTable tb)
     {
         string docPath = AppUtilities.GetDocumentsFilePath();
-        string baseDirectory = docPath + "\\" + AppConstants.AppConstant04 + AppConstants.AppConstant08;
-        string storagePath = docPath + "\\" + AppConstants.AppConstant05 + AppConstants.AppConstant09;
+        string baseDirectory = System.IO.Path.Combine(docPath, AppConstants.AppConstant04 + AppConstants.AppConstant08);
+        string storagePath = System.IO.Path.Combine(docPath, AppConstants.AppConstant05 + AppConstants.AppConstant09);
         DataRow row = tb.NewRow();
         row[AutoHideEnabled] = true;
         row[ShowOnStartup] = true;
