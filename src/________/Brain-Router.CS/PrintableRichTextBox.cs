@@ -19,7 +19,7 @@ internal sealed class PrintableRichTextBox : RichTextBox
         RectangleF bounds = e.MarginBounds;
         float top = bounds.Top;
         int position = charFrom;
-        StringFormat format = new StringFormat(StringFormatFlags.LineLimit);
+        StringFormat format = new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoClip);
         while (position < charTo)
         {
             int end = text.IndexOf('\n', position, charTo - position);
