@@ -19,9 +19,13 @@ public class BaseDialog : Form
         this.settingsTable = null;
     }
 
+    /// <summary>Opens the help page; where the shell opens no document (Mono), the desktop's opener does.</summary>
     internal void ShowHelp()
     {
-        AppUtilities.TryOpenFile(this.HelpProvider.HelpNamespace);
+        if (!AppUtilities.TryOpenFile(this.HelpProvider.HelpNamespace))
+        {
+            AppUtilities.TryOpenFileWithArgs("xdg-open", "\"" + this.HelpProvider.HelpNamespace + "\"");
+        }
     }
 
     internal DataTable GetSettingsTable()
