@@ -533,7 +533,7 @@ public sealed class MainForm2 : StatusForm
 
     private void BuildListMenu()
     {
-        TreeView t = treeSource.NodeTree();
+        TreeView t = treeSource.NodeTree;
         ImageList i = t.ImageList;
         if (0 < t.Nodes.Count)
         {

@@ -181,7 +181,7 @@ public sealed class TextEditor : TextUserControl
     public void SetSearchFlags(int value) { searchFlags = value; }
     public int GetReplaceFlags() { return replaceFlags; }
     public void SetReplaceFlags(int value) { replaceFlags = value; }
-    internal void AddBeforeSaveHandler(EventHandler handler)
+    internal void AddActionStarted(EventHandler handler)
     {
         EventHandler current = beforeSave;
         EventHandler original;
@@ -203,7 +203,7 @@ public sealed class TextEditor : TextUserControl
             current = System.Threading.Interlocked.CompareExchange(ref beforeSave, removed, original);
         } while (current != original);
     }
-    internal void AddAfterSaveHandler(EventHandler handler)
+    internal void AddActionFinished(EventHandler handler)
     {
         EventHandler current = afterSave;
         EventHandler original;
@@ -225,7 +225,7 @@ public sealed class TextEditor : TextUserControl
             current = System.Threading.Interlocked.CompareExchange(ref afterSave, removed, original);
         } while (current != original);
     }
-    internal void AddTextSubmittedHandler(LoadEventHandler handler)
+    internal void AddReplaceRequested(LoadEventHandler handler)
     {
         LoadEventHandler current = textSubmitted;
         LoadEventHandler original;
@@ -247,7 +247,7 @@ public sealed class TextEditor : TextUserControl
             current = System.Threading.Interlocked.CompareExchange(ref textSubmitted, removed, original);
         } while (current != original);
     }
-    internal void AddCopiedHandler(EventHandler handler)
+    internal void AddPasteRequested(EventHandler handler)
     {
         EventHandler current = copied;
         EventHandler original;

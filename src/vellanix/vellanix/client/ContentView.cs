@@ -7,6 +7,14 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class ContentView : UserControl
 {
+    // Image keys of a record by its kind (none, text, RTF, HTML, image, unknown): the link tree's keys.
+    internal static readonly string bpd = StringTable.bhj(23809631);
+    internal static readonly string bpe = StringTable.bhj(23809589);
+    internal static readonly string bpf = StringTable.bhj(23809576);
+    internal static readonly string bpg = StringTable.bhj(23809570);
+    internal static readonly string bph = StringTable.bhj(23809654);
+    internal static readonly string bpk = StringTable.bhj(23809612);
+
     private int pageIndex;
     private Form owner;
     private bool isLocked;
