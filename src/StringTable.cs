@@ -116,6 +116,22 @@ internal static class StringTable
         [23821283] = ")|*",
         [23793741] = ",",
         [23842308] = "Column",
+        // Link library (issue 6): the record table's columns, the link tree's image keys (ExplorerControl's image list), the HTML file filter
+        [23812675] = "TABLEFILE",
+        [23813046] = "TABLESHEET",
+        [23813032] = "TABLEREFNAME",
+        [23813027] = "PARTCATEGORY",
+        [23809747] = "treeRoot",
+        [23809734] = "treeFolderClosed",
+        [23809631] = "treeFolderOpen",
+        [23809589] = "treeTxt",
+        [23809576] = "treeFile",
+        [23809570] = "treeWeb",
+        [23809654] = "treeImgTxt",
+        [23809557] = "treeDatedLinks",
+        [23809540] = "treeUrl",
+        [23809612] = "treeArrows",
+        [23815564] = "HTML ファイル (*.htm;*.html)|*.htm;*.html|すべてのファイル (*.*)|*.*",
     };
 
     internal static string GetString(int id)
