@@ -134,16 +134,16 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
     private System.Windows.Forms.ImageList imageList;
 
-    internal static readonly string RootImageKey = "root";
-    internal static readonly string ItemImageKey = "group";
-    internal static readonly string FolderImageKey = "opengroup";
-    internal static readonly string DocumentImageKey = "normal";
-    internal static readonly string ReportImageKey = "fromstart";
-    internal static readonly string QueryImageKey = "toend";
-    internal static readonly string TableImageKey = "bothtostart";
-    internal static readonly string _NodeImageKeyExeption = "exception";
-    internal static readonly string _NodeImageKeyAbsolute = "absolute";
-    internal static readonly string ViewImageKey = "multipleclassify";
+    internal static readonly string RootImageKey = StringTable.bhj(23809747);
+    internal static readonly string ItemImageKey = StringTable.bhj(23809734);
+    internal static readonly string FolderImageKey = StringTable.bhj(23809631);
+    internal static readonly string DocumentImageKey = StringTable.bhj(23809589);
+    internal static readonly string ReportImageKey = StringTable.bhj(23809576);
+    internal static readonly string QueryImageKey = StringTable.bhj(23809570);
+    internal static readonly string TableImageKey = StringTable.bhj(23809654);
+    internal static readonly string _NodeImageKeyExeption = StringTable.bhj(23809557);
+    internal static readonly string _NodeImageKeyAbsolute = StringTable.bhj(23809540);
+    internal static readonly string ViewImageKey = StringTable.bhj(23809612);
 
     #endregion
 
@@ -814,7 +814,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
             return false;
         }
 
-        this.treeView.Nodes.Remove(selnode);
+        selnode.Remove();
 
         // イベント
         if (null != this._NodeDeletedEventHandler)
@@ -837,7 +837,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
             TreeNode node = this.FindNodeByKey(nodeKey);
             if (node != null)
             {
-                this.treeView.Nodes.Remove(node);
+                node.Remove();
             }
         }
     }
@@ -1188,7 +1188,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
         // レベル順に並び変える
         int maxlevelnum = 0;
-        dv.Sort = "LEVELNO";
+        dv.Sort = "LEVELNO DESC";
 
         if (0 < dv.Count)
         {
@@ -1537,7 +1537,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
             if (DragDropEffects.Move == effect)
             {
-                tv.Nodes.Remove((TreeNode)e.Item);
+                ((TreeNode)e.Item).Remove();
             }
 
             if (DragDropEffects.Move == effect || DragDropEffects.Copy == effect)

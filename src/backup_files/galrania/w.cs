@@ -745,7 +745,7 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 			return false;
 		}
 
-		this.treeView.Nodes.Remove( SelectNode );
+		SelectNode.Remove();
 
 		if ( this._NodeRemoved != null )
 		{
@@ -766,7 +766,7 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 			TreeNode node = this.FindNodeByTag( strTag );
 			if ( node != null )
 			{
-				this.treeView.Nodes.Remove( node );
+				node.Remove();
 			}
 		}
 	}
@@ -1442,7 +1442,7 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 			DragDropEffects result = tree.DoDragDrop( e.Item, DragDropEffects.All );
 			if ( DragDropEffects.Move == result )
 			{
-				tree.Nodes.Remove( (TreeNode)e.Item );
+				((TreeNode)e.Item).Remove();
 			}
 			if ( DragDropEffects.Move == result || DragDropEffects.Copy == result )
 			{
