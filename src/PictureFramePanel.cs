@@ -1012,20 +1012,20 @@ public sealed class PictureFramePanel
                 switch (name)
                 {
                     case "GIF":
-                        filter = "gif";
+                        filter = "GIF (*.gif)|*.gif";
                         break;
                     case "BMP":
-                        filter = "bmp";
+                        filter = "BMP (*.bmp)|*.bmp";
                         break;
                     case "PNG":
-                        filter = "png";
+                        filter = "PNG (*.png)|*.png";
                         break;
                     case "JPG":
                     case "JPEG":
-                        filter = "jpg";
+                        filter = "JPEG (*.jpg)|*.jpg";
                         break;
                     case "TIFF":
-                        filter = "tiff";
+                        filter = "TIFF (*.tiff)|*.tiff";
                         break;
                 }
             }

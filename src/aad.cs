@@ -673,10 +673,10 @@ public sealed class DocumentViewer : TextUserControl
             }
             this.Cursor = Cursors.WaitCursor;
 
-            byte[] byteData = new byte[webBrowser.DocumentStream.Length - 1];
+            byte[] byteData = new byte[webBrowser.DocumentStream.Length];
             webBrowser.DocumentStream.Read(byteData,
                                  0,
-                                 ((int)webBrowser.DocumentStream.Length - 1));
+                                 ((int)webBrowser.DocumentStream.Length));
 
             string eTextEncoding = webBrowser.Document.Encoding;
             string eText = System.Text.Encoding.GetEncoding(eTextEncoding).GetString(byteData);
@@ -693,7 +693,7 @@ public sealed class DocumentViewer : TextUserControl
             {
                 return;
             }
-            File.AppendAllText(eFilePath, eText, System.Text.Encoding.GetEncoding(eTextEncoding));
+            File.WriteAllText(eFilePath, eText, System.Text.Encoding.GetEncoding(eTextEncoding));
         }
         catch (Exception ex)
         {

@@ -534,7 +534,7 @@ public sealed class TextEditor : TextUserControl
             string savePath = AppUtilities.ShowSaveDialog(initialPath, this);
             if (savePath.Length == 0)
                 return;
-            File.AppendAllText(savePath, text, Encoding.GetEncoding(932));
+            File.WriteAllText(savePath, text, Encoding.GetEncoding(932));
         }
         catch(Exception ex)
         {
