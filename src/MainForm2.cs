@@ -613,7 +613,7 @@ public sealed class MainForm2 : StatusForm
     {
         try
         {
-            projectState.SetClipboardSuppressed(true);
+            projectState?.SetClipboardSuppressed(true);
             ToolStripMenuItem @do = (ToolStripMenuItem)@as;
             if (!(@do.Tag == null))
             {
@@ -629,7 +629,7 @@ public sealed class MainForm2 : StatusForm
         }
         finally
         {
-            projectState.SetClipboardSuppressed(false);
+            projectState?.SetClipboardSuppressed(false);
         }
     }
 

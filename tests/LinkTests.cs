@@ -71,10 +71,191 @@ public class LinkTests : IDisposable
         return tree.FindNodeByKey(id);
     }
 
-    [Fact]
-    public void LoadsEveryLevel()
+    private NodeViewerPanel Viewer
     {
-        Assert.Equal("Daily", Node("00000003").Text);
-        Assert.Equal("News", Node("00000003").Parent.Text);
+        get { return (NodeViewerPanel)explorer.Controls.Find("infoPanel", true)[0]; }
+    }
+
+    private T Part<T>(string name) where T : Control
+    {
+        return (T)Viewer.Controls.Find(name, true)[0];
+    }
+
+    private string[] Tabs()
+    {
+        return Part<TabControl>("tabControl").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+    }
+
+    private void Tool(string name)
+    {
+        ((ToolStrip)explorer.Controls.Find("toolStrip", true)[0]).Items[name].PerformClick();
+    }
+
+    private void Select(string id)
+    {
+        tree.GetTree().SelectedNode = id.Length == 0 ? tree.GetRootNode() : Node(id);
+    }
+
+    private static string[] Texts(TreeNode node)
+    {
+        return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+    }
+
+    private static void Ok(Form dialog)
+    {
+        ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
+    }
+
+    private static RecordData Record(TreeNode node)
+    {
+        return (RecordData)node.Tag;
+    }
+
+    [Fact]
+    public void AddsAFolderThenAnItemWithItsAddressUnderIt()
+    {
+        Select("");
+        Modal.Answer<EntryDialog>(d => { d.SetText("Mail"); Ok(d); });
+        Tool("toolButtonAddGroup");
+        TreeNode folder = tree.GetTree().SelectedNode;
+        Modal.Answer<InputDialog>(d =>
+        {
+            d.Controls.Find("nameTextBox", true)[0].Text = "Search";
+            d.Controls.Find("portalTextBox", true)[0].Text = "https://example.com/";
+            Ok(d);
+        });
+        Tool("toolButtonAddItem");
+        TreeNode item = tree.GetTree().SelectedNode;
+
+        Assert.Equal(new[] { "Web", "Logo", "Mail" }, Texts(tree.GetRootNode()));
+        Assert.Equal(new[] { "00000005", TreeEditorControl.ItemImageKey }, new[] { Record(folder).GetName(), folder.ImageKey });
+        Assert.Same(folder, item.Parent);
+        Assert.Equal(new[] { "Search", "00000006", "https://example.com/", TreeEditorControl.DocumentImageKey },
+            new[] { item.Text, Record(item).GetName(), Record(item).GetDescription(), item.ImageKey });
+        Assert.Equal(NodeKind.Text, Record(item).GetKind());
+    }
+
+    [Fact]
+    public void RenamesTheSelectedNodeInTheDialog()
+    {
+        Select("00000002");
+        string shown = null;
+        Modal.Answer<EntryDialog>(d => { shown = d.GetText(); d.SetText("Headlines"); Ok(d); });
+        Tool("toolButtonRename");
+
+        Assert.Equal("News", shown);
+        Assert.Equal("Headlines", Node("00000002").Text);
+    }
+
+    [Fact]
+    public void DeletesANestedNodeOnlyWhenConfirmed()
+    {
+        Select("00000003");
+        Modal.Confirm("Cancel");
+        Tool("toolButtonDelete");
+        Assert.NotNull(Node("00000003"));
+
+        Modal.Confirm("OK");
+        Tool("toolButtonDelete");
+        Assert.Null(Node("00000003"));
+        Assert.Empty(Node("00000002").Nodes);
+    }
+
+    [Fact]
+    public void MovesANodeUpAndDownAmongItsSiblings()
+    {
+        Select("00000004");
+        Tool("toolButtonMoveUp");
+        Assert.Equal(new[] { "Logo", "Web" }, Texts(tree.GetRootNode()));
+        Tool("toolButtonMoveUp");
+        Assert.Equal(new[] { "Logo", "Web" }, Texts(tree.GetRootNode()));
+        Tool("toolButtonMoveDown");
+        Assert.Equal(new[] { "Web", "Logo" }, Texts(tree.GetRootNode()));
+        Assert.Same(Node("00000004"), tree.GetTree().SelectedNode);
+    }
+
+    [Fact]
+    public void SavesTheTableLevelByLevelAndLoadsItBack()
+    {
+        Select("00000004");
+        Tool("toolButtonMoveUp");
+        DataTable saved = explorer.GetDataTable();
+
+        DataRow daily = saved.Select(S(23812849) + "00000003'")[0];
+        Assert.Equal(new object[] { "Daily", 3, 0, "00000000-00000001-00000000-00000000", "00000000-00000001-00000000", "Read the news daily", "1" },
+            new[] { 23806265, 23812666, 23806252, 23806240, 23812700, 23812675, 23813015 }.Select(id => daily[S(id)]).ToArray());
+        Assert.Equal(4, saved.Rows.Count);
+
+        using (ExplorerControl other = new ExplorerControl())
+        {
+            other.SetDataTable(saved.Copy());
+            TreeNode root = other.GetTreeControl().GetRootNode();
+            Assert.Equal(new[] { "Logo", "Web" }, Texts(root));
+            TreeNode loaded = other.GetTreeControl().FindNodeByKey("00000003");
+            Assert.Equal(new[] { "Daily", "News", "Web" }, new[] { loaded.Text, loaded.Parent.Text, loaded.Parent.Parent.Text });
+            Assert.Equal(NodeKind.Text, Record(loaded).GetKind());
+            Assert.True(loaded.Parent.IsExpanded);
+        }
+    }
+
+    [Fact]
+    public void ImportsRecordsUnderTheChosenFolder()
+    {
+        Select("00000004");
+        RecordData note = new RecordData();
+        note.SetTitle("Pasted");
+        note.SetDescription("pasted text");
+        note.SetKind(NodeKind.Text);
+        RecordData picture = new RecordData();
+        picture.SetTitle("");
+        picture.SetUrl(AppUtilities.ImageToBase64(new Bitmap(3, 2)));
+        picture.SetKind(NodeKind.Image);
+        explorer.ImportNodes("00000002", new[] { note, picture });
+
+        TreeNode folder = Node("00000002");
+        Assert.Equal(3, folder.Nodes.Count);
+        TreeNode first = folder.Nodes[1], second = folder.Nodes[2];
+        Assert.Equal(new[] { "Pasted", "pasted text", TreeEditorControl.DocumentImageKey }, new[] { first.Text, Record(first).GetDescription(), first.ImageKey });
+        Assert.Equal(new[] { "00000005", "00000006" }, new[] { Record(first).GetName(), Record(second).GetName() });
+        Assert.Equal(TreeEditorControl.TableImageKey, second.ImageKey);
+        Assert.Equal(S(23807294) + Resource1._291_00066, second.Text);
+        Assert.Same(folder, tree.GetTree().SelectedNode);
+    }
+
+    private TreeNode AddRecord(string title, NodeKind kind, string description, string author, string location, string url)
+    {
+        Select("00000001");
+        tree.AddItemAndSelect(title, description, author, location, url, kind, false);
+        return Node("00000001").Nodes.Cast<TreeNode>().Last();
+    }
+
+    [Fact]
+    public void ShowsEachRecordKindInItsTabsAndAFoldersChildren()
+    {
+        string rtf;
+        using (RichTextBox box = new RichTextBox { Text = "drawn" }) rtf = box.Rtf;
+        TreeNode artwork = AddRecord("Art", NodeKind.Rtf, "art note", rtf, "", "");
+        TreeNode page = AddRecord("Page", NodeKind.Html, "", "", "<html><body>hi</body></html>", "");
+
+        Select("00000003");
+        Assert.Equal(new[] { "Note" }, Tabs());
+        Assert.Equal("Read the news daily", Part<TextEditor>("noteEditor").GetEditorBox().Text);
+
+        tree.GetTree().SelectedNode = artwork;
+        Assert.Equal(new[] { "Artwork", "Note" }, Tabs());
+        Assert.Equal("drawn", Part<RichTextEditor2>("artworkEditor").GetEditor().Text.TrimEnd('\n'));
+
+        tree.GetTree().SelectedNode = page;
+        Assert.Equal(new[] { "Comment", "Comment Source", "Note" }, Tabs());
+        Assert.Equal("<html><body>hi</body></html>", Part<TextEditor>("commentEditor").GetEditorBox().Text);
+
+        Record(Node("00000004")).SetUrl(AppUtilities.ImageToBase64(new Bitmap(5, 3)));
+        Select("00000004");
+        Assert.Equal(new[] { "Image", "Note" }, Tabs());
+        Assert.Equal(new Size(5, 3), ((PictureBox)Part<PictureFramePanel>("imagePanel").Controls.Find("pictureBox", true)[0]).Image.Size);
+
+        Select("00000001");
+        Assert.Equal(new[] { "Web" }, Tabs());
+        Assert.Equal(new[] { "News", "Art", "Page" }, Part<ListView>("childListView").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
     }
 }
