@@ -258,4 +258,144 @@ public class LinkTests : IDisposable
         Assert.Equal(new[] { "Web" }, Tabs());
         Assert.Equal(new[] { "News", "Art", "Page" }, Part<ListView>("childListView").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
     }
+
+    [Fact]
+    public void FindsNextAndPreviousInTheNoteIgnoringCaseAndWrapping()
+    {
+        Record(Node("00000003")).SetDescription("one Two three two");
+        Select("00000003");
+        ToolStrip bar = Part<ToolStrip>("searchToolStrip");
+        RichTextBox note = Part<TextEditor>("noteEditor").GetEditorBox();
+        bar.Items["searchTextBox"].Text = "two";
+
+        bar.Items["findNextButton"].PerformClick();
+        Assert.Equal(4, note.SelectionStart);
+        bar.Items["findNextButton"].PerformClick();
+        Assert.Equal(14, note.SelectionStart);
+        bar.Items["findNextButton"].PerformClick();
+        Assert.Equal(4, note.SelectionStart);
+        bar.Items["findPreviousButton"].PerformClick();
+        Assert.Equal(14, note.SelectionStart);
+        bar.Items["findPreviousButton"].PerformClick();
+        Assert.Equal(new[] { 4, 3 }, new[] { note.SelectionStart, note.SelectionLength });
+    }
+
+    [Fact]
+    public void AnEditInTheNoteDialogIsWrittenBackIntoTheRecord()
+    {
+        Select("00000003");
+        TextEditor note = Part<TextEditor>("noteEditor");
+        int started = 0, completed = 0;
+        explorer.AddOperationStartingHandler((o, e) => started++);
+        explorer.AddOperationCompletedHandler((o, e) => completed++);
+        string shown = null;
+        Modal.Answer<MainForm2>(d => { shown = d.GetEditorText(); d.SetEditorText("Read it weekly"); Ok(d); });
+        note.ContextMenuStrip.Items["saveMenuItem"].PerformClick();
+
+        Assert.Equal("Read the news daily", shown);
+        Assert.Equal("Read it weekly", Record(Node("00000003")).GetDescription());
+        Assert.Equal("Read it weekly", note.GetEditorBox().Text);
+        Assert.Equal(new[] { 1, 1 }, new[] { started, completed });
+        Assert.Equal("Read it weekly", explorer.GetDataTable().Select(S(23812849) + "00000003'")[0][S(23812675)]);
+    }
+
+    // Types the path into the file dialog the next click opens and presses its button.
+    internal static void AnswerFileDialog(string path, string button)
+    {
+        Modal.Answer(f => f.GetType().Name == "DialogForm", f =>
+        {
+            Modal.All(f).Where(c => c.GetType() == typeof(ComboBox)).Last().Text = path;
+            Modal.Click(f, button);
+        });
+    }
+
+    [Fact]
+    public void SavesTheNoteTheHtmlSourceAndTheImageOverFormerFiles()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "links-save");
+        Directory.CreateDirectory(dir);
+        string text = Path.Combine(dir, "note.txt"), html = Path.Combine(dir, "page.html"), png = Path.Combine(dir, "logo.png");
+        File.WriteAllText(text, "an older and longer note");
+        File.WriteAllText(html, "older");
+        File.Delete(png);
+        int completed = 0;
+        explorer.AddOperationCompletedHandler((o, e) => completed++);
+
+        Record(Node("00000003")).SetDescription("日本語のメモ");
+        Select("00000003");
+        AnswerFileDialog(text, "Save");
+        Modal.Confirm("OK");
+        Part<TextEditor>("noteEditor").ContextMenuStrip.Items["saveAsMenuItem"].PerformClick();
+        Assert.Equal("日本語のメモ", File.ReadAllText(text, System.Text.Encoding.GetEncoding(932)));
+
+        tree.GetTree().SelectedNode = AddRecord("Page", NodeKind.Html, "", "", "<p>hi</p>", "");
+        AnswerFileDialog(html, "Save");
+        Modal.Confirm("OK");
+        Part<TextEditor>("commentEditor").ContextMenuStrip.Items["saveAsMenuItem"].PerformClick();
+        Assert.Equal("<p>hi</p>", File.ReadAllText(html, System.Text.Encoding.GetEncoding(932)));
+
+        Record(Node("00000004")).SetUrl(AppUtilities.ImageToBase64(new Bitmap(5, 3)));
+        Select("00000004");
+        AnswerFileDialog(png, "Save");
+        Part<PictureFramePanel>("imagePanel").ContextMenuStrip.Items["menuItem_SaveAs"].PerformClick();
+        using (Image saved = Image.FromFile(png)) Assert.Equal(new Size(5, 3), saved.Size);
+        Assert.Equal(3, completed);
+    }
+
+    [Fact]
+    public void CopiesAnItemsTextOrImageToTheClipboardAndSendsOnRequest()
+    {
+        int sent = 0;
+        explorer.AddContentChangedHandler((o, e) => sent++);
+        ToolStripMenuItem copyText = (ToolStripMenuItem)tree.ContextMenuStrip.Items["mnuCopyText"];
+        ToolStripMenuItem copyImage = (ToolStripMenuItem)tree.ContextMenuStrip.Items["mnuCopyImage"];
+
+        Select("00000003");
+        copyText.DropDownItems["mnuCopyTextAndSend"].PerformClick();
+        Assert.Equal("Read the news daily", Clipboard.GetText());
+        Assert.Equal(1, sent);
+
+        Record(Node("00000004")).SetUrl(AppUtilities.ImageToBase64(new Bitmap(5, 3)));
+        Select("00000004");
+        Assert.False(Clipboard.ContainsImage());
+        copyImage.DropDownItems["mnuCopyImageToClipboard"].PerformClick();
+        Assert.True(Clipboard.ContainsImage());
+        Assert.Equal(1, sent);
+    }
+
+    // Drags node over the tree's node target and drops it there, as the TreeView's drag events do.
+    private void Drop(TreeNode node, TreeNode target)
+    {
+        TreeView view = tree.GetTree();
+        target.EnsureVisible();
+        Application.DoEvents();
+        Rectangle bounds = target.Bounds;
+        Point at = view.PointToScreen(new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2));
+        DragEventArgs e = new DragEventArgs(new DataObject(node), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.None);
+        foreach (string name in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+        {
+            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { e });
+        }
+    }
+
+    [Fact]
+    public void DroppingANodeOnAFolderPutsItThereAndAContentEntryIsAddedAsANewItem()
+    {
+        Node("00000001").Expand();
+        Node("00000002").Expand();
+        Drop(Node("00000004"), Node("00000002"));
+        Assert.Equal(new[] { "Daily", "Logo" }, Texts(Node("00000002")));
+        Assert.Same(Node("00000002").Nodes[1], tree.GetTree().SelectedNode);
+
+        Man.Windows.Tools.DataListTreeView list = new Man.Windows.Tools.DataListTreeView();
+        RecordData copied = new RecordData();
+        copied.SetDescription("copied text");
+        copied.SetKind(NodeKind.Text);
+        TreeNode entry = list.Nodes.Add("Clip");
+        entry.Tag = copied;
+        Drop(entry, Node("00000001"));
+        TreeNode added = Node("00000001").Nodes[1];
+        Assert.Equal(new[] { "Clip", "copied text", "00000005" }, new[] { added.Text, Record(added).GetDescription(), Record(added).GetName() });
+        Assert.NotSame(copied, added.Tag);
+    }
 }
