@@ -7,12 +7,15 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class RecordViewerForm : FormBase
 {
+    private System.ComponentModel.IContainer components;
     private NodeViewerPanel viewerPanel;
+    private ImageList iconImages;
 
     public RecordViewerForm()
     {
         this.InitializeComponent();
         this.viewerPanel.Dock = DockStyle.Fill;
+        this.viewerPanel.SetIconImages(this.iconImages);
         this.FormClosing += new FormClosingEventHandler(this.RecordViewerForm_FormClosing);
     }
 
@@ -51,14 +54,27 @@ internal sealed class RecordViewerForm : FormBase
         }
     }
 
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && this.components != null)
+        {
+            this.components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
     private void InitializeComponent()
     {
+        this.components = new System.ComponentModel.Container();
         this.viewerPanel = new NodeViewerPanel();
+        this.iconImages = new ImageList(this.components);
         this.SuspendLayout();
         this.viewerPanel.Location = new System.Drawing.Point(0, 0);
         this.viewerPanel.Name = "viewerPanel";
         this.viewerPanel.Size = new System.Drawing.Size(484, 421);
         this.viewerPanel.TabIndex = 0;
+        this.iconImages.ColorDepth = ColorDepth.Depth32Bit;
+        this.iconImages.ImageSize = new System.Drawing.Size(16, 16);
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.ClientSize = new System.Drawing.Size(484, 421);

@@ -398,4 +398,192 @@ public class LinkTests : IDisposable
         Assert.Equal(new[] { "Clip", "copied text", "00000005" }, new[] { added.Text, Record(added).GetDescription(), Record(added).GetName() });
         Assert.NotSame(copied, added.Tag);
     }
+
+    [Fact]
+    public void RecordViewerShowsARecordRaisesItsEventsAndHidesOnClose()
+    {
+        RecordData record = new RecordData();
+        record.SetTitle("Daily");
+        record.SetDescription("Read the news daily");
+        record.SetLocation("<b>news</b>");
+        record.SetKind(NodeKind.Html);
+        using (RecordViewerForm viewer = new RecordViewerForm())
+        {
+            int suspended = 0, resumed = 0, restored = 0;
+            viewer.AddSuspendHandler((o, e) => suspended++);
+            viewer.AddResumeHandler((o, e) => resumed++);
+            viewer.AddRestoreFocusHandler((o, e) => restored++);
+            viewer.ShowRecord(record);
+            viewer.Show();
+            TabControl tabs = (TabControl)viewer.Controls.Find("tabControl", true)[0];
+            TextEditor note = (TextEditor)viewer.Controls.Find("noteEditor", true)[0];
+            Assert.Equal(new[] { "Comment", "Comment Source", "Note" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text).ToArray());
+            Assert.Equal("<b>news</b>", ((TextEditor)viewer.Controls.Find("commentEditor", true)[0]).GetEditorBox().Text);
+
+            Modal.Answer<MainForm2>(d => { d.SetEditorText("Read it weekly"); Ok(d); });
+            note.ContextMenuStrip.Items["saveMenuItem"].PerformClick();
+            Assert.Equal("Read it weekly", record.GetDescription());
+            Assert.Equal(new[] { 1, 1, 0 }, new[] { suspended, resumed, restored });
+
+            note.GetEditorBox().SelectAll();
+            note.ContextMenuStrip.Items["pasteTextMenuItem"].PerformClick();
+            Assert.Equal("Read it weekly", Clipboard.GetText());
+            Assert.Equal(1, restored);
+
+            viewer.Close();
+            Assert.False(viewer.Visible);
+            Assert.False(viewer.IsDisposed);
+        }
+    }
+
+    private static ToolStripMenuItem MenuItem(MainForm2 dialog, int menuNameId, int itemNameId)
+    {
+        MenuStrip strip = Modal.All(dialog).OfType<MenuStrip>().Single();
+        return (ToolStripMenuItem)((ToolStripMenuItem)strip.Items[S(menuNameId)]).DropDownItems[S(itemNameId)];
+    }
+
+    [Fact]
+    public void NoteDialogOpensAndSavesAShiftJisTextFile()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "links-note.txt");
+        File.WriteAllText(path, "開いたメモ\r\n二行目", System.Text.Encoding.GetEncoding(932));
+        using (MainForm2 dialog = new MainForm2())
+        {
+            dialog.Show();
+            AnswerFileDialog(path, "Open");
+            MenuItem(dialog, 23841274, 23841232).PerformClick();
+            Assert.Equal("開いたメモ\r\n二行目", dialog.GetEditorText());
+
+            dialog.SetEditorText("保存したメモ");
+            AnswerFileDialog(path, "Save");
+            Modal.Confirm("OK");
+            MenuItem(dialog, 23841274, 23820242).PerformClick();
+            Assert.Equal("保存したメモ", File.ReadAllText(path, System.Text.Encoding.GetEncoding(932)));
+        }
+    }
+
+    [Fact]
+    public void NoteDialogInsertsAPhraseFromTheTreeWindowAndAHistoryTextAtTheCaret()
+    {
+        using (TreeToolWindow window = new TreeToolWindow())
+        using (DetailSettings settings = new DetailSettings())
+        using (MainForm2 dialog = new MainForm2())
+        {
+            DataTable phrases = ColumnNames.CreateDataSet().Tables[AppConstants.AppConstant34];
+            phrases.Rows.Add("Greetings", 1, 0, "00000000-00000000", "00000000", "", 0, 0, "00000000", false, DataTreeControl.GroupImageKey);
+            phrases.Rows.Add("Hello", 2, 0, "00000000-00000000-00000000", "00000001", "Hello, world", 1, 0, "00000000-00000000", false, DataTreeControl.TableImageKey);
+            window.Data = phrases;
+            TreeView history = settings.GetHistoryPanel().GetTreeView();
+            history.ImageList = new ImageList();
+            RecordData copied = new RecordData();
+            copied.SetDescription("copied before");
+            history.Nodes.Add("copied before").Tag = copied;
+            dialog.SetTreeSource(window);
+            dialog.SetMaxItems(10);
+            dialog.SetTextLimit(20);
+            dialog.Show();
+            dialog.SetEditorText("[] ()");
+            UndoTextBox editor = Modal.All(dialog).OfType<UndoTextBox>().Single();
+
+            editor.Select(1, 0);
+            ToolStripMenuItem list = MenuItem(dialog, 23841044, 23841136);
+            list.ShowDropDown();
+            ToolStripMenuItem folder = (ToolStripMenuItem)list.DropDownItems[0];
+            folder.ShowDropDown();
+            folder.DropDownItems[0].PerformClick();
+            Assert.Equal("[Hello, world] ()", dialog.GetEditorText());
+
+            dialog.SetProjectState(settings);
+            editor.Select(16, 0);
+            ToolStripMenuItem chart = MenuItem(dialog, 23841044, 23841094);
+            chart.ShowDropDown();
+            chart.DropDownItems[0].PerformClick();
+            Assert.Equal("[Hello, world] (copied before)", dialog.GetEditorText());
+        }
+    }
+
+    // The paste wizard over the explorer's table and a clipboard history of two entries (a text and an image).
+    private DataSelectionForm NewWizard()
+    {
+        DataTable history = new DataTable();
+        foreach (int id in new[] { 23806240, 23806265, 23812684, 23813015, 23812675, 23813046, 23813032, 23813027 })
+        {
+            history.Columns.Add(S(id), typeof(string));
+        }
+        history.Rows.Add("00000000", "First clip", "", ((int)NodeKind.Text).ToString(), "first text", "", "", "");
+        history.Rows.Add("00000001", "Second clip", "", ((int)NodeKind.Image).ToString(), "", "", "", AppUtilities.ImageToBase64(new Bitmap(2, 2)));
+        DataSelectionForm wizard = new DataSelectionForm();
+        wizard.SetPrimaryTable(explorer.GetDataTable());
+        wizard.SetSecondaryTable(history);
+        wizard.Show();
+        return wizard;
+    }
+
+    private static TreeView ContentList(DataSelectionForm wizard)
+    {
+        return Modal.All(wizard).OfType<Man.Windows.Tools.DataListTreeView>().Single();
+    }
+
+    private static CategoryTreeControl FolderPicker(DataSelectionForm wizard)
+    {
+        return Modal.All(wizard).OfType<CategoryTreeControl>().Single();
+    }
+
+    [Fact]
+    public void PasteWizardHandsTheCheckedEntriesAndTheChosenFolderToImportNodes()
+    {
+        using (DataSelectionForm wizard = NewWizard())
+        {
+            ContentList(wizard).Nodes[0].Checked = true;
+            ContentList(wizard).Nodes[1].Checked = true;
+            Modal.Click(wizard, "次へ(&N)>");
+            Assert.Equal(2, wizard.GetCurrentStep());
+            TreeNode root = FolderPicker(wizard).GetRootNode();
+            Assert.Equal(new[] { "Web" }, Texts(root));
+            Assert.Equal(new[] { "News" }, Texts(root.Nodes[0]));
+            FolderPicker(wizard).GetTreeView().SelectedNode = root.Nodes[0].Nodes[0];
+            Modal.Click(wizard, "適用(&A)");
+
+            Assert.Equal(DialogResult.OK, wizard.DialogResult);
+            Assert.Equal("00000002", wizard.GetSelectedKey());
+            explorer.ImportNodes(wizard.GetSelectedKey(), wizard.GetCheckedItems());
+        }
+        TreeNode[] added = Node("00000002").Nodes.Cast<TreeNode>().Skip(1).ToArray();
+        Assert.Equal(new[] { "First clip", "Second clip" }, added.Select(n => n.Text).ToArray());
+        Assert.Equal("first text", Record(added[0]).GetDescription());
+        Assert.Equal(new[] { TreeEditorControl.DocumentImageKey, TreeEditorControl.TableImageKey }, added.Select(n => n.ImageKey).ToArray());
+        Assert.Equal(new Size(2, 2), AppUtilities.Base64ToImage(Record(added[1]).GetUrl()).Size);
+    }
+
+    [Fact]
+    public void PasteWizardRefusesNextWithoutACheckedEntryAndFinishWithoutAFolder()
+    {
+        using (DataSelectionForm wizard = NewWizard())
+        {
+            Modal.Click(wizard, "次へ(&N)>");
+            Assert.Equal(1, wizard.GetCurrentStep());
+
+            ContentList(wizard).Nodes[1].Checked = true;
+            Modal.Click(wizard, "次へ(&N)>");
+            FolderPicker(wizard).GetTreeView().SelectedNode = null;
+            Modal.Click(wizard, "適用(&A)");
+            Assert.True(wizard.Visible);
+            Assert.Null(wizard.GetSelectedKey());
+        }
+    }
+
+    [Fact]
+    public void KeepsTheRootTextTheSelectedPathAndTheRootsExpansion()
+    {
+        explorer.SetSelectedNodeText("Links");
+        explorer.SetNodeExpanded(true);
+        explorer.SetSelectedPath("00000003");
+
+        Assert.Equal("Links", tree.GetRootNode().Text);
+        Assert.Equal(new[] { "Links", "00000003" }, new[] { explorer.GetSelectedNodeText(), explorer.GetSelectedPath() });
+        Assert.True(explorer.GetNodeExpanded());
+        Assert.Equal(new[] { "Note" }, Tabs());
+        explorer.SetNodeExpanded(false);
+        Assert.False(tree.GetRootNode().IsExpanded);
+    }
 }
