@@ -491,6 +491,8 @@ public class LinkTests : IDisposable
             ToolStripMenuItem folder = (ToolStripMenuItem)list.DropDownItems[0];
             folder.ShowDropDown();
             folder.DropDownItems[0].PerformClick();
+            folder.HideDropDown();
+            list.HideDropDown();
             Assert.Equal("[Hello, world] ()", dialog.GetEditorText());
 
             dialog.SetProjectState(settings);
@@ -498,6 +500,7 @@ public class LinkTests : IDisposable
             ToolStripMenuItem chart = MenuItem(dialog, 23841044, 23841094);
             chart.ShowDropDown();
             chart.DropDownItems[0].PerformClick();
+            chart.HideDropDown();
             Assert.Equal("[Hello, world] (copied before)", dialog.GetEditorText());
         }
     }
