@@ -76,6 +76,12 @@ internal static class StringTable
         [23821283] = ")|*",
         [23793741] = ",",
         [23842308] = "Column",
+        // Clipboard history (issue 7): the record columns its table shares with the link library (TreeEditorControl's literals)
+        [23812675] = "TABLEFILE",
+        [23813046] = "TABLESHEET",
+        [23813032] = "TABLEREFNAME",
+        [23813027] = "PARTCATEGORY",
+        [23813015] = "PARTTYPE",
     };
 
     internal static string GetString(int id)

@@ -11,6 +11,31 @@ internal sealed class ClipboardData
     private string rtf;
     private string html;
 
+    internal NodeKind GetKind()
+    {
+        return this.kind;
+    }
+
+    internal Image GetImage()
+    {
+        return this.image;
+    }
+
+    internal string GetText()
+    {
+        return this.text;
+    }
+
+    internal string GetRtf()
+    {
+        return this.rtf;
+    }
+
+    internal string GetHtml()
+    {
+        return this.html;
+    }
+
     internal void cki(NodeKind kind)
     {
         this.kind = kind;

@@ -179,6 +179,15 @@ internal sealed class ClipboardWatcher : NativeWindow
 		}
 	}
 
+	/// <summary>
+	/// X11 sends no WM_DRAWCLIPBOARD: the owner's poll delivers it, and the message's own branch reads the clipboard.
+	/// </summary>
+	internal void Poll()
+	{
+		Message m = Message.Create(this.Handle, 0x308, IntPtr.Zero, IntPtr.Zero);
+		this.WndProc(ref m);
+	}
+
 	#endregion
 
 	#region ユーザー定義メッセージ処理
@@ -230,7 +239,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 
 					//ファイルがコピーされた場合はファイル名の一覧を文字列とする
 					bool hasFiles = false;
-					StringCollection fileNames = Clipboard.GetFileDropList();
+					StringCollection fileNames = Clipboard.GetFileDropList() ?? new StringCollection(); // Mono: null when no files
 					int fileCount = fileNames.Count;
 					if (0 < fileCount)
 					{

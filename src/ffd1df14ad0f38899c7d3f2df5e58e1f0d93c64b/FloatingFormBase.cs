@@ -18,6 +18,15 @@ public class FloatingFormBase : BaseDialog
     private bool expanded;
     private bool showEnabled;
 
+    /// <summary>A borderless strip placed by its own Top and Left, as TreeSidePanel is: a border would hold it wider than its tab.</summary>
+    public FloatingFormBase()
+    {
+        this.StartPosition = FormStartPosition.Manual;
+        this.FormBorderStyle = FormBorderStyle.None;
+        this.ShowInTaskbar = false;
+        this.ShowIcon = false;
+    }
+
     internal static Point GetDockLocation(int width, int height, int offsetX, int offsetY)
     {
         Rectangle area = Screen.PrimaryScreen.WorkingArea;

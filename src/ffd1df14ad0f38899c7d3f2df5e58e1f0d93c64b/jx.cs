@@ -74,12 +74,12 @@ public sealed class FloatingPanelForm : FloatingFormBase
 		toolTip.SetToolTip(toggleLabel, StringTable.Get(23842426));
 		toolTip.SetToolTip(upperGrip, StringTable.Get(23841632));
 		toolTip.SetToolTip(lowerGrip, StringTable.Get(23841632));
-		toolTip.SetToolTip(entryBrowser.ItemList, StringTable.Get(23797195));
+		toolTip.SetToolTip(entryBrowser.ItemList(), StringTable.Get(23797195));
 		toolTip.SetToolTip(firstHintLabel, StringTable.Get(23797195));
 		toolTip.SetToolTip(secondHintLabel, StringTable.Get(23797195));
 		entryBrowser.Enabled = false;
 		detailTextBox.Enabled = false;
-		entryBrowser.DetailBox = detailTextBox;
+		entryBrowser.DetailBox(detailTextBox);
 		pinned = false;
 		autoShow = false;
 		entryBrowser.AddCopyRequested(new EventHandler(OnCopyRequested));
@@ -259,7 +259,7 @@ public sealed class FloatingPanelForm : FloatingFormBase
 		toolTip.SetToolTip(toggleLabel, StringTable.Get(23842426));
 		toolTip.SetToolTip(upperGrip, StringTable.Get(23841632));
 		toolTip.SetToolTip(lowerGrip, StringTable.Get(23841632));
-		toolTip.SetToolTip(entryBrowser.ItemList, StringTable.Get(23797195));
+		toolTip.SetToolTip(entryBrowser.ItemList(), StringTable.Get(23797195));
 		toolTip.SetToolTip(firstHintLabel, StringTable.Get(23797195));
 		toolTip.SetToolTip(secondHintLabel, StringTable.Get(23797195));
 	}
@@ -453,7 +453,7 @@ public sealed class FloatingPanelForm : FloatingFormBase
 	internal void SetTreeView(TreeView value)
 	{
 		treeView = value;
-		entryBrowser.Tree = treeView;
+		entryBrowser.Tree(treeView);
 	}
 
 	internal bool IsAutoShow()
@@ -474,7 +474,7 @@ public sealed class FloatingPanelForm : FloatingFormBase
 	internal void SetTreeIndex(int value)
 	{
 		treeIndex = value;
-		entryBrowser.MaxItems = treeIndex;
+		entryBrowser.MaxItems(treeIndex);
 	}
 
 	internal void ResetList()
@@ -486,7 +486,7 @@ public sealed class FloatingPanelForm : FloatingFormBase
 	{
 		if (autoShow)
 		{
-			this.SetExpanded(true);
+			this.SetExpanded(false);
 			OnToggleClick(sender, e);
 		}
 	}
