@@ -7,7 +7,7 @@ using System.Windows.Forms;
 public class FloatingFormBase : BaseDialog
 {
     internal static readonly int DefaultTop = 40;
-    internal static readonly int DefaultHeight = 320;
+    internal static readonly int DefaultHeight = 480;
     internal static readonly int CollapsedWidth = 16;
     internal static readonly int ExpandedWidth = 240;
     internal static readonly int DockOffsetX = 0;
