@@ -16,13 +16,13 @@ public sealed class DetailSettings : UserControl
     private TabPage libraryPage;
     private TabPage historyPage;
     private HistoryPanel historyPanel;
+    private ExplorerControl linkEditor;
     private Timer pollTimer;
     private ClipboardWatcher watcher;
     private EventHandler historyChanged;
     private EventHandler restoreFocus;
     private bool monitoringEnabled;
     private bool clipboardSuppressed;
-    private bool ready;
     private int maxHistoryCount = 20;
     private int primarySplitterDistance = 200;
     private int secondarySplitterDistance = 200;
@@ -32,6 +32,11 @@ public sealed class DetailSettings : UserControl
     {
         this.InitializeComponent();
         this.pollTimer.Tick += delegate { this.PollClipboard(); };
+        this.linkEditor.SetDetailSettings(this);
+        this.linkEditor.AddOperationStartingHandler(delegate { this.SetClipboardSuppressed(true); });
+        this.linkEditor.AddOperationCompletedHandler(delegate { this.SetClipboardSuppressed(false); });
+        this.linkEditor.AddContentChangedHandler(delegate(object sender, EventArgs e) { if (this.restoreFocus != null) { this.restoreFocus(sender, e); } });
+        this.historyPanel.AddPasteRequestedHandler(new EventHandler(this.HistoryPanel_PasteRequested));
     }
 
     protected override void Dispose(bool disposing)
@@ -48,9 +53,81 @@ public sealed class DetailSettings : UserControl
         return this.historyPanel;
     }
 
+    internal ExplorerControl GetLinkEditor()
+    {
+        return this.linkEditor;
+    }
+
+    /// <summary>The link library's table (the content data set's AppConstant33).</summary>
+    internal DataTable GetTable()
+    {
+        return this.linkEditor.GetDataTable();
+    }
+
+    internal void SetTable(DataTable value)
+    {
+        this.linkEditor.SetDataTable(value);
+    }
+
+    /// <summary>The link library's root text, as TreeToolWindow's SearchText is its tree's.</summary>
+    internal string GetPrimaryCaption()
+    {
+        return this.linkEditor.GetSelectedNodeText();
+    }
+
+    internal void SetPrimaryCaption(string value)
+    {
+        this.linkEditor.SetSelectedNodeText(value);
+    }
+
+    /// <summary>The link library's selected path, as TreeToolWindow's Caption.</summary>
+    internal string GetSecondaryCaption()
+    {
+        return this.linkEditor.GetSelectedPath();
+    }
+
+    internal void SetSecondaryCaption(string value)
+    {
+        this.linkEditor.SetSelectedPath(value);
+    }
+
+    /// <summary>Whether the link library's root is expanded, as TreeToolWindow's AutoExpand.</summary>
+    internal bool GetStatusBarVisible()
+    {
+        return this.linkEditor.GetNodeExpanded();
+    }
+
+    internal void SetStatusBarVisible(bool value)
+    {
+        this.linkEditor.SetNodeExpanded(value);
+    }
+
+    internal void SetPrimaryFont(Font value)
+    {
+        this.linkEditor.SetDetailFont(value);
+    }
+
+    internal void SetSecondaryFont(Font value)
+    {
+        this.linkEditor.SetSecondaryFont(value);
+    }
+
+    /// <summary>The phrase tree the library's note editor inserts from.</summary>
+    internal void SetTreeToolWindow(TreeToolWindow value)
+    {
+        this.linkEditor.SetDetailLayout(value);
+    }
+
+    /// <summary>The length beyond which the note editor's menus cut a text.</summary>
+    internal void SetMaxTooltipLength(int value)
+    {
+        this.linkEditor.SetDetailMode(value);
+    }
+
     /// <summary>The form whose window watches the clipboard.</summary>
     internal void SetOwnerForm(Form form)
     {
+        this.linkEditor.SetOwnerForm(form);
         this.watcher = new ClipboardWatcher(form);
         this.watcher.AddClipboardChanged(new ValueHandler(this.Watcher_ClipboardChanged));
     }
@@ -88,9 +165,11 @@ public sealed class DetailSettings : UserControl
         this.pollTimer.Interval = value;
     }
 
+    /// <summary>The most entries the history keeps, and the note editor's history menu lists.</summary>
     internal void SetMaxHistoryCount(int value)
     {
         this.maxHistoryCount = value;
+        this.linkEditor.SetDetailOffset(value);
         if (this.historyPanel.Trim(this.maxHistoryCount))
         {
             this.OnHistoryChanged();
@@ -133,17 +212,18 @@ public sealed class DetailSettings : UserControl
 
     internal void SetReady(bool value)
     {
-        this.ready = value;
+        this.linkEditor.SetReady(value);
     }
 
     internal int GetPrimarySplitterDistance()
     {
-        return this.primarySplitterDistance;
+        return this.linkEditor.GetLeftPanelWidth();
     }
 
     internal void SetPrimarySplitterDistance(int value)
     {
         this.primarySplitterDistance = value;
+        this.linkEditor.SetLeftPanelWidth(value);
     }
 
     internal int GetSecondarySplitterDistance()
@@ -167,6 +247,20 @@ public sealed class DetailSettings : UserControl
         if (0 <= value && value < this.tabControl.TabCount)
         {
             this.tabControl.SelectedIndex = value;
+        }
+    }
+
+    /// <summary>Pastes history entries into the link library: the wizard picks the entries, then the folder.</summary>
+    private void HistoryPanel_PasteRequested(object sender, EventArgs e)
+    {
+        using (DataSelectionForm form = new DataSelectionForm())
+        {
+            form.SetPrimaryTable(this.linkEditor.GetDataTable());
+            form.SetSecondaryTable(this.historyPanel.GetTable());
+            if (DialogResult.OK == form.ShowDialog(this))
+            {
+                this.linkEditor.ImportNodes(form.GetSelectedKey(), form.GetCheckedItems());
+            }
         }
     }
 
@@ -223,8 +317,10 @@ public sealed class DetailSettings : UserControl
         this.libraryPage = new TabPage();
         this.historyPage = new TabPage();
         this.historyPanel = new HistoryPanel();
+        this.linkEditor = new ExplorerControl();
         this.pollTimer = new Timer(this.components);
         this.tabControl.SuspendLayout();
+        this.libraryPage.SuspendLayout();
         this.historyPage.SuspendLayout();
         this.SuspendLayout();
         this.tabControl.Controls.Add(this.libraryPage);
@@ -235,12 +331,18 @@ public sealed class DetailSettings : UserControl
         this.tabControl.SelectedIndex = 0;
         this.tabControl.Size = new Size(744, 456);
         this.tabControl.TabIndex = 0;
+        this.libraryPage.Controls.Add(this.linkEditor);
         this.libraryPage.Location = new Point(4, 22);
         this.libraryPage.Name = "libraryPage";
         this.libraryPage.Size = new Size(736, 430);
         this.libraryPage.TabIndex = 0;
         this.libraryPage.Text = "Link library";
         this.libraryPage.UseVisualStyleBackColor = true;
+        this.linkEditor.Dock = DockStyle.Fill;
+        this.linkEditor.Location = new Point(0, 0);
+        this.linkEditor.Name = "linkEditor";
+        this.linkEditor.Size = new Size(736, 430);
+        this.linkEditor.TabIndex = 0;
         this.historyPage.Controls.Add(this.historyPanel);
         this.historyPage.Location = new Point(4, 22);
         this.historyPage.Name = "historyPage";
@@ -258,6 +360,7 @@ public sealed class DetailSettings : UserControl
         this.Name = "DetailSettings";
         this.Size = new Size(744, 456);
         this.tabControl.ResumeLayout(false);
+        this.libraryPage.ResumeLayout(false);
         this.historyPage.ResumeLayout(false);
         this.ResumeLayout(false);
     }

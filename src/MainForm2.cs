@@ -533,7 +533,7 @@ public sealed class MainForm2 : StatusForm
 
     private void BuildListMenu()
     {
-        TreeView t = treeSource.NodeTree();
+        TreeView t = treeSource.NodeTree;
         ImageList i = t.ImageList;
         if (0 < t.Nodes.Count)
         {
@@ -613,7 +613,7 @@ public sealed class MainForm2 : StatusForm
     {
         try
         {
-            projectState.SetClipboardSuppressed(true);
+            projectState?.SetClipboardSuppressed(true);
             ToolStripMenuItem @do = (ToolStripMenuItem)@as;
             if (!(@do.Tag == null))
             {
@@ -629,7 +629,7 @@ public sealed class MainForm2 : StatusForm
         }
         finally
         {
-            projectState.SetClipboardSuppressed(false);
+            projectState?.SetClipboardSuppressed(false);
         }
     }
 

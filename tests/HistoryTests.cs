@@ -248,4 +248,61 @@ public class HistoryTests : IDisposable
             Assert.Equal(FloatingFormBase.CollapsedWidth, palette.Width);
         }
     }
+
+    [Fact]
+    public void PasteCommandImportsCheckedEntriesIntoTheChosenLibraryFolder()
+    {
+        Modal.Guard();
+        DataTable links = LinkTests.NewTable();
+        links.Rows.Add("Web", 1, 0, "00000000-00000000", "00000001", 0, 0, "00000000", true, TreeEditorControl.ItemImageKey, "", "", "", "", "0");
+        settings.SetTable(links);
+        settings.SetMonitoringEnabled(true);
+        CopyImage(Picture());
+        Copy("pasted text");
+
+        string[] offered = null;
+        Modal.Answer<DataSelectionForm>(wizard =>
+        {
+            TreeView entries = Modal.All(wizard).OfType<Man.Windows.Tools.DataListTreeView>().Single();
+            offered = entries.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+            entries.Nodes[0].Checked = entries.Nodes[1].Checked = true;
+            Modal.Click(wizard, "次へ(&N)>");
+            CategoryTreeControl folders = Modal.All(wizard).OfType<CategoryTreeControl>().Single();
+            folders.GetTreeView().SelectedNode = folders.GetRootNode().Nodes[0];
+            Modal.Click(wizard, "適用(&A)");
+        });
+        history.ContextMenuStrip.Items[0].PerformClick();
+
+        Assert.Equal(new[] { "pasted text", "5 x 3" }, offered);
+        TreeNode web = settings.GetLinkEditor().GetTreeControl().FindNodeByKey("00000001");
+        Assert.Equal(new[] { "pasted text", "5 x 3" }, web.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal("pasted text", ((RecordData)web.Nodes[0].Tag).GetDescription());
+        Assert.Equal(((RecordData)history.Nodes[1].Tag).GetUrl(), ((RecordData)web.Nodes[1].Tag).GetUrl());
+    }
+
+    // What MainForm keeps in its layout and content files: the splitters, the tab, and the library's table, root text,
+    // selected folder and expansion (as the tree window's trio).
+    [Fact]
+    public void LayoutAndLibraryStateComeBackAsMainFormRestoresThem()
+    {
+        DataTable links = LinkTests.NewTable();
+        links.Rows.Add("Web", 1, 0, "00000000-00000000", "00000001", 0, 0, "00000000", false, TreeEditorControl.ItemImageKey, "", "", "", "", "0");
+        settings.SetTable(links);
+        settings.SetPrimaryCaption("My links");
+        settings.SetSecondaryCaption("00000001");
+        settings.SetStatusBarVisible(true);
+        settings.SetPrimarySplitterDistance(150);
+        settings.SetSecondarySplitterDistance(170);
+        settings.SetSelectedTabIndex(1);
+        settings.RefreshLayout();
+
+        TreeView library = settings.GetLinkEditor().GetTreeView();
+        Assert.Equal("My links", library.Nodes[0].Text);
+        Assert.Equal("Web", library.SelectedNode.Text);
+        Assert.True(library.Nodes[0].IsExpanded);
+        Assert.Equal(new object[] { "My links", "00000001", true, 150, 170, 1 }, new object[] { settings.GetPrimaryCaption(),
+            settings.GetSecondaryCaption(), settings.GetStatusBarVisible(), settings.GetPrimarySplitterDistance(),
+            settings.GetSecondarySplitterDistance(), settings.GetSelectedTabIndex() });
+        Assert.Equal("Web", settings.GetTable().Rows[0][StringTable.GetString(23806265)]);
+    }
 }
