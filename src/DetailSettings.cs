@@ -24,7 +24,6 @@ public sealed class DetailSettings : UserControl
     private bool monitoringEnabled;
     private bool clipboardSuppressed;
     private int maxHistoryCount = 20;
-    private int primarySplitterDistance = 200;
     private int secondarySplitterDistance = 200;
     private string lastClipboard;
 
@@ -199,9 +198,9 @@ public sealed class DetailSettings : UserControl
         this.historyPanel.GetTreeView().Nodes.Clear();
     }
 
+    /// <summary>Applies the history's splitter again once the window is laid out (a split container clamps it to its size).</summary>
     internal void RefreshLayout()
     {
-        this.SetPrimarySplitterDistance(this.primarySplitterDistance);
         this.SetSecondarySplitterDistance(this.secondarySplitterDistance);
     }
 
@@ -222,7 +221,6 @@ public sealed class DetailSettings : UserControl
 
     internal void SetPrimarySplitterDistance(int value)
     {
-        this.primarySplitterDistance = value;
         this.linkEditor.SetLeftPanelWidth(value);
     }
 
