@@ -140,6 +140,8 @@ internal static class StringTable
         [23821310] = " content files (*",
         [23821269] = " history files (*",
         [23808642] = "MS UI Gothic",
+        // Clipboard history (issue 7): the record kind column its table shares with the link library's
+        [23813015] = "PARTTYPE",
     };
 
     internal static string GetString(int id)
