@@ -7,7 +7,7 @@ using System.Windows.Forms;
 public class FloatingFormBase : BaseDialog
 {
     internal static readonly int DefaultTop = 40;
-    internal static readonly int DefaultHeight = 320;
+    internal static readonly int DefaultHeight = 480;
     internal static readonly int CollapsedWidth = 16;
     internal static readonly int ExpandedWidth = 240;
     internal static readonly int DockOffsetX = 0;
@@ -17,6 +17,15 @@ public class FloatingFormBase : BaseDialog
 
     private bool expanded;
     private bool showEnabled;
+
+    /// <summary>A borderless strip placed by its own Top and Left, as TreeSidePanel is: a border would hold it wider than its tab.</summary>
+    public FloatingFormBase()
+    {
+        this.StartPosition = FormStartPosition.Manual;
+        this.FormBorderStyle = FormBorderStyle.None;
+        this.ShowInTaskbar = false;
+        this.ShowIcon = false;
+    }
 
     internal static Point GetDockLocation(int width, int height, int offsetX, int offsetY)
     {
