@@ -6,8 +6,13 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
-public class EditorTests
+public class EditorTests : IDisposable
 {
+    public void Dispose()
+    {
+        Modal.Reset();
+    }
+
     static T Find<T>(Control parent, string name) where T : Control
     {
         return (T)parent.Controls.Find(name, true).Single();

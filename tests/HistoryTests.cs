@@ -30,6 +30,7 @@ public class HistoryTests : IDisposable
 
     public void Dispose()
     {
+        Modal.Reset();
         settings.SetMonitoringEnabled(false);
         owner.Dispose();
     }

@@ -33,6 +33,7 @@ public class LinkTests : IDisposable
 
     public void Dispose()
     {
+        Modal.Reset();
         form.Dispose();
     }
 

@@ -43,6 +43,7 @@ public class ListEditorTests : IDisposable
 
     public void Dispose()
     {
+        Modal.Reset();
         host?.Dispose();
     }
 

@@ -10,6 +10,21 @@ internal static class Modal
     [ThreadStatic]
     private static Timer guard;
 
+    // The answers still waiting; a test's Dispose ends them, so that an answer whose dialog never came acts on no later test.
+    private static readonly List<Timer> waiting = new List<Timer>();
+
+    internal static Timer Track(Timer timer)
+    {
+        waiting.Add(timer);
+        return timer;
+    }
+
+    internal static void Reset()
+    {
+        waiting.ForEach(t => t.Dispose());
+        waiting.Clear();
+    }
+
     // Closes the error boxes an editor shows when no answer waits for a dialog, so that a failing click fails the test.
     internal static void Guard()
     {
@@ -22,7 +37,7 @@ internal static class Modal
 
     internal static void Answer(Func<Form, bool> match, Action<Form> act)
     {
-        var timer = new Timer { Interval = 200 };
+        var timer = Track(new Timer { Interval = 200 });
         int ticks = 0;
         timer.Tick += (sender, e) =>
         {

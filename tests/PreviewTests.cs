@@ -10,8 +10,13 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
-public class PreviewTests
+public class PreviewTests : IDisposable
 {
+    public void Dispose()
+    {
+        Modal.Reset();
+    }
+
     // The table a host hands to the preview: row 0 is the header row.
     private static DataTable Table(int rows)
     {

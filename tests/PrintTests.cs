@@ -7,8 +7,13 @@ using System.Windows.Forms;
 using Xunit;
 
 // Printing needs a printer: the CUPS PDF printer (README) writes each job to ~/PDF.
-public class PrintTests
+public class PrintTests : IDisposable
 {
+    public void Dispose()
+    {
+        Modal.Reset();
+    }
+
     // Answers the preview once it has counted its pages (closing it after act).
     internal static void OnPreview(Action<PrintPreviewForm3> act)
     {

@@ -33,6 +33,7 @@ public class TreeTests : IDisposable
 
     public void Dispose()
     {
+        Modal.Reset();
         window.Dispose();
     }
 
@@ -83,7 +84,7 @@ public class TreeTests : IDisposable
     // Runs answer on the first visible form that matches, once it is open.
     private static void Answer(Func<Form, bool> match, Action<Form> answer)
     {
-        Timer timer = new Timer { Interval = 100 };
+        Timer timer = Modal.Track(new Timer { Interval = 100 });
         timer.Tick += (s, e) =>
         {
             Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
