@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Desktop;
 
 // Options as MainForm runs them: the owner hands its options row and target-application table to OptionsForm,
 // which opens ActiveWindowForm; the docked palette and DetailsPanel as MainForm and the process watcher drive them.
@@ -30,32 +31,6 @@ public class OptionsTests
     private static void Click(Control control)
     {
         typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-    }
-
-    private static void Pump(Func<bool> until)
-    {
-        for (int i = 0; i < 300 && !until(); i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-    }
-
-    private static string Run(string file, string arguments)
-    {
-        using (Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
-        {
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            return output.Trim();
-        }
-    }
-
-    private static Process StartClock(out IntPtr window)
-    {
-        Process clock = Process.Start(new ProcessStartInfo("xclock", "-geometry 120x100+600+30") { UseShellExecute = false });
-        window = (IntPtr)long.Parse(Run("xdotool", "search --sync --pid " + clock.Id).Split('\n')[0]);
-        return clock;
     }
 
     private DataTable Apps(params string[] pathsAndNames)
@@ -239,7 +214,7 @@ public class OptionsTests
     public void CapturedApplicationIsAddedAndRemoved()
     {
         IntPtr window;
-        using (Process clock = StartClock(out window))
+        using (Process clock = StartClock(600, out window))
         using (ActiveWindowForm dialog = new ActiveWindowForm())
         {
             try
@@ -375,7 +350,7 @@ public class OptionsTests
     public void OpeningAPaletteEntryCopiesItAndBringsTheTargetBack()
     {
         IntPtr window;
-        using (Process clock = StartClock(out window))
+        using (Process clock = StartClock(600, out window))
         using (TreeView snippets = Snippets())
         using (TreeView history = History(Record("a", "alpha", ""), Record("b", "beta", "")))
         using (DockablePanelForm panel = Palette(snippets, history))

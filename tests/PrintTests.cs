@@ -83,7 +83,7 @@ public class PrintTests : IDisposable
     public void PlainTextEditorPreviewsItsPagesAndPrintsThem()
     {
         PrintableEditor editor = new PrintableEditor();
-        editor.FilePath = "memo-" + Guid.NewGuid().ToString("N");
+        editor.FilePath = "memo-" + DateTime.Now.Ticks;
         editor.EditorText = Lines(150);
         FormattingToolbar toolbar = editor.Controls.OfType<FormattingToolbar>().Single();
         string pageBox = null;
@@ -147,7 +147,7 @@ public class PrintTests : IDisposable
     [Fact]
     public void PrintedPagesCarryTheirNumbers()
     {
-        string marker = "numbers-" + Guid.NewGuid().ToString("N");
+        string marker = "numbers-" + DateTime.Now.Ticks;
         PrintSettings settings = NumberedAtTop(marker, 150);
 
         int count;
@@ -163,7 +163,7 @@ public class PrintTests : IDisposable
     [Fact]
     public void PageRangeStartsAtItsFirstPage()
     {
-        string marker = "range-" + Guid.NewGuid().ToString("N");
+        string marker = "range-" + DateTime.Now.Ticks;
         PrintSettings settings = NumberedAtTop(marker, 300);
 
         int count;

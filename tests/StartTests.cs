@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Desktop;
 
 // The program as StartupHelper starts it: MainForm, hidden, hands its menu, status strip and panel to ActionWindow,
 // reads the settings and content files at the start and writes them at the close. Every file is in a temporary
@@ -69,25 +70,6 @@ public class StartTests : IDisposable
     private static T Field<T>(object target, string name)
     {
         return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-    }
-
-    private static void Pump(Func<bool> until)
-    {
-        for (int i = 0; i < 300 && !until(); i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-    }
-
-    private static string Run(string file, string arguments)
-    {
-        using (Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
-        {
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            return output.Trim();
-        }
     }
 
     // A settings file whose content and history files are in the temporary folder.

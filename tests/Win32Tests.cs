@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Desktop;
 
 // These tests move the X input focus and the pointer: they run alone, after the others.
 [CollectionDefinition("Desktop", DisableParallelization = true)]
@@ -14,38 +15,11 @@ public class DesktopCollection
 [Collection("Desktop")]
 public class Win32Tests
 {
-    private static string Run(string file, string arguments)
-    {
-        using (Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
-        {
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            return output.Trim();
-        }
-    }
-
-    // A second X client: xclock at a known place, and its top-level window.
-    private static Process StartClock(out IntPtr window)
-    {
-        Process clock = Process.Start(new ProcessStartInfo("xclock", "-geometry 120x100+40+30") { UseShellExecute = false });
-        window = (IntPtr)long.Parse(Run("xdotool", "search --sync --pid " + clock.Id).Split('\n')[0]);
-        return clock;
-    }
-
-    private static void Pump(Func<bool> until)
-    {
-        for (int i = 0; i < 200 && !until(); i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-    }
-
     [Fact]
     public void ForegroundWindowIsTheFocusedClientWithItsProcessAndBounds()
     {
         IntPtr window;
-        using (Process clock = StartClock(out window))
+        using (Process clock = StartClock(40, out window))
         using (Form form = new Form())
         {
             try
@@ -79,7 +53,7 @@ public class Win32Tests
     public void MinimizedWindowIsReportedAndActivationBringsItBack()
     {
         IntPtr window;
-        using (Process clock = StartClock(out window))
+        using (Process clock = StartClock(40, out window))
         {
             try
             {
