@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -136,6 +137,42 @@ public class HistoryTests : IDisposable
 
         Copy("after");
         Assert.Equal(new[] { "after" }, Texts());
+    }
+
+    // A copy by another X client, as Mono hands it over: for plain text it also answers RTF (the plain text) and HTML.
+    private void OutsideCopy(string text)
+    {
+        using (Process xclip = Process.Start(new ProcessStartInfo("xclip", "-selection clipboard") { UseShellExecute = false, RedirectStandardInput = true }))
+        {
+            xclip.StandardInput.Write(text);
+            xclip.StandardInput.Close();
+            xclip.WaitForExit();
+        }
+        Pump(() => history.Nodes.Count != 0 && ((RecordData)history.Nodes[0].Tag).GetDescription() == text);
+    }
+
+    [Fact]
+    public void AnotherProgramsMultiLineTextIsRecordedAsTextWithItsLineBreak()
+    {
+        settings.SetMonitoringEnabled(true);
+        OutsideCopy("first line\nsecond line");
+
+        RecordData record = (RecordData)history.Nodes[0].Tag;
+        Assert.Equal("first line\nsecond line", record.GetDescription());
+        Assert.Equal(NodeKind.Text, record.GetKind());
+        Assert.Equal("", record.GetAuthor());
+    }
+
+    [Fact]
+    public void AnotherProgramsCopyIsRecordedAfterTheProgramsOwnCopy()
+    {
+        settings.SetMonitoringEnabled(true);
+        settings.SetClipboardSuppressed(true);
+        Clipboard.SetText("own copy");
+        settings.SetClipboardSuppressed(false);
+        OutsideCopy("outside");
+
+        Assert.Equal(new[] { "outside" }, Texts());
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Drawing;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
@@ -206,13 +207,18 @@ internal sealed class ClipboardWatcher : NativeWindow
 				case 0x308: //WM_DRAWCLIPBOARD
 
 					NodeKind kind = NodeKind.None;
+					// Mono: a copy the process makes itself (SetText, Ctrl+C in a text box) marks its formats serializable for good, and then another program's copy throws SerializationException
+					foreach (FieldInfo format in typeof(DataFormats).GetFields(BindingFlags.Public | BindingFlags.Static))
+					{
+						typeof(DataFormats.Format).GetField("is_serializable", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(DataFormats.GetFormat((string)format.GetValue(null)), false);
+					}
 					//文字列を取り出す
 					string text = Clipboard.GetText(TextDataFormat.Text);
 					//RTF形式でリッチテキストを取得
 					string rtf = Clipboard.GetText(TextDataFormat.Rtf);
 
 					//RTF形式でリッチテキストの場合
-					if (Clipboard.ContainsText(TextDataFormat.Rtf))
+					if (rtf.StartsWith("{\\rtf", StringComparison.Ordinal)) // Mono: for plain text ContainsText(Rtf) is true and GetText(Rtf) the plain text
 					{
 						//リッチテキストボックス生成
 						RichTextBox richTextBox = new RichTextBox();
@@ -263,17 +269,17 @@ internal sealed class ClipboardWatcher : NativeWindow
 					bool hasHtml = false;
 					bool hasRtf = false;
 					bool hasText = false;
-					if (Clipboard.ContainsImage())
+					if (image != null)
 					{
 						data.cki(image);
 						hasImage = true;
 					}
-					if (Clipboard.ContainsText(TextDataFormat.Html))
+					if (html.Length != 0)
 					{
 						data.ckk(html);
 						hasHtml = true;
 					}
-					if (Clipboard.ContainsText(TextDataFormat.Rtf))
+					if (rtf.StartsWith("{\\rtf", StringComparison.Ordinal))
 					{
 						data.ckj(rtf);
 						hasRtf = true;
