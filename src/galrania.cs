@@ -187,6 +187,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         this.treeView.AfterLabelEdit += new NodeLabelEditEventHandler(this._LabelEdit);
         this.treeView.ItemDrag += new ItemDragEventHandler(this._ItemDrag);
         this.treeView.NodeMouseClick += new TreeNodeMouseClickEventHandler(this._NodeOnClickEventHandler);
+        this.treeView.MouseDown += new MouseEventHandler(this._MouseDownEventHandler);
         this.treeView.DragDrop += new DragEventHandler(this._DragDropEventHandler);
         this.treeView.DragEnter += new DragEventHandler(this._DragEnterEventHabdler);
         this.treeView.DragOver += new DragEventHandler(this._DragOverEventHandler);
@@ -1470,6 +1471,15 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         }
     }
 
+    // Mono: the context menu's Opening comes before NodeMouseClick, so the right-clicked node is selected at the press.
+    private void _MouseDownEventHandler(object sender, MouseEventArgs e)
+    {
+        if (e.Button == MouseButtons.Right && null != this.treeView.GetNodeAt(e.Location))
+        {
+            this.treeView.SelectedNode = this.treeView.GetNodeAt(e.Location);
+        }
+    }
+
     /// <summary>
     /// ダブルクリック
     /// </summary>
@@ -1534,8 +1544,10 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
             tv.SelectedNode = (TreeNode)e.Item;
             tv.Focus();
             DragDropEffects effect = tv.DoDragDrop(e.Item, DragDropEffects.All);
+            // Mono: the drop can come after DoDragDrop returns the last DragOver effect; let it come, and move only a dropped node.
+            for (int i = 0; i < 50 && !this._IsDropReceived && DragDropEffects.None != effect; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 
-            if (DragDropEffects.Move == effect)
+            if (DragDropEffects.Move == effect && this._IsDropReceived)
             {
                 ((TreeNode)e.Item).Remove();
             }
@@ -1554,6 +1566,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         finally
         {
             this._DragDropEffect = DragDropEffects.None;
+            this._IsDropReceived = false;
             this._ReceivedTag = null;
             this._ReceivedNode = null;
         }
@@ -1887,7 +1900,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
             TreeNode currentTreenode = tv.GetNodeAt(tv.PointToClient(new Point(e.X, e.Y)));
 
             bool bFloder = false;
-            string imageKey = currentTreenode.ImageKey;
+            string imageKey = null == currentTreenode ? null : currentTreenode.ImageKey;
             if (IsGroupKey(imageKey))
             {
                 bFloder = true;

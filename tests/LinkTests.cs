@@ -9,6 +9,7 @@ using Xunit;
 
 // The link library as the program joins it: ExplorerControl with TreeEditorControl (left) and NodeViewerPanel (right),
 // RecordViewerForm, MainForm2 (the note-edit dialog) and DataSelectionForm (the paste wizard).
+[Collection("Desktop")]
 public class LinkTests : IDisposable
 {
     private readonly Form form = new Form();
@@ -364,14 +365,37 @@ public class LinkTests : IDisposable
         Assert.Equal(1, sent);
     }
 
-    // Drags node over the tree's node target and drops it there, as the TreeView's drag events do.
+    // The screen point in the middle of a node's text.
+    private Point Middle(TreeNode node)
+    {
+        node.EnsureVisible();
+        Application.DoEvents();
+        Rectangle bounds = node.Bounds;
+        return tree.GetTree().PointToScreen(new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2));
+    }
+
+    [Fact]
+    public void RightClickedNodeIsTheOneItsMenuCopies()
+    {
+        Node("00000002").Expand();
+        Select("00000001");
+        Point at = Middle(Node("00000003"));
+        Desktop.Run("xdotool", "mousemove --sync " + at.X + " " + at.Y + " click 3");
+        Desktop.Pump(() => tree.ContextMenuStrip.Visible);
+        ToolStripMenuItem copyText = (ToolStripMenuItem)tree.ContextMenuStrip.Items["mnuCopyText"];
+        bool offered = copyText.Enabled;
+        copyText.DropDownItems["mnuCopyTextToClipboard"].PerformClick();
+        tree.ContextMenuStrip.Close();
+
+        Assert.True(offered);
+        Assert.Equal("Read the news daily", Clipboard.GetText());
+    }
+
+    // Drags node over the tree's node target (null: the empty area below the nodes) and drops it there, as the TreeView's drag events do.
     private void Drop(TreeNode node, TreeNode target)
     {
         TreeView view = tree.GetTree();
-        target.EnsureVisible();
-        Application.DoEvents();
-        Rectangle bounds = target.Bounds;
-        Point at = view.PointToScreen(new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2));
+        Point at = target == null ? view.PointToScreen(new Point(5, view.ClientSize.Height - 5)) : Middle(target);
         DragEventArgs e = new DragEventArgs(new DataObject(node), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.None);
         foreach (string name in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
         {
@@ -398,6 +422,13 @@ public class LinkTests : IDisposable
         TreeNode added = Node("00000001").Nodes[1];
         Assert.Equal(new[] { "Clip", "copied text", "00000005" }, new[] { added.Text, Record(added).GetDescription(), Record(added).GetName() });
         Assert.NotSame(copied, added.Tag);
+    }
+
+    [Fact]
+    public void DroppingANodeOnTheEmptyAreaLeavesItWhereItWas()
+    {
+        Drop(Node("00000004"), null);
+        Assert.Equal(new[] { "Web", "Logo" }, Texts(tree.GetRootNode()));
     }
 
     [Fact]
