@@ -65,7 +65,8 @@ internal sealed class Gallery : Form
             if (dialogs.ContainsKey(name)) { dialogs[name](); return; }
             this.host.Controls.Clear();
             Control part = controls[name]();
-            part.Dock = DockStyle.Fill;
+            // Mono: a part that sets its own size in OnResize, docked Fill, loops layout forever; it keeps its own size.
+            part.Dock = part is DateSelectorControl || part is NumberRangePicker ? DockStyle.None : DockStyle.Fill;
             this.host.Controls.Add(part);
         };
         this.Controls.Add(this.host);
@@ -88,7 +89,7 @@ internal sealed class Gallery : Form
     private static Control Chart()
     {
         EditableChart chart = new EditableChart();
-        chart.ChartAreas.Add(new ChartArea());
+        try { chart.ChartAreas.Add(new ChartArea()); } catch (NotImplementedException) { return chart; } // Mono's Chart holds no areas or series: hosted blank
         Series series = chart.Series.Add("sales");
         foreach (int value in new[] { 3, 5, 2, 7 }) series.Points.Add(value);
         return chart;
