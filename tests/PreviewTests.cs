@@ -130,6 +130,21 @@ public class PreviewTests : IDisposable
     }
 
     [Fact]
+    public void PreviewClosesWithItsPageBoxNeverFocusedAndTheOtherWindowsStay()
+    {
+        using (var host = new Form())
+        {
+            host.Show();
+            PrintPreviewForm2 form = OpenTablePreview(200, true);
+
+            form.Close();
+
+            Assert.True(form.IsDisposed);
+            Assert.False(host.IsDisposed);
+        }
+    }
+
+    [Fact]
     public void LandscapePageSetupRepaginates()
     {
         using (PrintPreviewForm2 form = OpenTablePreview(200, true))

@@ -161,11 +161,11 @@ internal sealed class PageTextBox : TextBox {
         }
 
         if (!isNumber) {
-            this.Text = this.Tag.ToString();
+            this.Text = (this.Tag ?? this.Text).ToString();
             return;
         }
         if (input.Equals(string.Empty)) {
-            this.Text = this.Tag.ToString();
+            this.Text = (this.Tag ?? this.Text).ToString();
             return;
         }
 
