@@ -1548,7 +1548,6 @@ internal sealed class MainForm : BaseDialog {
             if (item.Tag != null) {
                 RecordData tag = (RecordData) item.Tag;
                 this.recordViewer.Text = tag.GetTitle();
-                this.recordViewer.ShowRecord(tag);
                 if (this.recordViewer.Visible) {
                     this.recordViewer.TopMost = true;
                     this.recordViewer.Select();
@@ -1556,6 +1555,7 @@ internal sealed class MainForm : BaseDialog {
                 } else {
                     this.recordViewer.Show();
                 }
+                this.recordViewer.ShowRecord(tag); // Mono: an Rtf set before the viewer is shown loses its formatting
             }
         } catch {
         } finally {

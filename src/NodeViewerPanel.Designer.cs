@@ -457,9 +457,9 @@ public sealed partial class NodeViewerPanel : UserControl
                 break;
             case NodeKind.Artwork:
                 noteEditor.GetEditorBox().Text = UNoteHeaderText;
+                tabControl.TabPages.Add(artworkTabPage); // Mono: Rtf set before its page is added loses its formatting
                 artworkEditor.GetEditor().Rtf = UArtWork;
                 artworkEditor.SetFilePath(UArtWork);
-                tabControl.TabPages.Add(artworkTabPage);
                 tabControl.TabPages.Add(noteTabPage);
                 selTab = artworkTabPage;
                 break;
@@ -507,9 +507,9 @@ public sealed partial class NodeViewerPanel : UserControl
                 if (!(string.IsNullOrEmpty(UArtWork)))
                 {
                     noteEditor.GetEditorBox().Text = UNoteHeaderText;
+                    tabControl.TabPages.Add(artworkTabPage);
                     artworkEditor.GetEditor().Rtf = UArtWork;
                     artworkEditor.SetFilePath(UArtWork);
-                    tabControl.TabPages.Add(artworkTabPage);
                     bAR = true;
                 }
                 if (!(string.IsNullOrEmpty(UNoteHeaderText)))
@@ -788,6 +788,7 @@ public sealed partial class NodeViewerPanel : UserControl
                     tn.Tag = uti;
 
                     artworkEditor.GetEditor().Rtf = uti.GetAuthor();
+                    artworkEditor.SetFilePath(uti.GetAuthor());
                 }
             }
         }

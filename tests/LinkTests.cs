@@ -261,6 +261,25 @@ public class LinkTests : IDisposable
     }
 
     [Fact]
+    public void AnRtfRecordKeepsItsFormattingOnItsFirstDisplay()
+    {
+        string rtf;
+        using (RichTextBox box = new RichTextBox { Text = "plain bold" })
+        {
+            box.Select(6, 4);
+            box.SelectionFont = new Font(box.Font, FontStyle.Bold);
+            rtf = box.Rtf;
+        }
+        tree.GetTree().SelectedNode = AddRecord("Art", NodeKind.Rtf, "", rtf, "", "");
+
+        using (RichTextBox saved = new RichTextBox { Rtf = Part<RichTextEditor2>("artworkEditor").GetEditor().Rtf })
+        {
+            saved.Select(6, 4);
+            Assert.True(saved.SelectionFont.Bold);
+        }
+    }
+
+    [Fact]
     public void FindsNextAndPreviousInTheNoteIgnoringCaseAndWrapping()
     {
         Record(Node("00000003")).SetDescription("one Two three two");
