@@ -37,10 +37,10 @@ internal sealed class FindReplaceDialog : StatusForm
         this.grd = new RichTextPrintPanel();
         this.pnlMain.SuspendLayout();
         this.SuspendLayout();
-        this.cancelButton.Location = new Point(346, 354);
+        this.cancelButton.Location = new Point(480, 354);
         this.okButton.Location = new Point(8, 354);
         this.buttonSeparator.Location = new Point(4, 384);
-        this.buttonSeparator.Size = new Size(426, 2);
+        this.buttonSeparator.Size = new Size(560, 2);
         this.buttonSeparator.TabIndex = 4;
         this.buttonSeparator.Visible = false;
         this.grd.Location = new Point(8, 8);
@@ -51,11 +51,11 @@ internal sealed class FindReplaceDialog : StatusForm
         this.pnlMain.Controls.Add(this.grd);
         this.pnlMain.Location = new Point(0, 0);
         this.pnlMain.Name = "pnlMain";
-        this.pnlMain.Size = new Size(434, 348);
+        this.pnlMain.Size = new Size(568, 348);
         this.pnlMain.TabIndex = 0;
         this.AutoScaleDimensions = new SizeF(6f, 12f);
         this.AutoScaleMode = AutoScaleMode.Font;
-        this.ClientSize = new Size(434, 412);
+        this.ClientSize = new Size(568, 412); // Mono: narrower than the toolbar, its overflow leaves the font boxes over the buttons
         this.Controls.Add(this.pnlMain);
         this.Name = "FindReplaceDialog";
         this.Controls.SetChildIndex(this.pnlMain, 0);
