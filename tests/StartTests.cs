@@ -236,6 +236,21 @@ public class StartTests : IDisposable
     }
 
     [Fact]
+    public void AnUnreadableSettingsFileIsReplacedByAValidOneAtTheClose()
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
+        File.WriteAllText(SettingsFile, "not a settings file");
+
+        MainForm main = Start();
+        main.SetSetting(SettingsData.BaseDirectory, ContentFile);
+        main.SetSetting(SettingsData.StoragePath, HistoryFile);
+        main.Close();
+
+        Assert.True(main.IsDisposed);
+        Assert.True(SettingsData.IsSettingsValid(AppUtilities.ReadDataSetFromFile(SettingsFile)));
+    }
+
+    [Fact]
     public void ContentAndHistoryWrittenAtCloseAreReadBackAtTheNextStart()
     {
         WriteSettings();

@@ -45,7 +45,7 @@ internal sealed class GzipFile
 	public static void DecompressFile( string sourceFilePath , string deCompressedFilePath )
 	{
 		FileStream outputFile = new FileStream( sourceFilePath , FileMode.Open );
-		GZipStream decompressFile = new GZipStream( outputFile ,
+		using GZipStream decompressFile = new GZipStream( outputFile ,
 			System.IO.Compression.CompressionMode.Decompress );
 
 		// フォーマットにサイズがジャストのバイナリフォーマットがサポートされていない。
@@ -77,7 +77,7 @@ internal sealed class GzipFile
 		}
 
 		// ファイル保存
-		outputFile = new FileStream( deCompressedFilePath , FileMode.Create );
+		using FileStream deCompressedFile = outputFile = new FileStream( deCompressedFilePath , FileMode.Create );
 		outputFile.Write( byteResult , 0 , resultByteCount );
 		outputFile.Flush();
 
