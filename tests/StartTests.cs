@@ -235,6 +235,41 @@ public class StartTests : IDisposable
         Assert.True(SettingsData.IsSettingsValid(AppUtilities.ReadDataSetFromFile(SettingsFile)));
     }
 
+    // File > Exit run while the poll tick updates the status strip (Mono's DoEvents there took the close's WM_QUIT).
+    [Fact]
+    public void ExitDuringThePollTickEndsTheMessageLoop()
+    {
+        WriteSettings();
+        MainForm main = new MainForm();
+        started.Add(main);
+        bool asked = false, stuck = false;
+        main.Shown += delegate
+        {
+            Window().Controls.OfType<AppStatusStrip>().Single().TimeLabel.TextChanged += delegate
+            {
+                if (!asked) main.BeginInvoke(new MethodInvoker(Menu(0, 5).PerformClick));
+                asked = true;
+            };
+        };
+        System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 15000 };
+        ApplicationContext context = new ApplicationContext(main);
+        guard.Tick += delegate
+        {
+            // A stuck loop waits for a WM_QUIT: another main form's close posts one (the poll tick stopped first).
+            stuck = true;
+            Field<System.Windows.Forms.Timer>(main, "pollTimer").Stop();
+            context.MainForm = new Form();
+            context.MainForm.Show();
+            context.MainForm.Close();
+        };
+        guard.Start();
+
+        Application.Run(context);
+        guard.Dispose();
+
+        Assert.True(asked && main.IsDisposed && !stuck);
+    }
+
     [Fact]
     public void AnUnreadableSettingsFileIsReplacedByAValidOneAtTheClose()
     {

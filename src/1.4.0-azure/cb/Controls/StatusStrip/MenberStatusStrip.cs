@@ -209,6 +209,6 @@ public sealed class AppStatusStrip : StatusStrip
 		this.TimeLabel.Text = timeNow;
 
 		this.Refresh();
-		System.Windows.Forms.Application.DoEvents();
+		this.Update(); // Mono: paints without Application.DoEvents(), whose loop took the WM_QUIT of a close it ran (File > Exit during the poll tick) and Application.Run never returned
 	}
 }
