@@ -154,7 +154,7 @@ internal sealed class ZoomComboBox : ComboBox
 		bool checkOk = true;
 
 		foreach ( char c in zoomRatio.ToCharArray() ) {
-			if ( !Char.IsDigit( c ) ) {
+			if ( c < '0' || '9' < c ) {
 				checkOk = false;
 				break;
 			}
