@@ -412,7 +412,7 @@ internal sealed class AppUtilities{
 		return GetNextIdFormatted( dt, columnName, AppConstants.AppConstant56 );
 	}
 	internal static string GetNextIdFormatted( DataTable dt, string columnName, string format ){
-		string id = 0.ToString( AppConstants.AppConstant56 );
+		string id = 0.ToString( format );
 		if( 0 < dt.Rows.Count ){
 			string sort = columnName + StringTable.GetString( 23807171 );
 			DataRow[] drs = dt.Select( String.Empty, sort );
@@ -619,7 +619,8 @@ internal sealed class AppUtilities{
 		for( int i=0; i<drs.Length; i++ ){
 			DataRow dr = drs[ i ];
 			try{
-				idmax = System.Convert.ToInt32( dr[ ColumnNames.Id ] );
+				idmax = System.Convert.ToInt32( dr[ idnam ] );
+				break;
 			}catch{
 			}
 		}
@@ -1088,7 +1089,9 @@ internal sealed class AppUtilities{
 				imgList.ColorDepth = ColorDepth.Depth32Bit;
 				imgList.ImageSize = msize;
 				imgList.Images.Add( result );
+				Image original = result;
 				result = (Image)imgList.Images[ 0 ].Clone();
+				original.Dispose();
 			}finally{
 				imgList.Dispose();
 				imgList = null;
