@@ -130,6 +130,23 @@ public class PreviewTests : IDisposable
     }
 
     [Fact]
+    public void PageAndZoomBoxesGiveBackTheirValueForFullWidthDigits()
+    {
+        using (PrintPreviewForm2 form = OpenTablePreview(200, true))
+        {
+            foreach (string name in new[] { "pageTextBox", "zoomComboBox" })
+            {
+                Control box = (Control)typeof(PrintPreviewForm2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                string before = box.Text;
+                typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+                box.Text = "\uFF12";
+                typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new System.ComponentModel.CancelEventArgs() });
+                Assert.Equal(before, box.Text);
+            }
+        }
+    }
+
+    [Fact]
     public void PreviewClosesWithItsPageBoxNeverFocusedAndTheOtherWindowsStay()
     {
         using (var host = new Form())

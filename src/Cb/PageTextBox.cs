@@ -154,7 +154,7 @@ internal sealed class PageTextBox : TextBox {
 
         bool isNumber = true;
         foreach (char character in input.ToCharArray()) {
-            if (!Char.IsDigit(character)) {
+            if (character < '0' || character > '9') {
                 isNumber = false;
                 break;
             }
