@@ -1160,7 +1160,7 @@ public sealed class RichTextEditor2 : TextUserControl {
 
 			bool result = false;
 
-			int len_selrtf = editor.SelectedRtf.Length;
+			int len_selrtf = editor.SelectionLength;
 			if (0 < len_selrtf) {
 				editor.Copy();
 		 result = true;
