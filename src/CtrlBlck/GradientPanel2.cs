@@ -181,6 +181,7 @@ public sealed class GradientPanel2: Panel
 	protected override void OnPaint(PaintEventArgs e)
 	{
 		this.DrawBox(e);
+		base.OnPaint(e);
 	}
 
 	private void DrawBox(System.Windows.Forms.PaintEventArgs e)
