@@ -84,7 +84,7 @@ public sealed class PhoneticTextBox : System.Windows.Forms.TextBox {
         switch (m.Msg) {
         case WM_IME_COMPOSITION:
             context = ImmGetContext(this.Handle);
-            int length = ImmGetCompositionString(context, GCS_RESULTREADSTR, null, 0);
+            int length = (m.LParam.ToInt64() & GCS_RESULTREADSTR) != 0 ? ImmGetCompositionString(context, GCS_RESULTREADSTR, null, 0) : 0;
             if (length > 0) {
                 System.Text.StringBuilder buffer = new System.Text.StringBuilder(length);
                 ImmGetCompositionString(context, GCS_RESULTREADSTR, buffer, buffer.Capacity);
