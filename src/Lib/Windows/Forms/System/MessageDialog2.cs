@@ -54,7 +54,8 @@ sealed class MessageDialog2 : BaseDialog
         if (this.DesignMode)
             return;
 
-        m_strMessage = AppConstants.BuildCombinedValue();
+        if (m_strMessage == null)
+            m_strMessage = AppConstants.BuildCombinedValue();
         lbMessage.Text = m_strMessage;
         this.AcceptButton = btnOK;
         btnOK.DialogResult = DialogResult.OK;
