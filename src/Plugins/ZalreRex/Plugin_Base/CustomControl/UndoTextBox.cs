@@ -110,6 +110,8 @@ internal sealed class UndoTextBox : TextBox
 			return;
 		}
 
+		if (!m_memu.Items.Contains(tsplInlineFindSeparator))
+			m_memu.Items.AddRange(new ToolStripItem[] { tsplInlineFindSeparator, 转到行, 替换文本 });
 		this.tsplInlineFindSeparator.Visible = true;
 		this.转到行.Visible = true;
 		this.替换文本.Visible = true;
@@ -133,6 +135,12 @@ internal sealed class UndoTextBox : TextBox
 			return;
 		}
 
+		if (!m_memu.Items.Contains(tslSpSepatator))
+		{
+			int idx = m_memu.Items.IndexOf(全选文本) + 1;
+			m_memu.Items.Insert(idx, tslSpSepatator);
+			m_memu.Items.Insert(idx + 1, 任选日志);
+		}
 		this.tslSpSepatator.Visible = true;
 		this.任选日志.Visible = true;
 		this.任选日志.Enabled = true;
