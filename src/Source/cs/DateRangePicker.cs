@@ -153,6 +153,8 @@ internal sealed class DateRangePicker : UserControl {
         if (null != _beginDate) {
             dptBegin.Value = _beginDate.Value;
             dptBegin.Checked = true;
+        } else if (_hasCheckBox) {
+            dptBegin.Checked = false;
         }
     }
 
@@ -178,6 +180,8 @@ internal sealed class DateRangePicker : UserControl {
         if (null != _endDate) {
             dptEnd.Value = _endDate.Value;
             dptEnd.Checked = true;
+        } else if (_hasCheckBox) {
+            dptEnd.Checked = false;
         }
     }
 
