@@ -542,7 +542,14 @@ public sealed class ProcessWatcherForm : FormBase
             this.m_currentWindow = hWnd;
             Process proc = NativeWindows.GetProcessById(this.m_currentWindow);
             string processName = proc.ProcessName;
-            string fileName = proc.MainModule.FileName;
+            string fileName = string.Empty;
+            try
+            {
+                fileName = proc.MainModule.FileName;
+            }
+            catch (Exception)
+            {
+            }
             proc.Dispose();
 
             string titleText = csscript.Properties.Resources.TitlePrefix;
