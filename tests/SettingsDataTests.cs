@@ -22,6 +22,8 @@ public class SettingsDataTests
         DataSet missing = SettingsData.CreateDefaultSettings();
         missing.Tables[AppConstants.AppConstant31].Columns.Remove(SettingsData.SpacingY);
         Assert.False(SettingsData.IsSettingsValid(missing));
+        missing.Tables.Remove(AppConstants.AppConstant31);
+        Assert.False(SettingsData.IsSettingsValid(missing));
 
         DataSet retyped = SettingsData.CreateDefaultSettings();
         DataTable layout = retyped.Tables[AppConstants.AppConstant29];

@@ -50,7 +50,7 @@ internal sealed class SettingsData
             return false;
         }
         DataTable optionsTable = data.Tables[AppConstants.AppConstant31];
-        if (1 != optionsTable.Rows.Count)
+        if (null == optionsTable || 1 != optionsTable.Rows.Count)
         {
             return false;
         }
