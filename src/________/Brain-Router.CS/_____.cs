@@ -934,7 +934,6 @@ internal sealed partial class PrintPreviewForm3 : Form
 			{
 				e.HasMorePages = false;
 				this.printingPage = 1;
-				return;
 			}
 			bool flag6 = this.pageRendering != null;
 			if (flag6)
