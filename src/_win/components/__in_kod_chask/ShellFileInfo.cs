@@ -2,7 +2,7 @@ using System;
 
 internal struct ShellFileInfo {
 		internal IntPtr IconHandle;
-		internal IntPtr IconIndex;
+		internal int IconIndex;
 		internal uint Attributes;
 
 		[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst=260)]
