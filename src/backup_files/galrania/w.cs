@@ -561,6 +561,10 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 	internal bool AddFolderNamed( string p_strName )
 	{
 		TreeNode parentNode = this.treeView.SelectedNode;
+		if ( parentNode == null )
+		{
+			return false;
+		}
 		string strImageKey = parentNode.ImageKey;
 		if ( this.ImageKeyIsItem( strImageKey ) )
 		{
@@ -1333,6 +1337,7 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 			if ( AppConstants.AppConstant59 < strLabel.Length )
 			{
 				strLabel = strLabel.Substring( 0, AppConstants.AppConstant59 );
+				e.CancelEdit = true;
 			}
 			e.Node.Text = strLabel;
 
@@ -1458,6 +1463,7 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 		finally
 		{
 			this._DragEffects = DragDropEffects.None;
+			this._AcceptDrop = false;
 			this._DropTreeOrDayDrid = null;
 			this._DragTreeNode = null;
 		}
