@@ -227,6 +227,9 @@ public sealed class DateFormatDialog :
     this.formatComboBox.Items.Add(StringTable.GetString(23814920));
 
     this.formatComboBox.SelectedIndex = 0;
+    if(!string.IsNullOrEmpty(format)) {
+      this.formatComboBox.Text = format;
+    }
 
     UpdatePreview();
     return;
