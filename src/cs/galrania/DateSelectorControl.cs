@@ -247,6 +247,7 @@ internal sealed class DateSelectorControl :
   }
 
   protected override void OnValidating(System.ComponentModel.CancelEventArgs e) {
+    base.OnValidating(e);
     bool flg = IsValidDate();
     if(!flg) {
       e.Cancel = true;
