@@ -181,6 +181,19 @@ public class TreeTests : IDisposable
     }
 
     [Fact]
+    public void InPlaceRenameOfAFolderIsCommittedAndF2OnTheRootKeepsTheMenu()
+    {
+        editor.SelectPath(string.Empty);
+        tree.GetRootNode().BeginEdit();
+        Assert.True(tree.ContextMenuStrip.Enabled);
+
+        typeof(TreeView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(window.NodeTree, new object[] { new NodeLabelEditEventArgs(Node("00000000"), "Salutations") });
+        Assert.Equal("Salutations", Node("00000000").Text);
+        Assert.NotEqual(0, committed);
+    }
+
+    [Fact]
     public void DeletesOnlyWhenConfirmed()
     {
         editor.SelectPath("00000001");

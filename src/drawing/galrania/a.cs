@@ -1197,7 +1197,7 @@ internal sealed class DataTreeControl : UserControl
         finally
         {
             Cursor = Cursors.Default;
-            if (ContextMenuStrip != null)
+            if (ContextMenuStrip != null && !e.CancelEdit)
             {
                 ContextMenuStrip.Enabled = false;
             }
@@ -1219,6 +1219,7 @@ internal sealed class DataTreeControl : UserControl
             if (AppConstants.AppConstant59 < nodeLabel.Length)
             {
                 nodeLabel = nodeLabel.Substring(0, AppConstants.AppConstant59);
+                e.CancelEdit = true;
             }
 
             e.Node.Text = nodeLabel;
@@ -1232,7 +1233,7 @@ internal sealed class DataTreeControl : UserControl
                 }
             }
             // Nodeがフォルダの場合
-            else if (RootImageKey == e.Node.ImageKey)
+            else if (GroupImageKey == e.Node.ImageKey)
             {
                 if (groupLabelEdited != null)
                 {
@@ -1386,6 +1387,7 @@ internal sealed class DataTreeControl : UserControl
         finally
         {
             dragEffect = DragDropEffects.None;
+            dropDisplayed = false;
             dropTarget = null;
             droppedNode = null;
         }
@@ -1701,6 +1703,7 @@ internal sealed class DataTreeControl : UserControl
                         {
                             var addtreenode_Clone = (TreeNode)treeNode.Clone();
                             nodeAt.Nodes.Add(addtreenode_Clone);
+                            if (DragDropEffects.Copy == e.Effect) RenewKeys(addtreenode_Clone);
                             nodeAt.Expand();
 
                             treeView.SelectedNode = addtreenode_Clone;
