@@ -900,6 +900,7 @@ internal sealed class FolderTreeView : UserControl
             if (AppConstants.AppConstant59 < label.Length)
             {
                 label = label.Substring(0, AppConstants.AppConstant59);
+                e.CancelEdit = true;
             }
             e.Node.Text = label;
             if (PageImageKey == e.Node.ImageKey)
@@ -909,7 +910,7 @@ internal sealed class FolderTreeView : UserControl
                     fileRenamed(this, e);
                 }
             }
-            else if (RootImageKey == e.Node.ImageKey && folderRenamed != null)
+            else if (folderRenamed != null)
             {
                 folderRenamed(this, e);
             }
@@ -1041,6 +1042,7 @@ internal sealed class FolderTreeView : UserControl
         }
         finally
         {
+            dropCompleted = false;
             dropTarget = null;
             droppedNode = null;
         }
