@@ -1028,7 +1028,6 @@ internal sealed class ColorPickerForm : Form
 
     internal bool GetMoreButtonVisible()
     {
-        this.moreButtonVisible = this.moreButton.Visible;
         return this.moreButtonVisible;
     }
 
