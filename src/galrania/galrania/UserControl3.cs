@@ -210,10 +210,12 @@ sealed class GradientPanel : Panel {
 		if ( _showFocusedBorder ) {
 			paintRect.Inflate( -1, -1 );
 		}
-		LinearGradientBrush brush = new LinearGradientBrush( paintRect, gradationStart, gradationEnd, gradationMode );
-		brush.GammaCorrection = _gammaCorrection;
-		graphics.FillRectangle( brush, paintRect );
-		brush.Dispose();
+		if ( paintRect.Width > 0 && paintRect.Height > 0 ) {
+			LinearGradientBrush brush = new LinearGradientBrush( paintRect, gradationStart, gradationEnd, gradationMode );
+			brush.GammaCorrection = _gammaCorrection;
+			graphics.FillRectangle( brush, paintRect );
+			brush.Dispose();
+		}
 
 		if ( _showFocusedBorder || _showBorder ) {
 			rect.Width -= 1;
