@@ -90,7 +90,7 @@ internal static class StringTable
         [23812121] = "/ ",
         [23812107] = "0",
         [23812099] = "%",
-        // Tree window and phrase editor (issue 4)
+        // Tree window and phrase editor
         [23821147] = "PHRASE",
         [23806265] = "TITLE",
         [23812666] = "LEVELNO",
@@ -116,7 +116,7 @@ internal static class StringTable
         [23821283] = ")|*",
         [23793741] = ",",
         [23842308] = "Column",
-        // Link library (issue 6): the record table's columns, the link tree's image keys (ExplorerControl's image list), the HTML file filter
+        // Link library: the record table's columns, the link tree's image keys (ExplorerControl's image list), the HTML file filter
         [23812675] = "TABLEFILE",
         [23813046] = "TABLESHEET",
         [23813032] = "TABLEREFNAME",
@@ -132,7 +132,7 @@ internal static class StringTable
         [23809540] = "treeUrl",
         [23809612] = "treeArrows",
         [23815564] = "HTML ファイル (*.htm;*.html)|*.htm;*.html|すべてのファイル (*.*)|*.*",
-        // Options, target applications, the docked palette (issue 8)
+        // Options, target applications, the docked palette
         [23812488] = "1",
         [23810808] = "2",
         [23810800] = "3",
@@ -140,14 +140,14 @@ internal static class StringTable
         [23821310] = " content files (*",
         [23821269] = " history files (*",
         [23808642] = "MS UI Gothic",
-        // Main program (issue 9): the content file's caption columns (MainForm writes the same names)
+        // Main program: the content file's caption columns (MainForm writes the same names)
         [23839014] = "PRIMARYCAPTION",
         [23838998] = "SECONDARYCAPTION",
         [23839100] = "STATUSBARVISIBLE",
         [23839215] = "TREEROOTTEXT",
         [23839195] = "TREESELECTEDPATH",
         [23839037] = "TREEAUTOEXPAND",
-        // Clipboard history (issue 7): the record kind column its table shares with the link library's
+        // Clipboard history: the record kind column its table shares with the link library's
         [23813015] = "PARTTYPE",
     };
 
