@@ -1314,7 +1314,7 @@ internal sealed partial class PrintPreviewForm2 : Form
 
                                 try
                                 {
-                                    toDatas.GetColumns().GetColumn(i).SetUnit(columnStyle);
+                                    toDatas.GetColumns().GetColumn(i).SetStyle(columnStyle);
                                 }
                                 catch
                                 {
@@ -1428,7 +1428,7 @@ internal sealed partial class PrintPreviewForm2 : Form
                             int cntPage = 0;
                             foreach (ViewSettings brjRow in toDatas.GetRows())
                             {
-                                var rowHeight = brjRow.GetZoomLevel();
+                                var rowHeight = brjRow.GetHeight();
                                 sumHeight += rowHeight;
 
                                 if (printablePartHeight < sumHeight)
@@ -1447,7 +1447,7 @@ internal sealed partial class PrintPreviewForm2 : Form
                                         cntPage ++;
 
                                         // グラフィカボードの高さを加算
-                                        sumHeight += brjRowWk.GetZoomLevel();
+                                        sumHeight += brjRowWk.GetHeight();
                                     }
                                 }
 

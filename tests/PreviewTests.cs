@@ -76,7 +76,7 @@ public class PreviewTests : IDisposable
                 .Where(text => text != "Name").ToList();
             Assert.Equal(Enumerable.Range(1, 200).Select(i => "row " + i), dataRows);
             Assert.Equal(repeatHeaders ? pages : 1, grids.Cast<CellGrid>().Count(g => g.GetCell(0, 0).GetText() == "Name"));
-            Assert.All(grids.Cast<CellGrid>(), g => Assert.Equal(ColumnStyle.Right, g.GetColumns().GetColumn(1).GetUnit()));
+            Assert.All(grids.Cast<CellGrid>(), g => Assert.Equal(ColumnStyle.Right, g.GetColumns().GetColumn(1).GetStyle()));
             Assert.Equal(Color.Red, grids.GetGrid(0).GetCell(1, 1).GetForeground());
         }
     }

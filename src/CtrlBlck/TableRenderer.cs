@@ -188,7 +188,7 @@ internal sealed class TableRenderer
 		{
 			ViewSettings ro = go.GetRows().GetRow(m);
 			x1 = x0;
-			float rowHeight = ro.GetZoomLevel();
+			float rowHeight = ro.GetHeight();
 			StringAlignment rowVerticalAlignment = StringAlignment.Near;
 			switch (ro.GetDisplayMode())
 			{
@@ -205,7 +205,7 @@ internal sealed class TableRenderer
 			for (int n = 0; n < go.GetColumns().Count; n++)
 			{
 				TimingOption co = go.GetColumns().GetColumn(n);
-				float cellWidth = co.GetInterval();
+				float cellWidth = co.GetWidth();
 				//繪cell, 依cell的count 來決定顯示的數目
 				GridCell cell = go.GetCell(m, n);
 				string cellText = cell.GetText();
@@ -221,7 +221,7 @@ internal sealed class TableRenderer
 				}
 				StringFormat format = new StringFormat();
 				format.LineAlignment = rowVerticalAlignment;
-				switch (co.GetUnit())
+				switch (co.GetStyle())
 				{
 					case ColumnStyle.Left:
 						format.Alignment = StringAlignment.Near;
@@ -397,12 +397,12 @@ internal sealed class TableRenderer
 		{
 			DataRow dr = seTable.Rows[m];
 			ViewSettings rowObject = go.GetRows().GetRow(m);
-			rowObject.SetZoomLevel(rowHeight);
+			rowObject.SetHeight(rowHeight);
 			for (int n = 0; n < seTable.Columns.Count; n++)
 			{
 				DataColumn dc = seTable.Columns[n];
 				TimingOption cellObject = go.GetColumns().GetColumn(n);
-				cellObject.SetInterval(cellWidth[n]);
+				cellObject.SetWidth(cellWidth[n]);
 				GridCell cell = go.GetCell(m, n);
 				cell.SetValue(dr[dc]);
 			}

@@ -1,22 +1,22 @@
 internal sealed class ViewSettings
 {
-    private float zoomLevel;
+    private float height;
     private DisplayMode displayMode;
 
     public ViewSettings()
     {
-        zoomLevel = 15f;
+        height = 15f;
         displayMode = DisplayMode.Standard;
     }
 
-    public float GetZoomLevel()
+    public float GetHeight()
     {
-        return zoomLevel;
+        return height;
     }
 
-    public void SetZoomLevel(float value)
+    public void SetHeight(float value)
     {
-        zoomLevel = value;
+        height = value;
     }
 
     public DisplayMode GetDisplayMode()

@@ -15,15 +15,15 @@ internal sealed class CellGrid
         spacing = 0f;
     }
 
-    public CellGrid(int columns, int rows)
+    public CellGrid(int rows, int columns)
     {
         this.rows = new ViewSettingsCollection();
         this.columns = new TimingOptionCollection();
-        for (int i = 0; i < columns; i++)
+        for (int i = 0; i < rows; i++)
         {
             this.rows.Add(new ViewSettings());
         }
-        for (int j = 0; j < rows; j++)
+        for (int j = 0; j < columns; j++)
         {
             this.columns.Add(new TimingOption());
         }
@@ -81,7 +81,7 @@ internal sealed class CellGrid
         float num = 0f;
         foreach (TimingOption item in columns)
         {
-            num += item.GetInterval();
+            num += item.GetWidth();
         }
         return num;
     }
@@ -91,7 +91,7 @@ internal sealed class CellGrid
         float num = 0f;
         foreach (ViewSettings item in rows)
         {
-            num += item.GetZoomLevel();
+            num += item.GetHeight();
         }
         return num;
     }
@@ -154,9 +154,9 @@ internal sealed class CellGrid
         cells = array2;
     }
 
-    public GridCell GetCell(int columnIndex, int rowIndex)
+    public GridCell GetCell(int rowIndex, int columnIndex)
     {
         if (cells == null || cells.GetLength(0) != rows.Count || cells.GetLength(1) != columns.Count) ResizeCells();
-        return cells[columnIndex, rowIndex];
+        return cells[rowIndex, columnIndex];
     }
 }

@@ -1,32 +1,32 @@
 internal sealed class TimingOption
 {
-	private float m_depth;
-	private ColumnStyle m_key;
+	private float m_width;
+	private ColumnStyle m_style;
 
 	public TimingOption() : base()
 	{
-		this.m_depth = 60f;
-		this.m_key = default(ColumnStyle);
+		this.m_width = 60f;
+		this.m_style = default(ColumnStyle);
 		return;
 	}
 
-	public float GetInterval()
+	public float GetWidth()
 	{
-		return this.m_depth;
+		return this.m_width;
 	}
 
-	public void SetInterval(float value)
+	public void SetWidth(float value)
 	{
-		this.m_depth = value;
+		this.m_width = value;
 	}
 
-	public ColumnStyle GetUnit()
+	public ColumnStyle GetStyle()
 	{
-		return this.m_key;
+		return this.m_style;
 	}
 
-	public void SetUnit(ColumnStyle value)
+	public void SetStyle(ColumnStyle value)
 	{
-		this.m_key = value;
+		this.m_style = value;
 	}
 }
