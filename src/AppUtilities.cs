@@ -17,50 +17,50 @@ internal sealed class AppUtilities{
 
 #region MessageBox
 	internal static void ShowError( IWin32Window aw, Exception ex ){
-		MessageBox.Show( aw, StringTable.GetString( 23839081 ), AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Stop );
+		MessageBox.Show( aw, StringTable.GetString( 23839081 ), AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop );
 	}
 	internal static void ShowError( IWin32Window aw, string m ){
-		MessageBox.Show( aw, m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Stop );
+		MessageBox.Show( aw, m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop );
 	}
 	internal static void ShowInfo( IWin32Window aw, string m ){
-		MessageBox.Show( aw, m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
+		MessageBox.Show( aw, m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 	}
 	internal static void ShowWarning( IWin32Window aw, string m ){
-		MessageBox.Show( aw,m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+		MessageBox.Show( aw,m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 	}
 	internal static DialogResult ConfirmOkCancel( IWin32Window aw, string m ){
 		return ShowQuestion( aw,m, MessageBoxButtons.OKCancel );
 	}
 	internal static DialogResult ShowQuestion( IWin32Window aw, string m, MessageBoxButtons mbb ){
-		return MessageBox.Show( aw, m, AppConstants.AppConstant01, mbb, MessageBoxIcon.Question );
+		return MessageBox.Show( aw, m, AppConstants.AppName, mbb, MessageBoxIcon.Question );
 	}
 	internal static DialogResult ShowMessage( IWin32Window aw, string m, MessageBoxButtons mbb, MessageBoxIcon mbi ){
-		return MessageBox.Show( aw, m, AppConstants.AppConstant01, mbb, mbi );
+		return MessageBox.Show( aw, m, AppConstants.AppName, mbb, mbi );
 	}
 	internal static DialogResult ConfirmYesNoCancel( IWin32Window aw, string m ){
 		string msg = String.Empty;
 		msg += m;
 		msg += StringTable.GetString( 23839040 );
-		return MessageBox.Show( aw, msg, AppConstants.AppConstant01, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question );
+		return MessageBox.Show( aw, msg, AppConstants.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question );
 	}
 
 	internal static void ShowError( string m ){
-		MessageBox.Show(  m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Stop );
+		MessageBox.Show(  m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop );
 	}
 	internal static void ShowInfo( string m ){
-		MessageBox.Show(  m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
+		MessageBox.Show(  m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 	}
 	internal static void ShowWarning( string m ){
-		MessageBox.Show(  m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+		MessageBox.Show(  m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 	}
 	internal static DialogResult ConfirmOkCancel( string m ){
 		return ShowQuestion( m, MessageBoxButtons.OKCancel );
 	}
 	internal static DialogResult ShowQuestion( string m, MessageBoxButtons mbb ){
-		return MessageBox.Show( m, AppConstants.AppConstant01, mbb, MessageBoxIcon.Question );
+		return MessageBox.Show( m, AppConstants.AppName, mbb, MessageBoxIcon.Question );
 	}
 	internal static DialogResult ShowMessage( string m, MessageBoxButtons mbb, MessageBoxIcon mbi ){
-		return MessageBox.Show( m, AppConstants.AppConstant01, mbb, mbi );
+		return MessageBox.Show( m, AppConstants.AppName, mbb, mbi );
 	}
 #endregion
 
@@ -140,7 +140,7 @@ internal sealed class AppUtilities{
 	internal static string GetDocumentsFilePath(){
 		string path = GetDocumentsFolder();
 		if( !path.EndsWith(StringTable.GetString( 23809941 )) ) path += StringTable.GetString( 23809941 );
-		string path2 = path + AppConstants.AppConstant01;
+		string path2 = path + AppConstants.AppName;
 		return path2;
 	}
 	internal static string GetStartupPathA(){

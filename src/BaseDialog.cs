@@ -15,7 +15,7 @@ public class BaseDialog : Form
     public BaseDialog()
     {
         this.HelpProvider = new HelpProvider();
-        this.HelpProvider.HelpNamespace = Path.Combine(Application.StartupPath, AppConstants.AppConstant01 + ".html");
+        this.HelpProvider.HelpNamespace = Path.Combine(Application.StartupPath, AppConstants.AppName + ".html");
         this.settingsTable = null;
     }
 

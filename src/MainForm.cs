@@ -565,7 +565,7 @@ internal sealed class MainForm : BaseDialog {
         this.targetAppPaths = new ArrayList();
         ToolStripManager.Renderer = new ToolStripProfessionalRenderer(new AppColorTable());
         this.borderPanel.Dock = DockStyle.Fill;
-        this.Text = AppConstants.AppConstant01;
+        this.Text = AppConstants.AppName;
         this.LoadMenuImages();
         this.sampleData = SampleDataFactory.Create();
         this.detailSettings.Dock = DockStyle.Fill;
@@ -584,8 +584,8 @@ internal sealed class MainForm : BaseDialog {
         this.recordViewer.AddSuspendHandler(new EventHandler(this.SuspendClipboard));
         this.recordViewer.AddResumeHandler(new EventHandler(this.ResumeClipboard));
         this.recordViewer.AddRestoreFocusHandler(new EventHandler(this.RestoreForegroundWindow));
-        this.helpContentsMenuItem.Text = string.Format(this.helpContentsMenuItem.Text, AppConstants.AppConstant01);
-        this.trayHelpMenuItem.Text = string.Format(this.trayHelpMenuItem.Text, AppConstants.AppConstant01);
+        this.helpContentsMenuItem.Text = string.Format(this.helpContentsMenuItem.Text, AppConstants.AppName);
+        this.trayHelpMenuItem.Text = string.Format(this.trayHelpMenuItem.Text, AppConstants.AppName);
         this.WireMenuEvents();
         this.SetTrayMode(false);
         Assembly executingAssembly = Assembly.GetExecutingAssembly();
@@ -677,7 +677,7 @@ internal sealed class MainForm : BaseDialog {
                 string str2 = exception2.Message;
                 this.mainMenuStrip.Visible = false;
                 this.statusStrip.Visible = false;
-                AppUtilities.ShowError(this, AppConstants.AppConstant01 + "ce.bhj(23843394)");
+                AppUtilities.ShowError(this, AppConstants.AppName + "ce.bhj(23843394)");
                 this.SetTrayMode(false);
             }
         } finally {
@@ -840,7 +840,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private string GetSettingsFilePath() {
-        return (AppUtilities.GetAppDataFolder() + AppConstants.AppConstant02 + AppConstants.AppConstant06);
+        return (AppUtilities.GetAppDataFolder() + AppConstants.SettingsFileName + AppConstants.SettingsFileExtension);
     }
 
     private bool ApplyLayout() {
@@ -1113,7 +1113,7 @@ internal sealed class MainForm : BaseDialog {
             }
             string str4 = string.Empty;
             do {
-                str = path + AppConstants.AppConstant01 + " " + DateTime.Now.ToString(str3) + AppConstants.AppConstant08;
+                str = path + AppConstants.AppName + " " + DateTime.Now.ToString(str3) + AppConstants.ContentFileExtension;
             }
             while (File.Exists(str));
             str4 = str;

@@ -146,7 +146,7 @@ internal sealed partial class PrintPreviewForm2 : Form
         currentPage = 0;    // 現在のページ
         paperKind = PaperKind.A4; // 用紙設定
         landscape = false; // 用紙向き，用紙横向指定有無
-        documentName = AppConstants.AppConstant01;
+        documentName = AppConstants.AppName;
         printPageNumber = 1;
         printGrids = new CellGridCollection();
         printGridIndex = 0;
@@ -185,7 +185,7 @@ internal sealed partial class PrintPreviewForm2 : Form
         // イベント定義
         this.Load += new System.EventHandler(this.Form_Load);
 
-        documentName = AppConstants.AppConstant01;
+        documentName = AppConstants.AppName;
     }
 
     #endregion

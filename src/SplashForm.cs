@@ -11,7 +11,7 @@ internal sealed class SplashForm : Form
     public SplashForm()
     {
         this.InitializeComponent();
-        this.nameLabel.Text = AppConstants.AppConstant01;
+        this.nameLabel.Text = AppConstants.AppName;
     }
 
     private void InitializeComponent()

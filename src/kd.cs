@@ -8,21 +8,21 @@ internal sealed class AppConstants {
 
   #region 문자열 상수
 
-  internal readonly static string AppConstant01 = StringTable.bhj(23815805);
-  internal readonly static string AppConstant02 = StringTable.bhj(23815785);
+  internal readonly static string AppName = StringTable.bhj(23815805);
+  internal readonly static string SettingsFileName = StringTable.bhj(23815785);
   internal readonly static string AppConstant03 = StringTable.bhj(23815785);
-  internal readonly static string AppConstant04 = StringTable.bhj(23815778);
-  internal readonly static string AppConstant05 = StringTable.bhj(23815765);
-  internal readonly static string AppConstant06 = StringTable.bhj(23816124);
+  internal readonly static string ContentFileName = StringTable.bhj(23815778);
+  internal readonly static string HistoryFileName = StringTable.bhj(23815765);
+  internal readonly static string SettingsFileExtension = StringTable.bhj(23816124);
   internal readonly static string AppConstant07 = StringTable.bhj(23816119);
-  internal readonly static string AppConstant08 = StringTable.bhj(23816106);
-  internal readonly static string AppConstant09 = StringTable.bhj(23816094);
-  internal readonly static string AppConstant10 = StringTable.bhj(23816082);
+  internal readonly static string ContentFileExtension = StringTable.bhj(23816106);
+  internal readonly static string HistoryFileExtension = StringTable.bhj(23816094);
+  internal readonly static string PhraseFileExtension = StringTable.bhj(23816082);
   internal readonly static string AppConstant11 = StringTable.bhj(23816070);
   internal readonly static string AppConstant12 = StringTable.bhj(23816185);
   internal readonly static string AppConstant13 = StringTable.bhj(23816172);
   internal readonly static string AppConstant14 = StringTable.bhj(23816160);
-  internal readonly static string AppConstant15 = StringTable.bhj(23816147);
+  internal readonly static string PhraseFileName = StringTable.bhj(23816147);
   internal readonly static string AppConstant16 = StringTable.bhj(23815992);
   internal readonly static string AppConstant17 = StringTable.bhj(23815206);
   internal readonly static string AppConstant18 = StringTable.bhj(23815564);
@@ -34,11 +34,11 @@ internal sealed class AppConstants {
   internal readonly static string AppConstant24 = StringTable.bhj(23820893);
 
   internal readonly static string AppConstant25 =
-    AppConstant01 + StringTable.bhj(23821310) + AppConstant08 + StringTable.bhj(23821283) + AppConstant08;
+    AppName + StringTable.bhj(23821310) + ContentFileExtension + StringTable.bhj(23821283) + ContentFileExtension;
   internal readonly static string AppConstant26 =
-    AppConstant01 + StringTable.bhj(23821269) + AppConstant09 + StringTable.bhj(23821283) + AppConstant09;
+    AppName + StringTable.bhj(23821269) + HistoryFileExtension + StringTable.bhj(23821283) + HistoryFileExtension;
   internal readonly static string AppConstant27 =
-    AppConstant01 + StringTable.bhj(23821112) + AppConstant10 + StringTable.bhj(23821283) + AppConstant10;
+    AppName + StringTable.bhj(23821112) + PhraseFileExtension + StringTable.bhj(23821283) + PhraseFileExtension;
 
   internal readonly static string AppConstant28 = StringTable.bhj(23809941);
   internal readonly static string AppConstant29 = StringTable.bhj(23821085);
@@ -108,7 +108,7 @@ internal sealed class AppConstants {
 
   internal static int AppConstant75 = 100;
 
-  internal static string AppConstant76 = AppConstant01 + StringTable.bhj(23820600);
+  internal static string AppConstant76 = AppName + StringTable.bhj(23820600);
 
   internal readonly static string AppConstant77 = StringTable.bhj(23820595);
   internal readonly static string AppConstant78 = StringTable.bhj(23820573);

@@ -52,7 +52,7 @@ public class DialogTests
             ((Button)d.AcceptButton).PerformClick();
         });
         Assert.Equal(AppConstants.BuildCombinedValue(), shown);
-        Assert.Equal(AppConstants.AppConstant01 + @"links\web-page\index.text", link);
+        Assert.Equal(AppConstants.AppName + @"links\web-page\index.text", link);
     }
 
     [Fact]

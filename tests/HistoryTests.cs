@@ -193,7 +193,7 @@ public class HistoryTests : IDisposable
     [Fact]
     public void HistorySavedAndLoadedKeepsItsEntries()
     {
-        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + AppConstants.AppConstant09);
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + AppConstants.HistoryFileExtension);
         settings.SetMonitoringEnabled(true);
         CopyImage(Picture());
         Copy("text\nmore");

@@ -149,7 +149,7 @@ public class StartTests : IDisposable
         ActionWindow window = Window();
         Assert.True(window.Visible);
         Assert.False(main.ShowInTaskbar || Screen.PrimaryScreen.Bounds.IntersectsWith(main.Bounds));
-        Assert.Equal(AppConstants.AppConstant01, window.Text);
+        Assert.Equal(AppConstants.AppName, window.Text);
         AppStatusStrip status = window.Controls.OfType<AppStatusStrip>().Single();
         Assert.Equal("[" + DateTime.Now.ToString("yyyy/MM/dd(ddd)") + "]", status.DateLabel.Text);
         Assert.Equal(Control.IsKeyLocked(Keys.CapsLock) ? "CAPS" : "", status.CapsLockLabel.Text);

@@ -285,7 +285,7 @@ public class TreeTests : IDisposable
     [Fact]
     public void ExportsTheSelectedFolderToAFileThatImportsAsACopyWithNewIds()
     {
-        string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "phrases" + AppConstants.AppConstant10);
+        string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "phrases" + AppConstants.PhraseFileExtension);
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         editor.SelectPath("00000000");
         AnswerFileDialog(path, "Save");

@@ -29,7 +29,7 @@ public sealed class AboutForm : OkCancelDialog
         this.StartPosition = FormStartPosition.CenterScreen;
         this.TopMost = true;
 
-        this.Text = AppConstants.AppConstant01;
+        this.Text = AppConstants.AppName;
 
         this.FormClosed += new FormClosedEventHandler(this.HandleFormClosed);
     }

@@ -27,7 +27,7 @@ public sealed class DockablePanelForm : Form {
         InitializeComponent();
         // Other code
         hwndThumbnail = System.IntPtr.Zero;
-        labelAppName.Text = AppConstants.AppConstant01; // 应用程序名称 Application name
+        labelAppName.Text = AppConstants.AppName; // 应用程序名称 Application name
         labelAppName.Font = new Font(StringTable.Get(23808642), 9f, FontStyle.Bold); // 加粗
         labelAppName.ForeColor = Color.Olive; // 橄榄色
 

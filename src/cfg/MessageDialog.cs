@@ -15,7 +15,7 @@ sealed class MessageDialog : BaseDialog { // Message box form 消息框窗体
 
     public MessageDialog() {
         InitializeComponent();
-        this.Text = AppConstants.AppConstant01; // 应用程序名称 Application name
+        this.Text = AppConstants.AppName; // 应用程序名称 Application name
         TopMost = true;
         StartPosition = FormStartPosition.CenterScreen; // 窗口处于屏幕中央 Form in the center of the screen
         FormBorderStyle = FormBorderStyle.FixedDialog; // 边框样式 原始尺寸不可变 Border style unchanged, size can't be resized

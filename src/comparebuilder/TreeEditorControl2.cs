@@ -773,7 +773,7 @@ public sealed class TreeEditorControl2:UserControl
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
-			string fileName=AppUtilities.ShowSaveDialog(AppConstants.AppConstant27,AppConstants.AppConstant15,AppConstants.AppConstant10,this);
+			string fileName=AppUtilities.ShowSaveDialog(AppConstants.AppConstant27,AppConstants.PhraseFileName,AppConstants.PhraseFileExtension,this);
 			if(fileName.Length==0)
 			{
 				return;

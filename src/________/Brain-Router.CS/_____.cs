@@ -27,7 +27,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		this.currentPage = 0;
 		this.paperKind = PaperKind.A4;
 		this.landscape = false;
-		this.documentName = AppConstants.AppConstant01;
+		this.documentName = AppConstants.AppName;
 		this.printingPage = 1;
 		this.documentText = string.Empty;
 		this.rtfContent = string.Empty;
@@ -46,7 +46,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		this.sourceTextBox = new RichTextBox();
 		this.PrintPreview.Click += new EventHandler(this.PrintPreview_Click);
 		this.Load += new EventHandler(this.PrintPreviewForm3_Load);
-		this.documentName = AppConstants.AppConstant01;
+		this.documentName = AppConstants.AppName;
 	}
 
 	private static readonly uint WmVScroll = 277u;

@@ -17,7 +17,7 @@ internal sealed class ButtonChoiceForm : OkCancelDialog
 	{
 		this.InitializeComponent();
 
-		this.Text						= AppConstants.AppConstant01;
+		this.Text						= AppConstants.AppName;
 		this.TopMost					= true;
 		this.StartPosition				= FormStartPosition.CenterScreen;
 

@@ -26,7 +26,7 @@ public sealed class CheckboxMessageForm : OkCancelDialog
 		this.m_message						= string.Empty;
 		this.m_showing						= false;
 
-		this.Text							= AppConstants.AppConstant01;
+		this.Text							= AppConstants.AppName;
 		this.TopMost						= true;
 	}
 

@@ -18,7 +18,7 @@ internal sealed class CheckedIconForm : OkCancelDialog
 	{
 		this.InitializeComponent();
 
-		this.Text						= AppConstants.AppConstant01;
+		this.Text						= AppConstants.AppName;
 		this.TopMost					= true;
 		this.StartPosition				= FormStartPosition.CenterScreen;
 

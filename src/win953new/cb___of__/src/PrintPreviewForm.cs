@@ -116,7 +116,7 @@ public sealed partial class PrintPreviewForm : Form {
 		_currentPage = 0;
 		_paperKind = PaperKind.A4;
 		_landscape = false;
-		_documentTitle = AppConstants.AppConstant01;
+		_documentTitle = AppConstants.AppName;
 		_contentText = string.Empty;
 		_rtfSource = string.Empty;
 		_textIndent = 4;
@@ -145,7 +145,7 @@ public sealed partial class PrintPreviewForm : Form {
 		_zoomComboBox.Validated += new EventHandler(ZoomComboBox_Validated);
 		_previewControl.Click += new EventHandler(PreviewControl_Click);
 		Load += new EventHandler(PrintPreviewForm_Load);
-		_documentTitle = AppConstants.AppConstant01;
+		_documentTitle = AppConstants.AppName;
 	}
 	private void PreviewControl_Click(object sender, EventArgs e) {
 		_toolPageTextBox.Focus();

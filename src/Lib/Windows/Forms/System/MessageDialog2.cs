@@ -18,14 +18,14 @@ sealed class MessageDialog2 : BaseDialog
     public MessageDialog2()
     {
         InitializeComponent();
-        this.Text = AppConstants.AppConstant01;
+        this.Text = AppConstants.AppName;
         this.TopMost = true;
         this.StartPosition = FormStartPosition.CenterScreen;
         this.FormBorderStyle = FormBorderStyle.FixedDialog;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
         this.Size = new Size(360, 200);
-        m_indexLabel.Text = AppConstants.AppConstant01 + @"links\web-page\index.text";
+        m_indexLabel.Text = AppConstants.AppName + @"links\web-page\index.text";
         this.Load += TDialog_Load;
     }
 

@@ -48,7 +48,7 @@ public sealed class ProcessWatcherForm : FormBase
     {
         this.InitializeComponent();
 
-        this.Text = AppConstants.AppConstant01;
+        this.Text = AppConstants.AppName;
         this.ShowInTaskbar = false;
         this.ShowIcon = false;
         this.StartPosition = FormStartPosition.Manual;

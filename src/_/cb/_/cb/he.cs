@@ -140,7 +140,7 @@ internal sealed class SettingsData
     }
     internal static DataSet CreateDefaultSettings()
     {
-        DataSet data = new DataSet(AppConstants.AppConstant01);
+        DataSet data = new DataSet(AppConstants.AppName);
         DataTable dataTable = data.Tables.Add(AppConstants.AppConstant29);
         DataTable optionsTable = data.Tables.Add(AppConstants.AppConstant31);
         DataTable setTable = data.Tables.Add(AppConstants.AppConstant32);
@@ -252,8 +252,8 @@ internal sealed class SettingsData
     private static void GenOptionsRow(DataTable tb)
     {
         string docPath = AppUtilities.GetDocumentsFilePath();
-        string baseDirectory = System.IO.Path.Combine(docPath, AppConstants.AppConstant04 + AppConstants.AppConstant08);
-        string storagePath = System.IO.Path.Combine(docPath, AppConstants.AppConstant05 + AppConstants.AppConstant09);
+        string baseDirectory = System.IO.Path.Combine(docPath, AppConstants.ContentFileName + AppConstants.ContentFileExtension);
+        string storagePath = System.IO.Path.Combine(docPath, AppConstants.HistoryFileName + AppConstants.HistoryFileExtension);
         DataRow row = tb.NewRow();
         row[AutoHideEnabled] = true;
         row[ShowOnStartup] = true;
