@@ -1314,7 +1314,7 @@ internal sealed class AppUtilities{
 	internal static string ShowSaveDialog( string filter, string name, string ext, IWin32Window win ){
 		string fn = String.Empty;
 		using( SaveFileDialog dlg = new SaveFileDialog() ){
-			dlg.Title = AppConstants.AppConstant52;
+			dlg.Title = AppConstants.SaveDialogTitle;
 			dlg.Filter = filter;
 			if( name != null && ext != null ){
 				dlg.FileName = name + ext;
@@ -1338,7 +1338,7 @@ internal sealed class AppUtilities{
 	internal static string ShowOpenDialog( string filter, string name, string ext, IWin32Window win, ref int fIdx ){
 		string fn = String.Empty;
 		using( OpenFileDialog dlg = new OpenFileDialog() ){
-			dlg.Title = AppConstants.AppConstant51;
+			dlg.Title = AppConstants.OpenDialogTitle;
 			dlg.Filter = filter;
 			dlg.FilterIndex = fIdx;
 			if( name != null && ext != null ){

@@ -463,7 +463,7 @@ public sealed class MainForm2 : StatusForm
 
     private void OpenFile()
     {
-        string s1 = AppUtilities.ShowOpenDialog(AppConstants.AppConstant23, this);
+        string s1 = AppUtilities.ShowOpenDialog(AppConstants.TextFileFilter, this);
         if (s1.Length == 0)
         {
             return;
@@ -478,7 +478,7 @@ public sealed class MainForm2 : StatusForm
 
     private void SaveFile()
     {
-        string s1 = AppUtilities.ShowSaveDialog(AppConstants.AppConstant23, this);
+        string s1 = AppUtilities.ShowSaveDialog(AppConstants.TextFileFilter, this);
         if (s1.Length == 0)
         {
             return;

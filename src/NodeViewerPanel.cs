@@ -30,7 +30,7 @@ public sealed partial class NodeViewerPanel : UserControl
         noteEditor.GetEditorBox().ReadOnly = true;
         artworkEditor.GetEditor().ReadOnly = true;
         commentEditor.GetEditorBox().ReadOnly = true;
-        commentEditor.SetFilePath(AppConstants.AppConstant18);
+        commentEditor.SetFilePath(AppConstants.HtmlFileFilter);
 
         tabControl.SelectedIndexChanged += new EventHandler(TabControl_SelectedIndexChanged);
 

@@ -1006,7 +1006,7 @@ public sealed class PictureFramePanel
                 }
             }
 
-            string filter = AppConstants.AppConstant22;
+            string filter = AppConstants.ImageFileFilter;
             if (name.Length != 0)
             {
                 switch (name)

@@ -686,7 +686,7 @@ public sealed class DocumentViewer : TextUserControl
                 return;
             }
 
-            string eExt = AppConstants.AppConstant18;
+            string eExt = AppConstants.HtmlFileFilter;
 
             string eFilePath = AppUtilities.ShowSaveDialog(eExt, this);
             if (eFilePath.Length == 0)

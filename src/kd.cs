@@ -25,19 +25,19 @@ internal sealed class AppConstants {
   internal readonly static string PhraseFileName = StringTable.bhj(23816147);
   internal readonly static string AppConstant16 = StringTable.bhj(23815992);
   internal readonly static string AppConstant17 = StringTable.bhj(23815206);
-  internal readonly static string AppConstant18 = StringTable.bhj(23815564);
+  internal readonly static string HtmlFileFilter = StringTable.bhj(23815564);
   internal readonly static string AppConstant19 = StringTable.bhj(23815451);
   internal readonly static string AppConstant20 = StringTable.bhj(23820956);
   internal readonly static string AppConstant21 = StringTable.bhj(23820861);
-  internal readonly static string AppConstant22 = StringTable.bhj(23820810);
-  internal readonly static string AppConstant23 = StringTable.bhj(23810874);
-  internal readonly static string AppConstant24 = StringTable.bhj(23820893);
+  internal readonly static string ImageFileFilter = StringTable.bhj(23820810);
+  internal readonly static string TextFileFilter = StringTable.bhj(23810874);
+  internal readonly static string RtfFileFilter = StringTable.bhj(23820893);
 
-  internal readonly static string AppConstant25 =
+  internal readonly static string ContentFileFilter =
     AppName + StringTable.bhj(23821310) + ContentFileExtension + StringTable.bhj(23821283) + ContentFileExtension;
-  internal readonly static string AppConstant26 =
+  internal readonly static string HistoryFileFilter =
     AppName + StringTable.bhj(23821269) + HistoryFileExtension + StringTable.bhj(23821283) + HistoryFileExtension;
-  internal readonly static string AppConstant27 =
+  internal readonly static string PhraseFileFilter =
     AppName + StringTable.bhj(23821112) + PhraseFileExtension + StringTable.bhj(23821283) + PhraseFileExtension;
 
   internal readonly static string AppConstant28 = StringTable.bhj(23809941);
@@ -63,8 +63,8 @@ internal sealed class AppConstants {
   internal readonly static string AppConstant48 = StringTable.bhj(23815109);
   internal readonly static string AppConstant49 = StringTable.bhj(23820480);
   internal readonly static string AppConstant50 = StringTable.bhj(23820340);
-  internal readonly static string AppConstant51 = StringTable.bhj(23820328);
-  internal readonly static string AppConstant52 = StringTable.bhj(23820309);
+  internal readonly static string OpenDialogTitle = StringTable.bhj(23820328);
+  internal readonly static string SaveDialogTitle = StringTable.bhj(23820309);
 
   #endregion
 

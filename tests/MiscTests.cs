@@ -429,7 +429,7 @@ public class MiscTests
         Application.DoEvents();
         Assert.All(MiscUi.All<Button>(box), b => Assert.NotNull(b.Image));
 
-        MiscUi.Answering(AppConstants.AppConstant51, dialog =>
+        MiscUi.Answering(AppConstants.OpenDialogTitle, dialog =>
         {
             MiscUi.All<ComboBox>(dialog).First(c => c.Text.Length == 0).Text = file;
             MiscUi.All<Button>(dialog).Single(b => b.Text == "Open").PerformClick();

@@ -170,8 +170,8 @@ public class OptionsTests
     [Fact]
     public void FileFiltersNameTheContentAndHistoryExtensions()
     {
-        Assert.Equal("InventList content files (*.ivl)|*.ivl", AppConstants.AppConstant25);
-        Assert.Equal("InventList history files (*.ivh)|*.ivh", AppConstants.AppConstant26);
+        Assert.Equal("InventList content files (*.ivl)|*.ivl", AppConstants.ContentFileFilter);
+        Assert.Equal("InventList history files (*.ivh)|*.ivh", AppConstants.HistoryFileFilter);
     }
 
     // Options > target applications: ActiveWindowForm edits a copy; OK there and OK in the options hand it to the owner.

@@ -1050,7 +1050,7 @@ public sealed class RichTextEditor2 : TextUserControl {
 					this.Cursor = Cursors.WaitCursor;
 					//
 					string save_dir;
-					save_dir = AppConstants.AppConstant24;
+					save_dir = AppConstants.RtfFileFilter;
 					string ans;
 					ans = AppUtilities.ShowSaveDialog(save_dir, this);
 					if (ans.Length == 0) {

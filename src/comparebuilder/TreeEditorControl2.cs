@@ -773,7 +773,7 @@ public sealed class TreeEditorControl2:UserControl
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
-			string fileName=AppUtilities.ShowSaveDialog(AppConstants.AppConstant27,AppConstants.PhraseFileName,AppConstants.PhraseFileExtension,this);
+			string fileName=AppUtilities.ShowSaveDialog(AppConstants.PhraseFileFilter,AppConstants.PhraseFileName,AppConstants.PhraseFileExtension,this);
 			if(fileName.Length==0)
 			{
 				return;
@@ -837,7 +837,7 @@ public sealed class TreeEditorControl2:UserControl
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
-			string fileName=AppUtilities.ShowOpenDialog(AppConstants.AppConstant27,this);
+			string fileName=AppUtilities.ShowOpenDialog(AppConstants.PhraseFileFilter,this);
 			if(fileName.Length==0)
 			{
 				return;

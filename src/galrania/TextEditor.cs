@@ -74,7 +74,7 @@ public sealed class TextEditor : TextUserControl
         contextMenu.Items.Remove(printMenuItem);
         printMenuItem.Visible = false;
         printMenuItem.Enabled = false;
-        filePath = AppConstants.AppConstant23;
+        filePath = AppConstants.TextFileFilter;
         showSaveItems = true;
     }
 

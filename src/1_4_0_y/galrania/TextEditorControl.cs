@@ -174,7 +174,7 @@ public sealed class TextEditorControl : UserControl
         this.contextMenu.Items.Remove(this.printMenuItem);
         this.printMenuItem.Visible = false;
         this.printMenuItem.Enabled = false;
-        this.filePath = AppConstants.AppConstant23;
+        this.filePath = AppConstants.TextFileFilter;
     }
 
     /// <summary>

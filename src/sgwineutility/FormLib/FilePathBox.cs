@@ -179,8 +179,8 @@ internal sealed class FilePathBox : UserControl
             Cursor = Cursors.WaitCursor;
             string text = pathTextBox.Text;
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.Title = AppConstants.AppConstant51;
-            openFileDialog.Filter = AppConstants.AppConstant22;
+            openFileDialog.Title = AppConstants.OpenDialogTitle;
+            openFileDialog.Filter = AppConstants.ImageFileFilter;
             if (System.IO.File.Exists(text))
             {
                 try

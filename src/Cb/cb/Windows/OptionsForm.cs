@@ -92,8 +92,8 @@ internal sealed class OptionsForm : OkCancelDialog {
                                                                 try {
                                                                   this.Cursor = Cursors.WaitCursor;
                                                                   using (var sfd = new SaveFileDialog()) {
-                                                                    sfd.Title = AppConstants.AppConstant52;
-                                                                    sfd.Filter = AppConstants.AppConstant26;
+                                                                    sfd.Title = AppConstants.SaveDialogTitle;
+                                                                    sfd.Filter = AppConstants.HistoryFileFilter;
                                                                     var dir = storagePathTextBox.Text;
                                                                     try {
                                                                       var f = new FileInfo(dir);
@@ -119,8 +119,8 @@ internal sealed class OptionsForm : OkCancelDialog {
                                                                 try {
                                                                   this.Cursor = Cursors.WaitCursor;
                                                                   using (var sfd = new SaveFileDialog()) {
-                                                                    sfd.Title = AppConstants.AppConstant52;
-                                                                    sfd.Filter = AppConstants.AppConstant25;
+                                                                    sfd.Title = AppConstants.SaveDialogTitle;
+                                                                    sfd.Filter = AppConstants.ContentFileFilter;
                                                                     var dir = fileTextBox.Text;
                                                                     try {
                                                                       var f = new FileInfo(dir);
