@@ -8,12 +8,12 @@ internal static class ColumnNames
     internal static readonly string Id = StringTable.GetString(23806240);
 
     /// <summary>
-    /// A data set holding the phrase tree's table (AppConstant34): one row per node, saved and loaded level by level.
+    /// A data set holding the phrase tree's table (PhraseTableName): one row per node, saved and loaded level by level.
     /// </summary>
     internal static DataSet CreateDataSet()
     {
         DataSet dataSet = new DataSet();
-        DataTable table = dataSet.Tables.Add(AppConstants.AppConstant34);
+        DataTable table = dataSet.Tables.Add(AppConstants.PhraseTableName);
         table.Columns.Add(StringTable.GetString(23806265), typeof(string));
         table.Columns.Add(StringTable.GetString(23812666), typeof(int));
         table.Columns.Add(StringTable.GetString(23806252), typeof(int));
@@ -29,22 +29,22 @@ internal static class ColumnNames
     }
 
     /// <summary>
-    /// The content data set as a first start has it: the link library's record table (AppConstant33: the tree's
-    /// columns with the record's fields in place of the phrase), the phrase tree's table (AppConstant34), both empty,
-    /// and the caption table (AppConstant36) with its one row.
+    /// The content data set as a first start has it: the link library's record table (LinkTableName: the tree's
+    /// columns with the record's fields in place of the phrase), the phrase tree's table (PhraseTableName), both empty,
+    /// and the caption table (CaptionTableName) with its one row.
     /// </summary>
     internal static DataSet CreateDefaultData()
     {
         DataSet data = ColumnNames.CreateDataSet();
-        DataTable contentTable = data.Tables[AppConstants.AppConstant34].Clone();
-        contentTable.TableName = AppConstants.AppConstant33;
+        DataTable contentTable = data.Tables[AppConstants.PhraseTableName].Clone();
+        contentTable.TableName = AppConstants.LinkTableName;
         contentTable.Columns.Remove(StringTable.GetString(23819616));
         foreach (int id in new int[] { 23812675, 23813046, 23813032, 23813027, 23813015 })
         {
             contentTable.Columns.Add(StringTable.GetString(id), typeof(string));
         }
         data.Tables.Add(contentTable);
-        DataTable captionTable = data.Tables.Add(AppConstants.AppConstant36);
+        DataTable captionTable = data.Tables.Add(AppConstants.CaptionTableName);
         captionTable.Columns.Add(StringTable.GetString(23839014), typeof(string));
         captionTable.Columns.Add(StringTable.GetString(23838998), typeof(string));
         captionTable.Columns.Add(StringTable.GetString(23839100), typeof(bool));
@@ -77,7 +77,7 @@ internal static class ColumnNames
                 }
             }
         }
-        DataTable captionTable = data.Tables[AppConstants.AppConstant36];
+        DataTable captionTable = data.Tables[AppConstants.CaptionTableName];
         if (1 != captionTable.Rows.Count)
         {
             return false;
@@ -100,8 +100,8 @@ internal static class ColumnNames
     {
         DataSet defaults = ColumnNames.CreateDefaultData();
         AppUtilities.SyncDataSetSchema(defaults, data);
-        DataTable captionTable = data.Tables[AppConstants.AppConstant36];
-        DataRow rowDef = defaults.Tables[AppConstants.AppConstant36].Rows[0];
+        DataTable captionTable = data.Tables[AppConstants.CaptionTableName];
+        DataRow rowDef = defaults.Tables[AppConstants.CaptionTableName].Rows[0];
         if (captionTable.Rows.Count == 0)
         {
             captionTable.ImportRow(rowDef);

@@ -57,7 +57,7 @@ public sealed class DetailSettings : UserControl
         return this.linkEditor;
     }
 
-    /// <summary>The link library's table (the content data set's AppConstant33).</summary>
+    /// <summary>The link library's table (the content data set's LinkTableName).</summary>
     internal DataTable GetTable()
     {
         return this.linkEditor.GetDataTable();
@@ -178,9 +178,9 @@ public sealed class DetailSettings : UserControl
     internal void LoadHistory(string path)
     {
         DataSet dataSet = AppUtilities.ReadDataSetFromFile(path);
-        if (dataSet.Tables.Contains(AppConstants.AppConstant35))
+        if (dataSet.Tables.Contains(AppConstants.HistoryTableName))
         {
-            this.historyPanel.SetTable(dataSet.Tables[AppConstants.AppConstant35]);
+            this.historyPanel.SetTable(dataSet.Tables[AppConstants.HistoryTableName]);
             this.historyPanel.Trim(this.maxHistoryCount);
             this.OnHistoryChanged();
         }

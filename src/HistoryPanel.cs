@@ -124,7 +124,7 @@ internal sealed class HistoryPanel : UserControl
     /// <summary>The entries as rows of the link library's columns, newest first.</summary>
     internal DataTable GetTable()
     {
-        DataTable table = new DataTable(AppConstants.AppConstant35);
+        DataTable table = new DataTable(AppConstants.HistoryTableName);
         foreach (int id in new int[] { 23806240, 23806265, 23812684, 23813015, 23812675, 23813046, 23813032, 23813027 })
         {
             table.Columns.Add(StringTable.GetString(id), typeof(string));

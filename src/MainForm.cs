@@ -831,9 +831,9 @@ internal sealed class MainForm : BaseDialog {
             }
         }
 
-        this.layoutTable = this.settingsData.Tables[AppConstants.AppConstant29];
-        this.settingsTable = this.settingsData.Tables[AppConstants.AppConstant31];
-        this.targetAppsTable = this.settingsData.Tables[AppConstants.AppConstant32];
+        this.layoutTable = this.settingsData.Tables[AppConstants.LayoutTableName];
+        this.settingsTable = this.settingsData.Tables[AppConstants.OptionsTableName];
+        this.targetAppsTable = this.settingsData.Tables[AppConstants.TargetAppsTableName];
         this.SetSettingsTable(this.settingsTable);
         this.ApplyLayout();
         return true;
@@ -979,7 +979,7 @@ internal sealed class MainForm : BaseDialog {
         int num19 = this.floatingPanel.Top;
         row["modeAssemblyZoomRate"] = num18;
         row["modeAssemblyIntervalMs"] = num19;
-        this.settingsData.Tables.Remove(AppConstants.AppConstant32);
+        this.settingsData.Tables.Remove(AppConstants.TargetAppsTableName);
         this.settingsData.Tables.Add(this.targetAppsTable);
         string path = this.GetSettingsFilePath();
         try {
@@ -1010,9 +1010,9 @@ internal sealed class MainForm : BaseDialog {
             }
         }
 
-        this.contentTable = this.contentData.Tables[AppConstants.AppConstant33];
-        this.treeTable = this.contentData.Tables[AppConstants.AppConstant34];
-        this.captionTable = this.contentData.Tables[AppConstants.AppConstant36];
+        this.contentTable = this.contentData.Tables[AppConstants.LinkTableName];
+        this.treeTable = this.contentData.Tables[AppConstants.PhraseTableName];
+        this.captionTable = this.contentData.Tables[AppConstants.CaptionTableName];
         this.ApplyContent();
         return true;
     }

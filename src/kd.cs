@@ -41,14 +41,14 @@ internal sealed class AppConstants {
     AppName + StringTable.bhj(23821112) + PhraseFileExtension + StringTable.bhj(23821283) + PhraseFileExtension;
 
   internal readonly static string AppConstant28 = StringTable.bhj(23809941);
-  internal readonly static string AppConstant29 = StringTable.bhj(23821085);
+  internal readonly static string LayoutTableName = StringTable.bhj(23821085);
   internal readonly static string AppConstant30 = StringTable.bhj(23821074);
-  internal readonly static string AppConstant31 = StringTable.bhj(23821063);
-  internal readonly static string AppConstant32 = StringTable.bhj(23821172);
-  internal readonly static string AppConstant33 = StringTable.bhj(23821152);
-  internal readonly static string AppConstant34 = StringTable.bhj(23821147);
-  internal readonly static string AppConstant35 = StringTable.bhj(23821130);
-  internal readonly static string AppConstant36 = StringTable.bhj(23820472);
+  internal readonly static string OptionsTableName = StringTable.bhj(23821063);
+  internal readonly static string TargetAppsTableName = StringTable.bhj(23821172);
+  internal readonly static string LinkTableName = StringTable.bhj(23821152);
+  internal readonly static string PhraseTableName = StringTable.bhj(23821147);
+  internal readonly static string HistoryTableName = StringTable.bhj(23821130);
+  internal readonly static string CaptionTableName = StringTable.bhj(23820472);
   internal readonly static string AppConstant37 = StringTable.bhj(23820462);
   internal readonly static string AppConstant38 = StringTable.bhj(23820445);
   internal readonly static string AppConstant39 = StringTable.bhj(23820432);

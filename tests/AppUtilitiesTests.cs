@@ -9,7 +9,7 @@ public class AppUtilitiesTests
     {
         string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "data.ivl");
         DataSet written = SettingsData.CreateDefaultSettings();
-        written.Tables[AppConstants.AppConstant32].Rows.Add("xclock", "/usr/bin/xclock", 1.5m);
+        written.Tables[AppConstants.TargetAppsTableName].Rows.Add("xclock", "/usr/bin/xclock", 1.5m);
 
         Assert.True(AppUtilities.WriteDataSetToFile(path, written));
         byte[] head = new byte[2];
@@ -21,10 +21,10 @@ public class AppUtilitiesTests
 
         Assert.Equal(new byte[] { 0x1f, 0x8b }, head);
         Assert.Single(Directory.GetFiles(Path.GetDirectoryName(path)));
-        DataRow app = read.Tables[AppConstants.AppConstant32].Rows[0];
+        DataRow app = read.Tables[AppConstants.TargetAppsTableName].Rows[0];
         Assert.Equal("/usr/bin/xclock", app[SettingsData.SettingValue]);
         Assert.Equal(1.5m, app[SettingsData.Opacity]);
-        Assert.Equal(typeof(bool), read.Tables[AppConstants.AppConstant29].Columns["showSource"].DataType);
+        Assert.Equal(typeof(bool), read.Tables[AppConstants.LayoutTableName].Columns["showSource"].DataType);
         Assert.True(SettingsData.IsSettingsValid(read));
     }
 

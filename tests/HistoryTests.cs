@@ -261,7 +261,7 @@ public class HistoryTests : IDisposable
         using (TreeToolWindow window = new TreeToolWindow())
         using (FloatingTreeForm palette = new FloatingTreeForm())
         {
-            DataTable table = ColumnNames.CreateDataSet().Tables[AppConstants.AppConstant34];
+            DataTable table = ColumnNames.CreateDataSet().Tables[AppConstants.PhraseTableName];
             table.Rows.Add("Hello", 1, 0, "00000000-00000000", "00000001", "Hello, world", 0, 0, "00000000", false, DataTreeControl.TableImageKey);
             table.Rows.Add("Bye", 1, 1, "00000000-00000001", "00000002", "Goodbye", 0, 0, "00000000", false, DataTreeControl.TableImageKey);
             window.Data = table;

@@ -520,7 +520,7 @@ public class LinkTests : IDisposable
         using (DetailSettings settings = new DetailSettings())
         using (MainForm2 dialog = new MainForm2())
         {
-            DataTable phrases = ColumnNames.CreateDataSet().Tables[AppConstants.AppConstant34];
+            DataTable phrases = ColumnNames.CreateDataSet().Tables[AppConstants.PhraseTableName];
             phrases.Rows.Add("Greetings", 1, 0, "00000000-00000000", "00000000", "", 0, 0, "00000000", false, DataTreeControl.GroupImageKey);
             phrases.Rows.Add("Hello", 2, 0, "00000000-00000000-00000000", "00000001", "Hello, world", 1, 0, "00000000-00000000", false, DataTreeControl.TableImageKey);
             window.Data = phrases;

@@ -19,7 +19,7 @@ public class OptionsTests
 
     public OptionsTests()
     {
-        owner.SetSettingsTable(settings.Tables[AppConstants.AppConstant31]);
+        owner.SetSettingsTable(settings.Tables[AppConstants.OptionsTableName]);
     }
 
     private static T Field<T>(object target, string name)
@@ -35,7 +35,7 @@ public class OptionsTests
 
     private DataTable Apps(params string[] pathsAndNames)
     {
-        DataTable table = settings.Tables[AppConstants.AppConstant32];
+        DataTable table = settings.Tables[AppConstants.TargetAppsTableName];
         for (int i = 0; i < pathsAndNames.Length; i += 2)
         {
             table.Rows.Add(pathsAndNames[i], pathsAndNames[i + 1]);

@@ -76,10 +76,10 @@ public class StartTests : IDisposable
     private void WriteSettings(Action<DataRow> options = null)
     {
         DataSet settings = SettingsData.CreateDefaultSettings();
-        DataRow row = settings.Tables[AppConstants.AppConstant31].Rows[0];
+        DataRow row = settings.Tables[AppConstants.OptionsTableName].Rows[0];
         row[SettingsData.BaseDirectory] = ContentFile;
         row[SettingsData.StoragePath] = HistoryFile;
-        settings.Tables[AppConstants.AppConstant32].Rows.Add("xclock", "/usr/bin/xclock", 0m);
+        settings.Tables[AppConstants.TargetAppsTableName].Rows.Add("xclock", "/usr/bin/xclock", 0m);
         if (options != null)
         {
             options(row);
@@ -91,12 +91,12 @@ public class StartTests : IDisposable
     private void WriteContent()
     {
         DataSet content = ColumnNames.CreateDefaultData();
-        DataTable tree = content.Tables[AppConstants.AppConstant34];
+        DataTable tree = content.Tables[AppConstants.PhraseTableName];
         tree.Rows.Add("Greetings", 1, 0, "00000000-00000000", "00000000", "", 0, 0, "00000000", true, DataTreeControl.GroupImageKey);
         tree.Rows.Add("Hello", 2, 0, "00000000-00000000-00000000", "00000001", "Hello, world", 1, 0, "00000000-00000000", false, DataTreeControl.TableImageKey);
-        DataTable links = content.Tables[AppConstants.AppConstant33];
+        DataTable links = content.Tables[AppConstants.LinkTableName];
         links.Rows.Add("Daily", 1, 0, "00000000-00000000", "00000003", 0, 0, "00000000", false, TreeEditorControl.DocumentImageKey, "Read the news", "", "", "", ((int)NodeKind.Text).ToString());
-        content.Tables[AppConstants.AppConstant36].Rows[0][StringTable.GetString(23839215)] = "Phrases";
+        content.Tables[AppConstants.CaptionTableName].Rows[0][StringTable.GetString(23839215)] = "Phrases";
         AppUtilities.WriteDataSetToFile(ContentFile, content);
     }
 
@@ -218,12 +218,12 @@ public class StartTests : IDisposable
     public void AnInvalidSettingsFileIsMergedWithTheDefaults()
     {
         DataSet settings = SettingsData.CreateDefaultSettings();
-        DataTable options = settings.Tables[AppConstants.AppConstant31];
+        DataTable options = settings.Tables[AppConstants.OptionsTableName];
         options.Columns.Remove(SettingsData.SpacingY);
         options.Rows[0][SettingsData.BaseDirectory] = ContentFile;
         options.Rows[0][SettingsData.StoragePath] = HistoryFile;
         options.Rows[0][SettingsData.KeepOnTop] = DBNull.Value;
-        settings.Tables[AppConstants.AppConstant29].Rows[0]["topNormal"] = 120;
+        settings.Tables[AppConstants.LayoutTableName].Rows[0]["topNormal"] = 120;
         AppUtilities.WriteDataSetToFile(SettingsFile, settings);
 
         MainForm main = Start();

@@ -21,7 +21,7 @@ public class TreeTests : IDisposable
         tree = editor.GetTree();
         window.AddCommittedHandler((s, e) => committed++);
         // Greetings (id 0) holds Hello (1) and Bye (2); Empty (3) is an empty folder.
-        DataTable table = ColumnNames.CreateDataSet().Tables[AppConstants.AppConstant34];
+        DataTable table = ColumnNames.CreateDataSet().Tables[AppConstants.PhraseTableName];
         Row(table, "Greetings", "00000000", "", DataTreeControl.GroupImageKey, 0);
         Row(table, "Hello", "00000001", "Hello, world", DataTreeControl.TableImageKey, 0, 0);
         Row(table, "Bye", "00000002", "Goodbye", DataTreeControl.TableImageKey, 0, 1);

@@ -90,7 +90,7 @@ internal sealed class ImportDialog : OkCancelDialog
         }
         DataTable table = new DataTable();
         table.Columns.Add(StringTable.GetString(23806265), typeof(string));
-        table.Columns.Add(AppConstants.AppConstant34, typeof(string));
+        table.Columns.Add(AppConstants.PhraseTableName, typeof(string));
         foreach (DataRow row in this.csvTable.Rows)
         {
             table.Rows.Add(row[this.titleComboBox.SelectedIndex], row[this.contentComboBox.SelectedIndex]);

@@ -791,7 +791,7 @@ public sealed class TreeEditorControl2:UserControl
 				return;
 			}
 			DataSet schema=ColumnNames.CreateDataSet();
-			DataTable exportTable=schema.Tables[AppConstants.AppConstant34].Clone();
+			DataTable exportTable=schema.Tables[AppConstants.PhraseTableName].Clone();
 			DataTreeControl exportTree=new DataTreeControl();
 			int i;
 			try
@@ -846,7 +846,7 @@ public sealed class TreeEditorControl2:UserControl
 			try
 			{
 				dataSet=AppUtilities.ReadDataSetFromFile(fileName);
-				DataTable importTable=dataSet.Tables[AppConstants.AppConstant34];
+				DataTable importTable=dataSet.Tables[AppConstants.PhraseTableName];
 				DataTreeControl importTree=new DataTreeControl();
 				try
 				{

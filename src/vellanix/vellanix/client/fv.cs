@@ -76,7 +76,7 @@ internal sealed class DataSetSchema
 		//Define a table
 		DataSet ds = new DataSet();
 
-		DataTable dt = ds.Tables.Add(AppConstants.AppConstant35);
+		DataTable dt = ds.Tables.Add(AppConstants.HistoryTableName);
 	
 		// Define some column names
 		dt.Columns.Add(DataSetSchema.KeyColumn, typeof(System.String));
@@ -92,7 +92,7 @@ internal sealed class DataSetSchema
 
 	private static void FillEmptyKeys(System.Data.DataSet myReturnDs)
 	{
-		DataTable chgTab = myReturnDs.Tables[AppConstants.AppConstant35];
+		DataTable chgTab = myReturnDs.Tables[AppConstants.HistoryTableName];
 		// Loop through all the rows, using keynames
 		if(0 < chgTab.Rows.Count )
 		{

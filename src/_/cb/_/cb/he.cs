@@ -39,17 +39,17 @@ internal sealed class SettingsData
     {
         #region コレクション数の確認
         // テーブルの有無
-        if (false == data.Tables.Contains(AppConstants.AppConstant29))
+        if (false == data.Tables.Contains(AppConstants.LayoutTableName))
         {
             return false;
         }
-        DataTable dataTable = data.Tables[AppConstants.AppConstant29];
+        DataTable dataTable = data.Tables[AppConstants.LayoutTableName];
         // 列数、行数
         if (1 != dataTable.Rows.Count)
         {
             return false;
         }
-        DataTable optionsTable = data.Tables[AppConstants.AppConstant31];
+        DataTable optionsTable = data.Tables[AppConstants.OptionsTableName];
         if (null == optionsTable || 1 != optionsTable.Rows.Count)
         {
             return false;
@@ -101,8 +101,8 @@ internal sealed class SettingsData
         DataSet retData = data;
         AppUtilities.SyncDataSetSchema(schema, retData);
         #region データなし: スキーマによるデフォルト値追加
-        DataTable floatTable = retData.Tables[AppConstants.AppConstant29];
-        DataTable optionsTable = retData.Tables[AppConstants.AppConstant31];
+        DataTable floatTable = retData.Tables[AppConstants.LayoutTableName];
+        DataTable optionsTable = retData.Tables[AppConstants.OptionsTableName];
         if (floatTable.Rows.Count == 0)
         {
             SettingsData.GenSettingRow(floatTable);
@@ -113,7 +113,7 @@ internal sealed class SettingsData
         }
         #endregion
         #region スキーマ比較による基準値の不足部追加
-        DataTable floatTableDef = schema.Tables[AppConstants.AppConstant29];
+        DataTable floatTableDef = schema.Tables[AppConstants.LayoutTableName];
         DataRow floatRow = floatTable.Rows[0];
         DataRow rowDef = floatTableDef.Rows[0];
         for (int iCol = 0; iCol < floatTable.Columns.Count; ++iCol)
@@ -124,7 +124,7 @@ internal sealed class SettingsData
                 floatRow[colName] = rowDef[colName];
             }
         }
-        DataTable optionsTableDef = schema.Tables[AppConstants.AppConstant31];
+        DataTable optionsTableDef = schema.Tables[AppConstants.OptionsTableName];
         DataRow optionsRow = optionsTable.Rows[0];
         DataRow rowDefOptions = optionsTableDef.Rows[0];
         for (int iCol = 0; iCol < optionsTable.Columns.Count; ++iCol)
@@ -141,9 +141,9 @@ internal sealed class SettingsData
     internal static DataSet CreateDefaultSettings()
     {
         DataSet data = new DataSet(AppConstants.AppName);
-        DataTable dataTable = data.Tables.Add(AppConstants.AppConstant29);
-        DataTable optionsTable = data.Tables.Add(AppConstants.AppConstant31);
-        DataTable setTable = data.Tables.Add(AppConstants.AppConstant32);
+        DataTable dataTable = data.Tables.Add(AppConstants.LayoutTableName);
+        DataTable optionsTable = data.Tables.Add(AppConstants.OptionsTableName);
+        DataTable setTable = data.Tables.Add(AppConstants.TargetAppsTableName);
         SettingsData.GenSettingColumn(dataTable);
         SettingsData.GenOptionsColumn(optionsTable);
         SettingsData.GenSetColumn(setTable);
