@@ -248,7 +248,7 @@ internal sealed class AppUtilities{
 		try{
 			if( 4 == hhmm.Length ){
 				string datstr = hhmm.Substring( 0, 2 ) + StringTable.GetString( 23839426 ) + hhmm.Substring( 2, 2 );
-				dt = System.Convert.ToDateTime( DateTime.Today.ToString( AppConstants.AppConstant41 ) + StringTable.GetString( 23812115 ) + datstr );
+				dt = System.Convert.ToDateTime( DateTime.Today.ToString( AppConstants.ShortDateFormat ) + StringTable.GetString( 23812115 ) + datstr );
 			}
 		}catch{
 		}
@@ -409,7 +409,7 @@ internal sealed class AppUtilities{
 
 #region DataTable
 	internal static string GetNextId( DataTable dt, string columnName ){
-		return GetNextIdFormatted( dt, columnName, AppConstants.AppConstant56 );
+		return GetNextIdFormatted( dt, columnName, AppConstants.IdFormat );
 	}
 	internal static string GetNextIdFormatted( DataTable dt, string columnName, string format ){
 		string id = 0.ToString( format );
@@ -434,7 +434,7 @@ internal sealed class AppUtilities{
 		int cnt = dt.Rows.Count;
 		for( int idx=0; idx<cnt; idx++ ){
 			DataRow dr = dt.Rows[ idx ];
-			dr[ columnName ] = idx.ToString( AppConstants.AppConstant56 );
+			dr[ columnName ] = idx.ToString( AppConstants.IdFormat );
 		}
 		return true;
 	}
@@ -1270,12 +1270,12 @@ internal sealed class AppUtilities{
 			}
 			pds.Footer( StringTable.GetString( 23799685 ) );
 			pds.Orientation( HeaderFooterAlignment.BottomLeft );
-			pds.BottomMargin( AppConstants.AppConstant60 );
-			pds.TopMargin( AppConstants.AppConstant60 );
-			pds.RightMargin( AppConstants.AppConstant60 );
-			pds.LeftMargin( AppConstants.AppConstant60 );
-			pds.HeaderHeight( AppConstants.AppConstant60 );
-			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
+			pds.BottomMargin( AppConstants.PrintMargin );
+			pds.TopMargin( AppConstants.PrintMargin );
+			pds.RightMargin( AppConstants.PrintMargin );
+			pds.LeftMargin( AppConstants.PrintMargin );
+			pds.HeaderHeight( AppConstants.PrintMargin );
+			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin ) );
 			pds.ShowSetupDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();
@@ -1294,12 +1294,12 @@ internal sealed class AppUtilities{
 			}
 			pds.Footer( StringTable.GetString( 23799685 ) );
 			pds.Orientation( HeaderFooterAlignment.BottomLeft );
-			pds.BottomMargin( AppConstants.AppConstant60 );
-			pds.TopMargin( AppConstants.AppConstant60 );
-			pds.RightMargin( AppConstants.AppConstant60 );
-			pds.LeftMargin( AppConstants.AppConstant60 );
-			pds.HeaderHeight( AppConstants.AppConstant60 );
-			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
+			pds.BottomMargin( AppConstants.PrintMargin );
+			pds.TopMargin( AppConstants.PrintMargin );
+			pds.RightMargin( AppConstants.PrintMargin );
+			pds.LeftMargin( AppConstants.PrintMargin );
+			pds.HeaderHeight( AppConstants.PrintMargin );
+			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin ) );
 			pds.ShowSetupDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();

@@ -132,7 +132,7 @@ internal sealed class HistoryPanel : UserControl
         foreach (TreeNode node in this.treeView.Nodes)
         {
             RecordData record = (RecordData)node.Tag;
-            table.Rows.Add(node.Index.ToString(AppConstants.AppConstant56), node.Text, node.ImageKey, ((int)record.GetKind()).ToString(),
+            table.Rows.Add(node.Index.ToString(AppConstants.IdFormat), node.Text, node.ImageKey, ((int)record.GetKind()).ToString(),
                 record.GetDescription(), record.GetAuthor(), record.GetLocation(), record.GetUrl());
         }
         return table;

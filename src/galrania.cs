@@ -161,7 +161,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
         this.treeView.Dock = DockStyle.Fill;
         this.treeView.HideSelection = false;
-        this.treeView.PathSeparator = AppConstants.AppConstant28;
+        this.treeView.PathSeparator = AppConstants.TreePathSeparator;
         this.treeView.ImageList = this.imageList;
         this.treeView.LabelEdit = true;
 
@@ -1146,7 +1146,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
     /// <returns>パス</returns>
     internal string BuildNodePath(TreeNode node)
     {
-        string path = node.Index.ToString(AppConstants.AppConstant56);
+        string path = node.Index.ToString(AppConstants.IdFormat);
         TreeNode current = node;
         while (true)
         {
@@ -1156,7 +1156,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
                 break;
             }
 
-            path = parent.Index.ToString(AppConstants.AppConstant56) + AppConstants.AppConstant58 + path;
+            path = parent.Index.ToString(AppConstants.IdFormat) + AppConstants.IndexPathSeparator + path;
             if (parent == this._RootNode)
             {
                 break;
@@ -2225,7 +2225,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
             }
 
             string tmp = e.Label;
-            int maxlen = AppConstants.AppConstant59;
+            int maxlen = AppConstants.MaxLabelLength;
             if (maxlen < tmp.Length)
             {
                 tmp = tmp.Substring(0, maxlen);

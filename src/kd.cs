@@ -40,7 +40,7 @@ internal sealed class AppConstants {
   internal readonly static string PhraseFileFilter =
     AppName + StringTable.bhj(23821112) + PhraseFileExtension + StringTable.bhj(23821283) + PhraseFileExtension;
 
-  internal readonly static string AppConstant28 = StringTable.bhj(23809941);
+  internal readonly static string TreePathSeparator = StringTable.bhj(23809941);
   internal readonly static string LayoutTableName = StringTable.bhj(23821085);
   internal readonly static string AppConstant30 = StringTable.bhj(23821074);
   internal readonly static string OptionsTableName = StringTable.bhj(23821063);
@@ -52,9 +52,9 @@ internal sealed class AppConstants {
   internal readonly static string AppConstant37 = StringTable.bhj(23820462);
   internal readonly static string AppConstant38 = StringTable.bhj(23820445);
   internal readonly static string AppConstant39 = StringTable.bhj(23820432);
-  internal readonly static string AppConstant40 = StringTable.bhj(23818063);
-  internal readonly static string AppConstant41 = StringTable.bhj(23817905);
-  internal readonly static string AppConstant42 = StringTable.bhj(23815126);
+  internal readonly static string DateTimeFormat = StringTable.bhj(23818063);
+  internal readonly static string ShortDateFormat = StringTable.bhj(23817905);
+  internal readonly static string LongTimeFormat = StringTable.bhj(23815126);
   internal readonly static string AppConstant43 = StringTable.bhj(23815138);
   internal readonly static string AppConstant44 = StringTable.bhj(23820421);
   internal readonly static string AppConstant45 = StringTable.bhj(23820522);
@@ -81,15 +81,15 @@ internal sealed class AppConstants {
 
   internal readonly static int AppConstant55 = 18;
 
-  internal readonly static string AppConstant56 = StringTable.bhj(23820412);
+  internal readonly static string IdFormat = StringTable.bhj(23820412);
   internal readonly static string AppConstant57 = StringTable.bhj(23820397);
-  internal readonly static string AppConstant58 = StringTable.bhj(23820379);
+  internal readonly static string IndexPathSeparator = StringTable.bhj(23820379);
 
-  internal readonly static int AppConstant59 = 1024;
+  internal readonly static int MaxLabelLength = 1024;
 
-  internal static float AppConstant60 = 30.0f;
+  internal static float PrintMargin = 30.0f;
 
-  internal static int AppConstant61 = 60;
+  internal static int PageMargin = 60;
 
   internal static string AppConstant62 = StringTable.bhj(23820371);
   internal static string AppConstant63 = StringTable.bhj(23820352);

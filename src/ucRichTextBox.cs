@@ -2024,7 +2024,7 @@ public sealed class RichTextEditor
     {
         try {
             this.Cursor = Cursors.WaitCursor;
-            string str_date = DateTime.Now.ToString(AppConstants.AppConstant41);
+            string str_date = DateTime.Now.ToString(AppConstants.ShortDateFormat);
             this.editor.SelectedText = str_date;
         } catch (Exception err) {
             AppUtilities.ShowError(this, err);
@@ -2042,7 +2042,7 @@ public sealed class RichTextEditor
     {
         try {
             this.Cursor = Cursors.WaitCursor;
-            string str_date = DateTime.Now.ToString(AppConstants.AppConstant42);
+            string str_date = DateTime.Now.ToString(AppConstants.LongTimeFormat);
             this.editor.SelectedText = str_date;
         } catch (Exception err) {
             AppUtilities.ShowError(this, err);

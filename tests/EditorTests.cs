@@ -166,9 +166,9 @@ public class EditorTests : IDisposable
 
             Assert.Equal(36, patterns.Distinct().Count());
             Assert.All(patterns, p => Assert.Matches(@"^(?:[yMdHhmstg:/\-\s()T年月日時分秒]|'T')+$", p));
-            Assert.Contains(AppConstants.AppConstant40, patterns);
-            Assert.Equal(DateTime.Today, DateTime.Parse(DateTime.Today.ToString(AppConstants.AppConstant41)));
-            Assert.Equal(new DateTime(1, 1, 1, 13, 14, 15).TimeOfDay, DateTime.Parse(new DateTime(1, 1, 1, 13, 14, 15).ToString(AppConstants.AppConstant42)).TimeOfDay);
+            Assert.Contains(AppConstants.DateTimeFormat, patterns);
+            Assert.Equal(DateTime.Today, DateTime.Parse(DateTime.Today.ToString(AppConstants.ShortDateFormat)));
+            Assert.Equal(new DateTime(1, 1, 1, 13, 14, 15).TimeOfDay, DateTime.Parse(new DateTime(1, 1, 1, 13, 14, 15).ToString(AppConstants.LongTimeFormat)).TimeOfDay);
         }
     }
 

@@ -57,7 +57,7 @@ public class LinkTests : IDisposable
 
     private static string PathKey(int[] path)
     {
-        return string.Join(AppConstants.AppConstant58, path.Select(i => i.ToString(AppConstants.AppConstant56)));
+        return string.Join(AppConstants.IndexPathSeparator, path.Select(i => i.ToString(AppConstants.IdFormat)));
     }
 
     private static void Row(DataTable table, string title, string id, string image, NodeKind kind, string description, params int[] path)

@@ -39,7 +39,7 @@ public class TreeTests : IDisposable
 
     private static string PathKey(int[] path)
     {
-        return string.Join(AppConstants.AppConstant58, path.Select(i => i.ToString(AppConstants.AppConstant56)));
+        return string.Join(AppConstants.IndexPathSeparator, path.Select(i => i.ToString(AppConstants.IdFormat)));
     }
 
     // A row for the node at path (indexes below the root), as DataTreeControl saves it.

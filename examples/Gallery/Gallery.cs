@@ -82,7 +82,7 @@ internal sealed class Gallery : Form
         table.Columns.Add(StringTable.bhj(23806252), typeof(int));
         table.Columns.Add(StringTable.bhj(23796278), typeof(int));
         string[] names = { "Apples", "Pears", "Plums" };
-        for (int i = 0; i < names.Length; i++) table.Rows.Add(i.ToString(AppConstants.AppConstant56), names[i], i, i);
+        for (int i = 0; i < names.Length; i++) table.Rows.Add(i.ToString(AppConstants.IdFormat), names[i], i, i);
         return table;
     }
 

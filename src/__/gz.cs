@@ -27,7 +27,7 @@ public sealed class LabeledTextBox : UserControl
         this.InitializeComponent();
         this.AdjustHeight();
 
-        this.ValueBox.MaxLength = AppConstants.AppConstant59;
+        this.ValueBox.MaxLength = AppConstants.MaxLabelLength;
 
         this.textValue = string.Empty;
         this.titleValue = string.Empty;

@@ -101,12 +101,12 @@ public sealed class PrintableEditor : UserControl
 		printSettings.Subtitle(path);
 		printSettings.Footer(StringTable.Get(23799685));
 		printSettings.Orientation(HeaderFooterAlignment.BottomLeft);
-		printSettings.BottomMargin(AppConstants.AppConstant60);
-		printSettings.TopMargin(AppConstants.AppConstant60);
-		printSettings.RightMargin(AppConstants.AppConstant60);
-		printSettings.LeftMargin(AppConstants.AppConstant60);
-		printSettings.HeaderHeight(AppConstants.AppConstant60);
-		printSettings.Margins(new System.Drawing.Printing.Margins(AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61));
+		printSettings.BottomMargin(AppConstants.PrintMargin);
+		printSettings.TopMargin(AppConstants.PrintMargin);
+		printSettings.RightMargin(AppConstants.PrintMargin);
+		printSettings.LeftMargin(AppConstants.PrintMargin);
+		printSettings.HeaderHeight(AppConstants.PrintMargin);
+		printSettings.Margins(new System.Drawing.Printing.Margins(AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin));
 	}
 
 	protected override void Dispose(bool disposing)

@@ -48,7 +48,7 @@ internal sealed class FolderTreeView : UserControl
         InitializeComponent();
         treeView.Dock = DockStyle.Fill;
         treeView.HideSelection = false;
-        treeView.PathSeparator = AppConstants.AppConstant28;
+        treeView.PathSeparator = AppConstants.TreePathSeparator;
         treeView.ImageList = imageList;
         treeView.LabelEdit = true;
         modified = false;
@@ -658,7 +658,7 @@ internal sealed class FolderTreeView : UserControl
 
     internal string GetNodePath(TreeNode node)
     {
-        string path = node.Index.ToString(AppConstants.AppConstant56);
+        string path = node.Index.ToString(AppConstants.IdFormat);
         TreeNode current = node;
         while (true)
         {
@@ -667,7 +667,7 @@ internal sealed class FolderTreeView : UserControl
             {
                 break;
             }
-            path = parent.Index.ToString(AppConstants.AppConstant56) + AppConstants.AppConstant58 + path;
+            path = parent.Index.ToString(AppConstants.IdFormat) + AppConstants.IndexPathSeparator + path;
             if (parent == rootNode)
             {
                 break;
@@ -897,9 +897,9 @@ internal sealed class FolderTreeView : UserControl
                 return;
             }
             string label = e.Label;
-            if (AppConstants.AppConstant59 < label.Length)
+            if (AppConstants.MaxLabelLength < label.Length)
             {
-                label = label.Substring(0, AppConstants.AppConstant59);
+                label = label.Substring(0, AppConstants.MaxLabelLength);
                 e.CancelEdit = true;
             }
             e.Node.Text = label;

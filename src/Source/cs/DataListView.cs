@@ -419,8 +419,8 @@ public sealed class DataListView : ListView {
                 return;
             }
 
-            if (AppConstants.AppConstant59 < value.Length) {
-                value = value.Substring(0, AppConstants.AppConstant59);
+            if (AppConstants.MaxLabelLength < value.Length) {
+                value = value.Substring(0, AppConstants.MaxLabelLength);
             }
 
             int index = e.Item;

@@ -199,7 +199,7 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 
 		this.treeView.Dock = DockStyle.Fill;
 		this.treeView.HideSelection = false;
-		this.treeView.PathSeparator = AppConstants.AppConstant28;
+		this.treeView.PathSeparator = AppConstants.TreePathSeparator;
 		this.treeView.ImageList = this.imageList;
 		this.treeView.LabelEdit = true;
 
@@ -1056,7 +1056,7 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 	/// </summary>
 	internal string BuildPathKey( TreeNode p_cNode )
 	{
-		string strKey = p_cNode.Index.ToString( AppConstants.AppConstant56 );
+		string strKey = p_cNode.Index.ToString( AppConstants.IdFormat );
 		TreeNode current = p_cNode;
 		while ( true )
 		{
@@ -1065,8 +1065,8 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 			{
 				break;
 			}
-			string strParentIndex = parentNode.Index.ToString( AppConstants.AppConstant56 );
-			strKey = strParentIndex + AppConstants.AppConstant58 + strKey;
+			string strParentIndex = parentNode.Index.ToString( AppConstants.IdFormat );
+			strKey = strParentIndex + AppConstants.IndexPathSeparator + strKey;
 			if ( parentNode == this._RootTreeNode )
 			{
 				break;
@@ -1334,9 +1334,9 @@ internal sealed class CategoryTreeControl : System.Windows.Forms.UserControl
 				return;
 			}
 			string strLabel = e.Label;
-			if ( AppConstants.AppConstant59 < strLabel.Length )
+			if ( AppConstants.MaxLabelLength < strLabel.Length )
 			{
-				strLabel = strLabel.Substring( 0, AppConstants.AppConstant59 );
+				strLabel = strLabel.Substring( 0, AppConstants.MaxLabelLength );
 				e.CancelEdit = true;
 			}
 			e.Node.Text = strLabel;

@@ -14,7 +14,7 @@ internal sealed class EntryDialog : OkCancelDialog
     {
         this.InitializeComponent();
         this.AcceptButton = this.okButton;
-        this.textBox.MaxLength = AppConstants.AppConstant59;
+        this.textBox.MaxLength = AppConstants.MaxLabelLength;
         this.textBox.TextChanged += new EventHandler(this.TextBox_TextChanged);
         this.TextBox_TextChanged(this, EventArgs.Empty);
     }

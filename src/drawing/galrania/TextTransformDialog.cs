@@ -16,7 +16,7 @@ internal sealed class TextTransformDialog : OkCancelDialog
     public TextTransformDialog()
     {
         this.InitializeComponent();
-        this.outputTextBox.MaxLength = AppConstants.AppConstant59;
+        this.outputTextBox.MaxLength = AppConstants.MaxLabelLength;
         this.outputTextBox.TextChanged += new EventHandler(this.OutputTextBox_TextChanged);
         this.OutputTextBox_TextChanged(this, EventArgs.Empty);
     }

@@ -80,7 +80,7 @@ internal sealed class DataTreeControl : UserControl
         mainTreeView.Dock = DockStyle.Fill;
 
         mainTreeView.HideSelection = false;
-        mainTreeView.PathSeparator = AppConstants.AppConstant28;
+        mainTreeView.PathSeparator = AppConstants.TreePathSeparator;
 
         mainTreeView.ImageList = imageList;
         mainTreeView.LabelEdit = true;
@@ -873,7 +873,7 @@ internal sealed class DataTreeControl : UserControl
     internal string BuildNodePath(TreeNode treeNode)
     {
         var index = treeNode.Index;
-        var text = index.ToString(AppConstants.AppConstant56);
+        var text = index.ToString(AppConstants.IdFormat);
         var text2 = text;
         var treeNode2 = treeNode;
         TreeNode parent;
@@ -886,8 +886,8 @@ internal sealed class DataTreeControl : UserControl
             }
 
             var index2 = parent.Index;
-            var text3 = index2.ToString(AppConstants.AppConstant56);
-            text2 = text3 + AppConstants.AppConstant58 + text2;
+            var text3 = index2.ToString(AppConstants.IdFormat);
+            text2 = text3 + AppConstants.IndexPathSeparator + text2;
             if (rootNode == parent)
             {
                 break;
@@ -1216,9 +1216,9 @@ internal sealed class DataTreeControl : UserControl
 
             var nodeLabel = e.Label;
             var labelLength = e.Label.Length;
-            if (AppConstants.AppConstant59 < nodeLabel.Length)
+            if (AppConstants.MaxLabelLength < nodeLabel.Length)
             {
-                nodeLabel = nodeLabel.Substring(0, AppConstants.AppConstant59);
+                nodeLabel = nodeLabel.Substring(0, AppConstants.MaxLabelLength);
                 e.CancelEdit = true;
             }
 

@@ -100,12 +100,12 @@ public sealed class RichTextPrintPanel : UserControl {
 		_doc.Footer( StringTable.GetString( 23799685 ) );
 		_doc.Orientation( HeaderFooterAlignment.BottomLeft );
 		// set up the margins
-		_doc.BottomMargin( AppConstants.AppConstant60 );
-		_doc.TopMargin( AppConstants.AppConstant60 );
-		_doc.RightMargin( AppConstants.AppConstant60 );
-		_doc.LeftMargin( AppConstants.AppConstant60 );
-		_doc.HeaderHeight( AppConstants.AppConstant60 );
-		_doc.Margins( new Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
+		_doc.BottomMargin( AppConstants.PrintMargin );
+		_doc.TopMargin( AppConstants.PrintMargin );
+		_doc.RightMargin( AppConstants.PrintMargin );
+		_doc.LeftMargin( AppConstants.PrintMargin );
+		_doc.HeaderHeight( AppConstants.PrintMargin );
+		_doc.Margins( new Margins( AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin ) );
 	}
 	#endregion
 

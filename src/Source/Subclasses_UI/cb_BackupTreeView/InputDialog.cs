@@ -15,7 +15,7 @@ internal sealed class InputDialog : OkCancelDialog
     {
         this.InitializeComponent();
         this.AcceptButton = this.okButton;
-        this.nameTextBox.MaxLength = AppConstants.AppConstant59;
+        this.nameTextBox.MaxLength = AppConstants.MaxLabelLength;
     }
 
     internal string GetName()

@@ -102,7 +102,7 @@ internal sealed class DataSetSchema
 				DataRow thisRow = chgTab.Rows[ix];
 				if(thisRow[DataSetSchema.KeyColumn].ToString().Length == 0)
 				{
-					thisRow[DataSetSchema.KeyColumn] = ix.ToString(AppConstants.AppConstant56);
+					thisRow[DataSetSchema.KeyColumn] = ix.ToString(AppConstants.IdFormat);
 				}
 			}
 		}

@@ -138,8 +138,8 @@ namespace Man.Windows.Tools {
                     return;
                 }
 
-                if (AppConstants.AppConstant59 < value.Length) {
-                    value = value.Substring(0, AppConstants.AppConstant59);
+                if (AppConstants.MaxLabelLength < value.Length) {
+                    value = value.Substring(0, AppConstants.MaxLabelLength);
                 }
 
                 ((DataRow)e.Node.Tag)[ITEM_COLUMN] = value;
