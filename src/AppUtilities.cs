@@ -17,50 +17,50 @@ internal sealed class AppUtilities{
 
 #region MessageBox
 	internal static void ShowError( IWin32Window aw, Exception ex ){
-		MessageBox.Show( aw, StringTable.GetString( 23839081 ), AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Stop );
+		MessageBox.Show( aw, StringTable.GetString( 23839081 ), AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop );
 	}
 	internal static void ShowError( IWin32Window aw, string m ){
-		MessageBox.Show( aw, m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Stop );
+		MessageBox.Show( aw, m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop );
 	}
 	internal static void ShowInfo( IWin32Window aw, string m ){
-		MessageBox.Show( aw, m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
+		MessageBox.Show( aw, m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 	}
 	internal static void ShowWarning( IWin32Window aw, string m ){
-		MessageBox.Show( aw,m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+		MessageBox.Show( aw,m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 	}
 	internal static DialogResult ConfirmOkCancel( IWin32Window aw, string m ){
 		return ShowQuestion( aw,m, MessageBoxButtons.OKCancel );
 	}
 	internal static DialogResult ShowQuestion( IWin32Window aw, string m, MessageBoxButtons mbb ){
-		return MessageBox.Show( aw, m, AppConstants.AppConstant01, mbb, MessageBoxIcon.Question );
+		return MessageBox.Show( aw, m, AppConstants.AppName, mbb, MessageBoxIcon.Question );
 	}
 	internal static DialogResult ShowMessage( IWin32Window aw, string m, MessageBoxButtons mbb, MessageBoxIcon mbi ){
-		return MessageBox.Show( aw, m, AppConstants.AppConstant01, mbb, mbi );
+		return MessageBox.Show( aw, m, AppConstants.AppName, mbb, mbi );
 	}
 	internal static DialogResult ConfirmYesNoCancel( IWin32Window aw, string m ){
 		string msg = String.Empty;
 		msg += m;
 		msg += StringTable.GetString( 23839040 );
-		return MessageBox.Show( aw, msg, AppConstants.AppConstant01, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question );
+		return MessageBox.Show( aw, msg, AppConstants.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question );
 	}
 
 	internal static void ShowError( string m ){
-		MessageBox.Show(  m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Stop );
+		MessageBox.Show(  m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop );
 	}
 	internal static void ShowInfo( string m ){
-		MessageBox.Show(  m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
+		MessageBox.Show(  m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 	}
 	internal static void ShowWarning( string m ){
-		MessageBox.Show(  m, AppConstants.AppConstant01, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+		MessageBox.Show(  m, AppConstants.AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 	}
 	internal static DialogResult ConfirmOkCancel( string m ){
 		return ShowQuestion( m, MessageBoxButtons.OKCancel );
 	}
 	internal static DialogResult ShowQuestion( string m, MessageBoxButtons mbb ){
-		return MessageBox.Show( m, AppConstants.AppConstant01, mbb, MessageBoxIcon.Question );
+		return MessageBox.Show( m, AppConstants.AppName, mbb, MessageBoxIcon.Question );
 	}
 	internal static DialogResult ShowMessage( string m, MessageBoxButtons mbb, MessageBoxIcon mbi ){
-		return MessageBox.Show( m, AppConstants.AppConstant01, mbb, mbi );
+		return MessageBox.Show( m, AppConstants.AppName, mbb, mbi );
 	}
 #endregion
 
@@ -140,7 +140,7 @@ internal sealed class AppUtilities{
 	internal static string GetDocumentsFilePath(){
 		string path = GetDocumentsFolder();
 		if( !path.EndsWith(StringTable.GetString( 23809941 )) ) path += StringTable.GetString( 23809941 );
-		string path2 = path + AppConstants.AppConstant01;
+		string path2 = path + AppConstants.AppName;
 		return path2;
 	}
 	internal static string GetStartupPathA(){
@@ -248,7 +248,7 @@ internal sealed class AppUtilities{
 		try{
 			if( 4 == hhmm.Length ){
 				string datstr = hhmm.Substring( 0, 2 ) + StringTable.GetString( 23839426 ) + hhmm.Substring( 2, 2 );
-				dt = System.Convert.ToDateTime( DateTime.Today.ToString( AppConstants.AppConstant41 ) + StringTable.GetString( 23812115 ) + datstr );
+				dt = System.Convert.ToDateTime( DateTime.Today.ToString( AppConstants.ShortDateFormat ) + StringTable.GetString( 23812115 ) + datstr );
 			}
 		}catch{
 		}
@@ -409,7 +409,7 @@ internal sealed class AppUtilities{
 
 #region DataTable
 	internal static string GetNextId( DataTable dt, string columnName ){
-		return GetNextIdFormatted( dt, columnName, AppConstants.AppConstant56 );
+		return GetNextIdFormatted( dt, columnName, AppConstants.IdFormat );
 	}
 	internal static string GetNextIdFormatted( DataTable dt, string columnName, string format ){
 		string id = 0.ToString( format );
@@ -434,7 +434,7 @@ internal sealed class AppUtilities{
 		int cnt = dt.Rows.Count;
 		for( int idx=0; idx<cnt; idx++ ){
 			DataRow dr = dt.Rows[ idx ];
-			dr[ columnName ] = idx.ToString( AppConstants.AppConstant56 );
+			dr[ columnName ] = idx.ToString( AppConstants.IdFormat );
 		}
 		return true;
 	}
@@ -1270,12 +1270,12 @@ internal sealed class AppUtilities{
 			}
 			pds.Footer( StringTable.GetString( 23799685 ) );
 			pds.Orientation( HeaderFooterAlignment.BottomLeft );
-			pds.BottomMargin( AppConstants.AppConstant60 );
-			pds.TopMargin( AppConstants.AppConstant60 );
-			pds.RightMargin( AppConstants.AppConstant60 );
-			pds.LeftMargin( AppConstants.AppConstant60 );
-			pds.HeaderHeight( AppConstants.AppConstant60 );
-			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
+			pds.BottomMargin( AppConstants.PrintMargin );
+			pds.TopMargin( AppConstants.PrintMargin );
+			pds.RightMargin( AppConstants.PrintMargin );
+			pds.LeftMargin( AppConstants.PrintMargin );
+			pds.HeaderHeight( AppConstants.PrintMargin );
+			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin ) );
 			pds.ShowSetupDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();
@@ -1294,12 +1294,12 @@ internal sealed class AppUtilities{
 			}
 			pds.Footer( StringTable.GetString( 23799685 ) );
 			pds.Orientation( HeaderFooterAlignment.BottomLeft );
-			pds.BottomMargin( AppConstants.AppConstant60 );
-			pds.TopMargin( AppConstants.AppConstant60 );
-			pds.RightMargin( AppConstants.AppConstant60 );
-			pds.LeftMargin( AppConstants.AppConstant60 );
-			pds.HeaderHeight( AppConstants.AppConstant60 );
-			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
+			pds.BottomMargin( AppConstants.PrintMargin );
+			pds.TopMargin( AppConstants.PrintMargin );
+			pds.RightMargin( AppConstants.PrintMargin );
+			pds.LeftMargin( AppConstants.PrintMargin );
+			pds.HeaderHeight( AppConstants.PrintMargin );
+			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin ) );
 			pds.ShowSetupDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();
@@ -1314,7 +1314,7 @@ internal sealed class AppUtilities{
 	internal static string ShowSaveDialog( string filter, string name, string ext, IWin32Window win ){
 		string fn = String.Empty;
 		using( SaveFileDialog dlg = new SaveFileDialog() ){
-			dlg.Title = AppConstants.AppConstant52;
+			dlg.Title = AppConstants.SaveDialogTitle;
 			dlg.Filter = filter;
 			if( name != null && ext != null ){
 				dlg.FileName = name + ext;
@@ -1338,7 +1338,7 @@ internal sealed class AppUtilities{
 	internal static string ShowOpenDialog( string filter, string name, string ext, IWin32Window win, ref int fIdx ){
 		string fn = String.Empty;
 		using( OpenFileDialog dlg = new OpenFileDialog() ){
-			dlg.Title = AppConstants.AppConstant51;
+			dlg.Title = AppConstants.OpenDialogTitle;
 			dlg.Filter = filter;
 			dlg.FilterIndex = fIdx;
 			if( name != null && ext != null ){

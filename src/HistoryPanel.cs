@@ -124,7 +124,7 @@ internal sealed class HistoryPanel : UserControl
     /// <summary>The entries as rows of the link library's columns, newest first.</summary>
     internal DataTable GetTable()
     {
-        DataTable table = new DataTable(AppConstants.AppConstant35);
+        DataTable table = new DataTable(AppConstants.HistoryTableName);
         foreach (int id in new int[] { 23806240, 23806265, 23812684, 23813015, 23812675, 23813046, 23813032, 23813027 })
         {
             table.Columns.Add(StringTable.GetString(id), typeof(string));
@@ -132,7 +132,7 @@ internal sealed class HistoryPanel : UserControl
         foreach (TreeNode node in this.treeView.Nodes)
         {
             RecordData record = (RecordData)node.Tag;
-            table.Rows.Add(node.Index.ToString(AppConstants.AppConstant56), node.Text, node.ImageKey, ((int)record.GetKind()).ToString(),
+            table.Rows.Add(node.Index.ToString(AppConstants.IdFormat), node.Text, node.ImageKey, ((int)record.GetKind()).ToString(),
                 record.GetDescription(), record.GetAuthor(), record.GetLocation(), record.GetUrl());
         }
         return table;

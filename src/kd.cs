@@ -8,53 +8,53 @@ internal sealed class AppConstants {
 
   #region 문자열 상수
 
-  internal readonly static string AppConstant01 = StringTable.bhj(23815805);
-  internal readonly static string AppConstant02 = StringTable.bhj(23815785);
+  internal readonly static string AppName = StringTable.bhj(23815805);
+  internal readonly static string SettingsFileName = StringTable.bhj(23815785);
   internal readonly static string AppConstant03 = StringTable.bhj(23815785);
-  internal readonly static string AppConstant04 = StringTable.bhj(23815778);
-  internal readonly static string AppConstant05 = StringTable.bhj(23815765);
-  internal readonly static string AppConstant06 = StringTable.bhj(23816124);
+  internal readonly static string ContentFileName = StringTable.bhj(23815778);
+  internal readonly static string HistoryFileName = StringTable.bhj(23815765);
+  internal readonly static string SettingsFileExtension = StringTable.bhj(23816124);
   internal readonly static string AppConstant07 = StringTable.bhj(23816119);
-  internal readonly static string AppConstant08 = StringTable.bhj(23816106);
-  internal readonly static string AppConstant09 = StringTable.bhj(23816094);
-  internal readonly static string AppConstant10 = StringTable.bhj(23816082);
+  internal readonly static string ContentFileExtension = StringTable.bhj(23816106);
+  internal readonly static string HistoryFileExtension = StringTable.bhj(23816094);
+  internal readonly static string PhraseFileExtension = StringTable.bhj(23816082);
   internal readonly static string AppConstant11 = StringTable.bhj(23816070);
   internal readonly static string AppConstant12 = StringTable.bhj(23816185);
   internal readonly static string AppConstant13 = StringTable.bhj(23816172);
   internal readonly static string AppConstant14 = StringTable.bhj(23816160);
-  internal readonly static string AppConstant15 = StringTable.bhj(23816147);
+  internal readonly static string PhraseFileName = StringTable.bhj(23816147);
   internal readonly static string AppConstant16 = StringTable.bhj(23815992);
   internal readonly static string AppConstant17 = StringTable.bhj(23815206);
-  internal readonly static string AppConstant18 = StringTable.bhj(23815564);
+  internal readonly static string HtmlFileFilter = StringTable.bhj(23815564);
   internal readonly static string AppConstant19 = StringTable.bhj(23815451);
   internal readonly static string AppConstant20 = StringTable.bhj(23820956);
   internal readonly static string AppConstant21 = StringTable.bhj(23820861);
-  internal readonly static string AppConstant22 = StringTable.bhj(23820810);
-  internal readonly static string AppConstant23 = StringTable.bhj(23810874);
-  internal readonly static string AppConstant24 = StringTable.bhj(23820893);
+  internal readonly static string ImageFileFilter = StringTable.bhj(23820810);
+  internal readonly static string TextFileFilter = StringTable.bhj(23810874);
+  internal readonly static string RtfFileFilter = StringTable.bhj(23820893);
 
-  internal readonly static string AppConstant25 =
-    AppConstant01 + StringTable.bhj(23821310) + AppConstant08 + StringTable.bhj(23821283) + AppConstant08;
-  internal readonly static string AppConstant26 =
-    AppConstant01 + StringTable.bhj(23821269) + AppConstant09 + StringTable.bhj(23821283) + AppConstant09;
-  internal readonly static string AppConstant27 =
-    AppConstant01 + StringTable.bhj(23821112) + AppConstant10 + StringTable.bhj(23821283) + AppConstant10;
+  internal readonly static string ContentFileFilter =
+    AppName + StringTable.bhj(23821310) + ContentFileExtension + StringTable.bhj(23821283) + ContentFileExtension;
+  internal readonly static string HistoryFileFilter =
+    AppName + StringTable.bhj(23821269) + HistoryFileExtension + StringTable.bhj(23821283) + HistoryFileExtension;
+  internal readonly static string PhraseFileFilter =
+    AppName + StringTable.bhj(23821112) + PhraseFileExtension + StringTable.bhj(23821283) + PhraseFileExtension;
 
-  internal readonly static string AppConstant28 = StringTable.bhj(23809941);
-  internal readonly static string AppConstant29 = StringTable.bhj(23821085);
+  internal readonly static string TreePathSeparator = StringTable.bhj(23809941);
+  internal readonly static string LayoutTableName = StringTable.bhj(23821085);
   internal readonly static string AppConstant30 = StringTable.bhj(23821074);
-  internal readonly static string AppConstant31 = StringTable.bhj(23821063);
-  internal readonly static string AppConstant32 = StringTable.bhj(23821172);
-  internal readonly static string AppConstant33 = StringTable.bhj(23821152);
-  internal readonly static string AppConstant34 = StringTable.bhj(23821147);
-  internal readonly static string AppConstant35 = StringTable.bhj(23821130);
-  internal readonly static string AppConstant36 = StringTable.bhj(23820472);
+  internal readonly static string OptionsTableName = StringTable.bhj(23821063);
+  internal readonly static string TargetAppsTableName = StringTable.bhj(23821172);
+  internal readonly static string LinkTableName = StringTable.bhj(23821152);
+  internal readonly static string PhraseTableName = StringTable.bhj(23821147);
+  internal readonly static string HistoryTableName = StringTable.bhj(23821130);
+  internal readonly static string CaptionTableName = StringTable.bhj(23820472);
   internal readonly static string AppConstant37 = StringTable.bhj(23820462);
   internal readonly static string AppConstant38 = StringTable.bhj(23820445);
   internal readonly static string AppConstant39 = StringTable.bhj(23820432);
-  internal readonly static string AppConstant40 = StringTable.bhj(23818063);
-  internal readonly static string AppConstant41 = StringTable.bhj(23817905);
-  internal readonly static string AppConstant42 = StringTable.bhj(23815126);
+  internal readonly static string DateTimeFormat = StringTable.bhj(23818063);
+  internal readonly static string ShortDateFormat = StringTable.bhj(23817905);
+  internal readonly static string LongTimeFormat = StringTable.bhj(23815126);
   internal readonly static string AppConstant43 = StringTable.bhj(23815138);
   internal readonly static string AppConstant44 = StringTable.bhj(23820421);
   internal readonly static string AppConstant45 = StringTable.bhj(23820522);
@@ -63,8 +63,8 @@ internal sealed class AppConstants {
   internal readonly static string AppConstant48 = StringTable.bhj(23815109);
   internal readonly static string AppConstant49 = StringTable.bhj(23820480);
   internal readonly static string AppConstant50 = StringTable.bhj(23820340);
-  internal readonly static string AppConstant51 = StringTable.bhj(23820328);
-  internal readonly static string AppConstant52 = StringTable.bhj(23820309);
+  internal readonly static string OpenDialogTitle = StringTable.bhj(23820328);
+  internal readonly static string SaveDialogTitle = StringTable.bhj(23820309);
 
   #endregion
 
@@ -81,15 +81,15 @@ internal sealed class AppConstants {
 
   internal readonly static int AppConstant55 = 18;
 
-  internal readonly static string AppConstant56 = StringTable.bhj(23820412);
+  internal readonly static string IdFormat = StringTable.bhj(23820412);
   internal readonly static string AppConstant57 = StringTable.bhj(23820397);
-  internal readonly static string AppConstant58 = StringTable.bhj(23820379);
+  internal readonly static string IndexPathSeparator = StringTable.bhj(23820379);
 
-  internal readonly static int AppConstant59 = 1024;
+  internal readonly static int MaxLabelLength = 1024;
 
-  internal static float AppConstant60 = 30.0f;
+  internal static float PrintMargin = 30.0f;
 
-  internal static int AppConstant61 = 60;
+  internal static int PageMargin = 60;
 
   internal static string AppConstant62 = StringTable.bhj(23820371);
   internal static string AppConstant63 = StringTable.bhj(23820352);
@@ -108,7 +108,7 @@ internal sealed class AppConstants {
 
   internal static int AppConstant75 = 100;
 
-  internal static string AppConstant76 = AppConstant01 + StringTable.bhj(23820600);
+  internal static string AppConstant76 = AppName + StringTable.bhj(23820600);
 
   internal readonly static string AppConstant77 = StringTable.bhj(23820595);
   internal readonly static string AppConstant78 = StringTable.bhj(23820573);

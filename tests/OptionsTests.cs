@@ -19,7 +19,7 @@ public class OptionsTests
 
     public OptionsTests()
     {
-        owner.SetSettingsTable(settings.Tables[AppConstants.AppConstant31]);
+        owner.SetSettingsTable(settings.Tables[AppConstants.OptionsTableName]);
     }
 
     private static T Field<T>(object target, string name)
@@ -35,7 +35,7 @@ public class OptionsTests
 
     private DataTable Apps(params string[] pathsAndNames)
     {
-        DataTable table = settings.Tables[AppConstants.AppConstant32];
+        DataTable table = settings.Tables[AppConstants.TargetAppsTableName];
         for (int i = 0; i < pathsAndNames.Length; i += 2)
         {
             table.Rows.Add(pathsAndNames[i], pathsAndNames[i + 1]);
@@ -170,8 +170,8 @@ public class OptionsTests
     [Fact]
     public void FileFiltersNameTheContentAndHistoryExtensions()
     {
-        Assert.Equal("InventList content files (*.ivl)|*.ivl", AppConstants.AppConstant25);
-        Assert.Equal("InventList history files (*.ivh)|*.ivh", AppConstants.AppConstant26);
+        Assert.Equal("InventList content files (*.ivl)|*.ivl", AppConstants.ContentFileFilter);
+        Assert.Equal("InventList history files (*.ivh)|*.ivh", AppConstants.HistoryFileFilter);
     }
 
     // Options > target applications: ActiveWindowForm edits a copy; OK there and OK in the options hand it to the owner.

@@ -21,7 +21,7 @@ public class TreeTests : IDisposable
         tree = editor.GetTree();
         window.AddCommittedHandler((s, e) => committed++);
         // Greetings (id 0) holds Hello (1) and Bye (2); Empty (3) is an empty folder.
-        DataTable table = ColumnNames.CreateDataSet().Tables[AppConstants.AppConstant34];
+        DataTable table = ColumnNames.CreateDataSet().Tables[AppConstants.PhraseTableName];
         Row(table, "Greetings", "00000000", "", DataTreeControl.GroupImageKey, 0);
         Row(table, "Hello", "00000001", "Hello, world", DataTreeControl.TableImageKey, 0, 0);
         Row(table, "Bye", "00000002", "Goodbye", DataTreeControl.TableImageKey, 0, 1);
@@ -39,7 +39,7 @@ public class TreeTests : IDisposable
 
     private static string PathKey(int[] path)
     {
-        return string.Join(AppConstants.AppConstant58, path.Select(i => i.ToString(AppConstants.AppConstant56)));
+        return string.Join(AppConstants.IndexPathSeparator, path.Select(i => i.ToString(AppConstants.IdFormat)));
     }
 
     // A row for the node at path (indexes below the root), as DataTreeControl saves it.
@@ -285,7 +285,7 @@ public class TreeTests : IDisposable
     [Fact]
     public void ExportsTheSelectedFolderToAFileThatImportsAsACopyWithNewIds()
     {
-        string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "phrases" + AppConstants.AppConstant10);
+        string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "phrases" + AppConstants.PhraseFileExtension);
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         editor.SelectPath("00000000");
         AnswerFileDialog(path, "Save");

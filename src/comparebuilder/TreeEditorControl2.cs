@@ -773,7 +773,7 @@ public sealed class TreeEditorControl2:UserControl
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
-			string fileName=AppUtilities.ShowSaveDialog(AppConstants.AppConstant27,AppConstants.AppConstant15,AppConstants.AppConstant10,this);
+			string fileName=AppUtilities.ShowSaveDialog(AppConstants.PhraseFileFilter,AppConstants.PhraseFileName,AppConstants.PhraseFileExtension,this);
 			if(fileName.Length==0)
 			{
 				return;
@@ -791,7 +791,7 @@ public sealed class TreeEditorControl2:UserControl
 				return;
 			}
 			DataSet schema=ColumnNames.CreateDataSet();
-			DataTable exportTable=schema.Tables[AppConstants.AppConstant34].Clone();
+			DataTable exportTable=schema.Tables[AppConstants.PhraseTableName].Clone();
 			DataTreeControl exportTree=new DataTreeControl();
 			int i;
 			try
@@ -837,7 +837,7 @@ public sealed class TreeEditorControl2:UserControl
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
-			string fileName=AppUtilities.ShowOpenDialog(AppConstants.AppConstant27,this);
+			string fileName=AppUtilities.ShowOpenDialog(AppConstants.PhraseFileFilter,this);
 			if(fileName.Length==0)
 			{
 				return;
@@ -846,7 +846,7 @@ public sealed class TreeEditorControl2:UserControl
 			try
 			{
 				dataSet=AppUtilities.ReadDataSetFromFile(fileName);
-				DataTable importTable=dataSet.Tables[AppConstants.AppConstant34];
+				DataTable importTable=dataSet.Tables[AppConstants.PhraseTableName];
 				DataTreeControl importTree=new DataTreeControl();
 				try
 				{
