@@ -55,8 +55,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	protected override void Dispose(bool disposing)
 	{
-		bool flag = disposing && this.components != null;
-		if (flag)
+		if (disposing && this.components != null)
 		{
 			this.components.Dispose();
 		}
@@ -489,8 +488,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	internal void SetPrintFont(Font value)
 	{
 		this.printFont = value;
-		bool flag = this.contentKind == ContentKind.Text;
-		if (flag)
+		if (this.contentKind == ContentKind.Text)
 		{
 			this.sourceTextBox.Font = this.printFont;
 			this.richTextPrinter.Font = this.printFont;
@@ -517,8 +515,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	internal void SetRtfContent(string value)
 	{
 		this.rtfContent = value;
-		bool flag = this.rtfContent == null;
-		if (flag)
+		if (this.rtfContent == null)
 		{
 			this.rtfContent = string.Empty;
 		}
@@ -640,8 +637,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	internal void SetPreviewMode(PreviewMode value)
 	{
 		this.previewMode = value;
-		bool flag = this.previewMode == PreviewMode.Panel;
-		if (flag)
+		if (this.previewMode == PreviewMode.Panel)
 		{
 			this.Panel1.Visible = true;
 			this.ToolStrip1.Visible = false;
@@ -655,8 +651,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void PrintPreviewForm3_Load(object sender, EventArgs e)
 	{
-		bool designMode = this.DesignMode;
-		if (!designMode)
+		if (!this.DesignMode)
 		{
 			this.Visible = false;
 			this.PrepareDocument();
@@ -667,53 +662,44 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void PrepareDocument()
 	{
-		bool flag = this.documentName == null;
-		if (flag)
+		if (this.documentName == null)
 		{
 			this.documentName = string.Empty;
 		}
-		bool flag2 = this.documentText == null;
-		if (flag2)
+		if (this.documentText == null)
 		{
 			this.documentText = string.Empty;
 		}
-		bool flag3 = this.rtfContent == null;
-		if (flag3)
+		if (this.rtfContent == null)
 		{
 			this.rtfContent = string.Empty;
 		}
-		bool flag4 = this.headerFormat == null;
-		if (flag4)
+		if (this.headerFormat == null)
 		{
 			this.headerFormat = string.Empty;
 		}
-		bool flag5 = this.topText == null;
-		if (flag5)
+		if (this.topText == null)
 		{
 			this.topText = string.Empty;
 		}
-		bool flag6 = this.bottomText == null;
-		if (flag6)
+		if (this.bottomText == null)
 		{
 			this.bottomText = string.Empty;
 		}
 		this.ComboZoom.FillItems();
-		bool flag8 = this.document == null;
-		if (flag8)
+		if (this.document == null)
 		{
 			this.document = new PrintDocument();
 			foreach (PaperSize item in this.document.PrinterSettings.PaperSizes)
 			{
-				bool flag9 = item.Kind == this.paperKind;
-				if (flag9)
+				if (item.Kind == this.paperKind)
 				{
 					this.document.DefaultPageSettings.PaperSize = item;
 					break;
 				}
 			}
 			this.document.DefaultPageSettings.Landscape = this.landscape;
-			bool flag10 = !this.documentName.Equals(string.Empty);
-			if (flag10)
+			if (!this.documentName.Equals(string.Empty))
 			{
 				this.document.DocumentName = this.documentName;
 			}
@@ -812,8 +798,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	{
 		this.printPosition = 0;
 		this.printedPageCount = 1;
-		bool flag = this.beginPrinting != null;
-		if (flag)
+		if (this.beginPrinting != null)
 		{
 			this.beginPrinting(sender, e);
 		}
@@ -853,8 +838,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			Rectangle pageBounds = e.PageBounds;
 			int height = pageBounds.Height;
 			int width = e.PageBounds.Width;
-			bool flag = this.headerFooterAlign != HeaderFooterAlignment.None;
-			if (flag)
+			if (this.headerFooterAlign != HeaderFooterAlignment.None)
 			{
 				int printingPage = this.printingPage;
 				float num2 = this.headerMargin;
@@ -899,16 +883,14 @@ internal sealed partial class PrintPreviewForm3 : Form
 				}
 				e.Graphics.DrawString(text, this.printFont, brush2, x, y);
 			}
-			bool flag2 = 0 < this.topText.Length;
-			if (flag2)
+			if (0 < this.topText.Length)
 			{
 				Brush brush3 = new SolidBrush(Color.Black);
 				float x2 = this.topX;
 				float y2 = this.topY;
 				e.Graphics.DrawString(this.topText, this.printFont, brush3, x2, y2);
 			}
-			bool flag3 = 0 < this.bottomText.Length;
-			if (flag3)
+			if (0 < this.bottomText.Length)
 			{
 				Brush brush4 = new SolidBrush(Color.Black);
 				SizeF sizeF2 = e.Graphics.MeasureString(this.bottomText, this.printFont);
@@ -916,11 +898,9 @@ internal sealed partial class PrintPreviewForm3 : Form
 				float y3 = height - (this.bottomOffset + sizeF2.Height);
 				e.Graphics.DrawString(this.bottomText, this.printFont, brush4, x3, y3);
 			}
-			bool flag4 = this.printPosition < textLength2;
-			if (flag4)
+			if (this.printPosition < textLength2)
 			{
-				bool flag5 = e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages && e.PageSettings.PrinterSettings.ToPage <= this.printingPage;
-				if (flag5)
+				if (e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages && e.PageSettings.PrinterSettings.ToPage <= this.printingPage)
 				{
 					e.HasMorePages = false;
 					this.printingPage = 1;
@@ -935,8 +915,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 				e.HasMorePages = false;
 				this.printingPage = 1;
 			}
-			bool flag6 = this.pageRendering != null;
-			if (flag6)
+			if (this.pageRendering != null)
 			{
 				this.pageRendering(sender, e);
 			}
@@ -953,13 +932,11 @@ internal sealed partial class PrintPreviewForm3 : Form
 	private void Document_EndPrint(object sender, PrintEventArgs e)
 	{
 		this.SetPageCount(this.printedPageCount);
-		bool flag = this.endPrinting != null;
-		if (flag)
+		if (this.endPrinting != null)
 		{
 			this.endPrinting(sender, e);
 		}
-		bool flag2 = 0 < this.pageCount;
-		if (flag2)
+		if (0 < this.pageCount)
 		{
 			this.TextEndPage.SetPageIndex(1);
 			this.SetCurrentPage(this.TextEndPage.GetPageIndex());
@@ -972,8 +949,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = !this.ShowPrintDialog();
-			if (flag)
+			if (!this.ShowPrintDialog())
 			{
 				return;
 			}
@@ -994,15 +970,13 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.previewMode == PreviewMode.ToolStrip;
-			if (flag)
+			if (this.previewMode == PreviewMode.ToolStrip)
 			{
 				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
 			int num = this.ComboZoom.GetZoomPercent();
-			bool flag2 = num < 0;
-			if (flag2)
+			if (num < 0)
 			{
 				this.PrintPreview.AutoZoom = false;
 				num = 100;
@@ -1030,8 +1004,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.ComboZoom.GetZoomFactor() < 0.0;
-			if (flag)
+			if (this.ComboZoom.GetZoomFactor() < 0.0)
 			{
 				this.PrintPreview.AutoZoom = true;
 			}
@@ -1055,8 +1028,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.ComboZoom.GetZoomFactor() < 0.0;
-			if (flag)
+			if (this.ComboZoom.GetZoomFactor() < 0.0)
 			{
 				this.PrintPreview.AutoZoom = true;
 			}
@@ -1080,15 +1052,13 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.previewMode == PreviewMode.ToolStrip;
-			if (flag)
+			if (this.previewMode == PreviewMode.ToolStrip)
 			{
 				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
 			int num = this.ComboZoom.GetZoomPercent();
-			bool flag2 = num < 0;
-			if (flag2)
+			if (num < 0)
 			{
 				this.PrintPreview.AutoZoom = false;
 				num = 100;
@@ -1116,8 +1086,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.currentPage <= 1;
-			if (!flag)
+			if (!(this.currentPage <= 1))
 			{
 				this.SetCurrentPage(this.GetCurrentPage() - 1);
 				this.UpdateNavigationButtons();
@@ -1154,8 +1123,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.pageCount <= this.currentPage;
-			if (!flag)
+			if (!(this.pageCount <= this.currentPage))
 			{
 				this.SetCurrentPage(this.GetCurrentPage() + 1);
 				this.UpdateNavigationButtons();
@@ -1175,8 +1143,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = !this.ShowPageSetupDialog();
-			if (!flag)
+			if (this.ShowPageSetupDialog())
 			{
 				this.PrintPreview.InvalidatePreview();
 			}
@@ -1215,9 +1182,8 @@ internal sealed partial class PrintPreviewForm3 : Form
 		printDialog.PrinterSettings.MaximumPage = this.pageCount;
 		printDialog.PrinterSettings.FromPage = printDialog.PrinterSettings.MinimumPage;
 		printDialog.PrinterSettings.ToPage = printDialog.PrinterSettings.MaximumPage;
-		bool flag = DialogResult.Cancel == printDialog.ShowDialog(this);
 		bool result;
-		if (flag)
+		if (DialogResult.Cancel == printDialog.ShowDialog(this))
 		{
 			result = false;
 		}
@@ -1233,9 +1199,8 @@ internal sealed partial class PrintPreviewForm3 : Form
 		PageSetupDialog pageSetupDialog = new PageSetupDialog();
 		pageSetupDialog.Document = this.document;
 		pageSetupDialog.EnableMetric = true;
-		bool flag = DialogResult.Cancel == pageSetupDialog.ShowDialog(this);
 		bool result;
-		if (flag)
+		if (DialogResult.Cancel == pageSetupDialog.ShowDialog(this))
 		{
 			result = false;
 		}
@@ -1261,16 +1226,13 @@ internal sealed partial class PrintPreviewForm3 : Form
 	protected override void OnMouseWheel(MouseEventArgs e)
 	{
 		base.OnMouseWheel(e);
-		bool flag = this.controlKeyDown;
-		if (flag)
+		if (this.controlKeyDown)
 		{
-			bool flag2 = e.Delta < 0;
-			if (flag2)
+			if (e.Delta < 0)
 			{
 				this.ZoomDown_Click(this, e);
 			}
-			bool flag3 = 0 < e.Delta;
-			if (flag3)
+			if (0 < e.Delta)
 			{
 				this.ZoomUp_Click(this, e);
 			}
@@ -1283,8 +1245,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			scrollInfo.Mask = ScrollInfoMask.Position;
 			int num = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
 			PrintPreviewForm3.GetScrollInfo(handle, ScrollBarKind.Vertical, ref scrollInfo);
-			bool flag4 = e.Delta > 0;
-			if (flag4)
+			if (e.Delta > 0)
 			{
 				scrollInfo.Position = scrollInfo.Position - num;
 			}
@@ -1307,8 +1268,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	private void SetTabStops(Control cnt, int value)
 	{
 		Type type = cnt.GetType();
-		bool flag = typeof(TextBox) == type || typeof(RichTextBox) == type;
-		if (flag)
+		if (typeof(TextBox) == type || typeof(RichTextBox) == type)
 		{
 			IntPtr handle = cnt.Handle;
 			int[] array = new int[1];
@@ -1319,8 +1279,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	internal void PrintDirectly()
 	{
-		bool flag = !this.DesignMode;
-		if (flag)
+		if (!this.DesignMode)
 		{
 			try
 			{
@@ -1328,8 +1287,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 				this.Visible = false;
 				this.PrepareDocument();
 				base.KeyPreview = true;
-				bool flag2 = !this.ShowPrintDialog();
-				if (!flag2)
+				if (this.ShowPrintDialog())
 				{
 					this.document.Print();
 				}
@@ -1346,8 +1304,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void UpdateNavigationButtons()
 	{
-		bool flag = this.GetCurrentPage() <= 1;
-		if (flag)
+		if (this.GetCurrentPage() <= 1)
 		{
 			this.PriorPageButton.Enabled = false;
 			this.tsbPriorPage.Enabled = false;
@@ -1359,8 +1316,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			this.tsbPriorPage.Enabled = true;
 			this.tsbFirstPage.Enabled = true;
 		}
-		bool flag2 = this.pageCount <= this.GetCurrentPage();
-		if (flag2)
+		if (this.pageCount <= this.GetCurrentPage())
 		{
 			this.NextPageButton.Enabled = false;
 			this.tsbNextPage.Enabled = false;
@@ -1372,8 +1328,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			this.tsbNextPage.Enabled = true;
 			this.tsbLastPage.Enabled = true;
 		}
-		bool flag3 = this.pageCount <= 1;
-		if (flag3)
+		if (this.pageCount <= 1)
 		{
 			this.tsbFirstPage.Enabled = false;
 			this.tsbLastPage.Enabled = false;
@@ -1430,17 +1385,14 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void tscbZoom_KeyPress(object sender, KeyPressEventArgs e)
 	{
-		bool flag = e.KeyChar < '0' || e.KeyChar > '9';
-		if (flag)
+		if (e.KeyChar < '0' || e.KeyChar > '9')
 		{
-			bool flag2 = e.KeyChar != '\b';
-			if (flag2)
+			if (e.KeyChar != '\b')
 			{
 				e.Handled = true;
 			}
 		}
-		bool flag3 = e.KeyChar == '\r';
-		if (flag3)
+		if (e.KeyChar == '\r')
 		{
 			e.Handled = true;
 			this.NormalizeZoomText();
@@ -1451,8 +1403,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	private void NormalizeZoomText()
 	{
 		string text = this.tscbZoom.Text;
-		bool flag = ZoomComboBox.AutoText == text;
-		if (!flag)
+		if (!(ZoomComboBox.AutoText == text))
 		{
 			text = text.Replace('％', '%');
 			string text2 = text;
@@ -1462,18 +1413,15 @@ internal sealed partial class PrintPreviewForm3 : Form
 			};
 			text = text2.TrimEnd(trimChars);
 			int num = 0;
-			bool flag2 = !int.TryParse(text, out num);
-			if (flag2)
+			if (!int.TryParse(text, out num))
 			{
 				num = 100;
 			}
-			bool flag3 = num < 25;
-			if (flag3)
+			if (num < 25)
 			{
 				num = 25;
 			}
-			bool flag4 = 400 < num;
-			if (flag4)
+			if (400 < num)
 			{
 				num = 400;
 			}
@@ -1484,8 +1432,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	private void ApplyZoomText()
 	{
 		string text = this.tscbZoom.Text;
-		bool flag = ZoomComboBox.AutoText == text;
-		if (flag)
+		if (ZoomComboBox.AutoText == text)
 		{
 			this.PrintPreview.AutoZoom = true;
 		}
@@ -1498,18 +1445,15 @@ internal sealed partial class PrintPreviewForm3 : Form
 			};
 			text = text2.TrimEnd(trimChars);
 			int num = 0;
-			bool flag2 = !int.TryParse(text, out num);
-			if (flag2)
+			if (!int.TryParse(text, out num))
 			{
 				num = 100;
 			}
-			bool flag3 = num < 25;
-			if (flag3)
+			if (num < 25)
 			{
 				num = 25;
 			}
-			bool flag4 = 400 < num;
-			if (flag4)
+			if (400 < num)
 			{
 				num = 400;
 			}
@@ -1524,8 +1468,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	{
 		string text = this.tstbCurrentPage.Text;
 		int num = 0;
-		bool flag = !int.TryParse(text, out num);
-		if (flag)
+		if (!int.TryParse(text, out num))
 		{
 			text = "1";
 		}
@@ -1533,17 +1476,14 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void tstbCurrentPage_KeyPress(object sender, KeyPressEventArgs e)
 	{
-		bool flag = e.KeyChar < '0' || e.KeyChar > '9';
-		if (flag)
+		if (e.KeyChar < '0' || e.KeyChar > '9')
 		{
-			bool flag2 = e.KeyChar != '\b';
-			if (flag2)
+			if (e.KeyChar != '\b')
 			{
 				e.Handled = true;
 			}
 		}
-		bool flag3 = e.KeyChar == '\r';
-		if (flag3)
+		if (e.KeyChar == '\r')
 		{
 			e.Handled = true;
 			this.ApplyCurrentPageText();
@@ -1560,32 +1500,27 @@ internal sealed partial class PrintPreviewForm3 : Form
 		bool result = true;
 		string text = this.tstbCurrentPage.Text;
 		int num = 0;
-		bool flag = !int.TryParse(text, out num);
-		if (flag)
+		if (!int.TryParse(text, out num))
 		{
 			result = false;
 			num = this.currentPage;
 			this.tstbCurrentPage.Text = num.ToString();
 		}
-		bool flag2 = num < 1;
-		if (flag2)
+		if (num < 1)
 		{
 			result = false;
 			num = 1;
 		}
-		bool flag3 = this.pageCount < num;
-		if (flag3)
+		if (this.pageCount < num)
 		{
 			result = false;
 			num = this.pageCount;
 		}
-		bool flag4 = this.currentPage != num;
-		if (flag4)
+		if (this.currentPage != num)
 		{
 			this.SetCurrentPage(num);
 		}
-		bool flag5 = num.ToString() != this.tstbCurrentPage.Text;
-		if (flag5)
+		if (num.ToString() != this.tstbCurrentPage.Text)
 		{
 			this.tstbCurrentPage.Text = num.ToString();
 		}
@@ -1598,8 +1533,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.currentPage != 1;
-			if (flag)
+			if (this.currentPage != 1)
 			{
 				this.SetCurrentPage(1);
 			}
@@ -1620,8 +1554,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.currentPage != this.pageCount;
-			if (flag)
+			if (this.currentPage != this.pageCount)
 			{
 				this.SetCurrentPage(this.pageCount);
 			}
