@@ -497,8 +497,7 @@ internal sealed class MainForm : BaseDialog {
             }
             if (!this.targetAppPaths.Contains(fileName.ToUpper())) {
                 if (windowHandle == this.dockablePanel.Handle) {
-                    bool flag2 = NativeWindows.IsMinimized(this.targetWindowHandle);
-                    if (flag2) {
+                    if (NativeWindows.IsMinimized(this.targetWindowHandle)) {
                         this.dockablePanel.Hide();
                     }
                     return;
@@ -784,8 +783,7 @@ internal sealed class MainForm : BaseDialog {
             if (!this.isShuttingDown) {
                 try {
                     this.Cursor = Cursors.WaitCursor;
-                    bool flag = this.SaveContent();
-                    if (flag) {
+                    if (this.SaveContent()) {
                         this.SaveLayout();
                     } else {
                         e.Cancel = true;
@@ -1087,8 +1085,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void ShowActionWindowIfEnabled() {
-        bool flag = this.GetSetting(SettingsData.AutoHideEnabled, true);
-        if (flag) {
+        if (this.GetSetting(SettingsData.AutoHideEnabled, true)) {
             this.actionWindow.Show();
         }
     }
@@ -1096,8 +1093,7 @@ internal sealed class MainForm : BaseDialog {
     private void BackupContentFile() {
         string str;
         try {
-            bool flag = this.GetSetting(SettingsData.UseDarkTheme, false);
-            if (!flag) {
+            if (!this.GetSetting(SettingsData.UseDarkTheme, false)) {
                 return;
             }
             string path = this.GetSetting(SettingsData.Filter, string.Empty);
@@ -1125,8 +1121,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void ApplyMonitoringSetting() {
-        bool flag = this.GetSetting(SettingsData.KeepOnTop, true);
-        if (flag) {
+        if (this.GetSetting(SettingsData.KeepOnTop, true)) {
             this.StartMenuItem_Click(this, new EventArgs());
         } else {
             this.StopMenuItem_Click(this, new EventArgs());
@@ -1134,8 +1129,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void RestoreHistory() {
-        bool flag = this.GetSetting(SettingsData.ShowMarkers, false);
-        if (flag) {
+        if (this.GetSetting(SettingsData.ShowMarkers, false)) {
             try {
                 string browseLocationDocPath = this.GetSetting(SettingsData.StoragePath, string.Empty);
                 this.detailSettings.LoadHistory(browseLocationDocPath);
@@ -1146,8 +1140,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void StoreHistory() {
-        bool flag = this.GetSetting(SettingsData.ShowMarkers, false);
-        if (flag) {
+        if (this.GetSetting(SettingsData.ShowMarkers, false)) {
             try {
                 string browseLocationDocPath = this.GetSetting(SettingsData.StoragePath, string.Empty);
                 FileInfo info = new FileInfo(browseLocationDocPath);
