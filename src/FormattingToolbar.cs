@@ -104,13 +104,13 @@ internal sealed class FormattingToolbar : ToolStrip
         this.fontSizeBox.DropDownStyle = ComboBoxStyle.DropDownList;
     }
 
-    protected override void Dispose(bool flag)
+    protected override void Dispose(bool disposing)
     {
-        if (flag && components != null)
+        if (disposing && components != null)
         {
             components.Dispose();
         }
-        base.Dispose(flag);
+        base.Dispose(disposing);
     }
 
     private void InitializeComponent()
@@ -565,29 +565,29 @@ internal sealed class FormattingToolbar : ToolStrip
         ToolStripComboBox toolStripComboBox = fontNameBox;
         toolStripComboBox.Items.Clear();
         toolStripComboBox.SelectedIndex = -1;
-        string text = refFontName;
+        string fontName = refFontName;
         mainFontFamilies = FontFamily.Families;
         InstalledFontCollection installedFontCollection = new InstalledFontCollection();
         List<FontFamily> list = new List<FontFamily>();
         list.AddRange(installedFontCollection.Families);
         FontFamilyComparer comparer = new FontFamilyComparer();
         list.Sort(comparer);
-        int num = 0;
+        int index = 0;
         foreach (FontFamily item in list)
         {
             if (item.IsStyleAvailable(FontStyle.Regular) || item.IsStyleAvailable(FontStyle.Bold) || item.IsStyleAvailable(FontStyle.Italic) || item.IsStyleAvailable(FontStyle.Strikeout) || item.IsStyleAvailable(FontStyle.Underline))
             {
                 toolStripComboBox.Items.Add(item.Name);
-                if (text == item.Name)
+                if (fontName == item.Name)
                 {
-                    toolStripComboBox.SelectedIndex = num;
+                    toolStripComboBox.SelectedIndex = index;
                 }
-                num++;
+                index++;
             }
         }
         if (toolStripComboBox.SelectedIndex < 0)
         {
-            toolStripComboBox.Items.Add(text);
+            toolStripComboBox.Items.Add(fontName);
             toolStripComboBox.SelectedIndex = toolStripComboBox.Items.Count - 1;
         }
     }
@@ -596,55 +596,55 @@ internal sealed class FormattingToolbar : ToolStrip
     {
         ToolStripComboBox toolStripComboBox = fontSizeBox;
         toolStripComboBox.Items.Clear();
-        float num = refFontSize;
+        float fontSize = refFontSize;
         for (int i = 0; i < mainFontSizes.Length; i++)
         {
-            float num2 = mainFontSizes[i];
-            toolStripComboBox.Items.Add(num2);
-            if (num == num2)
+            float size = mainFontSizes[i];
+            toolStripComboBox.Items.Add(size);
+            if (fontSize == size)
             {
                 toolStripComboBox.SelectedIndex = i;
             }
         }
         if (toolStripComboBox.SelectedIndex < 0)
         {
-            toolStripComboBox.Items.Add(num);
+            toolStripComboBox.Items.Add(fontSize);
             toolStripComboBox.SelectedIndex = toolStripComboBox.Items.Count - 1;
         }
     }
 
     private void UpdateFontNameAndSizeComboBoxBySelectedFont()
     {
-        bool flag = false;
+        bool nameFound = false;
         for (int i = 0; i < fontNameBox.Items.Count; i++)
         {
-            string text = fontNameBox.Items[i].ToString();
-            if (refFontName == text)
+            string name = fontNameBox.Items[i].ToString();
+            if (refFontName == name)
             {
                 fontNameBox.SelectedIndex = i;
-                flag = true;
+                nameFound = true;
                 break;
             }
         }
-        bool flag2 = false;
+        bool sizeFound = false;
         for (int j = 0; j < fontSizeBox.Items.Count; j++)
         {
-            string text2 = fontSizeBox.Items[j].ToString();
-            float result = 9f;
-            float.TryParse(text2, out result);
-            if (refFontSize == result)
+            string sizeText = fontSizeBox.Items[j].ToString();
+            float size = 9f;
+            float.TryParse(sizeText, out size);
+            if (refFontSize == size)
             {
                 fontSizeBox.SelectedIndex = j;
-                flag2 = true;
+                sizeFound = true;
                 break;
             }
         }
-        if (!flag)
+        if (!nameFound)
         {
             fontNameBox.Items.Add(refFontName);
             fontNameBox.SelectedIndex = fontNameBox.Items.Count - 1;
         }
-        if (!flag2)
+        if (!sizeFound)
         {
             fontSizeBox.Items.Add(refFontSize);
             fontSizeBox.SelectedIndex = fontSizeBox.Items.Count - 1;
