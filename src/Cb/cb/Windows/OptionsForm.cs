@@ -50,7 +50,7 @@ internal sealed class OptionsForm : OkCancelDialog {
   public OptionsForm() {
     InitializeComponent();
     this.Text = StringTable.Get(23794060);
-    float[] devicefonts = new float[]{8f,9f,10f,11f,12f,13f,14f,15f,16f,17f,18f,19f,20f};
+    float[] fontSizes = new float[]{8f,9f,10f,11f,12f,13f,14f,15f,16f,17f,18f,19f,20f};
     itemSpacingComboBox.Items.AddRange(new object[]{StringTable.Get(23794173),StringTable.Get(23794152),StringTable.Get(23794137),StringTable.Get(23794122)});
     leftMarginComboBox.Items.AddRange(new object[]{StringTable.Get(23794122),StringTable.Get(23793979),StringTable.Get(23793962),StringTable.Get(23793945)});
     rightMarginComboBox.Items.AddRange(new object[]{StringTable.Get(23794122),StringTable.Get(23793979),StringTable.Get(23793962),StringTable.Get(23793945)});
@@ -58,9 +58,9 @@ internal sealed class OptionsForm : OkCancelDialog {
     bottomMarginComboBox.Items.AddRange(new object[]{StringTable.Get(23794122),StringTable.Get(23793979),StringTable.Get(23793962),StringTable.Get(23793945)});
     spacingXComboBox.Items.AddRange(new object[]{StringTable.Get(23794122),StringTable.Get(23793979),StringTable.Get(23793962),StringTable.Get(23793945)});
     spacingYComboBox.Items.AddRange(new object[]{StringTable.Get(23794122),StringTable.Get(23793979),StringTable.Get(23793962),StringTable.Get(23793945)});
-    displayFontPicker.EnumerateFonts(devicefonts);
+    displayFontPicker.EnumerateFonts(fontSizes);
     displayFontPreview.SampleText = StringTable.Get(23793928);
-    headerFontPicker.EnumerateFonts(devicefonts);
+    headerFontPicker.EnumerateFonts(fontSizes);
     headerFontPreview.SampleText = StringTable.Get(23793928);
     storagePathTextBox.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
     storagePathTextBox.AutoCompleteSource = AutoCompleteSource.FileSystem;
@@ -192,23 +192,23 @@ internal sealed class OptionsForm : OkCancelDialog {
     layoutPanel4.Click += OnLayoutPanelClick;
   }
   
-  private void OnLayoutPanelClick(object a, System.EventArgs b) {
-    RadioButton temp = null;
-    if (a == layoutPanel1) {
-      temp = layoutRadioButton1;
+  private void OnLayoutPanelClick(object sender, System.EventArgs e) {
+    RadioButton radioButton = null;
+    if (sender == layoutPanel1) {
+      radioButton = layoutRadioButton1;
     }
-    if (a == layoutPanel2) {
-      temp = layoutRadioButton2;
+    if (sender == layoutPanel2) {
+      radioButton = layoutRadioButton2;
     }
-    if (a == layoutPanel3) {
-      temp = layoutRadioButton3;
+    if (sender == layoutPanel3) {
+      radioButton = layoutRadioButton3;
     }
-    if (a == layoutPanel4) {
-      temp = layoutRadioButton4;
+    if (sender == layoutPanel4) {
+      radioButton = layoutRadioButton4;
     }
-    if (temp != null) {
-      temp.Checked = true;
-      temp.Focus();
+    if (radioButton != null) {
+      radioButton.Checked = true;
+      radioButton.Focus();
     }
   }
   
@@ -235,190 +235,189 @@ internal sealed class OptionsForm : OkCancelDialog {
     return table;
   }
   
-  internal void SetTable(System.Data.DataTable a) {
-    table = a;
+  internal void SetTable(System.Data.DataTable value) {
+    table = value;
     activeWindowTable = table.Copy();
   }
   
   private void LoadSettings() {
     var row = GetSettingsTable().Rows[0];
-    bool flag = System.Convert.ToBoolean(row[SettingsData.AutoHideEnabled]);
-    bool flag2 = System.Convert.ToBoolean(row[SettingsData.ShowOnStartup]);
-    bool flag3 = System.Convert.ToBoolean(row[SettingsData.KeepOnTop]);
-    bool flag4 = System.Convert.ToBoolean(row[SettingsData.ShowMarkers]);
-    string text = System.Convert.ToString(row[SettingsData.StoragePath]);
-    string fontText = System.Convert.ToString(row[SettingsData.DisplayFont]);
-    string fontText2 = System.Convert.ToString(row[SettingsData.HeaderFont]);
-    string text2 = System.Convert.ToString(row[SettingsData.BaseDirectory]);
-    bool flag5 = System.Convert.ToBoolean(row[SettingsData.UseDarkTheme]);
-    string text3 = System.Convert.ToString(row[SettingsData.Filter]);
+    bool autoHide = System.Convert.ToBoolean(row[SettingsData.AutoHideEnabled]);
+    bool showOnStartup = System.Convert.ToBoolean(row[SettingsData.ShowOnStartup]);
+    bool keepOnTop = System.Convert.ToBoolean(row[SettingsData.KeepOnTop]);
+    bool showMarkers = System.Convert.ToBoolean(row[SettingsData.ShowMarkers]);
+    string storagePath = System.Convert.ToString(row[SettingsData.StoragePath]);
+    string displayFontText = System.Convert.ToString(row[SettingsData.DisplayFont]);
+    string headerFontText = System.Convert.ToString(row[SettingsData.HeaderFont]);
+    string fileText = System.Convert.ToString(row[SettingsData.BaseDirectory]);
+    bool folderChecked = System.Convert.ToBoolean(row[SettingsData.UseDarkTheme]);
+    string folderText = System.Convert.ToString(row[SettingsData.Filter]);
     var temp = row[SettingsData.ItemSpacing].ToString();
-    int patternMode = 2;
-    int.TryParse(temp, out patternMode);
+    int itemSpacing = 2;
+    int.TryParse(temp, out itemSpacing);
     temp = row[SettingsData.LeftMargin].ToString();
-    int timeMode = 2;
-    int.TryParse(temp, out timeMode);
+    int leftMargin = 2;
+    int.TryParse(temp, out leftMargin);
     temp = row[SettingsData.RightMargin].ToString();
-    int barMode = 2;
-    int.TryParse(temp, out barMode);
+    int rightMargin = 2;
+    int.TryParse(temp, out rightMargin);
     temp = row[SettingsData.TopMargin].ToString();
-    int fundandbMode = 2;
-    int.TryParse(temp, out fundandbMode);
+    int topMargin = 2;
+    int.TryParse(temp, out topMargin);
     temp = row[SettingsData.BottomMargin].ToString();
-    int hourpercentMode = 2;
-    int.TryParse(temp, out hourpercentMode);
-    bool flag6 = System.Convert.ToBoolean(row[SettingsData.ShowHidden]);
-    bool flag7 = System.Convert.ToBoolean(row[SettingsData.ShowSystem]);
-    bool flag8 = System.Convert.ToBoolean(row[SettingsData.SortDescending]);
-    bool flag9 = System.Convert.ToBoolean(row[SettingsData.GroupByProcess]);
-    string text4 = System.Convert.ToString(row[SettingsData.ExcludedNames]);
+    int bottomMargin = 2;
+    int.TryParse(temp, out bottomMargin);
+    bool showHidden = System.Convert.ToBoolean(row[SettingsData.ShowHidden]);
+    bool showSystem = System.Convert.ToBoolean(row[SettingsData.ShowSystem]);
+    bool sortDescending = System.Convert.ToBoolean(row[SettingsData.SortDescending]);
+    bool groupByProcess = System.Convert.ToBoolean(row[SettingsData.GroupByProcess]);
+    string layout = System.Convert.ToString(row[SettingsData.ExcludedNames]);
     temp = row[SettingsData.SpacingX].ToString();
-    int seq = 2;
-    int.TryParse(temp, out seq);
+    int spacingX = 2;
+    int.TryParse(temp, out spacingX);
     temp = row[SettingsData.SpacingY].ToString();
-    int tomato = 2;
-    int.TryParse(temp, out tomato);
+    int spacingY = 2;
+    int.TryParse(temp, out spacingY);
     var fc = new FontConverter();
-    Font font = (Font)fc.ConvertFromString(fontText);
-    Font font2 = (Font)fc.ConvertFromString(fontText2);
-    autoHideCheckBox.Checked = flag;
-    if (flag2) {
+    Font displayFont = (Font)fc.ConvertFromString(displayFontText);
+    Font headerFont = (Font)fc.ConvertFromString(headerFontText);
+    autoHideCheckBox.Checked = autoHide;
+    if (showOnStartup) {
       showOnStartupRadioButton.Checked = true;
     }else {
       hideOnStartupRadioButton.Checked = true;
     }
-    keepOnTopCheckBox.Checked = flag3;
-    showMarkersCheckBox.Checked = flag4;
-    storagePathTextBox.Text = text;
-    fileTextBox.Text = text2;
-    folderCheckBox.Checked = flag5;
-    folderTextBox.Text = text3;
-    displayFontPicker.SelectedFontName = font.Name;
-    displayFontPicker.SelectedFontSize = font.Size;
-    displayFontPreview.Font = font;
-    headerFontPicker.SelectedFontName = font2.Name;
-    headerFontPicker.SelectedFontSize = font2.Size;
-    headerFontPreview.Font = font2;
+    keepOnTopCheckBox.Checked = keepOnTop;
+    showMarkersCheckBox.Checked = showMarkers;
+    storagePathTextBox.Text = storagePath;
+    fileTextBox.Text = fileText;
+    folderCheckBox.Checked = folderChecked;
+    folderTextBox.Text = folderText;
+    displayFontPicker.SelectedFontName = displayFont.Name;
+    displayFontPicker.SelectedFontSize = displayFont.Size;
+    displayFontPreview.Font = displayFont;
+    headerFontPicker.SelectedFontName = headerFont.Name;
+    headerFontPicker.SelectedFontSize = headerFont.Size;
+    headerFontPreview.Font = headerFont;
     itemSpacingComboBox.SelectedIndex = 2;
     try {
-      itemSpacingComboBox.SelectedIndex = patternMode;
+      itemSpacingComboBox.SelectedIndex = itemSpacing;
     }catch { 
       itemSpacingComboBox.SelectedIndex = 2;
     };
     leftMarginComboBox.SelectedIndex = 0;
     try {
-      leftMarginComboBox.SelectedIndex = timeMode;
+      leftMarginComboBox.SelectedIndex = leftMargin;
     }catch { 
       leftMarginComboBox.SelectedIndex = 0;
     };
     rightMarginComboBox.SelectedIndex = 0;
     try {
-      rightMarginComboBox.SelectedIndex = barMode;
+      rightMarginComboBox.SelectedIndex = rightMargin;
     }catch { 
       rightMarginComboBox.SelectedIndex = 0;
     };
     topMarginComboBox.SelectedIndex = 0;
     try {
-      topMarginComboBox.SelectedIndex = fundandbMode;
+      topMarginComboBox.SelectedIndex = topMargin;
     }catch { 
       topMarginComboBox.SelectedIndex = 0;
     };
     bottomMarginComboBox.SelectedIndex = 0;
     try {
-      bottomMarginComboBox.SelectedIndex = hourpercentMode;
+      bottomMarginComboBox.SelectedIndex = bottomMargin;
     }catch { 
       bottomMarginComboBox.SelectedIndex = 0;
     };
-    showHiddenCheckBox.Checked = flag6;
-    showSystemCheckBox.Checked = flag7;
-    sortDescendingCheckBox.Checked = flag8;
-    groupByProcessCheckBox.Checked = flag9;
-    var temp2 = text4;
-    if (temp2 == StringTable.Get(23812488)) {
+    showHiddenCheckBox.Checked = showHidden;
+    showSystemCheckBox.Checked = showSystem;
+    sortDescendingCheckBox.Checked = sortDescending;
+    groupByProcessCheckBox.Checked = groupByProcess;
+    if (layout == StringTable.Get(23812488)) {
       layoutRadioButton1.Checked = true;
     }
-    else if (temp2 == StringTable.Get(23810808)) {
+    else if (layout == StringTable.Get(23810808)) {
       layoutRadioButton2.Checked = true;
     }
-    else if (temp2 == StringTable.Get(23810800)) {
+    else if (layout == StringTable.Get(23810800)) {
       layoutRadioButton3.Checked = true;
     }
-    else if (temp2 == StringTable.Get(23793996)) {
+    else if (layout == StringTable.Get(23793996)) {
       layoutRadioButton4.Checked = true;
     }else {
       layoutRadioButton1.Checked = true;
     };
     spacingXComboBox.SelectedIndex = 0;
     try {
-      spacingXComboBox.SelectedIndex = seq;
+      spacingXComboBox.SelectedIndex = spacingX;
     }catch { 
       spacingXComboBox.SelectedIndex = 0;
     };
     spacingYComboBox.SelectedIndex = 0;
     try {
-      spacingYComboBox.SelectedIndex = tomato;
+      spacingYComboBox.SelectedIndex = spacingY;
     }catch { 
       spacingYComboBox.SelectedIndex = 0;
     };
   }
   
   private void SaveSettings() {
-    bool boldFlag = autoHideCheckBox.Checked;
-    bool classicFlag = showOnStartupRadioButton.Checked;
-    bool includeImage = keepOnTopCheckBox.Checked;
-    bool s = showMarkersCheckBox.Checked;
-    string imageFile = storagePathTextBox.Text;
-    Font fz = displayFontPicker.SelectedFont;
-    Font fz2 = headerFontPicker.SelectedFont;
+    bool autoHide = autoHideCheckBox.Checked;
+    bool showOnStartup = showOnStartupRadioButton.Checked;
+    bool keepOnTop = keepOnTopCheckBox.Checked;
+    bool showMarkers = showMarkersCheckBox.Checked;
+    string storagePath = storagePathTextBox.Text;
+    Font displayFont = displayFontPicker.SelectedFont;
+    Font headerFont = headerFontPicker.SelectedFont;
     FontConverter fc = new FontConverter();
-    var fz3 = fc.ConvertToString(fz);
-    var fz4 = fc.ConvertToString(fz2);
-    string text = fileTextBox.Text;
-    bool useVLineFlag = folderCheckBox.Checked;
-    string vLinePeriodText = folderTextBox.Text;
-    int patternMode = itemSpacingComboBox.SelectedIndex;
-    int timeMode = leftMarginComboBox.SelectedIndex;
-    int barMode = rightMarginComboBox.SelectedIndex;
-    int fundandbMode = topMarginComboBox.SelectedIndex;
-    int hourpercentMode = bottomMarginComboBox.SelectedIndex;
-    bool reward = showHiddenCheckBox.Checked;
-    bool totalReward = showSystemCheckBox.Checked;
-    bool totalTomato = sortDescendingCheckBox.Checked;
-    bool currentTomato = groupByProcessCheckBox.Checked;
-    var temp = StringTable.Get(23812488);
+    var displayFontText = fc.ConvertToString(displayFont);
+    var headerFontText = fc.ConvertToString(headerFont);
+    string fileText = fileTextBox.Text;
+    bool folderChecked = folderCheckBox.Checked;
+    string folderText = folderTextBox.Text;
+    int itemSpacing = itemSpacingComboBox.SelectedIndex;
+    int leftMargin = leftMarginComboBox.SelectedIndex;
+    int rightMargin = rightMarginComboBox.SelectedIndex;
+    int topMargin = topMarginComboBox.SelectedIndex;
+    int bottomMargin = bottomMarginComboBox.SelectedIndex;
+    bool showHidden = showHiddenCheckBox.Checked;
+    bool showSystem = showSystemCheckBox.Checked;
+    bool sortDescending = sortDescendingCheckBox.Checked;
+    bool groupByProcess = groupByProcessCheckBox.Checked;
+    var layout = StringTable.Get(23812488);
     if (layoutRadioButton2.Checked) {
-      temp = StringTable.Get(23810808);
+      layout = StringTable.Get(23810808);
     }
     if (layoutRadioButton3.Checked) {
-      temp = StringTable.Get(23810800);
+      layout = StringTable.Get(23810800);
     }
     if (layoutRadioButton4.Checked) {
-      temp = StringTable.Get(23793996);
+      layout = StringTable.Get(23793996);
     }
-    int seq = spacingXComboBox.SelectedIndex;
-    int tomato = spacingYComboBox.SelectedIndex;
-    this.SetSetting(SettingsData.AutoHideEnabled,boldFlag);
-    this.SetSetting(SettingsData.ShowOnStartup,classicFlag);
-    this.SetSetting(SettingsData.KeepOnTop,includeImage);
-    this.SetSetting(SettingsData.ShowMarkers,s);
-    this.SetSetting(SettingsData.StoragePath,imageFile);
-    this.SetSetting(SettingsData.DisplayFont,fz3);
-    this.SetSetting(SettingsData.HeaderFont,fz4);
-    this.SetSetting(SettingsData.BaseDirectory,text);
-    this.SetSetting(SettingsData.UseDarkTheme,useVLineFlag);
-    this.SetSetting(SettingsData.Filter,vLinePeriodText);
-    this.SetSetting(SettingsData.ItemSpacing,patternMode);
-    this.SetSetting(SettingsData.LeftMargin,timeMode);
-    this.SetSetting(SettingsData.RightMargin,barMode);
-    this.SetSetting(SettingsData.TopMargin,fundandbMode);
-    this.SetSetting(SettingsData.BottomMargin,hourpercentMode);
-    this.SetSetting(SettingsData.ShowHidden,reward);
-    this.SetSetting(SettingsData.ShowSystem,totalReward);
-    this.SetSetting(SettingsData.SortDescending,totalTomato);
-    this.SetSetting(SettingsData.GroupByProcess,currentTomato);
-    this.SetSetting(SettingsData.ExcludedNames,temp);
-    this.SetSetting(SettingsData.SpacingX,seq);
-    this.SetSetting(SettingsData.SpacingY,tomato);
+    int spacingX = spacingXComboBox.SelectedIndex;
+    int spacingY = spacingYComboBox.SelectedIndex;
+    this.SetSetting(SettingsData.AutoHideEnabled,autoHide);
+    this.SetSetting(SettingsData.ShowOnStartup,showOnStartup);
+    this.SetSetting(SettingsData.KeepOnTop,keepOnTop);
+    this.SetSetting(SettingsData.ShowMarkers,showMarkers);
+    this.SetSetting(SettingsData.StoragePath,storagePath);
+    this.SetSetting(SettingsData.DisplayFont,displayFontText);
+    this.SetSetting(SettingsData.HeaderFont,headerFontText);
+    this.SetSetting(SettingsData.BaseDirectory,fileText);
+    this.SetSetting(SettingsData.UseDarkTheme,folderChecked);
+    this.SetSetting(SettingsData.Filter,folderText);
+    this.SetSetting(SettingsData.ItemSpacing,itemSpacing);
+    this.SetSetting(SettingsData.LeftMargin,leftMargin);
+    this.SetSetting(SettingsData.RightMargin,rightMargin);
+    this.SetSetting(SettingsData.TopMargin,topMargin);
+    this.SetSetting(SettingsData.BottomMargin,bottomMargin);
+    this.SetSetting(SettingsData.ShowHidden,showHidden);
+    this.SetSetting(SettingsData.ShowSystem,showSystem);
+    this.SetSetting(SettingsData.SortDescending,sortDescending);
+    this.SetSetting(SettingsData.GroupByProcess,groupByProcess);
+    this.SetSetting(SettingsData.ExcludedNames,layout);
+    this.SetSetting(SettingsData.SpacingX,spacingX);
+    this.SetSetting(SettingsData.SpacingY,spacingY);
   }
   
   protected override bool CanConfirm() {
