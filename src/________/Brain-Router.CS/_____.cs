@@ -809,12 +809,12 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			int num = 0;
+			int pageTotal = 0;
 			int i = 0;
 			int textLength = this.richTextPrinter.Text.Length;
 			do
 			{
-				num++;
+				pageTotal++;
 				i = this.richTextPrinter.PrintRange(i, textLength, e);
 			}
 			while (i < textLength);
@@ -841,16 +841,16 @@ internal sealed partial class PrintPreviewForm3 : Form
 			if (this.headerFooterAlign != HeaderFooterAlignment.None)
 			{
 				int printingPage = this.printingPage;
-				float num2 = this.headerMargin;
-				float num3 = this.headerMargin;
-				float num4 = this.headerMargin;
-				float num5 = this.headerMargin;
-				string value = "Page {0} / {1}";
-				string value2 = "{PageCount}";
-				string newValue = this.headerFormat.Replace(value, "{0}").Replace(value2, "{1}");
-				string text = string.Format(newValue, printingPage, num);
+				float leftMargin = this.headerMargin;
+				float rightMargin = this.headerMargin;
+				float bottomMargin = this.headerMargin;
+				float topMargin = this.headerMargin;
+				string pageToken = "Page {0} / {1}";
+				string pageCountToken = "{PageCount}";
+				string format = this.headerFormat.Replace(pageToken, "{0}").Replace(pageCountToken, "{1}");
+				string headerText = string.Format(format, printingPage, pageTotal);
 				Brush brush2 = new SolidBrush(Color.Black);
-				SizeF sizeF = e.Graphics.MeasureString(text, this.printFont);
+				SizeF sizeF = e.Graphics.MeasureString(headerText, this.printFont);
 				float x = 0f;
 				float y = 0f;
 				switch (this.headerFooterAlign)
@@ -858,19 +858,19 @@ internal sealed partial class PrintPreviewForm3 : Form
 				case HeaderFooterAlignment.TopLeft:
 				case HeaderFooterAlignment.TopCenter:
 				case HeaderFooterAlignment.TopRight:
-					y = num5;
+					y = topMargin;
 					break;
 				case HeaderFooterAlignment.BottomLeft:
 				case HeaderFooterAlignment.BottomCenter:
 				case HeaderFooterAlignment.BottomRight:
-					y = height - (num4 + sizeF.Height);
+					y = height - (bottomMargin + sizeF.Height);
 					break;
 				}
 				switch (this.headerFooterAlign)
 				{
 				case HeaderFooterAlignment.TopLeft:
 				case HeaderFooterAlignment.BottomLeft:
-					x = num2;
+					x = leftMargin;
 					break;
 				case HeaderFooterAlignment.TopCenter:
 				case HeaderFooterAlignment.BottomCenter:
@@ -878,10 +878,10 @@ internal sealed partial class PrintPreviewForm3 : Form
 					break;
 				case HeaderFooterAlignment.TopRight:
 				case HeaderFooterAlignment.BottomRight:
-					x = width - (num3 + sizeF.Width);
+					x = width - (rightMargin + sizeF.Width);
 					break;
 				}
-				e.Graphics.DrawString(text, this.printFont, brush2, x, y);
+				e.Graphics.DrawString(headerText, this.printFont, brush2, x, y);
 			}
 			if (0 < this.topText.Length)
 			{
@@ -975,20 +975,20 @@ internal sealed partial class PrintPreviewForm3 : Form
 				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
-			int num = this.ComboZoom.GetZoomPercent();
-			if (num < 0)
+			int percent = this.ComboZoom.GetZoomPercent();
+			if (percent < 0)
 			{
 				this.PrintPreview.AutoZoom = false;
-				num = 100;
+				percent = 100;
 			}
 			else
 			{
-				num += 25;
+				percent += 25;
 			}
-			this.ComboZoom.SetZoomPercent(num);
+			this.ComboZoom.SetZoomPercent(percent);
 			this.PrintPreview.Zoom = this.ComboZoom.GetZoomFactor();
-			int num2 = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
-			this.tscbZoom.Text = num2.ToString("N0") + "%";
+			int shownPercent = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
+			this.tscbZoom.Text = shownPercent.ToString("N0") + "%";
 		}
 		catch
 		{
@@ -1057,20 +1057,20 @@ internal sealed partial class PrintPreviewForm3 : Form
 				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
-			int num = this.ComboZoom.GetZoomPercent();
-			if (num < 0)
+			int percent = this.ComboZoom.GetZoomPercent();
+			if (percent < 0)
 			{
 				this.PrintPreview.AutoZoom = false;
-				num = 100;
+				percent = 100;
 			}
 			else
 			{
-				num -= 25;
+				percent -= 25;
 			}
-			this.ComboZoom.SetZoomPercent(num);
+			this.ComboZoom.SetZoomPercent(percent);
 			this.PrintPreview.Zoom = this.ComboZoom.GetZoomFactor();
-			int num2 = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
-			this.tscbZoom.Text = num2.ToString("N0") + "%";
+			int shownPercent = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
+			this.tscbZoom.Text = shownPercent.ToString("N0") + "%";
 		}
 		catch
 		{
@@ -1243,15 +1243,15 @@ internal sealed partial class PrintPreviewForm3 : Form
 			ScrollInfo scrollInfo = default(ScrollInfo);
 			scrollInfo.Size = Marshal.SizeOf(scrollInfo);
 			scrollInfo.Mask = ScrollInfoMask.Position;
-			int num = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
+			int scrollStep = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
 			PrintPreviewForm3.GetScrollInfo(handle, ScrollBarKind.Vertical, ref scrollInfo);
 			if (e.Delta > 0)
 			{
-				scrollInfo.Position = scrollInfo.Position - num;
+				scrollInfo.Position = scrollInfo.Position - scrollStep;
 			}
 			else
 			{
-				scrollInfo.Position = scrollInfo.Position + num;
+				scrollInfo.Position = scrollInfo.Position + scrollStep;
 			}
 			PrintPreviewForm3.SetScrollInfo(handle, ScrollBarKind.Vertical, ref scrollInfo, true);
 			IntPtr wParam = new IntPtr((scrollInfo.Position << 16) + PrintPreviewForm3.SbThumbPosition);
@@ -1261,19 +1261,19 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void ApplyTabStops()
 	{
-		int num = this.tabSize * 4;
-		this.SetTabStops(this.sourceTextBox, num);
+		int tabStop = this.tabSize * 4;
+		this.SetTabStops(this.sourceTextBox, tabStop);
 	}
 
-	private void SetTabStops(Control cnt, int value)
+	private void SetTabStops(Control control, int value)
 	{
-		Type type = cnt.GetType();
+		Type type = control.GetType();
 		if (typeof(TextBox) == type || typeof(RichTextBox) == type)
 		{
-			IntPtr handle = cnt.Handle;
-			int[] array = new int[1];
-			array[0] = value;
-			PrintPreviewForm3.SendMessage(handle, 203, 1, array);
+			IntPtr handle = control.Handle;
+			int[] tabStops = new int[1];
+			tabStops[0] = value;
+			PrintPreviewForm3.SendMessage(handle, 203, 1, tabStops);
 		}
 	}
 
@@ -1412,20 +1412,20 @@ internal sealed partial class PrintPreviewForm3 : Form
 				'%'
 			};
 			text = text2.TrimEnd(trimChars);
-			int num = 0;
-			if (!int.TryParse(text, out num))
+			int percent = 0;
+			if (!int.TryParse(text, out percent))
 			{
-				num = 100;
+				percent = 100;
 			}
-			if (num < 25)
+			if (percent < 25)
 			{
-				num = 25;
+				percent = 25;
 			}
-			if (400 < num)
+			if (400 < percent)
 			{
-				num = 400;
+				percent = 400;
 			}
-			this.tscbZoom.Text = num.ToString() + "%";
+			this.tscbZoom.Text = percent.ToString() + "%";
 		}
 	}
 
@@ -1444,31 +1444,31 @@ internal sealed partial class PrintPreviewForm3 : Form
 				'%'
 			};
 			text = text2.TrimEnd(trimChars);
-			int num = 0;
-			if (!int.TryParse(text, out num))
+			int percent = 0;
+			if (!int.TryParse(text, out percent))
 			{
-				num = 100;
+				percent = 100;
 			}
-			if (num < 25)
+			if (percent < 25)
 			{
-				num = 25;
+				percent = 25;
 			}
-			if (400 < num)
+			if (400 < percent)
 			{
-				num = 400;
+				percent = 400;
 			}
-			decimal num2 = num / 100m;
+			decimal zoomFactor = percent / 100m;
 			this.PrintPreview.AutoZoom = false;
-			this.PrintPreview.Zoom = (double)num2;
-			this.tscbZoom.Text = num.ToString() + "%";
+			this.PrintPreview.Zoom = (double)zoomFactor;
+			this.tscbZoom.Text = percent.ToString() + "%";
 		}
 	}
 
 	private void tstbCurrentPage_TextChanged(object sender, EventArgs e)
 	{
 		string text = this.tstbCurrentPage.Text;
-		int num = 0;
-		if (!int.TryParse(text, out num))
+		int page = 0;
+		if (!int.TryParse(text, out page))
 		{
 			text = "1";
 		}
@@ -1499,30 +1499,30 @@ internal sealed partial class PrintPreviewForm3 : Form
 	{
 		bool result = true;
 		string text = this.tstbCurrentPage.Text;
-		int num = 0;
-		if (!int.TryParse(text, out num))
+		int page = 0;
+		if (!int.TryParse(text, out page))
 		{
 			result = false;
-			num = this.currentPage;
-			this.tstbCurrentPage.Text = num.ToString();
+			page = this.currentPage;
+			this.tstbCurrentPage.Text = page.ToString();
 		}
-		if (num < 1)
+		if (page < 1)
 		{
 			result = false;
-			num = 1;
+			page = 1;
 		}
-		if (this.pageCount < num)
+		if (this.pageCount < page)
 		{
 			result = false;
-			num = this.pageCount;
+			page = this.pageCount;
 		}
-		if (this.currentPage != num)
+		if (this.currentPage != page)
 		{
-			this.SetCurrentPage(num);
+			this.SetCurrentPage(page);
 		}
-		if (num.ToString() != this.tstbCurrentPage.Text)
+		if (page.ToString() != this.tstbCurrentPage.Text)
 		{
-			this.tstbCurrentPage.Text = num.ToString();
+			this.tstbCurrentPage.Text = page.ToString();
 		}
 		this.UpdateNavigationButtons();
 		return result;
