@@ -1406,12 +1406,11 @@ internal sealed partial class PrintPreviewForm3 : Form
 		if (!(ZoomComboBox.AutoText == text))
 		{
 			text = text.Replace('％', '%');
-			string text2 = text;
 			char[] trimChars = new char[]
 			{
 				'%'
 			};
-			text = text2.TrimEnd(trimChars);
+			text = text.TrimEnd(trimChars);
 			int percent = 0;
 			if (!int.TryParse(text, out percent))
 			{
@@ -1438,12 +1437,11 @@ internal sealed partial class PrintPreviewForm3 : Form
 		}
 		else
 		{
-			string text2 = text;
 			char[] trimChars = new char[]
 			{
 				'%'
 			};
-			text = text2.TrimEnd(trimChars);
+			text = text.TrimEnd(trimChars);
 			int percent = 0;
 			if (!int.TryParse(text, out percent))
 			{
