@@ -467,15 +467,15 @@ internal sealed class MainForm : BaseDialog {
         try {
             IntPtr windowHandle = NativeWindows.GetActiveWindowHandle();
             Process process = NativeWindows.GetWindowProcess(windowHandle);
-            Process process2 = NativeWindows.GetWindowProcess(this.Handle);
+            Process ownProcess = NativeWindows.GetWindowProcess(this.Handle);
             int id = process.Id;
-            int num2 = process2.Id;
+            int ownProcessId = ownProcess.Id;
             string processName = process.ProcessName;
-            string str2 = process2.ProcessName;
+            string ownProcessName = ownProcess.ProcessName;
             string fileName = process.MainModule.FileName;
-            string str4 = process2.MainModule.FileName;
+            string ownFileName = ownProcess.MainModule.FileName;
             process.Dispose();
-            process2.Dispose();
+            ownProcess.Dispose();
             if (windowHandle == this.Handle) {
                 return;
             }
@@ -510,43 +510,43 @@ internal sealed class MainForm : BaseDialog {
                 this.dockablePanel.Hide();
                 return;
             }
-            bool flag3 = NativeWindows.IsMinimized(windowHandle);
+            bool minimized = NativeWindows.IsMinimized(windowHandle);
             NativeWindows.RefreshWindow(windowHandle);
-            if (flag3) {
+            if (minimized) {
                 this.dockablePanel.Hide();
                 return;
             }
             if (windowHandle == this.dockablePanel.Handle) {
                 return;
             }
-            if (id == num2) {
+            if (id == ownProcessId) {
                 this.dockablePanel.Hide();
                 return;
             }
             this.targetWindowHandle = windowHandle;
-            NativeWindows.WindowInfo di = NativeWindows.GetWindowInformation(windowHandle);
-            NativeWindows.Rect dg = di.WindowBounds;
-            int num3 = dg.Right;
-            int num4 = dg.Bottom;
-            int num5 = dg.Left;
-            int num6 = dg.Top;
-            int num7 = 2;
-            int num8 = 0x20;
-            string str6 = this.panelPosition;
-            if (str6 == "1") {
-                num5 = num3 + num7;
-                num6 += num7;
-            } else if (str6 == "2") {
-                num5 = num3 + num7;
-                num6 = num4 - (this.dockablePanel.Height + num7);
-            } else if (str6 == "3") {
-                num5 += num8;
-                num6 = num4 - (this.dockablePanel.Height + num8);
-            } else if (str6 == "4") {
-                num5 = num3 - (this.dockablePanel.Width + num8);
-                num6 = num4 - (this.dockablePanel.Height + num8);
+            NativeWindows.WindowInfo windowInfo = NativeWindows.GetWindowInformation(windowHandle);
+            NativeWindows.Rect bounds = windowInfo.WindowBounds;
+            int right = bounds.Right;
+            int bottom = bounds.Bottom;
+            int left = bounds.Left;
+            int top = bounds.Top;
+            int gap = 2;
+            int margin = 0x20;
+            string position = this.panelPosition;
+            if (position == "1") {
+                left = right + gap;
+                top += gap;
+            } else if (position == "2") {
+                left = right + gap;
+                top = bottom - (this.dockablePanel.Height + gap);
+            } else if (position == "3") {
+                left += margin;
+                top = bottom - (this.dockablePanel.Height + margin);
+            } else if (position == "4") {
+                left = right - (this.dockablePanel.Width + margin);
+                top = bottom - (this.dockablePanel.Height + margin);
             }
-            this.dockablePanel.Location = new Point(num5, num6);
+            this.dockablePanel.Location = new Point(left, top);
             this.dockablePanel.TopMost = true;
             if (!this.dockablePanel.Visible) {
                 this.dockablePanel.Show();
@@ -619,22 +619,22 @@ internal sealed class MainForm : BaseDialog {
         this.Location = new Point(-9999, -9999);
         this.Size = new Size(0, 0);
         this.Visible = false;
-        bool flag = true;
+        bool started = true;
         try {
             this.statusStrip.UpdateStatus();
             this.pollTimer.Enabled = true;
             this.InitializeViews(true);
-            bool flag2 = false;
-            this.LoadSettings(out flag2);
-            bool flag3 = false;
-            this.LoadContent(out flag3);
-            if (flag3) {
+            bool settingsFileExists = false;
+            this.LoadSettings(out settingsFileExists);
+            bool contentFileExists = false;
+            this.LoadContent(out contentFileExists);
+            if (contentFileExists) {
                 this.BackupContentFile();
             }
             this.ApplyMonitoringSetting();
             this.RestoreHistory();
             string cbPath = this.GetSettingsFilePath();
-            if (!flag2) {
+            if (!settingsFileExists) {
                 try {
                     AppUtilities.WriteDataSetToFile(cbPath, this.settingsData);
                 } catch (UnauthorizedAccessException exception) {
@@ -667,13 +667,13 @@ internal sealed class MainForm : BaseDialog {
             this.detailSettings.SetTreeToolWindow(this.treeToolWindow);
             this.detailSettings.SetMaxTooltipLength(this.maxTooltipLength);
         } catch (Exception exception2) {
-            flag = false;
+            started = false;
             this.CloseSplash();
             if (this.IsDisposed) {
                 return;
             }
             if (!this.isShuttingDown) {
-                string str2 = exception2.Message;
+                string message = exception2.Message;
                 this.mainMenuStrip.Visible = false;
                 this.statusStrip.Visible = false;
                 AppUtilities.ShowError(this, AppConstants.AppConstant01 + "ce.bhj(23843394)");
@@ -684,7 +684,7 @@ internal sealed class MainForm : BaseDialog {
                 this.statusStrip.GetProgressBar().Visible = false;
             }
             this.CloseSplash();
-            if (flag) {
+            if (started) {
                 this.notifyIcon.Visible = true;
             }
         }
@@ -1091,7 +1091,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void BackupContentFile() {
-        string str;
+        string backupPath;
         try {
             if (!this.GetSetting(SettingsData.UseDarkTheme, false)) {
                 return;
@@ -1103,18 +1103,18 @@ internal sealed class MainForm : BaseDialog {
             if (!Directory.Exists(path)) {
                 Directory.CreateDirectory(path);
             }
-            string str3 = "yyyyMMddHHmmss";
+            string timeFormat = "yyyyMMddHHmmss";
             if (!path.EndsWith(Path.DirectorySeparatorChar.ToString())) {
                 path = path + Path.DirectorySeparatorChar;
             }
-            string str4 = string.Empty;
+            string destinationPath = string.Empty;
             do {
-                str = path + AppConstants.AppConstant01 + " " + DateTime.Now.ToString(str3) + AppConstants.AppConstant08;
+                backupPath = path + AppConstants.AppConstant01 + " " + DateTime.Now.ToString(timeFormat) + AppConstants.AppConstant08;
             }
-            while (File.Exists(str));
-            str4 = str;
+            while (File.Exists(backupPath));
+            destinationPath = backupPath;
             string sourceFileName = this.GetContentFilePath();
-            File.Copy(sourceFileName, str4);
+            File.Copy(sourceFileName, destinationPath);
         } catch {
             AppUtilities.ShowError("ce.bhj(23843589)");
         }
@@ -1264,8 +1264,8 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void TrayContextMenu_Opening(object sender, CancelEventArgs e) {
-        string drivePath = this.detailSettings.GetLinkEditor().GetSelectedNode().Text;
-        this.trayLinksMenuItem.Text = AppUtilities.ReplaceSpecialChars(drivePath) + "ce.bhj(23843051)";
+        string selectedNodeText = this.detailSettings.GetLinkEditor().GetSelectedNode().Text;
+        this.trayLinksMenuItem.Text = AppUtilities.ReplaceSpecialChars(selectedNodeText) + "ce.bhj(23843051)";
         this.trayLinksMenuItem.DropDownItems.Clear();
         this.trayLinksMenuItem.DropDownItems.Add(this.trayLinksPlaceholder);
         this.trayTreeItemsMenuItem.DropDownItems.Clear();
@@ -1458,8 +1458,8 @@ internal sealed class MainForm : BaseDialog {
     private void AboutMenuItem_Click(object sender, EventArgs e) {
         try {
             this.Cursor = Cursors.WaitCursor;
-            AboutForm version = new AboutForm();
-            version.ShowDialog(this.actionWindow);
+            AboutForm aboutForm = new AboutForm();
+            aboutForm.ShowDialog(this.actionWindow);
         } catch (Exception exception) {
             AppUtilities.ShowError(this, exception);
         } finally {
@@ -1801,27 +1801,27 @@ internal sealed class MainForm : BaseDialog {
         Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
         int width = workingArea.Width;
         int height = workingArea.Height;
-        int num3 = width / 2;
-        int num4 = height / 2;
+        int halfWidth = width / 2;
+        int halfHeight = height / 2;
         Point location = new Point(0, 0);
         Size size = new Size(width, height);
         switch (layout) {
             case WindowLayout.LeftHalf:
-                size = new Size(num3, height);
+                size = new Size(halfWidth, height);
                 break;
 
             case WindowLayout.RightHalf:
-                location = new Point(num3, 0);
-                size = new Size(num3, height);
+                location = new Point(halfWidth, 0);
+                size = new Size(halfWidth, height);
                 break;
 
             case WindowLayout.TopHalf:
-                size = new Size(width, num4);
+                size = new Size(width, halfHeight);
                 break;
 
             case WindowLayout.BottomHalf:
-                location = new Point(0, num4);
-                size = new Size(width, num4);
+                location = new Point(0, halfHeight);
+                size = new Size(width, halfHeight);
                 break;
 
             case WindowLayout.Full:
