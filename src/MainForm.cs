@@ -1024,41 +1024,41 @@ internal sealed class MainForm : BaseDialog {
         this.treeToolWindow.Data = this.treeTable;
         try {
             DataRow row = this.captionTable.Rows[0];
-            string rubikDragTabText = row["PRIMARYCAPTION"].ToString();
-            string clipboardTabText = row["SECONDARYCAPTION"].ToString();
-            bool str3flag = false;
-            string s = row["STATUSBARVISIBLE"].ToString();
-            bool.TryParse(s, out str3flag);
-            this.detailSettings.SetPrimaryCaption(rubikDragTabText);
-            this.detailSettings.SetSecondaryCaption(clipboardTabText);
-            this.detailSettings.SetStatusBarVisible(str3flag);
-            string printTabText = row["TREEROOTTEXT"].ToString();
-            string pageTabText = row["TREESELECTEDPATH"].ToString();
-            bool flag2 = false;
-            string str6 = row["TREEAUTOEXPAND"].ToString();
-            bool.TryParse(str6, out flag2);
-            this.treeToolWindow.SearchText = printTabText;
-            this.treeToolWindow.Caption = pageTabText;
-            this.treeToolWindow.AutoExpand = flag2;
+            string primaryCaption = row["PRIMARYCAPTION"].ToString();
+            string secondaryCaption = row["SECONDARYCAPTION"].ToString();
+            bool statusBarVisible = false;
+            string statusBarText = row["STATUSBARVISIBLE"].ToString();
+            bool.TryParse(statusBarText, out statusBarVisible);
+            this.detailSettings.SetPrimaryCaption(primaryCaption);
+            this.detailSettings.SetSecondaryCaption(secondaryCaption);
+            this.detailSettings.SetStatusBarVisible(statusBarVisible);
+            string searchText = row["TREEROOTTEXT"].ToString();
+            string treeCaption = row["TREESELECTEDPATH"].ToString();
+            bool autoExpand = false;
+            string autoExpandText = row["TREEAUTOEXPAND"].ToString();
+            bool.TryParse(autoExpandText, out autoExpand);
+            this.treeToolWindow.SearchText = searchText;
+            this.treeToolWindow.Caption = treeCaption;
+            this.treeToolWindow.AutoExpand = autoExpand;
         } catch {
         }
         return true;
     }
 
     private bool SaveContent() {
-        string rubikDragTabText = this.detailSettings.GetPrimaryCaption();
-        string clipboardTabText = this.detailSettings.GetSecondaryCaption();
-        bool showStatusBar = this.detailSettings.GetStatusBarVisible();
-        string printTabText = this.treeToolWindow.SearchText;
-        string pageTabText = this.treeToolWindow.Caption;
-        bool flag = this.treeToolWindow.AutoExpand;
+        string primaryCaption = this.detailSettings.GetPrimaryCaption();
+        string secondaryCaption = this.detailSettings.GetSecondaryCaption();
+        bool statusBarVisible = this.detailSettings.GetStatusBarVisible();
+        string searchText = this.treeToolWindow.SearchText;
+        string treeCaption = this.treeToolWindow.Caption;
+        bool autoExpand = this.treeToolWindow.AutoExpand;
         DataRow row = this.captionTable.Rows[0];
-        row["PRIMARYCAPTION"] = rubikDragTabText;
-        row["SECONDARYCAPTION"] = clipboardTabText;
-        row["STATUSBARVISIBLE"] = showStatusBar;
-        row["TREEROOTTEXT"] = printTabText;
-        row["TREESELECTEDPATH"] = pageTabText;
-        row["TREEAUTOEXPAND"] = flag;
+        row["PRIMARYCAPTION"] = primaryCaption;
+        row["SECONDARYCAPTION"] = secondaryCaption;
+        row["STATUSBARVISIBLE"] = statusBarVisible;
+        row["TREEROOTTEXT"] = searchText;
+        row["TREESELECTEDPATH"] = treeCaption;
+        row["TREEAUTOEXPAND"] = autoExpand;
         this.contentTable = this.detailSettings.GetTable();
         this.treeTable = this.treeToolWindow.Data;
         string filePath = this.GetContentFilePath();
@@ -1066,19 +1066,19 @@ internal sealed class MainForm : BaseDialog {
             AppUtilities.WriteDataSetToFile(filePath, this.contentData);
         } catch (UnauthorizedAccessException exception) {
             string message = exception.Message;
-            string str4 = string.Empty;
-            str4 = str4 + "ce.bhj(23843745)";
-            str4 = str4 + "ce.bhj(23792172)";
-            str4 = str4 + "ce.bhj(23792253)";
-            AppUtilities.ShowError(this, str4);
+            string errorText = string.Empty;
+            errorText = errorText + "ce.bhj(23843745)";
+            errorText = errorText + "ce.bhj(23792172)";
+            errorText = errorText + "ce.bhj(23792253)";
+            AppUtilities.ShowError(this, errorText);
             return false;
         } catch (ArgumentException exception2) {
-            string str3 = exception2.Message;
-            string str5 = string.Empty;
-            str5 = str5 + "ce.bhj(23843745)";
-            str5 = str5 + "ce.bhj(23843832)";
-            str5 = str5 + "ce.bhj(23843789)";
-            AppUtilities.ShowError(this, str5);
+            string message = exception2.Message;
+            string errorText = string.Empty;
+            errorText = errorText + "ce.bhj(23843745)";
+            errorText = errorText + "ce.bhj(23843832)";
+            errorText = errorText + "ce.bhj(23843789)";
+            AppUtilities.ShowError(this, errorText);
             return false;
         }
         return true;
