@@ -1836,139 +1836,139 @@ internal sealed class MainForm : BaseDialog {
 
     private void ApplySettings() {
         DataRow row = this.GetSettingsTable().Rows[0];
-        bool tabCanvasCbPanelVisible = Convert.ToBoolean(row[SettingsData.AutoHideEnabled]);
-        bool tabCanvasBrowsePanelVisible = Convert.ToBoolean(row[SettingsData.ShowOnStartup]);
-        bool dragCanvasCbPanelVisible = Convert.ToBoolean(row[SettingsData.KeepOnTop]);
-        bool dirCanvasBrowsePanelVisible = Convert.ToBoolean(row[SettingsData.ShowMarkers]);
-        string clipboardDirPath = Convert.ToString(row[SettingsData.StoragePath]);
-        string rubikDragTabFontInfo = Convert.ToString(row[SettingsData.DisplayFont]);
-        string clipboardTabFontInfo = Convert.ToString(row[SettingsData.HeaderFont]);
-        string rubikDragTabText = Convert.ToString(row[SettingsData.BaseDirectory]);
-        bool storeClipboardAppPath = Convert.ToBoolean(row[SettingsData.UseDarkTheme]);
-        string clipboardDirForStoreClipboard = Convert.ToString(row[SettingsData.Filter]);
-        string str11 = row[SettingsData.ItemSpacing].ToString();
-        int num = 2;
-        int.TryParse(str11, out num);
-        string str12 = row[SettingsData.LeftMargin].ToString();
-        int num2 = 0;
-        int.TryParse(str12, out num2);
-        string str13 = row[SettingsData.RightMargin].ToString();
-        int num3 = 0;
-        int.TryParse(str13, out num3);
-        string str14 = row[SettingsData.TopMargin].ToString();
-        int num4 = 0;
-        int.TryParse(str14, out num4);
-        string str15 = row[SettingsData.BottomMargin].ToString();
-        int num5 = 0;
-        int.TryParse(str15, out num5);
-        bool cBDragCanvasPictures = Convert.ToBoolean(row[SettingsData.ShowHidden]);
-        bool isShowTrayDragFiles = Convert.ToBoolean(row[SettingsData.ShowSystem]);
-        bool syncCbPanel = Convert.ToBoolean(row[SettingsData.SortDescending]);
-        bool useCustomClipboardExecLog = Convert.ToBoolean(row[SettingsData.GroupByProcess]);
-        string customClipboardExecLog = Convert.ToString(row[SettingsData.ExcludedNames]);
-        string str21 = row[SettingsData.SpacingX].ToString();
-        int num7 = 0;
-        int.TryParse(str21, out num7);
-        string str22 = row[SettingsData.SpacingY].ToString();
-        int num8 = 0;
-        int.TryParse(str22, out num8);
+        bool autoHide = Convert.ToBoolean(row[SettingsData.AutoHideEnabled]);
+        bool showOnStartup = Convert.ToBoolean(row[SettingsData.ShowOnStartup]);
+        bool keepOnTop = Convert.ToBoolean(row[SettingsData.KeepOnTop]);
+        bool showMarkers = Convert.ToBoolean(row[SettingsData.ShowMarkers]);
+        string storagePath = Convert.ToString(row[SettingsData.StoragePath]);
+        string primaryFontText = Convert.ToString(row[SettingsData.DisplayFont]);
+        string secondaryFontText = Convert.ToString(row[SettingsData.HeaderFont]);
+        string contentFilePath = Convert.ToString(row[SettingsData.BaseDirectory]);
+        bool backupEnabled = Convert.ToBoolean(row[SettingsData.UseDarkTheme]);
+        string backupFolder = Convert.ToString(row[SettingsData.Filter]);
+        string pollIntervalText = row[SettingsData.ItemSpacing].ToString();
+        int pollIntervalChoice = 2;
+        int.TryParse(pollIntervalText, out pollIntervalChoice);
+        string selectedPageText = row[SettingsData.LeftMargin].ToString();
+        int selectedPageChoice = 0;
+        int.TryParse(selectedPageText, out selectedPageChoice);
+        string detailLevelText = row[SettingsData.RightMargin].ToString();
+        int detailLevelChoice = 0;
+        int.TryParse(detailLevelText, out detailLevelChoice);
+        string descriptionItemsText = row[SettingsData.TopMargin].ToString();
+        int descriptionItemsChoice = 0;
+        int.TryParse(descriptionItemsText, out descriptionItemsChoice);
+        string imageItemsText = row[SettingsData.BottomMargin].ToString();
+        int imageItemsChoice = 0;
+        int.TryParse(imageItemsText, out imageItemsChoice);
+        bool showFloatingTree = Convert.ToBoolean(row[SettingsData.ShowHidden]);
+        bool showFloatingPanel = Convert.ToBoolean(row[SettingsData.ShowSystem]);
+        bool autoShow = Convert.ToBoolean(row[SettingsData.SortDescending]);
+        bool followTargets = Convert.ToBoolean(row[SettingsData.GroupByProcess]);
+        string position = Convert.ToString(row[SettingsData.ExcludedNames]);
+        string treeIndexText = row[SettingsData.SpacingX].ToString();
+        int treeIndexChoice = 0;
+        int.TryParse(treeIndexText, out treeIndexChoice);
+        string historyCountText = row[SettingsData.SpacingY].ToString();
+        int historyCountChoice = 0;
+        int.TryParse(historyCountText, out historyCountChoice);
         FontConverter converter = new FontConverter();
-        Font font = (Font) converter.ConvertFromString(rubikDragTabFontInfo);
-        Font font2 = (Font) converter.ConvertFromString(clipboardTabFontInfo);
-        this.actionWindow.SetShowOnStartup(tabCanvasBrowsePanelVisible);
-        this.detailSettings.SetPrimaryFont(font);
-        this.detailSettings.SetSecondaryFont(font2);
-        int num9 = 200;
-        switch (num) {
+        Font primaryFont = (Font) converter.ConvertFromString(primaryFontText);
+        Font secondaryFont = (Font) converter.ConvertFromString(secondaryFontText);
+        this.actionWindow.SetShowOnStartup(showOnStartup);
+        this.detailSettings.SetPrimaryFont(primaryFont);
+        this.detailSettings.SetSecondaryFont(secondaryFont);
+        int interval = 200;
+        switch (pollIntervalChoice) {
             case 0:
-                num9 = 0x3e8;
+                interval = 0x3e8;
                 break;
 
             case 1:
-                num9 = 500;
+                interval = 500;
                 break;
 
             case 2:
-                num9 = 200;
+                interval = 200;
                 break;
 
             case 3:
-                num9 = 100;
+                interval = 100;
                 break;
 
             default:
                 break;
         }
-        this.detailSettings.SetPollInterval(num9);
-        this.pollTimer.Interval = this.pollInterval = num9;
-        int num10 = 20;
-        switch (num8) {
+        this.detailSettings.SetPollInterval(interval);
+        this.pollTimer.Interval = this.pollInterval = interval;
+        int maxHistoryCount = 20;
+        switch (historyCountChoice) {
             case 0:
-                num10 = 100;
+                maxHistoryCount = 100;
                 break;
 
             case 1:
-                num10 = 50;
+                maxHistoryCount = 50;
                 break;
 
             case 2:
-                num10 = 20;
+                maxHistoryCount = 20;
                 break;
 
             case 3:
-                num10 = 10;
+                maxHistoryCount = 10;
                 break;
 
             default:
                 break;
         }
-        this.detailSettings.SetMaxHistoryCount(num10);
-        int num11 = 20;
-        switch (num2) {
+        this.detailSettings.SetMaxHistoryCount(maxHistoryCount);
+        int selectedPage = 20;
+        switch (selectedPageChoice) {
             case 0:
-                num11 = 100;
+                selectedPage = 100;
                 break;
 
             case 1:
-                num11 = 50;
+                selectedPage = 50;
                 break;
 
             case 2:
-                num11 = 20;
+                selectedPage = 20;
                 break;
 
             case 3:
-                num11 = 10;
+                selectedPage = 10;
                 break;
 
             default:
                 break;
         }
-        int num12 = 20;
-        switch (num3) {
+        int detailLevel = 20;
+        switch (detailLevelChoice) {
             case 0:
-                num12 = 100;
+                detailLevel = 100;
                 break;
 
             case 1:
-                num12 = 50;
+                detailLevel = 50;
                 break;
 
             case 2:
-                num12 = 20;
+                detailLevel = 20;
                 break;
 
             case 3:
-                num12 = 10;
+                detailLevel = 10;
                 break;
 
             default:
                 break;
         }
-        this.processWatcher.SetSelectedPage(num11);
-        this.processWatcher.SetDetailLevel(num12);
+        this.processWatcher.SetSelectedPage(selectedPage);
+        this.processWatcher.SetDetailLevel(detailLevel);
         this.maxDescriptionItems = 20;
-        switch (num4) {
+        switch (descriptionItemsChoice) {
             case 0:
                 this.maxDescriptionItems = 100;
                 break;
@@ -1989,7 +1989,7 @@ internal sealed class MainForm : BaseDialog {
                 break;
         }
         this.maxImageItems = 20;
-        switch (num5) {
+        switch (imageItemsChoice) {
             case 0:
                 this.maxImageItems = 100;
                 break;
@@ -2009,44 +2009,44 @@ internal sealed class MainForm : BaseDialog {
             default:
                 break;
         }
-        this.floatingTreeForm.SetAutoShow(syncCbPanel);
-        this.floatingPanel.SetAutoShow(syncCbPanel);
-        int num13 = 20;
-        switch (num7) {
+        this.floatingTreeForm.SetAutoShow(autoShow);
+        this.floatingPanel.SetAutoShow(autoShow);
+        int treeIndex = 20;
+        switch (treeIndexChoice) {
             case 0:
-                num13 = 100;
+                treeIndex = 100;
                 break;
 
             case 1:
-                num13 = 50;
+                treeIndex = 50;
                 break;
 
             case 2:
-                num13 = 20;
+                treeIndex = 20;
                 break;
 
             case 3:
-                num13 = 10;
+                treeIndex = 10;
                 break;
 
             default:
                 break;
         }
-        this.floatingPanel.SetTreeIndex(num13);
-        this.dockablePanel.SetSelectedId(num13);
-        this.floatingTreeForm.SetShowEnabled(cBDragCanvasPictures);
-        this.floatingPanel.SetShowEnabled(isShowTrayDragFiles);
+        this.floatingPanel.SetTreeIndex(treeIndex);
+        this.dockablePanel.SetSelectedId(treeIndex);
+        this.floatingTreeForm.SetShowEnabled(showFloatingTree);
+        this.floatingPanel.SetShowEnabled(showFloatingPanel);
         if (this.isShown) {
-            this.floatingTreeForm.Visible = cBDragCanvasPictures;
-            this.floatingPanel.Visible = isShowTrayDragFiles;
+            this.floatingTreeForm.Visible = showFloatingTree;
+            this.floatingPanel.Visible = showFloatingPanel;
         }
-        this.followTargetWindows = useCustomClipboardExecLog;
-        this.panelPosition = customClipboardExecLog;
+        this.followTargetWindows = followTargets;
+        this.panelPosition = position;
         this.targetAppPaths.Clear();
         for (int j = 0; j < this.targetAppsTable.Rows.Count; j++) {
-            string str23 = this.targetAppsTable.Rows[j][SettingsData.SettingValue].ToString();
-            if (!this.targetAppPaths.Contains(str23.ToUpper())) {
-                this.targetAppPaths.Add(str23.ToUpper());
+            string appPath = this.targetAppsTable.Rows[j][SettingsData.SettingValue].ToString();
+            if (!this.targetAppPaths.Contains(appPath.ToUpper())) {
+                this.targetAppPaths.Add(appPath.ToUpper());
             }
         }
     }
