@@ -1493,26 +1493,26 @@ internal sealed class MainForm : BaseDialog {
         parentItem.DropDownItems.Clear();
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
+            string nodeText = node.Text;
             RecordData link = null;
             if (node.Tag != null) {
                 link = (RecordData) node.Tag;
-                link.SetTitle(str2);
+                link.SetTitle(nodeText);
                 string imageKey = node.ImageKey;
-                bool flag2 = TreeEditorControl.IsGroupKey(imageKey);
-                ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                item2.Image = images.Images[imageKey];
-                parentItem.DropDownItems.Add(item2);
-                if (flag2) {
-                    item2.Tag = link;
-                    item2.Click += new EventHandler(this.LinkMenuItem_Click);
+                bool isGroupKey = TreeEditorControl.IsGroupKey(imageKey);
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                menuItem.Image = images.Images[imageKey];
+                parentItem.DropDownItems.Add(menuItem);
+                if (isGroupKey) {
+                    menuItem.Tag = link;
+                    menuItem.Click += new EventHandler(this.LinkMenuItem_Click);
                 } else {
-                    item2.Tag = node;
+                    menuItem.Tag = node;
                     TreeNodeCollection nodes = node.Nodes;
                     if (0 < nodes.Count) {
-                        item2.DropDownOpening += new EventHandler(this.LinkMenuItem_DropDownOpening);
-                        ToolStripItem item3 = item2.DropDownItems.Add(string.Empty);
-                        item3.Tag = "ce.bhj(23842521)";
+                        menuItem.DropDownOpening += new EventHandler(this.LinkMenuItem_DropDownOpening);
+                        ToolStripItem placeholder = menuItem.DropDownItems.Add(string.Empty);
+                        placeholder.Tag = "ce.bhj(23842521)";
                     }
                 }
             }
@@ -1523,9 +1523,9 @@ internal sealed class MainForm : BaseDialog {
         ToolStripMenuItem item = (ToolStripMenuItem) sender;
         if (item.Tag != null) {
             if (item.Tag.GetType() == typeof(TreeNode)) {
-                TreeNode tag = (TreeNode) item.Tag;
-                TreeNodeCollection nodes = tag.Nodes;
-                TreeView treeView = tag.TreeView;
+                TreeNode node = (TreeNode) item.Tag;
+                TreeNodeCollection nodes = node.Nodes;
+                TreeView treeView = node.TreeView;
                 ImageList imageList = treeView.ImageList;
                 this.AddLinkMenuItems(item, nodes, imageList);
                 item.DropDownOpening -= new EventHandler(this.LinkMenuItem_DropDownOpening);
@@ -1539,8 +1539,8 @@ internal sealed class MainForm : BaseDialog {
             ToolStripMenuItem item = (ToolStripMenuItem) sender;
             string text = item.Text;
             if (item.Tag != null) {
-                RecordData tag = (RecordData) item.Tag;
-                this.recordViewer.Text = tag.GetTitle();
+                RecordData record = (RecordData) item.Tag;
+                this.recordViewer.Text = record.GetTitle();
                 if (this.recordViewer.Visible) {
                     this.recordViewer.TopMost = true;
                     this.recordViewer.Select();
@@ -1548,7 +1548,7 @@ internal sealed class MainForm : BaseDialog {
                 } else {
                     this.recordViewer.Show();
                 }
-                this.recordViewer.ShowRecord(tag); // Mono: an Rtf set before the viewer is shown loses its formatting
+                this.recordViewer.ShowRecord(record); // Mono: an Rtf set before the viewer is shown loses its formatting
             }
         } catch {
         } finally {
@@ -1569,34 +1569,34 @@ internal sealed class MainForm : BaseDialog {
         parentItem.DropDownItems.Clear();
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
-            TextPair desktop = null;
+            string nodeText = node.Text;
+            TextPair pair = null;
             if (node.Tag != null) {
-                desktop = (TextPair) node.Tag;
-                string executeFile = desktop.GetSecond();
+                pair = (TextPair) node.Tag;
+                string copyText = pair.GetSecond();
                 string imageKey = node.ImageKey;
-                bool flag = false;
+                bool isTableKey = false;
                 if (DataTreeControl.TableImageKey == imageKey) {
-                    flag = true;
+                    isTableKey = true;
                 }
-                ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                item2.Image = images.Images[imageKey];
-                parentItem.DropDownItems.Add(item2);
-                if (flag) {
-                    string str5 = executeFile;
-                    if (this.maxTooltipLength < str5.Length) {
-                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "...";
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                menuItem.Image = images.Images[imageKey];
+                parentItem.DropDownItems.Add(menuItem);
+                if (isTableKey) {
+                    string toolTipText = copyText;
+                    if (this.maxTooltipLength < toolTipText.Length) {
+                        toolTipText = AppUtilities.Truncate(toolTipText, this.maxTooltipLength) + "...";
                     }
-                    item2.ToolTipText = str5;
-                    item2.Tag = executeFile;
-                    item2.Click += new EventHandler(this.TreeMenuItem_Click);
+                    menuItem.ToolTipText = toolTipText;
+                    menuItem.Tag = copyText;
+                    menuItem.Click += new EventHandler(this.TreeMenuItem_Click);
                 } else {
-                    item2.Tag = node;
+                    menuItem.Tag = node;
                     TreeNodeCollection nodes = node.Nodes;
                     if (0 < nodes.Count) {
-                        item2.DropDownOpening += new EventHandler(this.TreeMenuItem_DropDownOpening);
-                        ToolStripItem item3 = item2.DropDownItems.Add(string.Empty);
-                        item3.Tag = "ce.bhj(23842521)";
+                        menuItem.DropDownOpening += new EventHandler(this.TreeMenuItem_DropDownOpening);
+                        ToolStripItem placeholder = menuItem.DropDownItems.Add(string.Empty);
+                        placeholder.Tag = "ce.bhj(23842521)";
                     }
                 }
             }
@@ -1607,9 +1607,9 @@ internal sealed class MainForm : BaseDialog {
         ToolStripMenuItem item = (ToolStripMenuItem) sender;
         if (item.Tag != null) {
             if (item.Tag.GetType() == typeof(TreeNode)) {
-                TreeNode tag = (TreeNode) item.Tag;
-                TreeNodeCollection nodes = tag.Nodes;
-                TreeView treeView = tag.TreeView;
+                TreeNode node = (TreeNode) item.Tag;
+                TreeNodeCollection nodes = node.Nodes;
+                TreeView treeView = node.TreeView;
                 ImageList imageList = treeView.ImageList;
                 this.AddTreeMenuItems(item, nodes, imageList);
                 item.DropDownOpening -= new EventHandler(this.TreeMenuItem_DropDownOpening);
@@ -1622,9 +1622,9 @@ internal sealed class MainForm : BaseDialog {
             this.detailSettings.SetClipboardSuppressed(true);
             ToolStripMenuItem item = (ToolStripMenuItem) sender;
             if (item.Tag != null) {
-                string executeFile = item.Tag.ToString();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    Clipboard.SetText(executeFile);
+                string copyText = item.Tag.ToString();
+                if (!string.IsNullOrEmpty(copyText)) {
+                    Clipboard.SetText(copyText);
                 }
             }
         } catch {
@@ -1642,30 +1642,30 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void AddDescriptionMenuItems(ToolStripMenuItem parentItem, TreeNodeCollection treeNodes, ImageList images) {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
+            string nodeText = node.Text;
             RecordData link = null;
             if (node.Tag != null) {
                 link = (RecordData) node.Tag;
-                string executeFile = link.GetDescription();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    num++;
-                    if (this.maxDescriptionItems < num) {
+                string description = link.GetDescription();
+                if (!string.IsNullOrEmpty(description)) {
+                    count++;
+                    if (this.maxDescriptionItems < count) {
                         return;
                     }
                     string imageKey = node.ImageKey;
-                    ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                    item2.Image = images.Images[imageKey];
-                    parentItem.DropDownItems.Add(item2);
-                    string str5 = executeFile;
-                    if (this.maxTooltipLength < str5.Length) {
-                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "...";
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                    menuItem.Image = images.Images[imageKey];
+                    parentItem.DropDownItems.Add(menuItem);
+                    string toolTipText = description;
+                    if (this.maxTooltipLength < toolTipText.Length) {
+                        toolTipText = AppUtilities.Truncate(toolTipText, this.maxTooltipLength) + "...";
                     }
-                    item2.ToolTipText = str5;
-                    item2.Tag = executeFile;
-                    item2.Click += new EventHandler(this.DescriptionMenuItem_Click);
+                    menuItem.ToolTipText = toolTipText;
+                    menuItem.Tag = description;
+                    menuItem.Click += new EventHandler(this.DescriptionMenuItem_Click);
                 }
             }
         }
@@ -1676,9 +1676,9 @@ internal sealed class MainForm : BaseDialog {
             this.detailSettings.SetClipboardSuppressed(true);
             ToolStripMenuItem item = (ToolStripMenuItem) sender;
             if (item.Tag != null) {
-                string executeFile = item.Tag.ToString();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    Clipboard.SetText(executeFile);
+                string description = item.Tag.ToString();
+                if (!string.IsNullOrEmpty(description)) {
+                    Clipboard.SetText(description);
                 }
             }
         } catch {
@@ -1696,26 +1696,26 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void AddImageMenuItems(ToolStripMenuItem parentItem, TreeNodeCollection treeNodes, ImageList images) {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
+            string nodeText = node.Text;
             RecordData link = null;
             if (node.Tag != null) {
                 link = (RecordData) node.Tag;
-                string executeFile = link.GetUrl();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    Image image = AppUtilities.Base64ToImage(executeFile);
-                    num++;
-                    if (this.maxImageItems < num) {
+                string imageData = link.GetUrl();
+                if (!string.IsNullOrEmpty(imageData)) {
+                    Image image = AppUtilities.Base64ToImage(imageData);
+                    count++;
+                    if (this.maxImageItems < count) {
                         return;
                     }
                     string imageKey = node.ImageKey;
-                    ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                    item2.Image = image;
-                    parentItem.DropDownItems.Add(item2);
-                    item2.Tag = image;
-                    item2.Click += new EventHandler(this.ImageMenuItem_Click);
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                    menuItem.Image = image;
+                    parentItem.DropDownItems.Add(menuItem);
+                    menuItem.Tag = image;
+                    menuItem.Click += new EventHandler(this.ImageMenuItem_Click);
                 }
             }
         }
