@@ -818,11 +818,11 @@ internal sealed class MainForm : BaseDialog {
             settingsFileExists = true;
 
             try {
-                DataSet set2 = AppUtilities.ReadDataSetFromFile(path);
-                if (SettingsData.IsSettingsValid(set2)) {
-                    this.settingsData = set2;
+                DataSet dataSet = AppUtilities.ReadDataSetFromFile(path);
+                if (SettingsData.IsSettingsValid(dataSet)) {
+                    this.settingsData = dataSet;
                 } else {
-                    this.settingsData = SettingsData.MergeWithDefaults(set2);
+                    this.settingsData = SettingsData.MergeWithDefaults(dataSet);
                 }
             } catch {
                 this.settingsData = SettingsData.CreateDefaultSettings();
@@ -997,11 +997,11 @@ internal sealed class MainForm : BaseDialog {
             contentFileExists = true;
 
             try {
-                DataSet set2 = AppUtilities.ReadDataSetFromFile(path);
-                if (ColumnNames.IsDataValid(set2)) {
-                    this.contentData = set2;
+                DataSet dataSet = AppUtilities.ReadDataSetFromFile(path);
+                if (ColumnNames.IsDataValid(dataSet)) {
+                    this.contentData = dataSet;
                 } else {
-                    this.contentData = ColumnNames.MergeWithDefaults(set2);
+                    this.contentData = ColumnNames.MergeWithDefaults(dataSet);
                 }
             } catch {
                 this.contentData = ColumnNames.CreateDefaultData();
@@ -1483,9 +1483,9 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildLinksMenu() {
         TreeView viewTree = this.detailSettings.GetLinkEditor().GetTreeView();
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddLinkMenuItems(this.trayLinksMenuItem, viewTree.Nodes[0].Nodes, list);
+            this.AddLinkMenuItems(this.trayLinksMenuItem, viewTree.Nodes[0].Nodes, images);
         }
     }
 
@@ -1559,9 +1559,9 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildTreeItemsMenu() {
         TreeView viewTree = this.treeToolWindow.NodeTree;
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddTreeMenuItems(this.trayTreeItemsMenuItem, viewTree.Nodes[0].Nodes, list);
+            this.AddTreeMenuItems(this.trayTreeItemsMenuItem, viewTree.Nodes[0].Nodes, images);
         }
     }
 
@@ -1635,9 +1635,9 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildDescriptionsMenu() {
         TreeView viewTree = this.detailSettings.GetHistoryPanel().GetTreeView();
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddDescriptionMenuItems(this.trayDescriptionsMenuItem, viewTree.Nodes, list);
+            this.AddDescriptionMenuItems(this.trayDescriptionsMenuItem, viewTree.Nodes, images);
         }
     }
 
@@ -1689,9 +1689,9 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildImagesMenu() {
         TreeView viewTree = this.detailSettings.GetHistoryPanel().GetTreeView();
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddImageMenuItems(this.trayImagesMenuItem, viewTree.Nodes, list);
+            this.AddImageMenuItems(this.trayImagesMenuItem, viewTree.Nodes, images);
         }
     }
 
