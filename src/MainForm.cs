@@ -467,15 +467,15 @@ internal sealed class MainForm : BaseDialog {
         try {
             IntPtr windowHandle = NativeWindows.GetActiveWindowHandle();
             Process process = NativeWindows.GetWindowProcess(windowHandle);
-            Process process2 = NativeWindows.GetWindowProcess(this.Handle);
+            Process ownProcess = NativeWindows.GetWindowProcess(this.Handle);
             int id = process.Id;
-            int num2 = process2.Id;
+            int ownProcessId = ownProcess.Id;
             string processName = process.ProcessName;
-            string str2 = process2.ProcessName;
+            string ownProcessName = ownProcess.ProcessName;
             string fileName = process.MainModule.FileName;
-            string str4 = process2.MainModule.FileName;
+            string ownFileName = ownProcess.MainModule.FileName;
             process.Dispose();
-            process2.Dispose();
+            ownProcess.Dispose();
             if (windowHandle == this.Handle) {
                 return;
             }
@@ -497,8 +497,7 @@ internal sealed class MainForm : BaseDialog {
             }
             if (!this.targetAppPaths.Contains(fileName.ToUpper())) {
                 if (windowHandle == this.dockablePanel.Handle) {
-                    bool flag2 = NativeWindows.IsMinimized(this.targetWindowHandle);
-                    if (flag2) {
+                    if (NativeWindows.IsMinimized(this.targetWindowHandle)) {
                         this.dockablePanel.Hide();
                     }
                     return;
@@ -511,43 +510,43 @@ internal sealed class MainForm : BaseDialog {
                 this.dockablePanel.Hide();
                 return;
             }
-            bool flag3 = NativeWindows.IsMinimized(windowHandle);
+            bool minimized = NativeWindows.IsMinimized(windowHandle);
             NativeWindows.RefreshWindow(windowHandle);
-            if (flag3) {
+            if (minimized) {
                 this.dockablePanel.Hide();
                 return;
             }
             if (windowHandle == this.dockablePanel.Handle) {
                 return;
             }
-            if (id == num2) {
+            if (id == ownProcessId) {
                 this.dockablePanel.Hide();
                 return;
             }
             this.targetWindowHandle = windowHandle;
-            NativeWindows.WindowInfo di = NativeWindows.GetWindowInformation(windowHandle);
-            NativeWindows.Rect dg = di.WindowBounds;
-            int num3 = dg.Right;
-            int num4 = dg.Bottom;
-            int num5 = dg.Left;
-            int num6 = dg.Top;
-            int num7 = 2;
-            int num8 = 0x20;
-            string str6 = this.panelPosition;
-            if (str6 == "1") {
-                num5 = num3 + num7;
-                num6 += num7;
-            } else if (str6 == "2") {
-                num5 = num3 + num7;
-                num6 = num4 - (this.dockablePanel.Height + num7);
-            } else if (str6 == "3") {
-                num5 += num8;
-                num6 = num4 - (this.dockablePanel.Height + num8);
-            } else if (str6 == "4") {
-                num5 = num3 - (this.dockablePanel.Width + num8);
-                num6 = num4 - (this.dockablePanel.Height + num8);
+            NativeWindows.WindowInfo windowInfo = NativeWindows.GetWindowInformation(windowHandle);
+            NativeWindows.Rect bounds = windowInfo.WindowBounds;
+            int right = bounds.Right;
+            int bottom = bounds.Bottom;
+            int left = bounds.Left;
+            int top = bounds.Top;
+            int gap = 2;
+            int margin = 0x20;
+            string position = this.panelPosition;
+            if (position == "1") {
+                left = right + gap;
+                top += gap;
+            } else if (position == "2") {
+                left = right + gap;
+                top = bottom - (this.dockablePanel.Height + gap);
+            } else if (position == "3") {
+                left += margin;
+                top = bottom - (this.dockablePanel.Height + margin);
+            } else if (position == "4") {
+                left = right - (this.dockablePanel.Width + margin);
+                top = bottom - (this.dockablePanel.Height + margin);
             }
-            this.dockablePanel.Location = new Point(num5, num6);
+            this.dockablePanel.Location = new Point(left, top);
             this.dockablePanel.TopMost = true;
             if (!this.dockablePanel.Visible) {
                 this.dockablePanel.Show();
@@ -620,22 +619,22 @@ internal sealed class MainForm : BaseDialog {
         this.Location = new Point(-9999, -9999);
         this.Size = new Size(0, 0);
         this.Visible = false;
-        bool flag = true;
+        bool started = true;
         try {
             this.statusStrip.UpdateStatus();
             this.pollTimer.Enabled = true;
             this.InitializeViews(true);
-            bool flag2 = false;
-            this.LoadSettings(out flag2);
-            bool flag3 = false;
-            this.LoadContent(out flag3);
-            if (flag3) {
+            bool settingsFileExists = false;
+            this.LoadSettings(out settingsFileExists);
+            bool contentFileExists = false;
+            this.LoadContent(out contentFileExists);
+            if (contentFileExists) {
                 this.BackupContentFile();
             }
             this.ApplyMonitoringSetting();
             this.RestoreHistory();
             string cbPath = this.GetSettingsFilePath();
-            if (!flag2) {
+            if (!settingsFileExists) {
                 try {
                     AppUtilities.WriteDataSetToFile(cbPath, this.settingsData);
                 } catch (UnauthorizedAccessException exception) {
@@ -668,13 +667,13 @@ internal sealed class MainForm : BaseDialog {
             this.detailSettings.SetTreeToolWindow(this.treeToolWindow);
             this.detailSettings.SetMaxTooltipLength(this.maxTooltipLength);
         } catch (Exception exception2) {
-            flag = false;
+            started = false;
             this.CloseSplash();
             if (this.IsDisposed) {
                 return;
             }
             if (!this.isShuttingDown) {
-                string str2 = exception2.Message;
+                string message = exception2.Message;
                 this.mainMenuStrip.Visible = false;
                 this.statusStrip.Visible = false;
                 AppUtilities.ShowError(this, AppConstants.AppName + "ce.bhj(23843394)");
@@ -685,7 +684,7 @@ internal sealed class MainForm : BaseDialog {
                 this.statusStrip.GetProgressBar().Visible = false;
             }
             this.CloseSplash();
-            if (flag) {
+            if (started) {
                 this.notifyIcon.Visible = true;
             }
         }
@@ -784,8 +783,7 @@ internal sealed class MainForm : BaseDialog {
             if (!this.isShuttingDown) {
                 try {
                     this.Cursor = Cursors.WaitCursor;
-                    bool flag = this.SaveContent();
-                    if (flag) {
+                    if (this.SaveContent()) {
                         this.SaveLayout();
                     } else {
                         e.Cancel = true;
@@ -820,11 +818,11 @@ internal sealed class MainForm : BaseDialog {
             settingsFileExists = true;
 
             try {
-                DataSet set2 = AppUtilities.ReadDataSetFromFile(path);
-                if (SettingsData.IsSettingsValid(set2)) {
-                    this.settingsData = set2;
+                DataSet dataSet = AppUtilities.ReadDataSetFromFile(path);
+                if (SettingsData.IsSettingsValid(dataSet)) {
+                    this.settingsData = dataSet;
                 } else {
-                    this.settingsData = SettingsData.MergeWithDefaults(set2);
+                    this.settingsData = SettingsData.MergeWithDefaults(dataSet);
                 }
             } catch {
                 this.settingsData = SettingsData.CreateDefaultSettings();
@@ -845,60 +843,60 @@ internal sealed class MainForm : BaseDialog {
 
     private bool ApplyLayout() {
         DataRow row = this.layoutTable.Rows[0];
-        int num = Convert.ToInt32(row["windowStateNormal"]);
-        int num2 = Convert.ToInt32(row["topNormal"]);
-        int num3 = Convert.ToInt32(row["leftNormal"]);
-        int num4 = Convert.ToInt32(row["bottomNormal"]);
-        int num5 = Convert.ToInt32(row["rightNormal"]);
-        if (num < 0) {
-            num = 0;
+        int top = Convert.ToInt32(row["windowStateNormal"]);
+        int left = Convert.ToInt32(row["topNormal"]);
+        int width = Convert.ToInt32(row["leftNormal"]);
+        int height = Convert.ToInt32(row["bottomNormal"]);
+        int windowState = Convert.ToInt32(row["rightNormal"]);
+        if (top < 0) {
+            top = 0;
         }
-        if (num2 < 0) {
-            num2 = 0;
+        if (left < 0) {
+            left = 0;
         }
-        int num6 = Convert.ToInt32(row["leftMin"]);
-        int num7 = Convert.ToInt32(row["topMin"]);
-        int num8 = Convert.ToInt32(row["bottomMin"]);
-        int num9 = Convert.ToInt32(row["windowStateMin"]);
-        int num10 = Convert.ToInt32(row["rightMin"]);
-        int num11 = Convert.ToInt32(row["leftMax"]);
-        int num12 = Convert.ToInt32(row["topMax"]);
-        int num13 = Convert.ToInt32(row["bottomMax"]);
-        int num14 = Convert.ToInt32(row["windowStateMax"]);
-        int num15 = Convert.ToInt32(row["rightMax"]);
-        int num16 = Convert.ToInt32(row["modeMessageMinimized"]);
-        int num17 = Convert.ToInt32(row["modeMessageMaximized"]);
-        int num18 = Convert.ToInt32(row["modeCapture"]);
-        int num19 = Convert.ToInt32(row["modeMessageNormal"]);
-        int num20 = Convert.ToInt32(row["modeConverter"]);
-        int num21 = Convert.ToInt32(row["modeAssembly"]);
-        int num22 = Convert.ToInt32(row["modeAssemblyWindowId"]);
-        int num23 = Convert.ToInt32(row["modeAssemblySetActive"]);
-        bool flag = Convert.ToBoolean(row["showSource"]);
-        int num24 = Convert.ToInt32(row["modeAssemblyZoomRate"]);
-        int num25 = Convert.ToInt32(row["modeAssemblyIntervalMs"]);
-        this.actionWindow.Location = new Point(num2, num);
-        this.actionWindow.Size = new Size(num3, num4);
-        FormWindowState state = (FormWindowState) num5;
+        int primarySplitterDistance = Convert.ToInt32(row["leftMin"]);
+        int secondarySplitterDistance = Convert.ToInt32(row["topMin"]);
+        int selectedTabIndex = Convert.ToInt32(row["bottomMin"]);
+        int treeTop = Convert.ToInt32(row["windowStateMin"]);
+        int treeLeft = Convert.ToInt32(row["rightMin"]);
+        int treeWidth = Convert.ToInt32(row["leftMax"]);
+        int treeHeight = Convert.ToInt32(row["topMax"]);
+        int treeState = Convert.ToInt32(row["bottomMax"]);
+        int viewerTop = Convert.ToInt32(row["windowStateMax"]);
+        int viewerLeft = Convert.ToInt32(row["rightMax"]);
+        int viewerWidth = Convert.ToInt32(row["modeMessageMinimized"]);
+        int viewerHeight = Convert.ToInt32(row["modeMessageMaximized"]);
+        int viewerState = Convert.ToInt32(row["modeCapture"]);
+        int watcherTop = Convert.ToInt32(row["modeMessageNormal"]);
+        int watcherLeft = Convert.ToInt32(row["modeConverter"]);
+        int watcherWidth = Convert.ToInt32(row["modeAssembly"]);
+        int watcherHeight = Convert.ToInt32(row["modeAssemblyWindowId"]);
+        int watcherState = Convert.ToInt32(row["modeAssemblySetActive"]);
+        bool watcherVisible = Convert.ToBoolean(row["showSource"]);
+        int floatingTreeTop = Convert.ToInt32(row["modeAssemblyZoomRate"]);
+        int floatingPanelTop = Convert.ToInt32(row["modeAssemblyIntervalMs"]);
+        this.actionWindow.Location = new Point(left, top);
+        this.actionWindow.Size = new Size(width, height);
+        FormWindowState state = (FormWindowState) windowState;
         if (state == FormWindowState.Minimized) {
             state = FormWindowState.Normal;
         }
         this.actionWindow.WindowState = state;
-        this.detailSettings.SetPrimarySplitterDistance(num6);
-        this.detailSettings.SetSecondarySplitterDistance(num7);
-        this.detailSettings.SetSelectedTabIndex(num8);
-        this.treeToolWindow.Size = new Size(num11, num12);
-        this.treeToolWindow.Location = new Point(num10, num9);
-        this.treeToolWindow.WindowState = (FormWindowState) num13;
-        this.recordViewer.Size = new Size(num16, num17);
-        this.recordViewer.Location = new Point(num15, num14);
-        this.recordViewer.WindowState = (FormWindowState) num18;
-        this.processWatcher.Size = new Size(num21, num22);
-        this.processWatcher.Location = new Point(num20, num19);
-        this.processWatcher.WindowState = (FormWindowState) num23;
-        this.showProcessWatcher = flag;
-        this.floatingTreeForm.Top = num24;
-        this.floatingPanel.Top = num25;
+        this.detailSettings.SetPrimarySplitterDistance(primarySplitterDistance);
+        this.detailSettings.SetSecondarySplitterDistance(secondarySplitterDistance);
+        this.detailSettings.SetSelectedTabIndex(selectedTabIndex);
+        this.treeToolWindow.Size = new Size(treeWidth, treeHeight);
+        this.treeToolWindow.Location = new Point(treeLeft, treeTop);
+        this.treeToolWindow.WindowState = (FormWindowState) treeState;
+        this.recordViewer.Size = new Size(viewerWidth, viewerHeight);
+        this.recordViewer.Location = new Point(viewerLeft, viewerTop);
+        this.recordViewer.WindowState = (FormWindowState) viewerState;
+        this.processWatcher.Size = new Size(watcherWidth, watcherHeight);
+        this.processWatcher.Location = new Point(watcherLeft, watcherTop);
+        this.processWatcher.WindowState = (FormWindowState) watcherState;
+        this.showProcessWatcher = watcherVisible;
+        this.floatingTreeForm.Top = floatingTreeTop;
+        this.floatingPanel.Top = floatingPanelTop;
         this.ApplySettings();
         this.CloseSplash();
         return true;
@@ -925,60 +923,60 @@ internal sealed class MainForm : BaseDialog {
         row["leftMin"] = this.detailSettings.GetPrimarySplitterDistance();
         row["topMin"] = this.detailSettings.GetSecondarySplitterDistance();
         row["bottomMin"] = this.detailSettings.GetSelectedTabIndex();
-        FormWindowState state2 = this.treeToolWindow.WindowState;
-        int num6 = this.treeToolWindow.Top;
-        int num7 = this.treeToolWindow.Left;
-        int num8 = this.treeToolWindow.Width;
-        int num9 = this.treeToolWindow.Height;
-        if (state2 != FormWindowState.Normal) {
-            num6 = this.treeToolWindow.RestoreBounds.Top;
-            num7 = this.treeToolWindow.RestoreBounds.Left;
-            num8 = this.treeToolWindow.RestoreBounds.Width;
-            num9 = this.treeToolWindow.RestoreBounds.Height;
+        FormWindowState treeState = this.treeToolWindow.WindowState;
+        int treeTop = this.treeToolWindow.Top;
+        int treeLeft = this.treeToolWindow.Left;
+        int treeWidth = this.treeToolWindow.Width;
+        int treeHeight = this.treeToolWindow.Height;
+        if (treeState != FormWindowState.Normal) {
+            treeTop = this.treeToolWindow.RestoreBounds.Top;
+            treeLeft = this.treeToolWindow.RestoreBounds.Left;
+            treeWidth = this.treeToolWindow.RestoreBounds.Width;
+            treeHeight = this.treeToolWindow.RestoreBounds.Height;
         }
-        FormWindowState state3 = this.recordViewer.WindowState;
-        int num10 = this.recordViewer.Top;
-        int num11 = this.recordViewer.Left;
-        int num12 = this.recordViewer.Width;
-        int num13 = this.recordViewer.Height;
-        if (state3 != FormWindowState.Normal) {
-            num10 = this.recordViewer.RestoreBounds.Top;
-            num11 = this.recordViewer.RestoreBounds.Left;
-            num12 = this.recordViewer.RestoreBounds.Width;
-            num13 = this.recordViewer.RestoreBounds.Height;
+        FormWindowState viewerState = this.recordViewer.WindowState;
+        int viewerTop = this.recordViewer.Top;
+        int viewerLeft = this.recordViewer.Left;
+        int viewerWidth = this.recordViewer.Width;
+        int viewerHeight = this.recordViewer.Height;
+        if (viewerState != FormWindowState.Normal) {
+            viewerTop = this.recordViewer.RestoreBounds.Top;
+            viewerLeft = this.recordViewer.RestoreBounds.Left;
+            viewerWidth = this.recordViewer.RestoreBounds.Width;
+            viewerHeight = this.recordViewer.RestoreBounds.Height;
         }
-        FormWindowState state4 = this.processWatcher.WindowState;
-        int num14 = this.processWatcher.Top;
-        int num15 = this.processWatcher.Left;
-        int num16 = this.processWatcher.Width;
-        int num17 = this.processWatcher.Height;
-        if (state4 != FormWindowState.Normal) {
-            num14 = this.processWatcher.RestoreBounds.Top;
-            num15 = this.processWatcher.RestoreBounds.Left;
-            num16 = this.processWatcher.RestoreBounds.Width;
-            num17 = this.processWatcher.RestoreBounds.Height;
+        FormWindowState watcherState = this.processWatcher.WindowState;
+        int watcherTop = this.processWatcher.Top;
+        int watcherLeft = this.processWatcher.Left;
+        int watcherWidth = this.processWatcher.Width;
+        int watcherHeight = this.processWatcher.Height;
+        if (watcherState != FormWindowState.Normal) {
+            watcherTop = this.processWatcher.RestoreBounds.Top;
+            watcherLeft = this.processWatcher.RestoreBounds.Left;
+            watcherWidth = this.processWatcher.RestoreBounds.Width;
+            watcherHeight = this.processWatcher.RestoreBounds.Height;
         }
-        bool visible = this.processWatcher.Visible;
-        row["bottomMax"] = (int)state2;
-        row["windowStateMin"] = num6;
-        row["rightMin"] = num7;
-        row["leftMax"] = num8;
-        row["topMax"] = num9;
-        row["modeCapture"] = (int)state3;
-        row["windowStateMax"] = num10;
-        row["rightMax"] = num11;
-        row["modeMessageMinimized"] = num12;
-        row["modeMessageMaximized"] = num13;
-        row["modeAssemblySetActive"] = (int)state4;
-        row["modeMessageNormal"] = num14;
-        row["modeConverter"] = num15;
-        row["modeAssembly"] = num16;
-        row["modeAssemblyWindowId"] = num17;
-        row["showSource"] = visible;
-        int num18 = this.floatingTreeForm.Top;
-        int num19 = this.floatingPanel.Top;
-        row["modeAssemblyZoomRate"] = num18;
-        row["modeAssemblyIntervalMs"] = num19;
+        bool watcherVisible = this.processWatcher.Visible;
+        row["bottomMax"] = (int)treeState;
+        row["windowStateMin"] = treeTop;
+        row["rightMin"] = treeLeft;
+        row["leftMax"] = treeWidth;
+        row["topMax"] = treeHeight;
+        row["modeCapture"] = (int)viewerState;
+        row["windowStateMax"] = viewerTop;
+        row["rightMax"] = viewerLeft;
+        row["modeMessageMinimized"] = viewerWidth;
+        row["modeMessageMaximized"] = viewerHeight;
+        row["modeAssemblySetActive"] = (int)watcherState;
+        row["modeMessageNormal"] = watcherTop;
+        row["modeConverter"] = watcherLeft;
+        row["modeAssembly"] = watcherWidth;
+        row["modeAssemblyWindowId"] = watcherHeight;
+        row["showSource"] = watcherVisible;
+        int floatingTreeTop = this.floatingTreeForm.Top;
+        int floatingPanelTop = this.floatingPanel.Top;
+        row["modeAssemblyZoomRate"] = floatingTreeTop;
+        row["modeAssemblyIntervalMs"] = floatingPanelTop;
         this.settingsData.Tables.Remove(AppConstants.TargetAppsTableName);
         this.settingsData.Tables.Add(this.targetAppsTable);
         string path = this.GetSettingsFilePath();
@@ -999,11 +997,11 @@ internal sealed class MainForm : BaseDialog {
             contentFileExists = true;
 
             try {
-                DataSet set2 = AppUtilities.ReadDataSetFromFile(path);
-                if (ColumnNames.IsDataValid(set2)) {
-                    this.contentData = set2;
+                DataSet dataSet = AppUtilities.ReadDataSetFromFile(path);
+                if (ColumnNames.IsDataValid(dataSet)) {
+                    this.contentData = dataSet;
                 } else {
-                    this.contentData = ColumnNames.MergeWithDefaults(set2);
+                    this.contentData = ColumnNames.MergeWithDefaults(dataSet);
                 }
             } catch {
                 this.contentData = ColumnNames.CreateDefaultData();
@@ -1026,41 +1024,41 @@ internal sealed class MainForm : BaseDialog {
         this.treeToolWindow.Data = this.treeTable;
         try {
             DataRow row = this.captionTable.Rows[0];
-            string rubikDragTabText = row["PRIMARYCAPTION"].ToString();
-            string clipboardTabText = row["SECONDARYCAPTION"].ToString();
-            bool str3flag = false;
-            string s = row["STATUSBARVISIBLE"].ToString();
-            bool.TryParse(s, out str3flag);
-            this.detailSettings.SetPrimaryCaption(rubikDragTabText);
-            this.detailSettings.SetSecondaryCaption(clipboardTabText);
-            this.detailSettings.SetStatusBarVisible(str3flag);
-            string printTabText = row["TREEROOTTEXT"].ToString();
-            string pageTabText = row["TREESELECTEDPATH"].ToString();
-            bool flag2 = false;
-            string str6 = row["TREEAUTOEXPAND"].ToString();
-            bool.TryParse(str6, out flag2);
-            this.treeToolWindow.SearchText = printTabText;
-            this.treeToolWindow.Caption = pageTabText;
-            this.treeToolWindow.AutoExpand = flag2;
+            string primaryCaption = row["PRIMARYCAPTION"].ToString();
+            string secondaryCaption = row["SECONDARYCAPTION"].ToString();
+            bool statusBarVisible = false;
+            string statusBarText = row["STATUSBARVISIBLE"].ToString();
+            bool.TryParse(statusBarText, out statusBarVisible);
+            this.detailSettings.SetPrimaryCaption(primaryCaption);
+            this.detailSettings.SetSecondaryCaption(secondaryCaption);
+            this.detailSettings.SetStatusBarVisible(statusBarVisible);
+            string searchText = row["TREEROOTTEXT"].ToString();
+            string treeCaption = row["TREESELECTEDPATH"].ToString();
+            bool autoExpand = false;
+            string autoExpandText = row["TREEAUTOEXPAND"].ToString();
+            bool.TryParse(autoExpandText, out autoExpand);
+            this.treeToolWindow.SearchText = searchText;
+            this.treeToolWindow.Caption = treeCaption;
+            this.treeToolWindow.AutoExpand = autoExpand;
         } catch {
         }
         return true;
     }
 
     private bool SaveContent() {
-        string rubikDragTabText = this.detailSettings.GetPrimaryCaption();
-        string clipboardTabText = this.detailSettings.GetSecondaryCaption();
-        bool showStatusBar = this.detailSettings.GetStatusBarVisible();
-        string printTabText = this.treeToolWindow.SearchText;
-        string pageTabText = this.treeToolWindow.Caption;
-        bool flag = this.treeToolWindow.AutoExpand;
+        string primaryCaption = this.detailSettings.GetPrimaryCaption();
+        string secondaryCaption = this.detailSettings.GetSecondaryCaption();
+        bool statusBarVisible = this.detailSettings.GetStatusBarVisible();
+        string searchText = this.treeToolWindow.SearchText;
+        string treeCaption = this.treeToolWindow.Caption;
+        bool autoExpand = this.treeToolWindow.AutoExpand;
         DataRow row = this.captionTable.Rows[0];
-        row["PRIMARYCAPTION"] = rubikDragTabText;
-        row["SECONDARYCAPTION"] = clipboardTabText;
-        row["STATUSBARVISIBLE"] = showStatusBar;
-        row["TREEROOTTEXT"] = printTabText;
-        row["TREESELECTEDPATH"] = pageTabText;
-        row["TREEAUTOEXPAND"] = flag;
+        row["PRIMARYCAPTION"] = primaryCaption;
+        row["SECONDARYCAPTION"] = secondaryCaption;
+        row["STATUSBARVISIBLE"] = statusBarVisible;
+        row["TREEROOTTEXT"] = searchText;
+        row["TREESELECTEDPATH"] = treeCaption;
+        row["TREEAUTOEXPAND"] = autoExpand;
         this.contentTable = this.detailSettings.GetTable();
         this.treeTable = this.treeToolWindow.Data;
         string filePath = this.GetContentFilePath();
@@ -1068,36 +1066,34 @@ internal sealed class MainForm : BaseDialog {
             AppUtilities.WriteDataSetToFile(filePath, this.contentData);
         } catch (UnauthorizedAccessException exception) {
             string message = exception.Message;
-            string str4 = string.Empty;
-            str4 = str4 + "ce.bhj(23843745)";
-            str4 = str4 + "ce.bhj(23792172)";
-            str4 = str4 + "ce.bhj(23792253)";
-            AppUtilities.ShowError(this, str4);
+            string errorText = string.Empty;
+            errorText = errorText + "ce.bhj(23843745)";
+            errorText = errorText + "ce.bhj(23792172)";
+            errorText = errorText + "ce.bhj(23792253)";
+            AppUtilities.ShowError(this, errorText);
             return false;
         } catch (ArgumentException exception2) {
-            string str3 = exception2.Message;
-            string str5 = string.Empty;
-            str5 = str5 + "ce.bhj(23843745)";
-            str5 = str5 + "ce.bhj(23843832)";
-            str5 = str5 + "ce.bhj(23843789)";
-            AppUtilities.ShowError(this, str5);
+            string message = exception2.Message;
+            string errorText = string.Empty;
+            errorText = errorText + "ce.bhj(23843745)";
+            errorText = errorText + "ce.bhj(23843832)";
+            errorText = errorText + "ce.bhj(23843789)";
+            AppUtilities.ShowError(this, errorText);
             return false;
         }
         return true;
     }
 
     private void ShowActionWindowIfEnabled() {
-        bool flag = this.GetSetting(SettingsData.AutoHideEnabled, true);
-        if (flag) {
+        if (this.GetSetting(SettingsData.AutoHideEnabled, true)) {
             this.actionWindow.Show();
         }
     }
 
     private void BackupContentFile() {
-        string str;
+        string backupPath;
         try {
-            bool flag = this.GetSetting(SettingsData.UseDarkTheme, false);
-            if (!flag) {
+            if (!this.GetSetting(SettingsData.UseDarkTheme, false)) {
                 return;
             }
             string path = this.GetSetting(SettingsData.Filter, string.Empty);
@@ -1107,26 +1103,25 @@ internal sealed class MainForm : BaseDialog {
             if (!Directory.Exists(path)) {
                 Directory.CreateDirectory(path);
             }
-            string str3 = "yyyyMMddHHmmss";
+            string timeFormat = "yyyyMMddHHmmss";
             if (!path.EndsWith(Path.DirectorySeparatorChar.ToString())) {
                 path = path + Path.DirectorySeparatorChar;
             }
-            string str4 = string.Empty;
+            string destinationPath = string.Empty;
             do {
-                str = path + AppConstants.AppName + " " + DateTime.Now.ToString(str3) + AppConstants.ContentFileExtension;
+                backupPath = path + AppConstants.AppName + " " + DateTime.Now.ToString(timeFormat) + AppConstants.ContentFileExtension;
             }
-            while (File.Exists(str));
-            str4 = str;
+            while (File.Exists(backupPath));
+            destinationPath = backupPath;
             string sourceFileName = this.GetContentFilePath();
-            File.Copy(sourceFileName, str4);
+            File.Copy(sourceFileName, destinationPath);
         } catch {
             AppUtilities.ShowError("ce.bhj(23843589)");
         }
     }
 
     private void ApplyMonitoringSetting() {
-        bool flag = this.GetSetting(SettingsData.KeepOnTop, true);
-        if (flag) {
+        if (this.GetSetting(SettingsData.KeepOnTop, true)) {
             this.StartMenuItem_Click(this, new EventArgs());
         } else {
             this.StopMenuItem_Click(this, new EventArgs());
@@ -1134,8 +1129,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void RestoreHistory() {
-        bool flag = this.GetSetting(SettingsData.ShowMarkers, false);
-        if (flag) {
+        if (this.GetSetting(SettingsData.ShowMarkers, false)) {
             try {
                 string browseLocationDocPath = this.GetSetting(SettingsData.StoragePath, string.Empty);
                 this.detailSettings.LoadHistory(browseLocationDocPath);
@@ -1146,8 +1140,7 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void StoreHistory() {
-        bool flag = this.GetSetting(SettingsData.ShowMarkers, false);
-        if (flag) {
+        if (this.GetSetting(SettingsData.ShowMarkers, false)) {
             try {
                 string browseLocationDocPath = this.GetSetting(SettingsData.StoragePath, string.Empty);
                 FileInfo info = new FileInfo(browseLocationDocPath);
@@ -1271,8 +1264,8 @@ internal sealed class MainForm : BaseDialog {
     }
 
     private void TrayContextMenu_Opening(object sender, CancelEventArgs e) {
-        string drivePath = this.detailSettings.GetLinkEditor().GetSelectedNode().Text;
-        this.trayLinksMenuItem.Text = AppUtilities.ReplaceSpecialChars(drivePath) + "ce.bhj(23843051)";
+        string selectedNodeText = this.detailSettings.GetLinkEditor().GetSelectedNode().Text;
+        this.trayLinksMenuItem.Text = AppUtilities.ReplaceSpecialChars(selectedNodeText) + "ce.bhj(23843051)";
         this.trayLinksMenuItem.DropDownItems.Clear();
         this.trayLinksMenuItem.DropDownItems.Add(this.trayLinksPlaceholder);
         this.trayTreeItemsMenuItem.DropDownItems.Clear();
@@ -1465,8 +1458,8 @@ internal sealed class MainForm : BaseDialog {
     private void AboutMenuItem_Click(object sender, EventArgs e) {
         try {
             this.Cursor = Cursors.WaitCursor;
-            AboutForm version = new AboutForm();
-            version.ShowDialog(this.actionWindow);
+            AboutForm aboutForm = new AboutForm();
+            aboutForm.ShowDialog(this.actionWindow);
         } catch (Exception exception) {
             AppUtilities.ShowError(this, exception);
         } finally {
@@ -1490,9 +1483,9 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildLinksMenu() {
         TreeView viewTree = this.detailSettings.GetLinkEditor().GetTreeView();
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddLinkMenuItems(this.trayLinksMenuItem, viewTree.Nodes[0].Nodes, list);
+            this.AddLinkMenuItems(this.trayLinksMenuItem, viewTree.Nodes[0].Nodes, images);
         }
     }
 
@@ -1500,26 +1493,26 @@ internal sealed class MainForm : BaseDialog {
         parentItem.DropDownItems.Clear();
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
+            string nodeText = node.Text;
             RecordData link = null;
             if (node.Tag != null) {
                 link = (RecordData) node.Tag;
-                link.SetTitle(str2);
+                link.SetTitle(nodeText);
                 string imageKey = node.ImageKey;
-                bool flag2 = TreeEditorControl.IsGroupKey(imageKey);
-                ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                item2.Image = images.Images[imageKey];
-                parentItem.DropDownItems.Add(item2);
-                if (flag2) {
-                    item2.Tag = link;
-                    item2.Click += new EventHandler(this.LinkMenuItem_Click);
+                bool isGroupKey = TreeEditorControl.IsGroupKey(imageKey);
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                menuItem.Image = images.Images[imageKey];
+                parentItem.DropDownItems.Add(menuItem);
+                if (isGroupKey) {
+                    menuItem.Tag = link;
+                    menuItem.Click += new EventHandler(this.LinkMenuItem_Click);
                 } else {
-                    item2.Tag = node;
+                    menuItem.Tag = node;
                     TreeNodeCollection nodes = node.Nodes;
                     if (0 < nodes.Count) {
-                        item2.DropDownOpening += new EventHandler(this.LinkMenuItem_DropDownOpening);
-                        ToolStripItem item3 = item2.DropDownItems.Add(string.Empty);
-                        item3.Tag = "ce.bhj(23842521)";
+                        menuItem.DropDownOpening += new EventHandler(this.LinkMenuItem_DropDownOpening);
+                        ToolStripItem placeholder = menuItem.DropDownItems.Add(string.Empty);
+                        placeholder.Tag = "ce.bhj(23842521)";
                     }
                 }
             }
@@ -1530,9 +1523,9 @@ internal sealed class MainForm : BaseDialog {
         ToolStripMenuItem item = (ToolStripMenuItem) sender;
         if (item.Tag != null) {
             if (item.Tag.GetType() == typeof(TreeNode)) {
-                TreeNode tag = (TreeNode) item.Tag;
-                TreeNodeCollection nodes = tag.Nodes;
-                TreeView treeView = tag.TreeView;
+                TreeNode node = (TreeNode) item.Tag;
+                TreeNodeCollection nodes = node.Nodes;
+                TreeView treeView = node.TreeView;
                 ImageList imageList = treeView.ImageList;
                 this.AddLinkMenuItems(item, nodes, imageList);
                 item.DropDownOpening -= new EventHandler(this.LinkMenuItem_DropDownOpening);
@@ -1546,8 +1539,8 @@ internal sealed class MainForm : BaseDialog {
             ToolStripMenuItem item = (ToolStripMenuItem) sender;
             string text = item.Text;
             if (item.Tag != null) {
-                RecordData tag = (RecordData) item.Tag;
-                this.recordViewer.Text = tag.GetTitle();
+                RecordData record = (RecordData) item.Tag;
+                this.recordViewer.Text = record.GetTitle();
                 if (this.recordViewer.Visible) {
                     this.recordViewer.TopMost = true;
                     this.recordViewer.Select();
@@ -1555,7 +1548,7 @@ internal sealed class MainForm : BaseDialog {
                 } else {
                     this.recordViewer.Show();
                 }
-                this.recordViewer.ShowRecord(tag); // Mono: an Rtf set before the viewer is shown loses its formatting
+                this.recordViewer.ShowRecord(record); // Mono: an Rtf set before the viewer is shown loses its formatting
             }
         } catch {
         } finally {
@@ -1566,9 +1559,9 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildTreeItemsMenu() {
         TreeView viewTree = this.treeToolWindow.NodeTree;
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddTreeMenuItems(this.trayTreeItemsMenuItem, viewTree.Nodes[0].Nodes, list);
+            this.AddTreeMenuItems(this.trayTreeItemsMenuItem, viewTree.Nodes[0].Nodes, images);
         }
     }
 
@@ -1576,34 +1569,34 @@ internal sealed class MainForm : BaseDialog {
         parentItem.DropDownItems.Clear();
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
-            TextPair desktop = null;
+            string nodeText = node.Text;
+            TextPair pair = null;
             if (node.Tag != null) {
-                desktop = (TextPair) node.Tag;
-                string executeFile = desktop.GetSecond();
+                pair = (TextPair) node.Tag;
+                string copyText = pair.GetSecond();
                 string imageKey = node.ImageKey;
-                bool flag = false;
+                bool isTableKey = false;
                 if (DataTreeControl.TableImageKey == imageKey) {
-                    flag = true;
+                    isTableKey = true;
                 }
-                ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                item2.Image = images.Images[imageKey];
-                parentItem.DropDownItems.Add(item2);
-                if (flag) {
-                    string str5 = executeFile;
-                    if (this.maxTooltipLength < str5.Length) {
-                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "...";
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                menuItem.Image = images.Images[imageKey];
+                parentItem.DropDownItems.Add(menuItem);
+                if (isTableKey) {
+                    string toolTipText = copyText;
+                    if (this.maxTooltipLength < toolTipText.Length) {
+                        toolTipText = AppUtilities.Truncate(toolTipText, this.maxTooltipLength) + "...";
                     }
-                    item2.ToolTipText = str5;
-                    item2.Tag = executeFile;
-                    item2.Click += new EventHandler(this.TreeMenuItem_Click);
+                    menuItem.ToolTipText = toolTipText;
+                    menuItem.Tag = copyText;
+                    menuItem.Click += new EventHandler(this.TreeMenuItem_Click);
                 } else {
-                    item2.Tag = node;
+                    menuItem.Tag = node;
                     TreeNodeCollection nodes = node.Nodes;
                     if (0 < nodes.Count) {
-                        item2.DropDownOpening += new EventHandler(this.TreeMenuItem_DropDownOpening);
-                        ToolStripItem item3 = item2.DropDownItems.Add(string.Empty);
-                        item3.Tag = "ce.bhj(23842521)";
+                        menuItem.DropDownOpening += new EventHandler(this.TreeMenuItem_DropDownOpening);
+                        ToolStripItem placeholder = menuItem.DropDownItems.Add(string.Empty);
+                        placeholder.Tag = "ce.bhj(23842521)";
                     }
                 }
             }
@@ -1614,9 +1607,9 @@ internal sealed class MainForm : BaseDialog {
         ToolStripMenuItem item = (ToolStripMenuItem) sender;
         if (item.Tag != null) {
             if (item.Tag.GetType() == typeof(TreeNode)) {
-                TreeNode tag = (TreeNode) item.Tag;
-                TreeNodeCollection nodes = tag.Nodes;
-                TreeView treeView = tag.TreeView;
+                TreeNode node = (TreeNode) item.Tag;
+                TreeNodeCollection nodes = node.Nodes;
+                TreeView treeView = node.TreeView;
                 ImageList imageList = treeView.ImageList;
                 this.AddTreeMenuItems(item, nodes, imageList);
                 item.DropDownOpening -= new EventHandler(this.TreeMenuItem_DropDownOpening);
@@ -1629,9 +1622,9 @@ internal sealed class MainForm : BaseDialog {
             this.detailSettings.SetClipboardSuppressed(true);
             ToolStripMenuItem item = (ToolStripMenuItem) sender;
             if (item.Tag != null) {
-                string executeFile = item.Tag.ToString();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    Clipboard.SetText(executeFile);
+                string copyText = item.Tag.ToString();
+                if (!string.IsNullOrEmpty(copyText)) {
+                    Clipboard.SetText(copyText);
                 }
             }
         } catch {
@@ -1642,37 +1635,37 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildDescriptionsMenu() {
         TreeView viewTree = this.detailSettings.GetHistoryPanel().GetTreeView();
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddDescriptionMenuItems(this.trayDescriptionsMenuItem, viewTree.Nodes, list);
+            this.AddDescriptionMenuItems(this.trayDescriptionsMenuItem, viewTree.Nodes, images);
         }
     }
 
     private void AddDescriptionMenuItems(ToolStripMenuItem parentItem, TreeNodeCollection treeNodes, ImageList images) {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
+            string nodeText = node.Text;
             RecordData link = null;
             if (node.Tag != null) {
                 link = (RecordData) node.Tag;
-                string executeFile = link.GetDescription();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    num++;
-                    if (this.maxDescriptionItems < num) {
+                string description = link.GetDescription();
+                if (!string.IsNullOrEmpty(description)) {
+                    count++;
+                    if (this.maxDescriptionItems < count) {
                         return;
                     }
                     string imageKey = node.ImageKey;
-                    ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                    item2.Image = images.Images[imageKey];
-                    parentItem.DropDownItems.Add(item2);
-                    string str5 = executeFile;
-                    if (this.maxTooltipLength < str5.Length) {
-                        str5 = AppUtilities.Truncate(str5, this.maxTooltipLength) + "...";
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                    menuItem.Image = images.Images[imageKey];
+                    parentItem.DropDownItems.Add(menuItem);
+                    string toolTipText = description;
+                    if (this.maxTooltipLength < toolTipText.Length) {
+                        toolTipText = AppUtilities.Truncate(toolTipText, this.maxTooltipLength) + "...";
                     }
-                    item2.ToolTipText = str5;
-                    item2.Tag = executeFile;
-                    item2.Click += new EventHandler(this.DescriptionMenuItem_Click);
+                    menuItem.ToolTipText = toolTipText;
+                    menuItem.Tag = description;
+                    menuItem.Click += new EventHandler(this.DescriptionMenuItem_Click);
                 }
             }
         }
@@ -1683,9 +1676,9 @@ internal sealed class MainForm : BaseDialog {
             this.detailSettings.SetClipboardSuppressed(true);
             ToolStripMenuItem item = (ToolStripMenuItem) sender;
             if (item.Tag != null) {
-                string executeFile = item.Tag.ToString();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    Clipboard.SetText(executeFile);
+                string description = item.Tag.ToString();
+                if (!string.IsNullOrEmpty(description)) {
+                    Clipboard.SetText(description);
                 }
             }
         } catch {
@@ -1696,33 +1689,33 @@ internal sealed class MainForm : BaseDialog {
 
     private void BuildImagesMenu() {
         TreeView viewTree = this.detailSettings.GetHistoryPanel().GetTreeView();
-        ImageList list = viewTree.ImageList;
+        ImageList images = viewTree.ImageList;
         if (0 < viewTree.Nodes.Count) {
-            this.AddImageMenuItems(this.trayImagesMenuItem, viewTree.Nodes, list);
+            this.AddImageMenuItems(this.trayImagesMenuItem, viewTree.Nodes, images);
         }
     }
 
     private void AddImageMenuItems(ToolStripMenuItem parentItem, TreeNodeCollection treeNodes, ImageList images) {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < treeNodes.Count; i++) {
             TreeNode node = treeNodes[i];
-            string str2 = node.Text;
+            string nodeText = node.Text;
             RecordData link = null;
             if (node.Tag != null) {
                 link = (RecordData) node.Tag;
-                string executeFile = link.GetUrl();
-                if (!string.IsNullOrEmpty(executeFile)) {
-                    Image image = AppUtilities.Base64ToImage(executeFile);
-                    num++;
-                    if (this.maxImageItems < num) {
+                string imageData = link.GetUrl();
+                if (!string.IsNullOrEmpty(imageData)) {
+                    Image image = AppUtilities.Base64ToImage(imageData);
+                    count++;
+                    if (this.maxImageItems < count) {
                         return;
                     }
                     string imageKey = node.ImageKey;
-                    ToolStripMenuItem item2 = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(str2));
-                    item2.Image = image;
-                    parentItem.DropDownItems.Add(item2);
-                    item2.Tag = image;
-                    item2.Click += new EventHandler(this.ImageMenuItem_Click);
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
+                    menuItem.Image = image;
+                    parentItem.DropDownItems.Add(menuItem);
+                    menuItem.Tag = image;
+                    menuItem.Click += new EventHandler(this.ImageMenuItem_Click);
                 }
             }
         }
@@ -1808,27 +1801,27 @@ internal sealed class MainForm : BaseDialog {
         Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
         int width = workingArea.Width;
         int height = workingArea.Height;
-        int num3 = width / 2;
-        int num4 = height / 2;
+        int halfWidth = width / 2;
+        int halfHeight = height / 2;
         Point location = new Point(0, 0);
         Size size = new Size(width, height);
         switch (layout) {
             case WindowLayout.LeftHalf:
-                size = new Size(num3, height);
+                size = new Size(halfWidth, height);
                 break;
 
             case WindowLayout.RightHalf:
-                location = new Point(num3, 0);
-                size = new Size(num3, height);
+                location = new Point(halfWidth, 0);
+                size = new Size(halfWidth, height);
                 break;
 
             case WindowLayout.TopHalf:
-                size = new Size(width, num4);
+                size = new Size(width, halfHeight);
                 break;
 
             case WindowLayout.BottomHalf:
-                location = new Point(0, num4);
-                size = new Size(width, num4);
+                location = new Point(0, halfHeight);
+                size = new Size(width, halfHeight);
                 break;
 
             case WindowLayout.Full:
@@ -1843,139 +1836,139 @@ internal sealed class MainForm : BaseDialog {
 
     private void ApplySettings() {
         DataRow row = this.GetSettingsTable().Rows[0];
-        bool tabCanvasCbPanelVisible = Convert.ToBoolean(row[SettingsData.AutoHideEnabled]);
-        bool tabCanvasBrowsePanelVisible = Convert.ToBoolean(row[SettingsData.ShowOnStartup]);
-        bool dragCanvasCbPanelVisible = Convert.ToBoolean(row[SettingsData.KeepOnTop]);
-        bool dirCanvasBrowsePanelVisible = Convert.ToBoolean(row[SettingsData.ShowMarkers]);
-        string clipboardDirPath = Convert.ToString(row[SettingsData.StoragePath]);
-        string rubikDragTabFontInfo = Convert.ToString(row[SettingsData.DisplayFont]);
-        string clipboardTabFontInfo = Convert.ToString(row[SettingsData.HeaderFont]);
-        string rubikDragTabText = Convert.ToString(row[SettingsData.BaseDirectory]);
-        bool storeClipboardAppPath = Convert.ToBoolean(row[SettingsData.UseDarkTheme]);
-        string clipboardDirForStoreClipboard = Convert.ToString(row[SettingsData.Filter]);
-        string str11 = row[SettingsData.ItemSpacing].ToString();
-        int num = 2;
-        int.TryParse(str11, out num);
-        string str12 = row[SettingsData.LeftMargin].ToString();
-        int num2 = 0;
-        int.TryParse(str12, out num2);
-        string str13 = row[SettingsData.RightMargin].ToString();
-        int num3 = 0;
-        int.TryParse(str13, out num3);
-        string str14 = row[SettingsData.TopMargin].ToString();
-        int num4 = 0;
-        int.TryParse(str14, out num4);
-        string str15 = row[SettingsData.BottomMargin].ToString();
-        int num5 = 0;
-        int.TryParse(str15, out num5);
-        bool cBDragCanvasPictures = Convert.ToBoolean(row[SettingsData.ShowHidden]);
-        bool isShowTrayDragFiles = Convert.ToBoolean(row[SettingsData.ShowSystem]);
-        bool syncCbPanel = Convert.ToBoolean(row[SettingsData.SortDescending]);
-        bool useCustomClipboardExecLog = Convert.ToBoolean(row[SettingsData.GroupByProcess]);
-        string customClipboardExecLog = Convert.ToString(row[SettingsData.ExcludedNames]);
-        string str21 = row[SettingsData.SpacingX].ToString();
-        int num7 = 0;
-        int.TryParse(str21, out num7);
-        string str22 = row[SettingsData.SpacingY].ToString();
-        int num8 = 0;
-        int.TryParse(str22, out num8);
+        bool autoHide = Convert.ToBoolean(row[SettingsData.AutoHideEnabled]);
+        bool showOnStartup = Convert.ToBoolean(row[SettingsData.ShowOnStartup]);
+        bool keepOnTop = Convert.ToBoolean(row[SettingsData.KeepOnTop]);
+        bool showMarkers = Convert.ToBoolean(row[SettingsData.ShowMarkers]);
+        string storagePath = Convert.ToString(row[SettingsData.StoragePath]);
+        string primaryFontText = Convert.ToString(row[SettingsData.DisplayFont]);
+        string secondaryFontText = Convert.ToString(row[SettingsData.HeaderFont]);
+        string contentFilePath = Convert.ToString(row[SettingsData.BaseDirectory]);
+        bool backupEnabled = Convert.ToBoolean(row[SettingsData.UseDarkTheme]);
+        string backupFolder = Convert.ToString(row[SettingsData.Filter]);
+        string pollIntervalText = row[SettingsData.ItemSpacing].ToString();
+        int pollIntervalChoice = 2;
+        int.TryParse(pollIntervalText, out pollIntervalChoice);
+        string selectedPageText = row[SettingsData.LeftMargin].ToString();
+        int selectedPageChoice = 0;
+        int.TryParse(selectedPageText, out selectedPageChoice);
+        string detailLevelText = row[SettingsData.RightMargin].ToString();
+        int detailLevelChoice = 0;
+        int.TryParse(detailLevelText, out detailLevelChoice);
+        string descriptionItemsText = row[SettingsData.TopMargin].ToString();
+        int descriptionItemsChoice = 0;
+        int.TryParse(descriptionItemsText, out descriptionItemsChoice);
+        string imageItemsText = row[SettingsData.BottomMargin].ToString();
+        int imageItemsChoice = 0;
+        int.TryParse(imageItemsText, out imageItemsChoice);
+        bool showFloatingTree = Convert.ToBoolean(row[SettingsData.ShowHidden]);
+        bool showFloatingPanel = Convert.ToBoolean(row[SettingsData.ShowSystem]);
+        bool autoShow = Convert.ToBoolean(row[SettingsData.SortDescending]);
+        bool followTargets = Convert.ToBoolean(row[SettingsData.GroupByProcess]);
+        string position = Convert.ToString(row[SettingsData.ExcludedNames]);
+        string treeIndexText = row[SettingsData.SpacingX].ToString();
+        int treeIndexChoice = 0;
+        int.TryParse(treeIndexText, out treeIndexChoice);
+        string historyCountText = row[SettingsData.SpacingY].ToString();
+        int historyCountChoice = 0;
+        int.TryParse(historyCountText, out historyCountChoice);
         FontConverter converter = new FontConverter();
-        Font font = (Font) converter.ConvertFromString(rubikDragTabFontInfo);
-        Font font2 = (Font) converter.ConvertFromString(clipboardTabFontInfo);
-        this.actionWindow.SetShowOnStartup(tabCanvasBrowsePanelVisible);
-        this.detailSettings.SetPrimaryFont(font);
-        this.detailSettings.SetSecondaryFont(font2);
-        int num9 = 200;
-        switch (num) {
+        Font primaryFont = (Font) converter.ConvertFromString(primaryFontText);
+        Font secondaryFont = (Font) converter.ConvertFromString(secondaryFontText);
+        this.actionWindow.SetShowOnStartup(showOnStartup);
+        this.detailSettings.SetPrimaryFont(primaryFont);
+        this.detailSettings.SetSecondaryFont(secondaryFont);
+        int interval = 200;
+        switch (pollIntervalChoice) {
             case 0:
-                num9 = 0x3e8;
+                interval = 0x3e8;
                 break;
 
             case 1:
-                num9 = 500;
+                interval = 500;
                 break;
 
             case 2:
-                num9 = 200;
+                interval = 200;
                 break;
 
             case 3:
-                num9 = 100;
+                interval = 100;
                 break;
 
             default:
                 break;
         }
-        this.detailSettings.SetPollInterval(num9);
-        this.pollTimer.Interval = this.pollInterval = num9;
-        int num10 = 20;
-        switch (num8) {
+        this.detailSettings.SetPollInterval(interval);
+        this.pollTimer.Interval = this.pollInterval = interval;
+        int maxHistoryCount = 20;
+        switch (historyCountChoice) {
             case 0:
-                num10 = 100;
+                maxHistoryCount = 100;
                 break;
 
             case 1:
-                num10 = 50;
+                maxHistoryCount = 50;
                 break;
 
             case 2:
-                num10 = 20;
+                maxHistoryCount = 20;
                 break;
 
             case 3:
-                num10 = 10;
+                maxHistoryCount = 10;
                 break;
 
             default:
                 break;
         }
-        this.detailSettings.SetMaxHistoryCount(num10);
-        int num11 = 20;
-        switch (num2) {
+        this.detailSettings.SetMaxHistoryCount(maxHistoryCount);
+        int selectedPage = 20;
+        switch (selectedPageChoice) {
             case 0:
-                num11 = 100;
+                selectedPage = 100;
                 break;
 
             case 1:
-                num11 = 50;
+                selectedPage = 50;
                 break;
 
             case 2:
-                num11 = 20;
+                selectedPage = 20;
                 break;
 
             case 3:
-                num11 = 10;
+                selectedPage = 10;
                 break;
 
             default:
                 break;
         }
-        int num12 = 20;
-        switch (num3) {
+        int detailLevel = 20;
+        switch (detailLevelChoice) {
             case 0:
-                num12 = 100;
+                detailLevel = 100;
                 break;
 
             case 1:
-                num12 = 50;
+                detailLevel = 50;
                 break;
 
             case 2:
-                num12 = 20;
+                detailLevel = 20;
                 break;
 
             case 3:
-                num12 = 10;
+                detailLevel = 10;
                 break;
 
             default:
                 break;
         }
-        this.processWatcher.SetSelectedPage(num11);
-        this.processWatcher.SetDetailLevel(num12);
+        this.processWatcher.SetSelectedPage(selectedPage);
+        this.processWatcher.SetDetailLevel(detailLevel);
         this.maxDescriptionItems = 20;
-        switch (num4) {
+        switch (descriptionItemsChoice) {
             case 0:
                 this.maxDescriptionItems = 100;
                 break;
@@ -1996,7 +1989,7 @@ internal sealed class MainForm : BaseDialog {
                 break;
         }
         this.maxImageItems = 20;
-        switch (num5) {
+        switch (imageItemsChoice) {
             case 0:
                 this.maxImageItems = 100;
                 break;
@@ -2016,44 +2009,44 @@ internal sealed class MainForm : BaseDialog {
             default:
                 break;
         }
-        this.floatingTreeForm.SetAutoShow(syncCbPanel);
-        this.floatingPanel.SetAutoShow(syncCbPanel);
-        int num13 = 20;
-        switch (num7) {
+        this.floatingTreeForm.SetAutoShow(autoShow);
+        this.floatingPanel.SetAutoShow(autoShow);
+        int treeIndex = 20;
+        switch (treeIndexChoice) {
             case 0:
-                num13 = 100;
+                treeIndex = 100;
                 break;
 
             case 1:
-                num13 = 50;
+                treeIndex = 50;
                 break;
 
             case 2:
-                num13 = 20;
+                treeIndex = 20;
                 break;
 
             case 3:
-                num13 = 10;
+                treeIndex = 10;
                 break;
 
             default:
                 break;
         }
-        this.floatingPanel.SetTreeIndex(num13);
-        this.dockablePanel.SetSelectedId(num13);
-        this.floatingTreeForm.SetShowEnabled(cBDragCanvasPictures);
-        this.floatingPanel.SetShowEnabled(isShowTrayDragFiles);
+        this.floatingPanel.SetTreeIndex(treeIndex);
+        this.dockablePanel.SetSelectedId(treeIndex);
+        this.floatingTreeForm.SetShowEnabled(showFloatingTree);
+        this.floatingPanel.SetShowEnabled(showFloatingPanel);
         if (this.isShown) {
-            this.floatingTreeForm.Visible = cBDragCanvasPictures;
-            this.floatingPanel.Visible = isShowTrayDragFiles;
+            this.floatingTreeForm.Visible = showFloatingTree;
+            this.floatingPanel.Visible = showFloatingPanel;
         }
-        this.followTargetWindows = useCustomClipboardExecLog;
-        this.panelPosition = customClipboardExecLog;
+        this.followTargetWindows = followTargets;
+        this.panelPosition = position;
         this.targetAppPaths.Clear();
         for (int j = 0; j < this.targetAppsTable.Rows.Count; j++) {
-            string str23 = this.targetAppsTable.Rows[j][SettingsData.SettingValue].ToString();
-            if (!this.targetAppPaths.Contains(str23.ToUpper())) {
-                this.targetAppPaths.Add(str23.ToUpper());
+            string appPath = this.targetAppsTable.Rows[j][SettingsData.SettingValue].ToString();
+            if (!this.targetAppPaths.Contains(appPath.ToUpper())) {
+                this.targetAppPaths.Add(appPath.ToUpper());
             }
         }
     }

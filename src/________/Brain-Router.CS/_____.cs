@@ -55,8 +55,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	protected override void Dispose(bool disposing)
 	{
-		bool flag = disposing && this.components != null;
-		if (flag)
+		if (disposing && this.components != null)
 		{
 			this.components.Dispose();
 		}
@@ -489,8 +488,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	internal void SetPrintFont(Font value)
 	{
 		this.printFont = value;
-		bool flag = this.contentKind == ContentKind.Text;
-		if (flag)
+		if (this.contentKind == ContentKind.Text)
 		{
 			this.sourceTextBox.Font = this.printFont;
 			this.richTextPrinter.Font = this.printFont;
@@ -517,8 +515,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	internal void SetRtfContent(string value)
 	{
 		this.rtfContent = value;
-		bool flag = this.rtfContent == null;
-		if (flag)
+		if (this.rtfContent == null)
 		{
 			this.rtfContent = string.Empty;
 		}
@@ -640,8 +637,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	internal void SetPreviewMode(PreviewMode value)
 	{
 		this.previewMode = value;
-		bool flag = this.previewMode == PreviewMode.Panel;
-		if (flag)
+		if (this.previewMode == PreviewMode.Panel)
 		{
 			this.Panel1.Visible = true;
 			this.ToolStrip1.Visible = false;
@@ -655,8 +651,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void PrintPreviewForm3_Load(object sender, EventArgs e)
 	{
-		bool designMode = this.DesignMode;
-		if (!designMode)
+		if (!this.DesignMode)
 		{
 			this.Visible = false;
 			this.PrepareDocument();
@@ -667,53 +662,44 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void PrepareDocument()
 	{
-		bool flag = this.documentName == null;
-		if (flag)
+		if (this.documentName == null)
 		{
 			this.documentName = string.Empty;
 		}
-		bool flag2 = this.documentText == null;
-		if (flag2)
+		if (this.documentText == null)
 		{
 			this.documentText = string.Empty;
 		}
-		bool flag3 = this.rtfContent == null;
-		if (flag3)
+		if (this.rtfContent == null)
 		{
 			this.rtfContent = string.Empty;
 		}
-		bool flag4 = this.headerFormat == null;
-		if (flag4)
+		if (this.headerFormat == null)
 		{
 			this.headerFormat = string.Empty;
 		}
-		bool flag5 = this.topText == null;
-		if (flag5)
+		if (this.topText == null)
 		{
 			this.topText = string.Empty;
 		}
-		bool flag6 = this.bottomText == null;
-		if (flag6)
+		if (this.bottomText == null)
 		{
 			this.bottomText = string.Empty;
 		}
 		this.ComboZoom.FillItems();
-		bool flag8 = this.document == null;
-		if (flag8)
+		if (this.document == null)
 		{
 			this.document = new PrintDocument();
 			foreach (PaperSize item in this.document.PrinterSettings.PaperSizes)
 			{
-				bool flag9 = item.Kind == this.paperKind;
-				if (flag9)
+				if (item.Kind == this.paperKind)
 				{
 					this.document.DefaultPageSettings.PaperSize = item;
 					break;
 				}
 			}
 			this.document.DefaultPageSettings.Landscape = this.landscape;
-			bool flag10 = !this.documentName.Equals(string.Empty);
-			if (flag10)
+			if (!this.documentName.Equals(string.Empty))
 			{
 				this.document.DocumentName = this.documentName;
 			}
@@ -812,8 +798,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 	{
 		this.printPosition = 0;
 		this.printedPageCount = 1;
-		bool flag = this.beginPrinting != null;
-		if (flag)
+		if (this.beginPrinting != null)
 		{
 			this.beginPrinting(sender, e);
 		}
@@ -824,12 +809,12 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			int num = 0;
+			int pageTotal = 0;
 			int i = 0;
 			int textLength = this.richTextPrinter.Text.Length;
 			do
 			{
-				num++;
+				pageTotal++;
 				i = this.richTextPrinter.PrintRange(i, textLength, e);
 			}
 			while (i < textLength);
@@ -853,20 +838,19 @@ internal sealed partial class PrintPreviewForm3 : Form
 			Rectangle pageBounds = e.PageBounds;
 			int height = pageBounds.Height;
 			int width = e.PageBounds.Width;
-			bool flag = this.headerFooterAlign != HeaderFooterAlignment.None;
-			if (flag)
+			if (this.headerFooterAlign != HeaderFooterAlignment.None)
 			{
 				int printingPage = this.printingPage;
-				float num2 = this.headerMargin;
-				float num3 = this.headerMargin;
-				float num4 = this.headerMargin;
-				float num5 = this.headerMargin;
-				string value = "Page {0} / {1}";
-				string value2 = "{PageCount}";
-				string newValue = this.headerFormat.Replace(value, "{0}").Replace(value2, "{1}");
-				string text = string.Format(newValue, printingPage, num);
+				float leftMargin = this.headerMargin;
+				float rightMargin = this.headerMargin;
+				float bottomMargin = this.headerMargin;
+				float topMargin = this.headerMargin;
+				string pageToken = "Page {0} / {1}";
+				string pageCountToken = "{PageCount}";
+				string format = this.headerFormat.Replace(pageToken, "{0}").Replace(pageCountToken, "{1}");
+				string headerText = string.Format(format, printingPage, pageTotal);
 				Brush brush2 = new SolidBrush(Color.Black);
-				SizeF sizeF = e.Graphics.MeasureString(text, this.printFont);
+				SizeF sizeF = e.Graphics.MeasureString(headerText, this.printFont);
 				float x = 0f;
 				float y = 0f;
 				switch (this.headerFooterAlign)
@@ -874,19 +858,19 @@ internal sealed partial class PrintPreviewForm3 : Form
 				case HeaderFooterAlignment.TopLeft:
 				case HeaderFooterAlignment.TopCenter:
 				case HeaderFooterAlignment.TopRight:
-					y = num5;
+					y = topMargin;
 					break;
 				case HeaderFooterAlignment.BottomLeft:
 				case HeaderFooterAlignment.BottomCenter:
 				case HeaderFooterAlignment.BottomRight:
-					y = height - (num4 + sizeF.Height);
+					y = height - (bottomMargin + sizeF.Height);
 					break;
 				}
 				switch (this.headerFooterAlign)
 				{
 				case HeaderFooterAlignment.TopLeft:
 				case HeaderFooterAlignment.BottomLeft:
-					x = num2;
+					x = leftMargin;
 					break;
 				case HeaderFooterAlignment.TopCenter:
 				case HeaderFooterAlignment.BottomCenter:
@@ -894,21 +878,19 @@ internal sealed partial class PrintPreviewForm3 : Form
 					break;
 				case HeaderFooterAlignment.TopRight:
 				case HeaderFooterAlignment.BottomRight:
-					x = width - (num3 + sizeF.Width);
+					x = width - (rightMargin + sizeF.Width);
 					break;
 				}
-				e.Graphics.DrawString(text, this.printFont, brush2, x, y);
+				e.Graphics.DrawString(headerText, this.printFont, brush2, x, y);
 			}
-			bool flag2 = 0 < this.topText.Length;
-			if (flag2)
+			if (0 < this.topText.Length)
 			{
 				Brush brush3 = new SolidBrush(Color.Black);
 				float x2 = this.topX;
 				float y2 = this.topY;
 				e.Graphics.DrawString(this.topText, this.printFont, brush3, x2, y2);
 			}
-			bool flag3 = 0 < this.bottomText.Length;
-			if (flag3)
+			if (0 < this.bottomText.Length)
 			{
 				Brush brush4 = new SolidBrush(Color.Black);
 				SizeF sizeF2 = e.Graphics.MeasureString(this.bottomText, this.printFont);
@@ -916,11 +898,9 @@ internal sealed partial class PrintPreviewForm3 : Form
 				float y3 = height - (this.bottomOffset + sizeF2.Height);
 				e.Graphics.DrawString(this.bottomText, this.printFont, brush4, x3, y3);
 			}
-			bool flag4 = this.printPosition < textLength2;
-			if (flag4)
+			if (this.printPosition < textLength2)
 			{
-				bool flag5 = e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages && e.PageSettings.PrinterSettings.ToPage <= this.printingPage;
-				if (flag5)
+				if (e.PageSettings.PrinterSettings.PrintRange == PrintRange.SomePages && e.PageSettings.PrinterSettings.ToPage <= this.printingPage)
 				{
 					e.HasMorePages = false;
 					this.printingPage = 1;
@@ -935,8 +915,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 				e.HasMorePages = false;
 				this.printingPage = 1;
 			}
-			bool flag6 = this.pageRendering != null;
-			if (flag6)
+			if (this.pageRendering != null)
 			{
 				this.pageRendering(sender, e);
 			}
@@ -953,13 +932,11 @@ internal sealed partial class PrintPreviewForm3 : Form
 	private void Document_EndPrint(object sender, PrintEventArgs e)
 	{
 		this.SetPageCount(this.printedPageCount);
-		bool flag = this.endPrinting != null;
-		if (flag)
+		if (this.endPrinting != null)
 		{
 			this.endPrinting(sender, e);
 		}
-		bool flag2 = 0 < this.pageCount;
-		if (flag2)
+		if (0 < this.pageCount)
 		{
 			this.TextEndPage.SetPageIndex(1);
 			this.SetCurrentPage(this.TextEndPage.GetPageIndex());
@@ -972,8 +949,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = !this.ShowPrintDialog();
-			if (flag)
+			if (!this.ShowPrintDialog())
 			{
 				return;
 			}
@@ -994,27 +970,25 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.previewMode == PreviewMode.ToolStrip;
-			if (flag)
+			if (this.previewMode == PreviewMode.ToolStrip)
 			{
 				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
-			int num = this.ComboZoom.GetZoomPercent();
-			bool flag2 = num < 0;
-			if (flag2)
+			int percent = this.ComboZoom.GetZoomPercent();
+			if (percent < 0)
 			{
 				this.PrintPreview.AutoZoom = false;
-				num = 100;
+				percent = 100;
 			}
 			else
 			{
-				num += 25;
+				percent += 25;
 			}
-			this.ComboZoom.SetZoomPercent(num);
+			this.ComboZoom.SetZoomPercent(percent);
 			this.PrintPreview.Zoom = this.ComboZoom.GetZoomFactor();
-			int num2 = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
-			this.tscbZoom.Text = num2.ToString("N0") + "%";
+			int shownPercent = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
+			this.tscbZoom.Text = shownPercent.ToString("N0") + "%";
 		}
 		catch
 		{
@@ -1030,8 +1004,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.ComboZoom.GetZoomFactor() < 0.0;
-			if (flag)
+			if (this.ComboZoom.GetZoomFactor() < 0.0)
 			{
 				this.PrintPreview.AutoZoom = true;
 			}
@@ -1055,8 +1028,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.ComboZoom.GetZoomFactor() < 0.0;
-			if (flag)
+			if (this.ComboZoom.GetZoomFactor() < 0.0)
 			{
 				this.PrintPreview.AutoZoom = true;
 			}
@@ -1080,27 +1052,25 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.previewMode == PreviewMode.ToolStrip;
-			if (flag)
+			if (this.previewMode == PreviewMode.ToolStrip)
 			{
 				this.ComboZoom.SelectedIndex = this.ComboZoom.FindStringExact(this.tscbZoom.Text);
 				this.ComboZoom.Text = this.tscbZoom.Text;
 			}
-			int num = this.ComboZoom.GetZoomPercent();
-			bool flag2 = num < 0;
-			if (flag2)
+			int percent = this.ComboZoom.GetZoomPercent();
+			if (percent < 0)
 			{
 				this.PrintPreview.AutoZoom = false;
-				num = 100;
+				percent = 100;
 			}
 			else
 			{
-				num -= 25;
+				percent -= 25;
 			}
-			this.ComboZoom.SetZoomPercent(num);
+			this.ComboZoom.SetZoomPercent(percent);
 			this.PrintPreview.Zoom = this.ComboZoom.GetZoomFactor();
-			int num2 = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
-			this.tscbZoom.Text = num2.ToString("N0") + "%";
+			int shownPercent = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
+			this.tscbZoom.Text = shownPercent.ToString("N0") + "%";
 		}
 		catch
 		{
@@ -1116,8 +1086,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.currentPage <= 1;
-			if (!flag)
+			if (!(this.currentPage <= 1))
 			{
 				this.SetCurrentPage(this.GetCurrentPage() - 1);
 				this.UpdateNavigationButtons();
@@ -1154,8 +1123,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.pageCount <= this.currentPage;
-			if (!flag)
+			if (!(this.pageCount <= this.currentPage))
 			{
 				this.SetCurrentPage(this.GetCurrentPage() + 1);
 				this.UpdateNavigationButtons();
@@ -1175,8 +1143,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = !this.ShowPageSetupDialog();
-			if (!flag)
+			if (this.ShowPageSetupDialog())
 			{
 				this.PrintPreview.InvalidatePreview();
 			}
@@ -1215,9 +1182,8 @@ internal sealed partial class PrintPreviewForm3 : Form
 		printDialog.PrinterSettings.MaximumPage = this.pageCount;
 		printDialog.PrinterSettings.FromPage = printDialog.PrinterSettings.MinimumPage;
 		printDialog.PrinterSettings.ToPage = printDialog.PrinterSettings.MaximumPage;
-		bool flag = DialogResult.Cancel == printDialog.ShowDialog(this);
 		bool result;
-		if (flag)
+		if (DialogResult.Cancel == printDialog.ShowDialog(this))
 		{
 			result = false;
 		}
@@ -1233,9 +1199,8 @@ internal sealed partial class PrintPreviewForm3 : Form
 		PageSetupDialog pageSetupDialog = new PageSetupDialog();
 		pageSetupDialog.Document = this.document;
 		pageSetupDialog.EnableMetric = true;
-		bool flag = DialogResult.Cancel == pageSetupDialog.ShowDialog(this);
 		bool result;
-		if (flag)
+		if (DialogResult.Cancel == pageSetupDialog.ShowDialog(this))
 		{
 			result = false;
 		}
@@ -1261,16 +1226,13 @@ internal sealed partial class PrintPreviewForm3 : Form
 	protected override void OnMouseWheel(MouseEventArgs e)
 	{
 		base.OnMouseWheel(e);
-		bool flag = this.controlKeyDown;
-		if (flag)
+		if (this.controlKeyDown)
 		{
-			bool flag2 = e.Delta < 0;
-			if (flag2)
+			if (e.Delta < 0)
 			{
 				this.ZoomDown_Click(this, e);
 			}
-			bool flag3 = 0 < e.Delta;
-			if (flag3)
+			if (0 < e.Delta)
 			{
 				this.ZoomUp_Click(this, e);
 			}
@@ -1281,16 +1243,15 @@ internal sealed partial class PrintPreviewForm3 : Form
 			ScrollInfo scrollInfo = default(ScrollInfo);
 			scrollInfo.Size = Marshal.SizeOf(scrollInfo);
 			scrollInfo.Mask = ScrollInfoMask.Position;
-			int num = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
+			int scrollStep = Convert.ToInt32(this.PrintPreview.Zoom * 100.0);
 			PrintPreviewForm3.GetScrollInfo(handle, ScrollBarKind.Vertical, ref scrollInfo);
-			bool flag4 = e.Delta > 0;
-			if (flag4)
+			if (e.Delta > 0)
 			{
-				scrollInfo.Position = scrollInfo.Position - num;
+				scrollInfo.Position = scrollInfo.Position - scrollStep;
 			}
 			else
 			{
-				scrollInfo.Position = scrollInfo.Position + num;
+				scrollInfo.Position = scrollInfo.Position + scrollStep;
 			}
 			PrintPreviewForm3.SetScrollInfo(handle, ScrollBarKind.Vertical, ref scrollInfo, true);
 			IntPtr wParam = new IntPtr((scrollInfo.Position << 16) + PrintPreviewForm3.SbThumbPosition);
@@ -1300,27 +1261,25 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void ApplyTabStops()
 	{
-		int num = this.tabSize * 4;
-		this.SetTabStops(this.sourceTextBox, num);
+		int tabStop = this.tabSize * 4;
+		this.SetTabStops(this.sourceTextBox, tabStop);
 	}
 
-	private void SetTabStops(Control cnt, int value)
+	private void SetTabStops(Control control, int value)
 	{
-		Type type = cnt.GetType();
-		bool flag = typeof(TextBox) == type || typeof(RichTextBox) == type;
-		if (flag)
+		Type type = control.GetType();
+		if (typeof(TextBox) == type || typeof(RichTextBox) == type)
 		{
-			IntPtr handle = cnt.Handle;
-			int[] array = new int[1];
-			array[0] = value;
-			PrintPreviewForm3.SendMessage(handle, 203, 1, array);
+			IntPtr handle = control.Handle;
+			int[] tabStops = new int[1];
+			tabStops[0] = value;
+			PrintPreviewForm3.SendMessage(handle, 203, 1, tabStops);
 		}
 	}
 
 	internal void PrintDirectly()
 	{
-		bool flag = !this.DesignMode;
-		if (flag)
+		if (!this.DesignMode)
 		{
 			try
 			{
@@ -1328,8 +1287,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 				this.Visible = false;
 				this.PrepareDocument();
 				base.KeyPreview = true;
-				bool flag2 = !this.ShowPrintDialog();
-				if (!flag2)
+				if (this.ShowPrintDialog())
 				{
 					this.document.Print();
 				}
@@ -1346,8 +1304,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void UpdateNavigationButtons()
 	{
-		bool flag = this.GetCurrentPage() <= 1;
-		if (flag)
+		if (this.GetCurrentPage() <= 1)
 		{
 			this.PriorPageButton.Enabled = false;
 			this.tsbPriorPage.Enabled = false;
@@ -1359,8 +1316,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			this.tsbPriorPage.Enabled = true;
 			this.tsbFirstPage.Enabled = true;
 		}
-		bool flag2 = this.pageCount <= this.GetCurrentPage();
-		if (flag2)
+		if (this.pageCount <= this.GetCurrentPage())
 		{
 			this.NextPageButton.Enabled = false;
 			this.tsbNextPage.Enabled = false;
@@ -1372,8 +1328,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 			this.tsbNextPage.Enabled = true;
 			this.tsbLastPage.Enabled = true;
 		}
-		bool flag3 = this.pageCount <= 1;
-		if (flag3)
+		if (this.pageCount <= 1)
 		{
 			this.tsbFirstPage.Enabled = false;
 			this.tsbLastPage.Enabled = false;
@@ -1430,17 +1385,14 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void tscbZoom_KeyPress(object sender, KeyPressEventArgs e)
 	{
-		bool flag = e.KeyChar < '0' || e.KeyChar > '9';
-		if (flag)
+		if (e.KeyChar < '0' || e.KeyChar > '9')
 		{
-			bool flag2 = e.KeyChar != '\b';
-			if (flag2)
+			if (e.KeyChar != '\b')
 			{
 				e.Handled = true;
 			}
 		}
-		bool flag3 = e.KeyChar == '\r';
-		if (flag3)
+		if (e.KeyChar == '\r')
 		{
 			e.Handled = true;
 			this.NormalizeZoomText();
@@ -1451,81 +1403,70 @@ internal sealed partial class PrintPreviewForm3 : Form
 	private void NormalizeZoomText()
 	{
 		string text = this.tscbZoom.Text;
-		bool flag = ZoomComboBox.AutoText == text;
-		if (!flag)
+		if (!(ZoomComboBox.AutoText == text))
 		{
 			text = text.Replace('％', '%');
-			string text2 = text;
 			char[] trimChars = new char[]
 			{
 				'%'
 			};
-			text = text2.TrimEnd(trimChars);
-			int num = 0;
-			bool flag2 = !int.TryParse(text, out num);
-			if (flag2)
+			text = text.TrimEnd(trimChars);
+			int percent = 0;
+			if (!int.TryParse(text, out percent))
 			{
-				num = 100;
+				percent = 100;
 			}
-			bool flag3 = num < 25;
-			if (flag3)
+			if (percent < 25)
 			{
-				num = 25;
+				percent = 25;
 			}
-			bool flag4 = 400 < num;
-			if (flag4)
+			if (400 < percent)
 			{
-				num = 400;
+				percent = 400;
 			}
-			this.tscbZoom.Text = num.ToString() + "%";
+			this.tscbZoom.Text = percent.ToString() + "%";
 		}
 	}
 
 	private void ApplyZoomText()
 	{
 		string text = this.tscbZoom.Text;
-		bool flag = ZoomComboBox.AutoText == text;
-		if (flag)
+		if (ZoomComboBox.AutoText == text)
 		{
 			this.PrintPreview.AutoZoom = true;
 		}
 		else
 		{
-			string text2 = text;
 			char[] trimChars = new char[]
 			{
 				'%'
 			};
-			text = text2.TrimEnd(trimChars);
-			int num = 0;
-			bool flag2 = !int.TryParse(text, out num);
-			if (flag2)
+			text = text.TrimEnd(trimChars);
+			int percent = 0;
+			if (!int.TryParse(text, out percent))
 			{
-				num = 100;
+				percent = 100;
 			}
-			bool flag3 = num < 25;
-			if (flag3)
+			if (percent < 25)
 			{
-				num = 25;
+				percent = 25;
 			}
-			bool flag4 = 400 < num;
-			if (flag4)
+			if (400 < percent)
 			{
-				num = 400;
+				percent = 400;
 			}
-			decimal num2 = num / 100m;
+			decimal zoomFactor = percent / 100m;
 			this.PrintPreview.AutoZoom = false;
-			this.PrintPreview.Zoom = (double)num2;
-			this.tscbZoom.Text = num.ToString() + "%";
+			this.PrintPreview.Zoom = (double)zoomFactor;
+			this.tscbZoom.Text = percent.ToString() + "%";
 		}
 	}
 
 	private void tstbCurrentPage_TextChanged(object sender, EventArgs e)
 	{
 		string text = this.tstbCurrentPage.Text;
-		int num = 0;
-		bool flag = !int.TryParse(text, out num);
-		if (flag)
+		int page = 0;
+		if (!int.TryParse(text, out page))
 		{
 			text = "1";
 		}
@@ -1533,17 +1474,14 @@ internal sealed partial class PrintPreviewForm3 : Form
 
 	private void tstbCurrentPage_KeyPress(object sender, KeyPressEventArgs e)
 	{
-		bool flag = e.KeyChar < '0' || e.KeyChar > '9';
-		if (flag)
+		if (e.KeyChar < '0' || e.KeyChar > '9')
 		{
-			bool flag2 = e.KeyChar != '\b';
-			if (flag2)
+			if (e.KeyChar != '\b')
 			{
 				e.Handled = true;
 			}
 		}
-		bool flag3 = e.KeyChar == '\r';
-		if (flag3)
+		if (e.KeyChar == '\r')
 		{
 			e.Handled = true;
 			this.ApplyCurrentPageText();
@@ -1559,35 +1497,30 @@ internal sealed partial class PrintPreviewForm3 : Form
 	{
 		bool result = true;
 		string text = this.tstbCurrentPage.Text;
-		int num = 0;
-		bool flag = !int.TryParse(text, out num);
-		if (flag)
+		int page = 0;
+		if (!int.TryParse(text, out page))
 		{
 			result = false;
-			num = this.currentPage;
-			this.tstbCurrentPage.Text = num.ToString();
+			page = this.currentPage;
+			this.tstbCurrentPage.Text = page.ToString();
 		}
-		bool flag2 = num < 1;
-		if (flag2)
+		if (page < 1)
 		{
 			result = false;
-			num = 1;
+			page = 1;
 		}
-		bool flag3 = this.pageCount < num;
-		if (flag3)
+		if (this.pageCount < page)
 		{
 			result = false;
-			num = this.pageCount;
+			page = this.pageCount;
 		}
-		bool flag4 = this.currentPage != num;
-		if (flag4)
+		if (this.currentPage != page)
 		{
-			this.SetCurrentPage(num);
+			this.SetCurrentPage(page);
 		}
-		bool flag5 = num.ToString() != this.tstbCurrentPage.Text;
-		if (flag5)
+		if (page.ToString() != this.tstbCurrentPage.Text)
 		{
-			this.tstbCurrentPage.Text = num.ToString();
+			this.tstbCurrentPage.Text = page.ToString();
 		}
 		this.UpdateNavigationButtons();
 		return result;
@@ -1598,8 +1531,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.currentPage != 1;
-			if (flag)
+			if (this.currentPage != 1)
 			{
 				this.SetCurrentPage(1);
 			}
@@ -1620,8 +1552,7 @@ internal sealed partial class PrintPreviewForm3 : Form
 		try
 		{
 			this.Cursor = Cursors.WaitCursor;
-			bool flag = this.currentPage != this.pageCount;
-			if (flag)
+			if (this.currentPage != this.pageCount)
 			{
 				this.SetCurrentPage(this.pageCount);
 			}
