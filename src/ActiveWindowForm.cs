@@ -82,7 +82,7 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 			row[SettingsData.SettingName] = processName;
 			row[SettingsData.SettingValue] = fileName;
 			this.workingTable.Rows.Add(row);
-			this.applicationListView.ehl(true, processName, fileName).Tag = row;
+			this.applicationListView.AddItem(true, processName, fileName).Tag = row;
 			this.applicationListView.AutoResizeColumns(System.Windows.Forms.ColumnHeaderAutoResizeStyle.HeaderSize);
 		} catch (System.Exception ex) {
 			_ = ex.Message;
@@ -113,11 +113,11 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 	}
 
 	private void OnCheckAllClick(object sender, System.EventArgs e) {
-		this.applicationListView.eho();
+		this.applicationListView.CheckAll();
 	}
 
 	private void OnUncheckAllClick(object sender, System.EventArgs e) {
-		this.applicationListView.ehp();
+		this.applicationListView.UncheckAll();
 	}
 
 	private void OnRemoveClick(object sender, System.EventArgs e) {
@@ -125,7 +125,7 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 			return;
 		}
 		System.Windows.Forms.ListViewItem item = this.applicationListView.SelectedItems[0];
-		this.applicationListView.ehl(item, true);
+		this.applicationListView.RemoveItem(item, true);
 	}
 
 	protected override bool CanConfirm() {
@@ -141,7 +141,7 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 				System.Data.DataRow row = this.workingTable.Rows[i];
 				string name = row[SettingsData.SettingName].ToString();
 				string path = row[SettingsData.SettingValue].ToString();
-				System.Windows.Forms.ListViewItem item = this.applicationListView.ehl(false, name, path);
+				System.Windows.Forms.ListViewItem item = this.applicationListView.AddItem(false, name, path);
 				item.Tag = row;
 			}
 			this.applicationListView.AutoResizeColumns(System.Windows.Forms.ColumnHeaderAutoResizeStyle.HeaderSize);
@@ -206,7 +206,7 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 		this.applicationListView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 		this.applicationListView.HideSelection = false;
 		this.applicationListView.Location = new System.Drawing.Point(8, 76);
-		this.applicationListView.ehl(70);
+		this.applicationListView.SetMinimumColumnWidth(70);
 		this.applicationListView.MultiSelect = false;
 		this.applicationListView.Name = StringTable.bhj(23810326);
 		this.applicationListView.Size = new System.Drawing.Size(508, 352);

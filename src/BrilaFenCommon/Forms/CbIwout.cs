@@ -87,7 +87,7 @@ public sealed class NodePickerDialog : OkCancelDialog
 				string imageKey = node.ImageKey;
 				CheckableListView listView = itemsListView;
 				bool isChecked = false;
-				ListViewItem item = listView.ehl(isChecked, new string[] { name,
+				ListViewItem item = listView.AddItem(isChecked, new string[] { name,
 				content });
 				item.ImageKey = imageKey;
 				item.Tag = node;
@@ -184,7 +184,7 @@ public sealed class NodePickerDialog : OkCancelDialog
 		this.itemsListView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 		this.itemsListView.HideSelection = false;
 		this.itemsListView.Location = new System.Drawing.Point(8, 16);
-		this.itemsListView.ehl(70);
+		this.itemsListView.SetMinimumColumnWidth(70);
 		this.itemsListView.MultiSelect = false;
 		this.itemsListView.Name = StringTable.bhj(23810326);
 		this.itemsListView.Size = new System.Drawing.Size(212, 320);

@@ -9,13 +9,13 @@ internal sealed class CheckableListView : ListView
     private int minimumColumnWidth;
 
     /// <summary>Sets the narrowest width a column may take.</summary>
-    internal void ehl(int width)
+    internal void SetMinimumColumnWidth(int width)
     {
         this.minimumColumnWidth = width;
     }
 
     /// <summary>Adds an item with the given column texts and check state.</summary>
-    internal ListViewItem ehl(bool isChecked, params string[] texts)
+    internal ListViewItem AddItem(bool isChecked, params string[] texts)
     {
         ListViewItem item = this.Items.Add(new ListViewItem(texts));
         item.Checked = isChecked;
@@ -23,7 +23,7 @@ internal sealed class CheckableListView : ListView
     }
 
     /// <summary>Removes an item; with <paramref name="deleteRow"/> also deletes the DataRow it carries.</summary>
-    internal void ehl(ListViewItem item, bool deleteRow)
+    internal void RemoveItem(ListViewItem item, bool deleteRow)
     {
         this.Items.Remove(item);
         if (deleteRow && item.Tag is DataRow)
@@ -33,7 +33,7 @@ internal sealed class CheckableListView : ListView
     }
 
     /// <summary>Checks every item.</summary>
-    internal void eho()
+    internal void CheckAll()
     {
         foreach (ListViewItem item in this.Items)
         {
@@ -42,7 +42,7 @@ internal sealed class CheckableListView : ListView
     }
 
     /// <summary>Unchecks every item.</summary>
-    internal void ehp()
+    internal void UncheckAll()
     {
         foreach (ListViewItem item in this.Items)
         {
