@@ -85,8 +85,8 @@ public class HistoryTests : IDisposable
     private void CopyImage(Bitmap image)
     {
         ClipboardData data = new ClipboardData();
-        data.cki(image);
-        data.cki(NodeKind.Image);
+        data.SetImage(image);
+        data.SetKind(NodeKind.Image);
         typeof(DetailSettings).GetMethod("Watcher_ClipboardChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(settings, new object[] { this, data });
     }
 

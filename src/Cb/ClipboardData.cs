@@ -36,27 +36,27 @@ internal sealed class ClipboardData
         return this.html;
     }
 
-    internal void cki(NodeKind kind)
+    internal void SetKind(NodeKind kind)
     {
         this.kind = kind;
     }
 
-    internal void cki(Image image)
+    internal void SetImage(Image image)
     {
         this.image = image;
     }
 
-    internal void cki(string text)
+    internal void SetText(string text)
     {
         this.text = text;
     }
 
-    internal void ckj(string rtf)
+    internal void SetRtf(string rtf)
     {
         this.rtf = rtf;
     }
 
-    internal void ckk(string html)
+    internal void SetHtml(string html)
     {
         this.html = html;
     }

@@ -261,7 +261,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 					}
 
 					ClipboardData data = new ClipboardData();
-					data.cki(kind);
+					data.SetKind(kind);
 
 					#region どのコンテンツがコピーされたか判別
 
@@ -271,22 +271,22 @@ internal sealed class ClipboardWatcher : NativeWindow
 					bool hasText = false;
 					if (image != null)
 					{
-						data.cki(image);
+						data.SetImage(image);
 						hasImage = true;
 					}
 					if (html.Length != 0)
 					{
-						data.ckk(html);
+						data.SetHtml(html);
 						hasHtml = true;
 					}
 					if (rtf.StartsWith("{\\rtf", StringComparison.Ordinal))
 					{
-						data.ckj(rtf);
+						data.SetRtf(rtf);
 						hasRtf = true;
 					}
 					if (Clipboard.ContainsText(TextDataFormat.Text))
 					{
-						data.cki(text);
+						data.SetText(text);
 						hasText = true;
 					}
 
@@ -295,7 +295,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 						//上記以外が取れた時にはファイル名の一覧をテキストとしてセット
 						if (hasFiles)
 						{
-							data.cki(text);
+							data.SetText(text);
 							kind = NodeKind.Text;
 						}
 					}
@@ -328,7 +328,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 
 					if (NodeKind.None != kind)
 					{
-						data.cki(kind);
+						data.SetKind(kind);
 
 						// 新コンテンツ追加時の外部通達メソッド
 						if (this.clipboardChanged != null) { this.clipboardChanged(this, data); }
