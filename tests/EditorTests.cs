@@ -88,8 +88,8 @@ public class EditorTests : IDisposable
         box.Text = "one Two two";
         using (TabIndentDialog dialog = new TabIndentDialog())
         {
-            dialog.erk(box);
-            dialog.erk(true);
+            dialog.SetTarget(box);
+            dialog.SetReplaceMode(true);
             dialog.Show();
             Find<TextBox>(dialog, "findTextBox").Text = "two";
             Find<CheckBox>(dialog, "matchCaseCheckBox").Checked = true;

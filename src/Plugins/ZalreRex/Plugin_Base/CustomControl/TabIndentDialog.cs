@@ -15,7 +15,7 @@ internal sealed class TabIndentDialog : Form
 	}
 
 	// 设置查找对象
-	internal void erk(UndoTextBox target)
+	internal void SetTarget(UndoTextBox target)
 	{
 		m_target = target;
 		if (0 < target.SelectionLength && target.SelectedText.IndexOf('\n') < 0)
@@ -23,7 +23,7 @@ internal sealed class TabIndentDialog : Form
 	}
 
 	// 设置替换模式
-	internal void erk(bool replaceMode)
+	internal void SetReplaceMode(bool replaceMode)
 	{
 		replaceLabel.Visible = replaceMode;
 		replaceTextBox.Visible = replaceMode;

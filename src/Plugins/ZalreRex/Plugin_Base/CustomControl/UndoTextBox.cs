@@ -158,10 +158,10 @@ internal sealed class UndoTextBox : TextBox
 	// 查找/替换
 	void FindAndReplace(bool bUsingReplaceMenu)
 	{
-		TabIndentDialog findText = new TabIndentDialog();
-		findText.erk(this);
-		findText.erk(bUsingReplaceMenu);
-		findText.ShowDialog(this);
+		TabIndentDialog findDialog = new TabIndentDialog();
+		findDialog.SetTarget(this);
+		findDialog.SetReplaceMode(bUsingReplaceMenu);
+		findDialog.ShowDialog(this);
 	}
 
 	// 设置TextBox Tab单词间距
