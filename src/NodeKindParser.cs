@@ -19,14 +19,14 @@ internal static class NodeKindParser
     }
 
     /// <summary>The HTML on the clipboard (CF_HTML, "HTML Format"), read for the given window.</summary>
-    internal static string fwl(IntPtr hwnd)
+    internal static string ReadClipboardHtml(IntPtr hwnd)
     {
         return Clipboard.GetText(TextDataFormat.Html);
     }
 
     /// <summary>The fragment of CF_HTML text: its bytes from StartFragment to EndFragment (UTF-8 offsets given in
     /// its header); HTML without that header as it is.</summary>
-    internal static string fwm(string html)
+    internal static string ExtractFragment(string html)
     {
         html = html ?? string.Empty;
         Match start = Regex.Match(html, "^StartFragment:(\\d+)", RegexOptions.Multiline);

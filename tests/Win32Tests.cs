@@ -182,7 +182,7 @@ public class Win32Tests
 
         Clipboard.SetText(string.Format(header, start, start + utf8.GetByteCount(html), fragment, end) + html, TextDataFormat.Html);
 
-        Assert.Equal("<b>\u672C</b>", NodeKindParser.fwm(NodeKindParser.fwl(IntPtr.Zero)));
-        Assert.Equal(html, NodeKindParser.fwm(html));
+        Assert.Equal("<b>\u672C</b>", NodeKindParser.ExtractFragment(NodeKindParser.ReadClipboardHtml(IntPtr.Zero)));
+        Assert.Equal(html, NodeKindParser.ExtractFragment(html));
     }
 }

@@ -237,8 +237,8 @@ internal sealed class ClipboardWatcher : NativeWindow
 					}
 
 					//クリップボードに保存されているHTMLを取得する
-					string html = NodeKindParser.fwl(m.HWnd);
-					html = NodeKindParser.fwm(html);
+					string html = NodeKindParser.ReadClipboardHtml(m.HWnd);
+					html = NodeKindParser.ExtractFragment(html);
 
 					//クリップボードに保存されている画像を取得
 					Image image = Clipboard.GetImage();
