@@ -53,15 +53,15 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 			return;
 		}
 		try {
-			System.IntPtr foregroundHandle = NativeWindows.bte();
+			System.IntPtr foregroundHandle = NativeWindows.GetForegroundWindowHandle();
 			if (foregroundHandle == this.Handle) {
 				return;
 			}
 			if (foregroundHandle == System.IntPtr.Zero) {
 				return;
 			}
-			System.Diagnostics.Process foregroundProcess = NativeWindows.ftf(foregroundHandle);
-			System.Diagnostics.Process ownProcess = NativeWindows.ftf(this.Handle);
+			System.Diagnostics.Process foregroundProcess = NativeWindows.GetWindowOwnerProcess(foregroundHandle);
+			System.Diagnostics.Process ownProcess = NativeWindows.GetWindowOwnerProcess(this.Handle);
 			int foregroundId = foregroundProcess.Id;
 			int ownId = ownProcess.Id;
 			if (foregroundId == ownId) {

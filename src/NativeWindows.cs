@@ -25,7 +25,7 @@ internal static class NativeWindows
         return GetForegroundWindow();
     }
 
-    public static IntPtr bte()
+    public static IntPtr GetForegroundWindowHandle()
     {
         return GetForegroundWindow();
     }
@@ -37,12 +37,12 @@ internal static class NativeWindows
         return Process.GetProcessById((int)processId);
     }
 
-    public static Process GetProcessById(IntPtr hWnd)
+    public static Process GetProcessOfWindow(IntPtr hWnd)
     {
         return GetWindowProcess(hWnd);
     }
 
-    public static Process ftf(IntPtr hWnd)
+    public static Process GetWindowOwnerProcess(IntPtr hWnd)
     {
         return GetWindowProcess(hWnd);
     }

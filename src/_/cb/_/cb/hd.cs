@@ -540,7 +540,7 @@ public sealed class ProcessWatcherForm : FormBase
                 return;
             }
             this.m_currentWindow = hWnd;
-            Process proc = NativeWindows.GetProcessById(this.m_currentWindow);
+            Process proc = NativeWindows.GetProcessOfWindow(this.m_currentWindow);
             string processName = proc.ProcessName;
             string fileName = string.Empty;
             try
