@@ -624,12 +624,12 @@ using System.Data;
 
                 EntryDialog _frm = new EntryDialog();
                 _frm.Text = StringTable.bhj(23807031);
-                _frm.wr(_orgname);
+                _frm.SetItemName(_orgname);
 
                 if (System.Windows.Forms.DialogResult.Cancel == _frm.ShowDialog(this))
                     return false;
 
-                string _newval = _frm.fhp();
+                string _newval = _frm.GetItemName();
 
                 _item.Text = _newval;
                 _row[m__Col_Index_UI] = _newval;

@@ -40,12 +40,12 @@ internal sealed class EntryDialog : OkCancelDialog
         this.SetText(value);
     }
 
-    internal string fhp()
+    internal string GetItemName()
     {
         return this.GetText();
     }
 
-    internal void wr(string value)
+    internal void SetItemName(string value)
     {
         this.SetText(value);
     }
