@@ -529,23 +529,23 @@ internal sealed class DataSelectionForm : WizardDialog
 			node.Tag = record;
 
 			// 画像
-			string imageKey = ContentView.bpd;
+			string imageKey = ContentView.NoneKindImageKey;
 			switch (type)
 			{
 				case NodeKind.Text:
-					imageKey = ContentView.bpe;
+					imageKey = ContentView.TextKindImageKey;
 					break;
 				case NodeKind.Rtf:
-					imageKey = ContentView.bpf;
+					imageKey = ContentView.RtfKindImageKey;
 					break;
 				case NodeKind.Html:
-					imageKey = ContentView.bpg;
+					imageKey = ContentView.HtmlKindImageKey;
 					break;
 				case NodeKind.Image:
-					imageKey = ContentView.bph;
+					imageKey = ContentView.ImageKindImageKey;
 					break;
 				case NodeKind.Unknown:
-					imageKey = ContentView.bpk;
+					imageKey = ContentView.UnknownKindImageKey;
 					break;
 				default:
 					// 指定なし
