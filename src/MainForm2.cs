@@ -10,8 +10,8 @@ public sealed class MainForm2 : StatusForm
     public MainForm2()
     {
         InitializeComponent();
-        grd.Dock = DockStyle.Fill;
-        grd.GetEditor().SetSearchEnabled(true);
+        printableEditor.Dock = DockStyle.Fill;
+        printableEditor.GetEditor().SetSearchEnabled(true);
         mnuFileOpen.Image = imlMenus.Images[StringTable.bhj(23793026)];
         mnuFileSave.Image = imlMenus.Images[StringTable.bhj(23818606)];
         mnuFilePrint.Image = imlMenus.Images[StringTable.bhj(23821324)];
@@ -35,7 +35,7 @@ public sealed class MainForm2 : StatusForm
         mnuEditFind.Click += mnuFile_Click;
         mnuEditReplace.Click += mnuFile_Click;
 
-        grd2 = grd.GetEditor();
+        editorBox = printableEditor.GetEditor();
         mnuListMenu.DropDownOpening += mnuListMenu_DropDownOpening;
         mnuChartMenu.DropDownOpening += mnuChartMenu_DropDownOpening;
     }
@@ -55,7 +55,7 @@ public sealed class MainForm2 : StatusForm
     {
         this.components = new System.ComponentModel.Container();
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm2));
-        this.grd = new PrintableEditor();
+        this.printableEditor = new PrintableEditor();
         this.mnuMain = new MenuStrip();
         this.mnuFile = new ToolStripMenuItem();
         this.mnuFileOpen = new ToolStripMenuItem();
@@ -97,12 +97,12 @@ public sealed class MainForm2 : StatusForm
         buttonSeparator.TabIndex = 4;
         buttonSeparator.Visible = false;
         // 
-        // grd
+        // printableEditor
         // 
-        grd.Location = new System.Drawing.Point(8, 28);
-        grd.Name = StringTable.bhj(23798351);
-        grd.Size = new System.Drawing.Size(376, 272);
-        grd.TabIndex = 1;
+        printableEditor.Location = new System.Drawing.Point(8, 28);
+        printableEditor.Name = StringTable.bhj(23798351);
+        printableEditor.Size = new System.Drawing.Size(376, 272);
+        printableEditor.TabIndex = 1;
         // 
         // mnuMain
         // 
@@ -260,7 +260,7 @@ public sealed class MainForm2 : StatusForm
         // pnlMain
         // 
         this.pnlMain.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-        this.pnlMain.Controls.Add(this.grd);
+        this.pnlMain.Controls.Add(this.printableEditor);
         this.pnlMain.Controls.Add(this.mnuMain);
         this.pnlMain.Location = new System.Drawing.Point(0, 0);
         this.pnlMain.Name = StringTable.bhj(23842445);
@@ -304,7 +304,7 @@ public sealed class MainForm2 : StatusForm
         this.PerformLayout();
     }
 
-    private PrintableEditor grd;
+    private PrintableEditor printableEditor;
     private MenuStrip mnuMain;
     private Panel pnlMain;
     private ToolStripMenuItem mnuFile;
@@ -335,18 +335,18 @@ public sealed class MainForm2 : StatusForm
     private int textLimit;
     private int maxItems;
 
-    private UndoTextBox grd2;
+    private UndoTextBox editorBox;
 
 
     internal string GetEditorText()
     {
-        editorText = grd.EditorText;
+        editorText = printableEditor.EditorText;
         return editorText;
     }
-    internal void SetEditorText(string @as)
+    internal void SetEditorText(string value)
     {
-        editorText = @as;
-        grd.EditorText = editorText;
+        editorText = value;
+        printableEditor.EditorText = editorText;
     }
 
     internal Font GetEditorFont()
@@ -354,10 +354,10 @@ public sealed class MainForm2 : StatusForm
         return editorFont;
     }
 
-    internal void SetEditorFont(Font @as)
+    internal void SetEditorFont(Font value)
     {
-        editorFont = @as;
-        grd.GetEditor().Font = editorFont;
+        editorFont = value;
+        printableEditor.GetEditor().Font = editorFont;
     }
 
     public DetailSettings GetProjectState()
@@ -365,9 +365,9 @@ public sealed class MainForm2 : StatusForm
         return projectState;
     }
 
-    public void SetProjectState(DetailSettings @as)
+    public void SetProjectState(DetailSettings value)
     {
-        projectState = @as;
+        projectState = value;
     }
 
     public TreeToolWindow GetTreeSource()
@@ -375,9 +375,9 @@ public sealed class MainForm2 : StatusForm
         return treeSource;
     }
 
-    public void SetTreeSource(TreeToolWindow @as)
+    public void SetTreeSource(TreeToolWindow value)
     {
-        treeSource = @as;
+        treeSource = value;
     }
 
     public int GetTextLimit()
@@ -385,9 +385,9 @@ public sealed class MainForm2 : StatusForm
         return textLimit;
     }
 
-    public void SetTextLimit(int @as)
+    public void SetTextLimit(int value)
     {
-        textLimit = @as;
+        textLimit = value;
     }
 
     public int GetMaxItems()
@@ -395,69 +395,69 @@ public sealed class MainForm2 : StatusForm
         return maxItems;
     }
 
-    public void SetMaxItems(int @as)
+    public void SetMaxItems(int value)
     {
-        maxItems = @as;
+        maxItems = value;
     }
 
-    protected override void OnLoad(EventArgs @as)
+    protected override void OnLoad(EventArgs e)
     {
-        base.OnLoad(@as);
+        base.OnLoad(e);
         mnuListMenu.DropDownItems.Add(StringTable.bhj(23842538));
         mnuChartMenu.DropDownItems.Add(StringTable.bhj(23842538));
     }
 
-    private void mnuEdit_Opening(object @as, EventArgs by)
+    private void mnuEdit_Opening(object sender, EventArgs e)
     {
-        mnuEditUndo.Enabled = grd.GetEditor().CanUndo();
-        mnuEditRedo.Enabled = grd.GetEditor().CanRedo();
+        mnuEditUndo.Enabled = printableEditor.GetEditor().CanUndo();
+        mnuEditRedo.Enabled = printableEditor.GetEditor().CanRedo();
     }
 
-    private void mnuFile_Click(object @as, EventArgs by)
+    private void mnuFile_Click(object sender, EventArgs e)
     {
-        if (@as == mnuFileOpen)
+        if (sender == mnuFileOpen)
         {
             OpenFile();
         }
-        if (@as == mnuFileSave)
+        if (sender == mnuFileSave)
         {
             SaveFile();
         }
-        if (@as == mnuFilePrint)
+        if (sender == mnuFilePrint)
         {
-            grd2.HandlePrintClick(@as, by);
+            editorBox.HandlePrintClick(sender, e);
         }
-        if (@as == mnuEditUndo)
+        if (sender == mnuEditUndo)
         {
-            grd2.HandleUndoClick(@as, by);
+            editorBox.HandleUndoClick(sender, e);
         }
-        if (@as == mnuEditRedo)
+        if (sender == mnuEditRedo)
         {
-            grd2.HandleRedoClick(@as, by);
+            editorBox.HandleRedoClick(sender, e);
         }
-        if (@as == mnuEditCut)
+        if (sender == mnuEditCut)
         {
-            grd2.HandleCutClick(@as, by);
+            editorBox.HandleCutClick(sender, e);
         }
-        if (@as == mnuEditCopy)
+        if (sender == mnuEditCopy)
         {
-            grd2.HandleCopyClick(@as, by);
+            editorBox.HandleCopyClick(sender, e);
         }
-        if (@as == mnuEditPaste)
+        if (sender == mnuEditPaste)
         {
-            grd2.HandlePasteClick(@as, by);
+            editorBox.HandlePasteClick(sender, e);
         }
-        if (@as == mnuEditSelectAll)
+        if (sender == mnuEditSelectAll)
         {
-            grd2.HandleSelectAllClick(@as, by);
+            editorBox.HandleSelectAllClick(sender, e);
         }
-        if (@as == mnuEditFind)
+        if (sender == mnuEditFind)
         {
-            grd2.HandleFindClick(@as, by);
+            editorBox.HandleFindClick(sender, e);
         }
-        if (@as == mnuEditReplace)
+        if (sender == mnuEditReplace)
         {
-            grd2.HandleReplaceClick(@as, by);
+            editorBox.HandleReplaceClick(sender, e);
         }
     }
 
@@ -487,7 +487,7 @@ public sealed class MainForm2 : StatusForm
         System.IO.File.WriteAllText(s1, s2, System.Text.Encoding.GetEncoding(932));
     }
 
-    private void mnuListMenu_DropDownOpening(object @as, EventArgs by)
+    private void mnuListMenu_DropDownOpening(object sender, EventArgs e)
     {
         try
         {
@@ -509,7 +509,7 @@ public sealed class MainForm2 : StatusForm
         }
     }
 
-    private void mnuChartMenu_DropDownOpening(object @as, EventArgs by)
+    private void mnuChartMenu_DropDownOpening(object sender, EventArgs e)
     {
         try
         {
@@ -541,13 +541,13 @@ public sealed class MainForm2 : StatusForm
         }
     }
 
-    private void FillListMenu(ToolStripMenuItem @as, TreeNodeCollection by, ImageList @do)
+    private void FillListMenu(ToolStripMenuItem menu, TreeNodeCollection nodes, ImageList imageList)
     {
-        @as.DropDownItems.Clear();
-        int n1 = by.Count;
+        menu.DropDownItems.Clear();
+        int n1 = nodes.Count;
         for (int i = 0; i < n1; ++i)
         {
-            TreeNode t = by[i];
+            TreeNode t = nodes[i];
             string s = t.Text;
             TextPair h = null;
             if (!(t.Tag == null))
@@ -561,8 +561,8 @@ public sealed class MainForm2 : StatusForm
                     b = true;
                 }
                 ToolStripMenuItem m = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(s));
-                m.Image = @do.Images[s2];
-                @as.DropDownItems.Add(m);
+                m.Image = imageList.Images[s2];
+                menu.DropDownItems.Add(m);
                 if (b)
                 {
                     string s3 = s1;
@@ -590,9 +590,9 @@ public sealed class MainForm2 : StatusForm
         }
     }
 
-    private void ListSubMenu_DropDownOpening(object @as, EventArgs by)
+    private void ListSubMenu_DropDownOpening(object sender, EventArgs e)
     {
-        ToolStripMenuItem m = (ToolStripMenuItem)@as;
+        ToolStripMenuItem m = (ToolStripMenuItem)sender;
         if (m.Tag == null)
         {
             return;
@@ -609,18 +609,18 @@ public sealed class MainForm2 : StatusForm
         m.DropDownOpening -= ListSubMenu_DropDownOpening;
     }
 
-    private void ListItem_Click(object @as, EventArgs by)
+    private void ListItem_Click(object sender, EventArgs e)
     {
         try
         {
             projectState?.SetClipboardSuppressed(true);
-            ToolStripMenuItem @do = (ToolStripMenuItem)@as;
-            if (!(@do.Tag == null))
+            ToolStripMenuItem item = (ToolStripMenuItem)sender;
+            if (!(item.Tag == null))
             {
-                string s = @do.Tag.ToString();
+                string s = item.Tag.ToString();
                 if (!string.IsNullOrEmpty(s))
                 {
-                    grd2.SelectedText = s;
+                    editorBox.SelectedText = s;
                 }
             }
         }
@@ -643,13 +643,13 @@ public sealed class MainForm2 : StatusForm
         }
     }
 
-    private void FillChartMenu(ToolStripMenuItem @as, TreeNodeCollection by, ImageList @do)
+    private void FillChartMenu(ToolStripMenuItem menu, TreeNodeCollection nodes, ImageList imageList)
     {
         int n1 = 0;
-        int n2 = by.Count;
+        int n2 = nodes.Count;
         for (int i = 0; i < n2; ++i)
         {
-            TreeNode t = by[i];
+            TreeNode t = nodes[i];
             string s = t.Text;
             RecordData b = null;
             if (!(t.Tag == null))
@@ -665,8 +665,8 @@ public sealed class MainForm2 : StatusForm
                     }
                     string s2 = t.ImageKey;
                     ToolStripMenuItem m = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(s));
-                    m.Image = @do.Images[s2];
-                    @as.DropDownItems.Add(m);
+                    m.Image = imageList.Images[s2];
+                    menu.DropDownItems.Add(m);
                     string s3 = s1;
                     if (textLimit < s3.Length)
                     {
@@ -680,18 +680,18 @@ public sealed class MainForm2 : StatusForm
         }
     }
 
-    private void ChartItem_Click(object @as, EventArgs by)
+    private void ChartItem_Click(object sender, EventArgs e)
     {
         try
         {
             projectState.SetClipboardSuppressed(true);
-            ToolStripMenuItem @do = (ToolStripMenuItem)@as;
-            if (!(@do.Tag == null))
+            ToolStripMenuItem item = (ToolStripMenuItem)sender;
+            if (!(item.Tag == null))
             {
-                string s = @do.Tag.ToString();
+                string s = item.Tag.ToString();
                 if (!string.IsNullOrEmpty(s))
                 {
-                    grd2.SelectedText = s;
+                    editorBox.SelectedText = s;
                 }
             }
         }
