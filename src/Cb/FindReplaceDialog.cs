@@ -9,32 +9,32 @@ internal sealed class FindReplaceDialog : StatusForm
 {
     private Panel pnlMain;
 
-    private RichTextPrintPanel grd;
+    private RichTextPrintPanel rtfPanel;
 
     private string findText;
 
     public FindReplaceDialog()
     {
         this.InitializeComponent();
-        this.grd.Dock = DockStyle.Fill;
+        this.rtfPanel.Dock = DockStyle.Fill;
     }
 
     internal string GetFindText()
     {
-        this.findText = this.grd.GetRtf();
+        this.findText = this.rtfPanel.GetRtf();
         return this.findText;
     }
 
     internal void SetFindText(string value)
     {
         this.findText = value;
-        this.grd.SetRtf(this.findText);
+        this.rtfPanel.SetRtf(this.findText);
     }
 
     private void InitializeComponent()
     {
         this.pnlMain = new Panel();
-        this.grd = new RichTextPrintPanel();
+        this.rtfPanel = new RichTextPrintPanel();
         this.pnlMain.SuspendLayout();
         this.SuspendLayout();
         this.cancelButton.Location = new Point(480, 354);
@@ -43,12 +43,12 @@ internal sealed class FindReplaceDialog : StatusForm
         this.buttonSeparator.Size = new Size(560, 2);
         this.buttonSeparator.TabIndex = 4;
         this.buttonSeparator.Visible = false;
-        this.grd.Location = new Point(8, 8);
-        this.grd.Name = "grd";
-        this.grd.Size = new Size(376, 272);
-        this.grd.TabIndex = 0;
+        this.rtfPanel.Location = new Point(8, 8);
+        this.rtfPanel.Name = "grd";
+        this.rtfPanel.Size = new Size(376, 272);
+        this.rtfPanel.TabIndex = 0;
         this.pnlMain.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-        this.pnlMain.Controls.Add(this.grd);
+        this.pnlMain.Controls.Add(this.rtfPanel);
         this.pnlMain.Location = new Point(0, 0);
         this.pnlMain.Name = "pnlMain";
         this.pnlMain.Size = new Size(568, 348);
