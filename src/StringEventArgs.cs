@@ -10,8 +10,8 @@ internal sealed class StringEventArgs : EventArgs
     {
         return text;
     }
-    internal void SetText(string @as)
+    internal void SetText(string value)
     {
-        text = @as;
+        text = value;
     }
 }

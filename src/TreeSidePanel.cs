@@ -26,16 +26,16 @@ public sealed class TreeSidePanel : Form
     {
         return sourceTree;
     }
-    internal void SetTreeView(TreeView @as)
+    internal void SetTreeView(TreeView value)
     {
-        sourceTree = @as;
-        tvw.SetSourceTree(sourceTree);
+        sourceTree = value;
+        nodeListView.SetSourceTree(sourceTree);
     }
     internal void RefreshTree()
     {
-        tvw.RefreshItems();
+        nodeListView.RefreshItems();
     }
-    private void lblToggle_Click(object @as, EventArgs by)
+    private void lblToggle_Click(object sender, EventArgs e)
     {
         if (isExpanded)
         {
@@ -48,7 +48,7 @@ public sealed class TreeSidePanel : Form
             this.Size = wideSize;
         }
         isExpanded = !isExpanded;
-        tvw.AutoSizeColumns();
+        nodeListView.AutoSizeColumns();
         this.Refresh();
     }
 
@@ -66,7 +66,7 @@ public sealed class TreeSidePanel : Form
     {
         this.pnlTool = new GradientPanel2();
         this.lblToggle = new System.Windows.Forms.Label();
-        this.tvw = new NodeListView();
+        this.nodeListView = new NodeListView();
         this.lblContractorType = new System.Windows.Forms.Label();
         this.lblMinuteMenus = new System.Windows.Forms.Label();
         this.lblCaption = new System.Windows.Forms.Label();
@@ -76,7 +76,7 @@ public sealed class TreeSidePanel : Form
         // pnlTool
         // 
         this.pnlTool.Controls.Add(this.lblToggle);
-        this.pnlTool.Controls.Add(this.tvw);
+        this.pnlTool.Controls.Add(this.nodeListView);
         this.pnlTool.Controls.Add(this.lblContractorType);
         this.pnlTool.Controls.Add(this.lblMinuteMenus);
         this.pnlTool.Controls.Add(this.lblCaption);
@@ -99,15 +99,15 @@ public sealed class TreeSidePanel : Form
         this.lblToggle.Text = StringTable.bhj(23841193);
         this.lblToggle.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
         // 
-        // tvw
+        // nodeListView
         // 
-        this.tvw.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.nodeListView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                     | System.Windows.Forms.AnchorStyles.Left)
                     | System.Windows.Forms.AnchorStyles.Right)));
-        this.tvw.Location = new System.Drawing.Point(8, 28);
-        this.tvw.Name = StringTable.bhj(23794428);
-        this.tvw.Size = new System.Drawing.Size(152, 244);
-        this.tvw.TabIndex = 4;
+        this.nodeListView.Location = new System.Drawing.Point(8, 28);
+        this.nodeListView.Name = StringTable.bhj(23794428);
+        this.nodeListView.Size = new System.Drawing.Size(152, 244);
+        this.nodeListView.TabIndex = 4;
         // 
         // lblContractorType
         // 
@@ -160,7 +160,7 @@ public sealed class TreeSidePanel : Form
 
     private GradientPanel2 pnlTool;
     private System.Windows.Forms.Label lblToggle;
-    private NodeListView tvw;
+    private NodeListView nodeListView;
     private System.Windows.Forms.Label lblContractorType;
     private System.Windows.Forms.Label lblMinuteMenus;
     private System.Windows.Forms.Label lblCaption;
