@@ -1291,13 +1291,13 @@ internal sealed partial class PrintPreviewForm2 : Form
                                 return;
                             }
 
-                            TableRenderer bg = new TableRenderer();
+                            TableRenderer renderer = new TableRenderer();
 
-                            bg.Canvas = graphics;
-                            bg.TextFont = printFont;
+                            renderer.Canvas = graphics;
+                            renderer.TextFont = printFont;
                             
                             // チェックボードの場合
-                            toDatas = bg.BuildLayoutWithPadding(dtGet, contentSpacing);
+                            toDatas = renderer.BuildLayoutWithPadding(dtGet, contentSpacing);
                         }
 
                         // 列の設定を反映する

@@ -163,18 +163,18 @@ internal sealed class TableRenderer
 	public void RenderTableWithPadding(DataTable dt, float padding)
 	{
 		//呼叫建立Grid物件, 原生datatable
-		CellGrid go = this.BuildLayoutWithPadding(dt, padding);
+		CellGrid grid = this.BuildLayoutWithPadding(dt, padding);
 		//根據取得的Grid物件繪製Grid
-		this.RenderLayout(go);
+		this.RenderLayout(grid);
 	}
 
 	/// <summary>
 	/// 原生Grid物件
 	/// </summary>
-	/// <param name="go">go物件</param>
-	public void RenderLayout(CellGrid go)
+	/// <param name="grid">grid物件</param>
+	public void RenderLayout(CellGrid grid)
 	{
-		float padding = go.GetSpacing();
+		float padding = grid.GetSpacing();
 		float y1 = y0;//tableGrid y1
 		float x1 = x0;//tableGrid x1
 		Pen linePen = Pens.Black;    //任務 畫cell與cell間的格線
@@ -184,13 +184,13 @@ internal sealed class TableRenderer
 		}
 		//依屬性繪製
 		//繪row, 依row的count 來決定顯示的數目
-		for (int m = 0; m < go.GetRows().Count; m++)
+		for (int m = 0; m < grid.GetRows().Count; m++)
 		{
-			ViewSettings ro = go.GetRows().GetRow(m);
+			ViewSettings rowObject = grid.GetRows().GetRow(m);
 			x1 = x0;
-			float rowHeight = ro.GetZoomLevel();
+			float rowHeight = rowObject.GetZoomLevel();
 			StringAlignment rowVerticalAlignment = StringAlignment.Near;
-			switch (ro.GetDisplayMode())
+			switch (rowObject.GetDisplayMode())
 			{
 				case GridVerticalAlign.Top:
 					rowVerticalAlignment = StringAlignment.Near;
@@ -202,12 +202,12 @@ internal sealed class TableRenderer
 					rowVerticalAlignment = StringAlignment.Far;
 					break;
 			}
-			for (int n = 0; n < go.GetColumns().Count; n++)
+			for (int n = 0; n < grid.GetColumns().Count; n++)
 			{
-				TimingOption co = go.GetColumns().GetColumn(n);
-				float cellWidth = co.GetInterval();
+				TimingOption columnObject = grid.GetColumns().GetColumn(n);
+				float cellWidth = columnObject.GetInterval();
 				//繪cell, 依cell的count 來決定顯示的數目
-				GridCell cell = go.GetCell(m, n);
+				GridCell cell = grid.GetCell(m, n);
 				string cellText = cell.GetText();
 				Brush cellBackBrush = Brushes.White;
 				if (Color.Empty != cell.GetBackground())
@@ -221,7 +221,7 @@ internal sealed class TableRenderer
 				}
 				StringFormat format = new StringFormat();
 				format.LineAlignment = rowVerticalAlignment;
-				switch (co.GetUnit())
+				switch (columnObject.GetUnit())
 				{
 					case ColumnStyle.Left:
 						format.Alignment = StringAlignment.Near;
@@ -262,7 +262,7 @@ internal sealed class TableRenderer
 					}
 					else
 					{
-						if (go.GetRows().Count - 1 == m)
+						if (grid.GetRows().Count - 1 == m)
 						{
 							data3 = false;
 							data4 = true;
@@ -283,7 +283,7 @@ internal sealed class TableRenderer
 					}
 					else
 					{
-						if (go.GetRows().Count - 1 == m)
+						if (grid.GetRows().Count - 1 == m)
 						{
 							data3 = false;
 							data4 = true;
@@ -302,7 +302,7 @@ internal sealed class TableRenderer
 				}
 				else
 				{
-					if (go.GetColumns().Count - 1 == n)
+					if (grid.GetColumns().Count - 1 == n)
 					{
 						data5 = false;
 						data6 = true;
@@ -364,8 +364,8 @@ internal sealed class TableRenderer
 	{
 		DataTable seTable = dt;
 		//初始化Grid物件
-		CellGrid go = new CellGrid(seTable.Rows.Count, seTable.Columns.Count);
-		go.SetSpacing(padding);
+		CellGrid grid = new CellGrid(seTable.Rows.Count, seTable.Columns.Count);
+		grid.SetSpacing(padding);
 		//找尋cell寬度
 		float rowHeight = 0;
 		float[] cellWidth = new float[seTable.Columns.Count];
@@ -396,18 +396,18 @@ internal sealed class TableRenderer
 		for (int m = 0; m < seTable.Rows.Count; m++)
 		{
 			DataRow dr = seTable.Rows[m];
-			ViewSettings rowObject = go.GetRows().GetRow(m);
+			ViewSettings rowObject = grid.GetRows().GetRow(m);
 			rowObject.SetZoomLevel(rowHeight);
 			for (int n = 0; n < seTable.Columns.Count; n++)
 			{
 				DataColumn dc = seTable.Columns[n];
-				TimingOption cellObject = go.GetColumns().GetColumn(n);
+				TimingOption cellObject = grid.GetColumns().GetColumn(n);
 				cellObject.SetInterval(cellWidth[n]);
-				GridCell cell = go.GetCell(m, n);
+				GridCell cell = grid.GetCell(m, n);
 				cell.SetValue(dr[dc]);
 			}
 		}
-		return go;
+		return grid;
 	}
 	#endregion
 }
