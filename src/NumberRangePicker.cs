@@ -30,7 +30,7 @@ public sealed class NumberRangePicker : UserControl
         HourLowerLimit = 0;
         this.hour = new ArrayList();
         this.second = new ArrayList();
-        this.Tame();
+        this.ArrangeControls();
         this.SetComboBoxValue();
     }
 
@@ -162,7 +162,7 @@ public sealed class NumberRangePicker : UserControl
         this.SetComboBoxValue();
     }
     
-    private void Tame()
+    private void ArrangeControls()
     {
         this.hourComboBox.Top = 0;
         this.hourComboBox.Left = 0;
@@ -237,7 +237,7 @@ public sealed class NumberRangePicker : UserControl
     protected override void OnResize(System.EventArgs e)
     {
         base.OnResize(e);
-        this.Tame();
+        this.ArrangeControls();
     }
 
     protected override void OnLoad(System.EventArgs e)
