@@ -405,16 +405,16 @@ internal sealed class DataSelectionForm : WizardDialog
 				string kindText = row[StringTable.bhj(23813015)].ToString();
 
 				// インターネットアドレスタイトル
-				string title = row[StringTable.bhj(23812675)].ToString();
+				string description = row[StringTable.bhj(23812675)].ToString();
 
 				// インターネットアドレス
-				string address = row[StringTable.bhj(23813046)].ToString();
+				string author = row[StringTable.bhj(23813046)].ToString();
 
 				// 幅
-				string width = row[StringTable.bhj(23813032)].ToString();
+				string location = row[StringTable.bhj(23813032)].ToString();
 
 				// 高さ
-				string height = row[StringTable.bhj(23813027)].ToString();
+				string url = row[StringTable.bhj(23813027)].ToString();
 
 				// 入力形式
 				NodeKind kind = NodeKindParser.Parse(kindText);
@@ -423,7 +423,7 @@ internal sealed class DataSelectionForm : WizardDialog
 				string name = groupName;
 
 				// 単独ノードとしてノードを追加する
-				this.AddItemCore(name, title, address, width, height, kind, true);
+				this.AddItemCore(name, description, author, location, url, kind, true);
 			}
 
 			if (0 < this.contentTree.Nodes.Count)
@@ -444,29 +444,29 @@ internal sealed class DataSelectionForm : WizardDialog
 	/// ツリーのノードを追加する
 	/// </summary>
 	/// <param name="name">名前</param>
-	/// <param name="title">タイトル</param>
-	/// <param name="internet">インターネットアドレスタイトル</param>
-	/// <param name="width">幅</param>
-	/// <param name="height">高さ</param>
+	/// <param name="description">タイトル</param>
+	/// <param name="author">インターネットアドレスタイトル</param>
+	/// <param name="location">幅</param>
+	/// <param name="url">高さ</param>
 	/// <param name="type">入力形式</param>
 	/// <returns>true:OK/false:NG</returns>
-	internal bool AddItem(string name, string title, string internet, string width, string height, NodeKind type)
+	internal bool AddItem(string name, string description, string author, string location, string url, NodeKind type)
 	{
-		return this.AddItemCore(name, title, internet, width, height, type, false);
+		return this.AddItemCore(name, description, author, location, url, type, false);
 	}
 
 	/// <summary>
 	/// ツリーのノードを追加する
 	/// </summary>
 	/// <param name="name">名前</param>
-	/// <param name="title">タイトル</param>
-	/// <param name="internet">インターネットアドレスタイトル</param>
-	/// <param name="width">幅</param>
-	/// <param name="height">高さ</param>
+	/// <param name="description">タイトル</param>
+	/// <param name="author">インターネットアドレスタイトル</param>
+	/// <param name="location">幅</param>
+	/// <param name="url">高さ</param>
 	/// <param name="type">入力形式</param>
 	/// <param name="only">単独ノードして扱うフラグ</param>
 	/// <returns>true:OK/false:NG</returns>
-	internal bool AddItemCore(string name, string title, string internet, string width, string height, NodeKind type, bool only)
+	internal bool AddItemCore(string name, string description, string author, string location, string url, NodeKind type, bool only)
 	{
 		try
 		{
@@ -520,10 +520,10 @@ internal sealed class DataSelectionForm : WizardDialog
 			// オブジェクト
 			RecordData record = new RecordData();
 			record.SetName(nodeName);
-			record.SetDescription(title);
-			record.SetAuthor(internet);
-			record.SetLocation(width);
-			record.SetUrl(height);
+			record.SetDescription(description);
+			record.SetAuthor(author);
+			record.SetLocation(location);
+			record.SetUrl(url);
 			record.SetKind(type);
 
 			node.Tag = record;
