@@ -29,12 +29,12 @@ public sealed class RichTextEditor2 : TextUserControl {
 
 		// メニュー
 	 private ContextMenuStrip contextMenu;
-	 private ToolStripMenuItem copyMenuItem;
 	 private ToolStripMenuItem undoMenuItem;
+	 private ToolStripMenuItem redoMenuItem;
 	 private ToolStripSeparator separator1;
+	 private ToolStripMenuItem cutMenuItem;
+	 private ToolStripMenuItem copyMenuItem;
 	 private ToolStripMenuItem pasteMenuItem;
-	 private ToolStripMenuItem copySelectionMenuItem;
-	 private ToolStripMenuItem selectMenuItem;
 	 private ToolStripMenuItem selectAllMenuItem;
 	 private ToolStripSeparator separator2;
 	 private ToolStripMenuItem fontStyleMenuItem;
@@ -43,15 +43,15 @@ public sealed class RichTextEditor2 : TextUserControl {
 	 private ToolStripMenuItem alignLeftMenuItem;
 	 private ToolStripMenuItem alignCenterMenuItem;
 	 private ToolStripMenuItem alignRightMenuItem;
-	 private ToolStripMenuItem formatMenuItem;
+	 private ToolStripMenuItem bulletMenuItem;
 	 private ToolStripSeparator separator3;
-	 private ToolStripMenuItem findMenuItem;
-	 private ToolStripMenuItem findPreviousMenuItem;
-	 private ToolStripMenuItem findNextMenuItem;
-	 private ToolStripSeparator findSeparator;
-	 private ToolStripMenuItem findOptionMenuItem;
+	 private ToolStripMenuItem dateTimeMenuItem;
+	 private ToolStripMenuItem shortDateMenuItem;
+	 private ToolStripMenuItem longTimeMenuItem;
+	 private ToolStripSeparator dateTimeSeparator;
+	 private ToolStripMenuItem customDateMenuItem;
 	 private ToolStripSeparator separator4;
-	 private ToolStripMenuItem closeMenuItem;
+	 private ToolStripMenuItem printMenuItem;
 	 private ImageList menuImageList;
 	 private ToolStripMenuItem boldMenuItem;
 	 private ToolStripMenuItem italicMenuItem;
@@ -68,8 +68,8 @@ public sealed class RichTextEditor2 : TextUserControl {
 	 private ToolStripMenuItem colorMenuItem8;
 	 private ToolStripMenuItem colorMenuItem10;
 	 private ToolStripMenuItem saveAsMenuItem;
-	 private ToolStripSeparator findListSeparator;
-	 private ToolStripMenuItem findListMenuItem;
+	 private ToolStripSeparator replaceSeparator;
+	 private ToolStripMenuItem replaceMenuItem;
 	 private ToolStripMenuItem copyPasteMenuItem;
 
 		// Win32 リッチ エディットコントロール API
@@ -150,9 +150,9 @@ public sealed class RichTextEditor2 : TextUserControl {
 		editor.ContextMenuStrip = contextMenu;
 
 		//
-		contextMenu.Items.Remove(closeMenuItem);
-		closeMenuItem.Visible = false;
-		closeMenuItem.Enabled = false;
+		contextMenu.Items.Remove(printMenuItem);
+		printMenuItem.Visible = false;
+		printMenuItem.Enabled = false;
 		editor.KeyDown += new KeyEventHandler(EditorKeyDown);
 
 		//
@@ -181,12 +181,12 @@ public sealed class RichTextEditor2 : TextUserControl {
 		this.bottomPanel = new System.Windows.Forms.Panel();
 		this.editor = new System.Windows.Forms.RichTextBox();
 		this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-		this.copyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.undoMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.redoMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.separator1 = new System.Windows.Forms.ToolStripSeparator();
+		this.cutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.copyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.pasteMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.copySelectionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.selectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.selectAllMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.separator2 = new System.Windows.Forms.ToolStripSeparator();
 		this.fontStyleMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -209,18 +209,18 @@ public sealed class RichTextEditor2 : TextUserControl {
 		this.alignLeftMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.alignCenterMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.alignRightMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.formatMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.bulletMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.separator3 = new System.Windows.Forms.ToolStripSeparator();
-		this.findMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.findPreviousMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.findNextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.findSeparator = new System.Windows.Forms.ToolStripSeparator();
-		this.findOptionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.dateTimeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.shortDateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.longTimeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.dateTimeSeparator = new System.Windows.Forms.ToolStripSeparator();
+		this.customDateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.separator4 = new System.Windows.Forms.ToolStripSeparator();
-		this.closeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.printMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.saveAsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.findListSeparator = new System.Windows.Forms.ToolStripSeparator();
-		this.findListMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.replaceSeparator = new System.Windows.Forms.ToolStripSeparator();
+		this.replaceMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.menuImageList = new System.Windows.Forms.ImageList(this.components);
 		this.copyPasteMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.contextMenu.SuspendLayout();
@@ -264,49 +264,49 @@ public sealed class RichTextEditor2 : TextUserControl {
 		//
 		//contextMenu
 		//
-		this.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.copyMenuItem, this.undoMenuItem, this.separator1, this.pasteMenuItem, this.copySelectionMenuItem, this.copyPasteMenuItem, this.selectMenuItem, this.selectAllMenuItem, this.separator2, this.fontStyleMenuItem, this.colorMenuItem, this.alignMenuItem, this.formatMenuItem, this.separator3, this.findMenuItem, this.separator4, this.closeMenuItem, this.saveAsMenuItem, this.findListSeparator, this.findListMenuItem});
+		this.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.undoMenuItem, this.redoMenuItem, this.separator1, this.cutMenuItem, this.copyMenuItem, this.copyPasteMenuItem, this.pasteMenuItem, this.selectAllMenuItem, this.separator2, this.fontStyleMenuItem, this.colorMenuItem, this.alignMenuItem, this.bulletMenuItem, this.separator3, this.dateTimeMenuItem, this.separator4, this.printMenuItem, this.saveAsMenuItem, this.replaceSeparator, this.replaceMenuItem});
 		this.contextMenu.Name = StringTable.GetString(23817970);
 		this.contextMenu.Size = new System.Drawing.Size(211, 386);
 		//
-		//copyMenuItem
-		//
-		this.copyMenuItem.Name = StringTable.GetString(23798746);
-		this.copyMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23798729);
-		this.copyMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.copyMenuItem.Text = StringTable.GetString(23798590);
-		//
 		//undoMenuItem
 		//
-		this.undoMenuItem.Name = StringTable.GetString(23798565);
-		this.undoMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23798548);
+		this.undoMenuItem.Name = StringTable.GetString(23798746);
+		this.undoMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23798729);
 		this.undoMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.undoMenuItem.Text = StringTable.GetString(23798537);
+		this.undoMenuItem.Text = StringTable.GetString(23798590);
+		//
+		//redoMenuItem
+		//
+		this.redoMenuItem.Name = StringTable.GetString(23798565);
+		this.redoMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23798548);
+		this.redoMenuItem.Size = new System.Drawing.Size(210, 22);
+		this.redoMenuItem.Text = StringTable.GetString(23798537);
 		//
 		//separator1
 		//
 		this.separator1.Name = StringTable.GetString(23798640);
 		this.separator1.Size = new System.Drawing.Size(207, 6);
 		//
+		//cutMenuItem
+		//
+		this.cutMenuItem.Name = StringTable.GetString(23798609);
+		this.cutMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23798599);
+		this.cutMenuItem.Size = new System.Drawing.Size(210, 22);
+		this.cutMenuItem.Text = StringTable.GetString(23797940);
+		//
+		//copyMenuItem
+		//
+		this.copyMenuItem.Name = StringTable.GetString(23820259);
+		this.copyMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23791895);
+		this.copyMenuItem.Size = new System.Drawing.Size(210, 22);
+		this.copyMenuItem.Text = StringTable.GetString(23809404);
+		//
 		//pasteMenuItem
 		//
-		this.pasteMenuItem.Name = StringTable.GetString(23798609);
-		this.pasteMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23798599);
+		this.pasteMenuItem.Name = StringTable.GetString(23797923);
+		this.pasteMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23797907);
 		this.pasteMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.pasteMenuItem.Text = StringTable.GetString(23797940);
-		//
-		//copySelectionMenuItem
-		//
-		this.copySelectionMenuItem.Name = StringTable.GetString(23820259);
-		this.copySelectionMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23791895);
-		this.copySelectionMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.copySelectionMenuItem.Text = StringTable.GetString(23809404);
-		//
-		//selectMenuItem
-		//
-		this.selectMenuItem.Name = StringTable.GetString(23797923);
-		this.selectMenuItem.ShortcutKeyDisplayString = StringTable.GetString(23797907);
-		this.selectMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.selectMenuItem.Text = StringTable.GetString(23797888);
+		this.pasteMenuItem.Text = StringTable.GetString(23797888);
 		//
 		//selectAllMenuItem
 		//
@@ -446,58 +446,58 @@ public sealed class RichTextEditor2 : TextUserControl {
 		this.alignRightMenuItem.Size = new System.Drawing.Size(131, 22);
 		this.alignRightMenuItem.Text = StringTable.GetString(23818729);
 		//
-		//formatMenuItem
+		//bulletMenuItem
 		//
-		this.formatMenuItem.Name = StringTable.GetString(23798101);
-		this.formatMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.formatMenuItem.Text = StringTable.GetString(23798086);
+		this.bulletMenuItem.Name = StringTable.GetString(23798101);
+		this.bulletMenuItem.Size = new System.Drawing.Size(210, 22);
+		this.bulletMenuItem.Text = StringTable.GetString(23798086);
 		//
 		//separator3
 		//
 		this.separator3.Name = StringTable.GetString(23799469);
 		this.separator3.Size = new System.Drawing.Size(207, 6);
 		//
-		//findMenuItem
+		//dateTimeMenuItem
 		//
-		this.findMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.findPreviousMenuItem, this.findNextMenuItem, this.findSeparator, this.findOptionMenuItem});
-		this.findMenuItem.Name = StringTable.GetString(23799443);
-		this.findMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.findMenuItem.Text = StringTable.GetString(23799550);
+		this.dateTimeMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.shortDateMenuItem, this.longTimeMenuItem, this.dateTimeSeparator, this.customDateMenuItem});
+		this.dateTimeMenuItem.Name = StringTable.GetString(23799443);
+		this.dateTimeMenuItem.Size = new System.Drawing.Size(210, 22);
+		this.dateTimeMenuItem.Text = StringTable.GetString(23799550);
 		//
-		//findPreviousMenuItem
+		//shortDateMenuItem
 		//
-		this.findPreviousMenuItem.Name = StringTable.GetString(23799527);
-		this.findPreviousMenuItem.Size = new System.Drawing.Size(222, 22);
-		this.findPreviousMenuItem.Text = StringTable.GetString(23799505);
+		this.shortDateMenuItem.Name = StringTable.GetString(23799527);
+		this.shortDateMenuItem.Size = new System.Drawing.Size(222, 22);
+		this.shortDateMenuItem.Text = StringTable.GetString(23799505);
 		//
-		//findNextMenuItem
+		//longTimeMenuItem
 		//
-		this.findNextMenuItem.Name = StringTable.GetString(23799344);
-		this.findNextMenuItem.Size = new System.Drawing.Size(222, 22);
-		this.findNextMenuItem.Text = StringTable.GetString(23799330);
+		this.longTimeMenuItem.Name = StringTable.GetString(23799344);
+		this.longTimeMenuItem.Size = new System.Drawing.Size(222, 22);
+		this.longTimeMenuItem.Text = StringTable.GetString(23799330);
 		//
-		//findSeparator
+		//dateTimeSeparator
 		//
-		this.findSeparator.Name = StringTable.GetString(23799297);
-		this.findSeparator.Size = new System.Drawing.Size(219, 6);
+		this.dateTimeSeparator.Name = StringTable.GetString(23799297);
+		this.dateTimeSeparator.Size = new System.Drawing.Size(219, 6);
 		//
-		//findOptionMenuItem
+		//customDateMenuItem
 		//
-		this.findOptionMenuItem.Name = StringTable.GetString(23799394);
-		this.findOptionMenuItem.Size = new System.Drawing.Size(222, 22);
-		this.findOptionMenuItem.Text = StringTable.GetString(23799371);
+		this.customDateMenuItem.Name = StringTable.GetString(23799394);
+		this.customDateMenuItem.Size = new System.Drawing.Size(222, 22);
+		this.customDateMenuItem.Text = StringTable.GetString(23799371);
 		//
 		//separator4
 		//
 		this.separator4.Name = StringTable.GetString(23812411);
 		this.separator4.Size = new System.Drawing.Size(207, 6);
 		//
-		//closeMenuItem
+		//printMenuItem
 		//
-		this.closeMenuItem.Name = StringTable.GetString(23791876);
-		this.closeMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P;
-		this.closeMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.closeMenuItem.Text = StringTable.GetString(23819468);
+		this.printMenuItem.Name = StringTable.GetString(23791876);
+		this.printMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P;
+		this.printMenuItem.Size = new System.Drawing.Size(210, 22);
+		this.printMenuItem.Text = StringTable.GetString(23819468);
 		//
 		//saveAsMenuItem
 		//
@@ -506,17 +506,17 @@ public sealed class RichTextEditor2 : TextUserControl {
 		this.saveAsMenuItem.Size = new System.Drawing.Size(210, 22);
 		this.saveAsMenuItem.Text = StringTable.GetString(23820225);
 		//
-		//findListSeparator
+		//replaceSeparator
 		//
-		this.findListSeparator.Name = StringTable.GetString(23799587);
-		this.findListSeparator.Size = new System.Drawing.Size(207, 6);
+		this.replaceSeparator.Name = StringTable.GetString(23799587);
+		this.replaceSeparator.Size = new System.Drawing.Size(207, 6);
 		//
-		//findListMenuItem
+		//replaceMenuItem
 		//
-		this.findListMenuItem.Name = StringTable.GetString(23799678);
-		this.findListMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E;
-		this.findListMenuItem.Size = new System.Drawing.Size(210, 22);
-		this.findListMenuItem.Text = StringTable.GetString(23799661);
+		this.replaceMenuItem.Name = StringTable.GetString(23799678);
+		this.replaceMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E;
+		this.replaceMenuItem.Size = new System.Drawing.Size(210, 22);
+		this.replaceMenuItem.Text = StringTable.GetString(23799661);
 		//
 		//menuImageList
 		//
@@ -727,8 +727,8 @@ public sealed class RichTextEditor2 : TextUserControl {
 		//| プロパティ 公開=Yes| Description="リストメニューを使用するかどうかを取得または設定します。" |
 		public void SetFindVisible(bool visible) {
 		findVisible = visible;
-		findListMenuItem.Visible = findVisible;
-		findListSeparator.Visible = findVisible;
+		replaceMenuItem.Visible = findVisible;
+		replaceSeparator.Visible = findVisible;
 	 }
 
 		// リストビューとの連動用
@@ -760,7 +760,7 @@ public sealed class RichTextEditor2 : TextUserControl {
 		private System.EventHandler pasteRequested;
 
 		// 閉じることを要求する際に発生します。
-		private System.EventHandler closeRequested;
+		private System.EventHandler printRequested;
 
 		//
 		//==================================================================
@@ -921,45 +921,45 @@ public sealed class RichTextEditor2 : TextUserControl {
 			SendMessage(_hwnd, EM_SETTABSTOPS, lst_prm_siz, lst_prm);
 		}
 
-		internal void AddCloseRequested(System.EventHandler handler) {
-			closeRequested += handler;
+		internal void AddPrintRequested(System.EventHandler handler) {
+			printRequested += handler;
 		}
 
-		internal void RemoveCloseRequested(System.EventHandler handler) {
-			closeRequested -= handler;
+		internal void RemovePrintRequested(System.EventHandler handler) {
+			printRequested -= handler;
 		}
 
 		// イベントハンドラの作成
 		private void AttachMenuHandlers() {
 			// 動的なコンテキスト メニュー
 			contextMenu.Opening += new CancelEventHandler(this.ContextMenuOpening);
-			copySelectionMenuItem.Click += new System.EventHandler(this.CopySelectionMenuItemClick);
+			copyMenuItem.Click += new System.EventHandler(this.CopySelectionMenuItemClick);
 			selectAllMenuItem.Click += new System.EventHandler(this.SelectAllMenuItemClick);
-			closeMenuItem.Click += new System.EventHandler(this.CloseMenuItemClick);
+			printMenuItem.Click += new System.EventHandler(this.PrintMenuItemClick);
 			saveAsMenuItem.Click += new System.EventHandler(this.SaveAsMenuItemClick);
-			findListMenuItem.Click += new System.EventHandler(this.FindListMenuItemClick);
+			replaceMenuItem.Click += new System.EventHandler(this.ReplaceMenuItemClick);
 			copyPasteMenuItem.Click += new System.EventHandler(this.CopyPasteMenuItemClick);
 
 		}
 
 		// メニューのアイコンイメージを設定
 		private void SetMenuImages() {
-			copyMenuItem.Image = menuImageList.Images[StringTable.GetString(23821426)];
-			undoMenuItem.Image = menuImageList.Images[StringTable.GetString(23821439)];
-			pasteMenuItem.Image = menuImageList.Images[StringTable.GetString(23821734)];
-			copySelectionMenuItem.Image = menuImageList.Images[StringTable.GetString(23806565)];
-			selectMenuItem.Image = menuImageList.Images[StringTable.GetString(23821699)];
+			undoMenuItem.Image = menuImageList.Images[StringTable.GetString(23821426)];
+			redoMenuItem.Image = menuImageList.Images[StringTable.GetString(23821439)];
+			cutMenuItem.Image = menuImageList.Images[StringTable.GetString(23821734)];
+			copyMenuItem.Image = menuImageList.Images[StringTable.GetString(23806565)];
+			pasteMenuItem.Image = menuImageList.Images[StringTable.GetString(23821699)];
 			fontStyleMenuItem.Image = menuImageList.Images[StringTable.GetString(23821720)];
 			colorMenuItem.Image = menuImageList.Images[StringTable.GetString(23791945)];
 			alignMenuItem.Image = menuImageList.Images[StringTable.GetString(23821413)];
 			alignLeftMenuItem.Image = menuImageList.Images[StringTable.GetString(23821386)];
 			alignCenterMenuItem.Image = menuImageList.Images[StringTable.GetString(23821397)];
 			alignRightMenuItem.Image = menuImageList.Images[StringTable.GetString(23821757)];
-			findMenuItem.Image = menuImageList.Images[StringTable.GetString(23793337)];
-			findPreviousMenuItem.Image = menuImageList.Images[StringTable.GetString(23793320)];
-			findNextMenuItem.Image = menuImageList.Images[StringTable.GetString(23793315)];
-			formatMenuItem.Image = menuImageList.Images[StringTable.GetString(23821745)];
-			closeMenuItem.Image = menuImageList.Images[StringTable.GetString(23821324)];
+			dateTimeMenuItem.Image = menuImageList.Images[StringTable.GetString(23793337)];
+			shortDateMenuItem.Image = menuImageList.Images[StringTable.GetString(23793320)];
+			longTimeMenuItem.Image = menuImageList.Images[StringTable.GetString(23793315)];
+			bulletMenuItem.Image = menuImageList.Images[StringTable.GetString(23821745)];
+			printMenuItem.Image = menuImageList.Images[StringTable.GetString(23821324)];
 			boldMenuItem.Image = menuImageList.Images[StringTable.GetString(23821815)];
 			italicMenuItem.Image = menuImageList.Images[StringTable.GetString(23821636)];
 			underlineMenuItem.Image = menuImageList.Images[StringTable.GetString(23818937)];
@@ -973,7 +973,7 @@ public sealed class RichTextEditor2 : TextUserControl {
 			colorMenuItem8.Image = menuImageList.Images[StringTable.GetString(23821769)];
 			colorMenuItem9.Image = menuImageList.Images[StringTable.GetString(23821802)];
 			saveAsMenuItem.Image = menuImageList.Images[StringTable.GetString(23818606)];
-			findListMenuItem.Image = menuImageList.Images[StringTable.GetString(23799638)];
+			replaceMenuItem.Image = menuImageList.Images[StringTable.GetString(23799638)];
 		}
 
 		// 動的なコンテキスト メニュー
@@ -1029,10 +1029,10 @@ public sealed class RichTextEditor2 : TextUserControl {
 		}
 
 		// 閉じる要求を通知 [Ctrl+P]
-		private void CloseMenuItemClick(object sender, System.EventArgs e) {
+		private void PrintMenuItemClick(object sender, System.EventArgs e) {
 			try {
-				if (closeRequested != null) {
-					closeRequested(this, e);
+				if (printRequested != null) {
+					printRequested(this, e);
 				}
 			} catch (Exception ex) {
 				AppUtilities.ShowError(this, ex);
@@ -1049,10 +1049,10 @@ public sealed class RichTextEditor2 : TextUserControl {
 					}
 					this.Cursor = Cursors.WaitCursor;
 					//
-					string save_dir;
-					save_dir = AppConstants.AppConstant24;
+					string filter;
+					filter = AppConstants.AppConstant24;
 					string ans;
-					ans = AppUtilities.ShowSaveDialog(save_dir, this);
+					ans = AppUtilities.ShowSaveDialog(filter, this);
 					if (ans.Length == 0) {
 						return;
 					}
@@ -1071,7 +1071,7 @@ public sealed class RichTextEditor2 : TextUserControl {
 		}
 
 		// 置き換えの要求 [Ctrl+E]
-		private void FindListMenuItemClick(object sender, System.EventArgs e) {
+		private void ReplaceMenuItemClick(object sender, System.EventArgs e) {
 			try {
 				try {
 					// 先に開始イベントを呼び出す
@@ -1113,11 +1113,11 @@ public sealed class RichTextEditor2 : TextUserControl {
 		private void EditorReadOnlyChanged(object sender, EventArgs e) {
 		bool editable = Convert.ToBoolean(!RefreshReadOnly());
 		//
-		copyMenuItem.Visible = editable;
 		undoMenuItem.Visible = editable;
+		redoMenuItem.Visible = editable;
 		separator1.Visible = editable;
+		cutMenuItem.Visible = editable;
 		pasteMenuItem.Visible = editable;
-		selectMenuItem.Visible = editable;
 
 		//
 		separator2.Visible = editable;
@@ -1127,19 +1127,19 @@ public sealed class RichTextEditor2 : TextUserControl {
 		alignLeftMenuItem.Visible = editable;
 		alignCenterMenuItem.Visible = editable;
 		alignRightMenuItem.Visible = editable;
-		formatMenuItem.Visible = editable;
-		findMenuItem.Visible = editable;
+		bulletMenuItem.Visible = editable;
+		dateTimeMenuItem.Visible = editable;
 		separator3.Visible = editable;
-		findPreviousMenuItem.Visible = editable;
-		findNextMenuItem.Visible = editable;
-		findOptionMenuItem.Visible = editable;
-		findSeparator.Visible = editable;
+		shortDateMenuItem.Visible = editable;
+		longTimeMenuItem.Visible = editable;
+		customDateMenuItem.Visible = editable;
+		dateTimeSeparator.Visible = editable;
 
 		//
-		copyMenuItem.Enabled = editable;
 		undoMenuItem.Enabled = editable;
+		redoMenuItem.Enabled = editable;
+		cutMenuItem.Enabled = editable;
 		pasteMenuItem.Enabled = editable;
-		selectMenuItem.Enabled = editable;
 
 		//
 		fontStyleMenuItem.Enabled = editable;
@@ -1148,11 +1148,11 @@ public sealed class RichTextEditor2 : TextUserControl {
 		alignLeftMenuItem.Enabled = editable;
 		alignCenterMenuItem.Enabled = editable;
 		alignRightMenuItem.Enabled = editable;
-		formatMenuItem.Enabled = editable;
-		findMenuItem.Enabled = editable;
-		findPreviousMenuItem.Enabled = editable;
-		findNextMenuItem.Enabled = editable;
-		findOptionMenuItem.Enabled = editable;
+		bulletMenuItem.Enabled = editable;
+		dateTimeMenuItem.Enabled = editable;
+		shortDateMenuItem.Enabled = editable;
+		longTimeMenuItem.Enabled = editable;
+		customDateMenuItem.Enabled = editable;
 	 }
 
 		// OLE データオブジェクトのクリップボードへのコピー
