@@ -114,13 +114,13 @@ public sealed class DetailSettings : UserControl
     /// <summary>The phrase tree the library's note editor inserts from.</summary>
     internal void SetTreeToolWindow(TreeToolWindow value)
     {
-        this.linkEditor.SetDetailLayout(value);
+        this.linkEditor.SetTreeToolWindow(value);
     }
 
     /// <summary>The length beyond which the note editor's menus cut a text.</summary>
     internal void SetMaxTooltipLength(int value)
     {
-        this.linkEditor.SetDetailMode(value);
+        this.linkEditor.SetMaxTooltipLength(value);
     }
 
     /// <summary>The form whose window watches the clipboard.</summary>
@@ -168,7 +168,7 @@ public sealed class DetailSettings : UserControl
     internal void SetMaxHistoryCount(int value)
     {
         this.maxHistoryCount = value;
-        this.linkEditor.SetDetailOffset(value);
+        this.linkEditor.SetMaxHistoryCount(value);
         if (this.historyPanel.Trim(this.maxHistoryCount))
         {
             this.OnHistoryChanged();

@@ -36,10 +36,10 @@ public sealed partial class NodeViewerPanel : UserControl
     private TreeEditorControl treeBinding;
     private bool isEditing;
     private bool showRichTextPage;
-    private DetailSettings document;
-    private TreeToolWindow context;
-    private int zoomLevel;
-    private int indent;
+    private DetailSettings detailSettings;
+    private TreeToolWindow treeToolWindow;
+    private int maxTooltipLength;
+    private int maxHistoryCount;
 
     protected override void Dispose(bool disposing)
     {
@@ -393,44 +393,44 @@ public sealed partial class NodeViewerPanel : UserControl
         showRichTextPage = value;
     }
 
-    public DetailSettings GetDocument()
+    public DetailSettings GetDetailSettings()
     {
-        return document;
+        return detailSettings;
     }
-    public void SetDocument(DetailSettings value)
+    public void SetDetailSettings(DetailSettings value)
     {
-        document = value;
-        noteEditor.SetSearchOptions(document);
-    }
-
-    public TreeToolWindow GetContext()
-    {
-        return context;
-    }
-    public void SetContext(TreeToolWindow value)
-    {
-        context = value;
-        noteEditor.SetReplaceOptions(context);
+        detailSettings = value;
+        noteEditor.SetDetailSettings(detailSettings);
     }
 
-    public int GetZoomLevel()
+    public TreeToolWindow GetTreeToolWindow()
     {
-        return zoomLevel;
+        return treeToolWindow;
     }
-    public void SetZoomLevel(int value)
+    public void SetTreeToolWindow(TreeToolWindow value)
     {
-        zoomLevel = value;
-        noteEditor.SetSearchFlags(zoomLevel);
+        treeToolWindow = value;
+        noteEditor.SetTreeToolWindow(treeToolWindow);
     }
 
-    public int GetIndent()
+    public int GetMaxTooltipLength()
     {
-        return indent;
+        return maxTooltipLength;
     }
-    public void SetIndent(int value)
+    public void SetMaxTooltipLength(int value)
     {
-        indent = value;
-        noteEditor.SetReplaceFlags(indent);
+        maxTooltipLength = value;
+        noteEditor.SetMaxTooltipLength(maxTooltipLength);
+    }
+
+    public int GetMaxHistoryCount()
+    {
+        return maxHistoryCount;
+    }
+    public void SetMaxHistoryCount(int value)
+    {
+        maxHistoryCount = value;
+        noteEditor.SetMaxHistoryCount(maxHistoryCount);
     }
 
     #region 表示

@@ -17,10 +17,10 @@ public sealed class TextEditor : TextUserControl
     private bool readOnly;
     private string filePath;
     private bool showSaveItems;
-    private DetailSettings searchOptions;
-    private TreeToolWindow replaceOptions;
-    private int searchFlags;
-    private int replaceFlags;
+    private DetailSettings detailSettings;
+    private TreeToolWindow treeToolWindow;
+    private int maxTooltipLength;
+    private int maxHistoryCount;
     private EventHandler beforeSave;
     private EventHandler afterSave;
     private LoadEventHandler textSubmitted;
@@ -173,14 +173,14 @@ public sealed class TextEditor : TextUserControl
         saveMenuItem.Visible = showSaveItems;
         saveSeparator.Visible = showSaveItems;
     }
-    public DetailSettings GetSearchOptions() { return searchOptions; }
-    public void SetSearchOptions(DetailSettings value) { searchOptions = value; }
-    public TreeToolWindow GetReplaceOptions() { return replaceOptions; }
-    public void SetReplaceOptions(TreeToolWindow value) { replaceOptions = value; }
-    public int GetSearchFlags() { return searchFlags; }
-    public void SetSearchFlags(int value) { searchFlags = value; }
-    public int GetReplaceFlags() { return replaceFlags; }
-    public void SetReplaceFlags(int value) { replaceFlags = value; }
+    public DetailSettings GetDetailSettings() { return detailSettings; }
+    public void SetDetailSettings(DetailSettings value) { detailSettings = value; }
+    public TreeToolWindow GetTreeToolWindow() { return treeToolWindow; }
+    public void SetTreeToolWindow(TreeToolWindow value) { treeToolWindow = value; }
+    public int GetMaxTooltipLength() { return maxTooltipLength; }
+    public void SetMaxTooltipLength(int value) { maxTooltipLength = value; }
+    public int GetMaxHistoryCount() { return maxHistoryCount; }
+    public void SetMaxHistoryCount(int value) { maxHistoryCount = value; }
     internal void AddActionStarted(EventHandler handler)
     {
         EventHandler current = beforeSave;
@@ -556,10 +556,10 @@ public sealed class TextEditor : TextUserControl
             String text = richTextBox.Text;
             using (MainForm2 form = new MainForm2())
             {
-                form.SetProjectState(searchOptions);
-                form.SetTreeSource(replaceOptions);
-                form.SetTextLimit(searchFlags);
-                form.SetMaxItems(replaceFlags);
+                form.SetProjectState(detailSettings);
+                form.SetTreeSource(treeToolWindow);
+                form.SetTextLimit(maxTooltipLength);
+                form.SetMaxItems(maxHistoryCount);
                 form.Text = GetText();
                 form.SetEditorText(text);
                 form.SetEditorFont(richTextBox.Font);

@@ -68,9 +68,9 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
     private bool ready;
     private bool operationRunning;
     private DetailSettings detailSettings;
-    private TreeToolWindow detailLayout;
-    private int detailMode;
-    private int detailOffset;
+    private TreeToolWindow treeToolWindow;
+    private int maxTooltipLength;
+    private int maxHistoryCount;
     private bool formIsOpen;
 
     #region Member Functions
@@ -549,15 +549,15 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
         #endregion
         #region infoPanel
 
-        this.infoPanel.SetIndent(0);
+        this.infoPanel.SetMaxHistoryCount(0);
         this.infoPanel.Location = new System.Drawing.Point(184, 4);
         this.infoPanel.Name = "infoPanel";
         this.infoPanel.SetIsEditing(false);
         this.infoPanel.Size = new System.Drawing.Size(200, 124);
         this.infoPanel.TabIndex = 2;
-        this.infoPanel.SetContext(null);
-        this.infoPanel.SetZoomLevel(0);
-        this.infoPanel.SetDocument(null);
+        this.infoPanel.SetTreeToolWindow(null);
+        this.infoPanel.SetMaxTooltipLength(0);
+        this.infoPanel.SetDetailSettings(null);
         #endregion
 
         #region toolTip
@@ -795,40 +795,40 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
     public void SetDetailSettings(DetailSettings settings)
     {
         detailSettings = settings;
-        this.infoPanel.SetDocument(detailSettings);
+        this.infoPanel.SetDetailSettings(detailSettings);
     }
 
-    public TreeToolWindow GetDetailLayout()
+    public TreeToolWindow GetTreeToolWindow()
     {
-        return detailLayout;
+        return treeToolWindow;
     }
 
-    public void SetDetailLayout(TreeToolWindow layout)
+    public void SetTreeToolWindow(TreeToolWindow value)
     {
-        detailLayout = layout;
-        this.infoPanel.SetContext(detailLayout);
+        treeToolWindow = value;
+        this.infoPanel.SetTreeToolWindow(treeToolWindow);
     }
 
-    public int GetDetailMode()
+    public int GetMaxTooltipLength()
     {
-        return detailMode;
+        return maxTooltipLength;
     }
 
-    public void SetDetailMode(int mode)
+    public void SetMaxTooltipLength(int value)
     {
-        detailMode = mode;
-        this.infoPanel.SetZoomLevel(detailMode);
+        maxTooltipLength = value;
+        this.infoPanel.SetMaxTooltipLength(maxTooltipLength);
     }
 
-    public int GetDetailOffset()
+    public int GetMaxHistoryCount()
     {
-        return detailOffset;
+        return maxHistoryCount;
     }
 
-    public void SetDetailOffset(int offset)
+    public void SetMaxHistoryCount(int value)
     {
-        detailOffset = offset;
-        this.infoPanel.SetIndent(detailOffset);
+        maxHistoryCount = value;
+        this.infoPanel.SetMaxHistoryCount(maxHistoryCount);
     }
 
     #region Methods
