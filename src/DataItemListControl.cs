@@ -11,8 +11,8 @@ using System.Data;
         private ToolStripButton btnItemNew;
         private ToolStripButton btnItemDelete;
         private ToolStripSeparator tsSep1;
-        private ToolStripButton btnItemAddCur;
-        private ToolStripButton btnItemView;
+        private ToolStripButton btnItemMoveUp;
+        private ToolStripButton btnItemMoveDown;
         private ToolStripSeparator tsSep2;
         private ToolStripDropDownButton btnSort;
         private ToolStripMenuItem mnuSrtOld;
@@ -21,8 +21,8 @@ using System.Data;
         private ToolStripMenuItem mnuItemNew;
         private ToolStripMenuItem mnuItemDelete;
         private ToolStripSeparator mnuSep1;
-        private ToolStripMenuItem mnuItemAddCur;
-        private ToolStripMenuItem mnuItemView;
+        private ToolStripMenuItem mnuItemMoveUp;
+        private ToolStripMenuItem mnuItemMoveDown;
         private ToolStripSeparator mnuSep2;
         private ToolStripMenuItem mnuSort;
         private ToolStripMenuItem mnuSortOld;
@@ -75,20 +75,20 @@ using System.Data;
 
             lvwItems.SelectedIndexChanged += new EventHandler(Handle_Item_Select);
             this.mnuItemNew.Click += new EventHandler(Handle_Item_Add);
-            this.mnuItemAddCur.Click += new EventHandler(Handle_Item_Add_Current);
+            this.mnuItemMoveUp.Click += new EventHandler(Handle_Item_MoveUp);
             this.mnuItemRename.Click += new EventHandler(Handle_Item_Rename);
             this.mnuItemDelete.Click += new EventHandler(Handle_Item_Delete);
-            this.mnuItemView.Click += new EventHandler(Handle_Item_Browse);
+            this.mnuItemMoveDown.Click += new EventHandler(Handle_Item_MoveDown);
 
             this.mnuSortOld.Click += new EventHandler(Handle_SortOld);
             this.mnuSortNew.Click += new EventHandler(Handle_SortNew);
 
 
             this.btnItemNew.Click += new EventHandler(this.Handle_Item_Add);
-            this.btnItemAddCur.Click += new EventHandler(this.Handle_Item_Add_Current);
+            this.btnItemMoveUp.Click += new EventHandler(this.Handle_Item_MoveUp);
             this.btnItemRename.Click += new EventHandler(this.Handle_Item_Rename);
             this.btnItemDelete.Click += new EventHandler(this.Handle_Item_Delete);
-            this.btnItemView.Click += new EventHandler(this.Handle_Item_Browse);
+            this.btnItemMoveDown.Click += new EventHandler(this.Handle_Item_MoveDown);
 
             this.mnuSrtOld.Click += new EventHandler(this.Handle_SortOld);
             this.mnuSrtNew.Click += new EventHandler(this.Handle_SortNew);
@@ -126,8 +126,8 @@ using System.Data;
             this.btnItemRename = new System.Windows.Forms.ToolStripButton();
             this.btnItemDelete = new System.Windows.Forms.ToolStripButton();
             this.tsSep1 = new System.Windows.Forms.ToolStripSeparator();
-            this.btnItemAddCur = new System.Windows.Forms.ToolStripButton();
-            this.btnItemView = new System.Windows.Forms.ToolStripButton();
+            this.btnItemMoveUp = new System.Windows.Forms.ToolStripButton();
+            this.btnItemMoveDown = new System.Windows.Forms.ToolStripButton();
             this.tsSep2 = new System.Windows.Forms.ToolStripSeparator();
             this.btnSort = new System.Windows.Forms.ToolStripDropDownButton();
             this.mnuSrtOld = new System.Windows.Forms.ToolStripMenuItem();
@@ -138,8 +138,8 @@ using System.Data;
             this.mnuItemRename = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuItemDelete = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSep1 = new System.Windows.Forms.ToolStripSeparator();
-            this.mnuItemAddCur = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuItemView = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuItemMoveUp = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuItemMoveDown = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSep2 = new System.Windows.Forms.ToolStripSeparator();
             this.mnuSort = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSortOld = new System.Windows.Forms.ToolStripMenuItem();
@@ -159,8 +159,8 @@ using System.Data;
                 this.btnItemRename,
                 this.btnItemDelete,
                 this.tsSep1,
-                this.btnItemAddCur,
-                this.btnItemView,
+                this.btnItemMoveUp,
+                this.btnItemMoveDown,
                 this.tsSep2,
                 this.btnSort,
                 this.mnuTsLineDel});
@@ -197,19 +197,19 @@ using System.Data;
             this.tsSep1.Name = StringTable.bhj(23807627);
             this.tsSep1.Size = new System.Drawing.Size(6, 25);
 
-            this.btnItemAddCur.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnItemAddCur.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806155))));
-            this.btnItemAddCur.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnItemAddCur.Name = StringTable.bhj(23806006);
-            this.btnItemAddCur.Size = new System.Drawing.Size(23, 22);
-            this.btnItemAddCur.Text = StringTable.bhj(23805995);
+            this.btnItemMoveUp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnItemMoveUp.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806155))));
+            this.btnItemMoveUp.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnItemMoveUp.Name = StringTable.bhj(23806006);
+            this.btnItemMoveUp.Size = new System.Drawing.Size(23, 22);
+            this.btnItemMoveUp.Text = StringTable.bhj(23805995);
 
-            this.btnItemView.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnItemView.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23805978))));
-            this.btnItemView.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnItemView.Name = StringTable.bhj(23805959);
-            this.btnItemView.Size = new System.Drawing.Size(23, 22);
-            this.btnItemView.Text = StringTable.bhj(23806070);
+            this.btnItemMoveDown.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnItemMoveDown.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23805978))));
+            this.btnItemMoveDown.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnItemMoveDown.Name = StringTable.bhj(23805959);
+            this.btnItemMoveDown.Size = new System.Drawing.Size(23, 22);
+            this.btnItemMoveDown.Text = StringTable.bhj(23806070);
 
             this.tsSep2.Name = StringTable.bhj(23807725);
             this.tsSep2.Size = new System.Drawing.Size(6, 25);
@@ -241,8 +241,8 @@ using System.Data;
                 this.mnuItemRename,
                 this.mnuItemDelete,
                 this.mnuSep1,
-                this.mnuItemAddCur,
-                this.mnuItemView,
+                this.mnuItemMoveUp,
+                this.mnuItemMoveDown,
                 this.mnuSep2,
                 this.mnuSort});
             this._CM.Name = StringTable.bhj(23807555);
@@ -266,15 +266,15 @@ using System.Data;
             this.mnuSep1.Name = StringTable.bhj(23807963);
             this.mnuSep1.Size = new System.Drawing.Size(212, 6);
 
-            this.mnuItemAddCur.Name = StringTable.bhj(23809133);
-            this.mnuItemAddCur.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Up)));
-            this.mnuItemAddCur.Size = new System.Drawing.Size(215, 22);
-            this.mnuItemAddCur.Text = StringTable.bhj(23809122);
+            this.mnuItemMoveUp.Name = StringTable.bhj(23809133);
+            this.mnuItemMoveUp.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Up)));
+            this.mnuItemMoveUp.Size = new System.Drawing.Size(215, 22);
+            this.mnuItemMoveUp.Text = StringTable.bhj(23809122);
 
-            this.mnuItemView.Name = StringTable.bhj(23809097);
-            this.mnuItemView.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Down)));
-            this.mnuItemView.Size = new System.Drawing.Size(215, 22);
-            this.mnuItemView.Text = StringTable.bhj(23807800);
+            this.mnuItemMoveDown.Name = StringTable.bhj(23809097);
+            this.mnuItemMoveDown.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Down)));
+            this.mnuItemMoveDown.Size = new System.Drawing.Size(215, 22);
+            this.mnuItemMoveDown.Text = StringTable.bhj(23807800);
 
             this.mnuSep2.Name = StringTable.bhj(23807783);
             this.mnuSep2.Size = new System.Drawing.Size(212, 6);
@@ -340,7 +340,7 @@ using System.Data;
             this.PerformLayout();
         }
 
-        internal void AddItemActivated(SelectionHandler _d)
+        internal void AddItemDeleted(SelectionHandler _d)
         {
             SelectionHandler _dlgt = m__DT_Handle;
             SelectionHandler _dlgt2;
@@ -355,7 +355,7 @@ using System.Data;
 
         }
 
-        internal void RemoveItemActivated(SelectionHandler _d)
+        internal void RemoveItemDeleted(SelectionHandler _d)
         {
             SelectionHandler _dlgt = m__DT_Handle;
             SelectionHandler _dlgt2;
@@ -461,9 +461,9 @@ using System.Data;
         {
             lvwItems.SmallImageList = IL;
 
-            mnuItemAddCur.Image = IL.Images["Add_Cur"];
+            mnuItemMoveUp.Image = IL.Images["Add_Cur"];
             mnuItemDelete.Image = IL.Images["Del"];
-            mnuItemView.Image = IL.Images["Browse"];
+            mnuItemMoveDown.Image = IL.Images["Browse"];
             mnuItemNew.Image = IL.Images["Add"];
             mnuItemRename.Image = IL.Images["Rename"];
             mnuSort.Image = IL.Images[StringTable.bhj(23807211)];
@@ -471,8 +471,8 @@ using System.Data;
             mnuSortOld.Image = IL.Images["SortOld"];
 
             btnItemNew.Image = IL.Images["Add"];
-            btnItemAddCur.Image = IL.Images["Add_Cur"];
-            btnItemView.Image = IL.Images["Browse"];
+            btnItemMoveUp.Image = IL.Images["Add_Cur"];
+            btnItemMoveDown.Image = IL.Images["Browse"];
             btnItemDelete.Image = IL.Images["Del"];
             btnItemRename.Image = IL.Images["Rename"];
             btnSort.Image = IL.Images[StringTable.bhj(23807211)];
@@ -645,7 +645,7 @@ using System.Data;
 
         }
 
-        internal void OpenSelectedItem()
+        internal void DeleteSelectedItem()
         {
             if (lvwItems.SelectedItems.Count == 0)
             {
@@ -774,7 +774,7 @@ using System.Data;
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                OpenSelectedItem();
+                DeleteSelectedItem();
             }
             catch (Exception _ex)
             {
@@ -786,7 +786,7 @@ using System.Data;
             } 
         }
 
-        private void Handle_Item_Add_Current(object sender, EventArgs e)
+        private void Handle_Item_MoveUp(object sender, EventArgs e)
         {
             try
             {
@@ -805,7 +805,7 @@ using System.Data;
 
         }
 
-        private void Handle_Item_Browse(object sender, EventArgs e)
+        private void Handle_Item_MoveDown(object sender, EventArgs e)
         {
             try
             {
@@ -886,7 +886,7 @@ using System.Data;
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                this.OpenSelectedItem();
+                this.DeleteSelectedItem();
             }
             catch (Exception _ex)
             {
@@ -958,28 +958,28 @@ using System.Data;
             {
                 this.mnuItemRename.Enabled = false;
                 this.mnuItemDelete.Enabled = false;
-                this.mnuItemAddCur.Enabled = false;
-                this.mnuItemView.Enabled = false;
+                this.mnuItemMoveUp.Enabled = false;
+                this.mnuItemMoveDown.Enabled = false;
 
-                this.btnItemAddCur.Enabled = false;
+                this.btnItemMoveUp.Enabled = false;
 
                 this.btnItemRename.Enabled = false;
                 this.btnItemDelete.Enabled = false;
                 
-                this.btnItemView.Enabled = false;
+                this.btnItemMoveDown.Enabled = false;
             }
             else
             {
                 this.mnuItemRename.Enabled = true;
                 this.mnuItemDelete.Enabled = true;
-                this.mnuItemAddCur.Enabled = true;
-                this.mnuItemView.Enabled = true;                
+                this.mnuItemMoveUp.Enabled = true;
+                this.mnuItemMoveDown.Enabled = true;                
 
                   
                 this.btnItemRename.Enabled = true;
                 this.btnItemDelete.Enabled = true;
-                this.btnItemAddCur.Enabled = true;
-                this.btnItemView.Enabled = true;                
+                this.btnItemMoveUp.Enabled = true;
+                this.btnItemMoveDown.Enabled = true;                
             }
         }
 

@@ -173,7 +173,7 @@ public class ListEditorTests : IDisposable
         ToolStrip tools = list.GetToolStrip();
         DataListView view = list.GetItemListView();
         string removed = null, selected = null;
-        list.AddItemActivated((sender, e) => removed = e.GetKey());
+        list.AddItemDeleted((sender, e) => removed = e.GetKey());
         list.AddSelectionChanged((sender, e) => selected = e.GetLabel());
 
         tools.Items[1].PerformClick();
