@@ -9,7 +9,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
 
     private DataTable mTable = null;
 
-    private bool mListDoubleClicked;
+    private bool mIsReordering;
     private string mHeader;
     private bool mCategoryNewVisible0;
     private bool mCategoryMoveVisible0;
@@ -81,7 +81,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
 
         Load += new System.EventHandler(control_Load);
 
-        mListDoubleClicked = false;
+        mIsReordering = false;
         mHeader = StringTable.bhj(23796450);
         tvwCategory.SetTitle(mHeader);
 
@@ -146,7 +146,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
     }
     internal bool IsLoading()
     {
-        return mListDoubleClicked;
+        return mIsReordering;
     }
 
     public string GetHeaderText()
@@ -457,7 +457,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
     {
         try
         {
-            mListDoubleClicked = true;
+            mIsReordering = true;
 
             listNote.MoveSelectedUp();
 
@@ -465,7 +465,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         }
         finally
         {
-            mListDoubleClicked = false;
+            mIsReordering = false;
         }
     }
 
@@ -473,7 +473,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
     {
         try
         {
-            mListDoubleClicked = true;
+            mIsReordering = true;
 
             listNote.MoveSelectedDown();
 
@@ -481,11 +481,11 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         }
         finally
         {
-            mListDoubleClicked = false;
+            mIsReordering = false;
         }
     }
 
-    internal void InsertItem(bool isDesc)
+    internal void SortItems(bool isDesc)
     {
         string order = TAG_TITLE;
         if (isDesc)
@@ -604,7 +604,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            InsertItem(false);
+            SortItems(false);
         }
         catch (System.Exception ex)
         {
@@ -621,7 +621,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         try
         {
             this.Cursor = Cursors.WaitCursor;
-            InsertItem(true);
+            SortItems(true);
         }
         catch (System.Exception ex)
         {
