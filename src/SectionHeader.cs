@@ -23,16 +23,16 @@ internal sealed class SectionHeader : UserControl
     private static readonly int preferredHeight = 24;
 
     private string _Text;
-    private bool _AutoColon;
-    private bool _CloonVisible;
-    private bool _RequirdMarkVisible;
+    private bool _ShowLeftBar;
+    private bool _ShowRightBar;
+    private bool _ShowBottomBar;
 
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.Panel splitContainer;
-    private System.Windows.Forms.Panel panelLast;
-    private SeparatorLine panelRequird;
+    private System.Windows.Forms.Panel panelLeftBar;
+    private SeparatorLine panelBottomBar;
     private System.Windows.Forms.Label labelText;
-    private System.Windows.Forms.Panel panelColon;
+    private System.Windows.Forms.Panel panelRightBar;
 
     public string GetTitle()
     {
@@ -47,35 +47,35 @@ internal sealed class SectionHeader : UserControl
     
     public bool GetShowLeftBar()
     {
-        return _AutoColon;
+        return _ShowLeftBar;
     }
     
     public void SetShowLeftBar(bool b)
     {
-        _AutoColon = b;
-        this.panelLast.Visible = _AutoColon;
+        _ShowLeftBar = b;
+        this.panelLeftBar.Visible = _ShowLeftBar;
     }
     
     public bool GetShowRightBar()
     {
-        return _CloonVisible;
+        return _ShowRightBar;
     }
 
     public void SetShowRightBar(bool b)
     {
-        _CloonVisible = b;
-        this.panelColon.Visible = _CloonVisible;
+        _ShowRightBar = b;
+        this.panelRightBar.Visible = _ShowRightBar;
     }
     
     public bool GetShowBottomBar()
     {
-        return _RequirdMarkVisible;
+        return _ShowBottomBar;
     }
     
     public void SetShowBottomBar(bool b)
     {
-        _RequirdMarkVisible = b;
-        this.panelRequird.Visible = _RequirdMarkVisible;
+        _ShowBottomBar = b;
+        this.panelBottomBar.Visible = _ShowBottomBar;
     }
 
     protected override void Dispose(bool disposing)
@@ -90,9 +90,9 @@ internal sealed class SectionHeader : UserControl
     private void InitializeComponent()
     {
         this.splitContainer = new System.Windows.Forms.Panel();
-        this.panelLast = new System.Windows.Forms.Panel();
-        this.panelRequird = new SeparatorLine();
-        this.panelColon = new System.Windows.Forms.Panel();
+        this.panelLeftBar = new System.Windows.Forms.Panel();
+        this.panelBottomBar = new SeparatorLine();
+        this.panelRightBar = new System.Windows.Forms.Panel();
         this.labelText = new System.Windows.Forms.Label();
         this.splitContainer.SuspendLayout();
         this.SuspendLayout();
@@ -100,40 +100,40 @@ internal sealed class SectionHeader : UserControl
         // splitContainer
         // 
         this.splitContainer.Controls.Add(this.labelText);
-        this.splitContainer.Controls.Add(this.panelColon);
-        this.splitContainer.Controls.Add(this.panelLast);
-        this.splitContainer.Controls.Add(this.panelRequird);
+        this.splitContainer.Controls.Add(this.panelRightBar);
+        this.splitContainer.Controls.Add(this.panelLeftBar);
+        this.splitContainer.Controls.Add(this.panelBottomBar);
         this.splitContainer.Location = new System.Drawing.Point(4, 12);
         this.splitContainer.Name = "splitContainer";
         this.splitContainer.Size = new System.Drawing.Size(132, 24);
         this.splitContainer.TabIndex = 0;
         // 
-        // panelLast
+        // panelLeftBar
         // 
-        this.panelLast.BackColor = System.Drawing.Color.DarkGray;
-        this.panelLast.Dock = System.Windows.Forms.DockStyle.Left;
-        this.panelLast.Location = new System.Drawing.Point(0, 0);
-        this.panelLast.Name = "panelLast";
-        this.panelLast.Size = new System.Drawing.Size(1, 22);
-        this.panelLast.TabIndex = 0;
+        this.panelLeftBar.BackColor = System.Drawing.Color.DarkGray;
+        this.panelLeftBar.Dock = System.Windows.Forms.DockStyle.Left;
+        this.panelLeftBar.Location = new System.Drawing.Point(0, 0);
+        this.panelLeftBar.Name = "panelLast";
+        this.panelLeftBar.Size = new System.Drawing.Size(1, 22);
+        this.panelLeftBar.TabIndex = 0;
         // 
-        // panelRequird
+        // panelBottomBar
         // 
-        this.panelRequird.Dock = System.Windows.Forms.DockStyle.Bottom;
-        this.panelRequird.Location = new System.Drawing.Point(0, 22);
-        this.panelRequird.Name = "panelRequird";
-        this.panelRequird.Size = new System.Drawing.Size(132, 2);
-        this.panelRequird.TabIndex = 3;
-        this.panelRequird.TabStop = false;
+        this.panelBottomBar.Dock = System.Windows.Forms.DockStyle.Bottom;
+        this.panelBottomBar.Location = new System.Drawing.Point(0, 22);
+        this.panelBottomBar.Name = "panelRequird";
+        this.panelBottomBar.Size = new System.Drawing.Size(132, 2);
+        this.panelBottomBar.TabIndex = 3;
+        this.panelBottomBar.TabStop = false;
         // 
-        // panelColon
+        // panelRightBar
         // 
-        this.panelColon.BackColor = System.Drawing.Color.DarkGray;
-        this.panelColon.Dock = System.Windows.Forms.DockStyle.Right;
-        this.panelColon.Location = new System.Drawing.Point(131, 0);
-        this.panelColon.Name = "panelColon";
-        this.panelColon.Size = new System.Drawing.Size(1, 22);
-        this.panelColon.TabIndex = 2;
+        this.panelRightBar.BackColor = System.Drawing.Color.DarkGray;
+        this.panelRightBar.Dock = System.Windows.Forms.DockStyle.Right;
+        this.panelRightBar.Location = new System.Drawing.Point(131, 0);
+        this.panelRightBar.Name = "panelColon";
+        this.panelRightBar.Size = new System.Drawing.Size(1, 22);
+        this.panelRightBar.TabIndex = 2;
         // 
         // labelText
         // 
