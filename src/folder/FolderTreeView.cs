@@ -20,8 +20,8 @@ internal sealed class FolderTreeView : UserControl
     private bool modified;
     private bool rootSelectedState;
     private TreeNode rootNode;
-    private string rootText;
-    private string rootPath;
+    private string defaultFolderName;
+    private string defaultPageName;
     private TreeNode lastSelectedNode;
     private bool hideFiles;
     private DragMode dragMode;
@@ -52,8 +52,8 @@ internal sealed class FolderTreeView : UserControl
         treeView.ImageList = imageList;
         treeView.LabelEdit = true;
         modified = false;
-        rootText = StringTable.GetString(23810046);
-        rootPath = StringTable.GetString(23807467);
+        defaultFolderName = StringTable.GetString(23810046);
+        defaultPageName = StringTable.GetString(23807467);
         rootNode = treeView.Nodes.Add(StringTable.GetString(23807450));
         rootNode.ImageKey = RootImageKey;
         rootNode.SelectedImageKey = RootImageKey;
@@ -253,24 +253,24 @@ internal sealed class FolderTreeView : UserControl
         return result;
     }
 
-    internal string GetRootText()
+    internal string GetDefaultFolderName()
     {
-        return rootText;
+        return defaultFolderName;
     }
 
-    internal void SetRootText(string value)
+    internal void SetDefaultFolderName(string value)
     {
-        rootText = value;
+        defaultFolderName = value;
     }
 
-    internal string GetRootPath()
+    internal string GetDefaultPageName()
     {
-        return rootPath;
+        return defaultPageName;
     }
 
-    internal void SetRootPath(string value)
+    internal void SetDefaultPageName(string value)
     {
-        rootPath = value;
+        defaultPageName = value;
     }
 
     public TreeNode GetLastSelectedNode()
