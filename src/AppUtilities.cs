@@ -1261,22 +1261,22 @@ internal sealed class AppUtilities{
 		PrintSettings pds = new PrintSettings();
 		try{
 			pds.Font( new Font( StringTable.GetString( 23798664 ), 9, FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)128 ) );
-			pds.Title( contents );
+			pds.DocumentText( contents );
 			if( 0 < header.Length ){
-				pds.Subtitle( header );
+				pds.TopText( header );
 			}
 			if( 0 < footer.Length ){
-				pds.FileName( footer );
+				pds.BottomText( footer );
 			}
-			pds.Footer( StringTable.GetString( 23799685 ) );
-			pds.Orientation( HeaderFooterAlignment.BottomLeft );
+			pds.HeaderFormat( StringTable.GetString( 23799685 ) );
+			pds.HeaderFooterAlign( HeaderFooterAlignment.BottomLeft );
 			pds.BottomMargin( AppConstants.AppConstant60 );
 			pds.TopMargin( AppConstants.AppConstant60 );
 			pds.RightMargin( AppConstants.AppConstant60 );
 			pds.LeftMargin( AppConstants.AppConstant60 );
 			pds.HeaderHeight( AppConstants.AppConstant60 );
 			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
-			pds.ShowSetupDialog( win );
+			pds.ShowPreviewDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();
 		}
@@ -1285,22 +1285,22 @@ internal sealed class AppUtilities{
 		PrintSettings pds = new PrintSettings();
 		try{
 			pds.PrintMode( ContentKind.Rtf );
-			pds.Caption( contents );
+			pds.RtfContent( contents );
 			if( 0 < header.Length ){
-				pds.Subtitle( header );
+				pds.TopText( header );
 			}
 			if( 0 < footer.Length ){
-				pds.FileName( footer );
+				pds.BottomText( footer );
 			}
-			pds.Footer( StringTable.GetString( 23799685 ) );
-			pds.Orientation( HeaderFooterAlignment.BottomLeft );
+			pds.HeaderFormat( StringTable.GetString( 23799685 ) );
+			pds.HeaderFooterAlign( HeaderFooterAlignment.BottomLeft );
 			pds.BottomMargin( AppConstants.AppConstant60 );
 			pds.TopMargin( AppConstants.AppConstant60 );
 			pds.RightMargin( AppConstants.AppConstant60 );
 			pds.LeftMargin( AppConstants.AppConstant60 );
 			pds.HeaderHeight( AppConstants.AppConstant60 );
 			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61, AppConstants.AppConstant61 ) );
-			pds.ShowSetupDialog( win );
+			pds.ShowPreviewDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();
 		}

@@ -54,20 +54,20 @@ internal sealed class PrintSettings : Component {
   #region 초기화
 
   private void _Init() {
-    _Title = String.Empty;
+    _DocumentText = String.Empty;
     _PageSize = new Size(800, 600);
     _Font = new Font("Tahoma", 9.0f);
-    _Caption = String.Empty;
+    _RtfContent = String.Empty;
     _PrintMode = ContentKind.Text;
-    _ColumnCount = 4;
-    _Orientation = HeaderFooterAlignment.Left;
+    _TabSize = 4;
+    _HeaderFooterAlign = HeaderFooterAlignment.Left;
 
-    _Footer = String.Empty;
+    _HeaderFormat = String.Empty;
     _HeaderHeight = 30.0f;
-    _Subtitle = String.Empty;
+    _TopText = String.Empty;
     _TopMargin = 30.0f;
     _BottomMargin = 30.0f;
-    _FileName = String.Empty;
+    _BottomText = String.Empty;
     _LeftMargin = 30.0f;
     _RightMargin = 30.0f;
 
@@ -82,12 +82,12 @@ internal sealed class PrintSettings : Component {
 
   #region 접근자(Accessor)(s)
 
-  internal string Title() {
-    return _Title;
+  internal string DocumentText() {
+    return _DocumentText;
   }
 
-  internal void Title(string value) {
-    _Title = value;
+  internal void DocumentText(string value) {
+    _DocumentText = value;
   }
 
   internal Size PageSize() {
@@ -106,12 +106,12 @@ internal sealed class PrintSettings : Component {
     _Font = value;
   }
 
-  internal string Caption() {
-    return _Caption;
+  internal string RtfContent() {
+    return _RtfContent;
   }
 
-  internal void Caption(string value) {
-    _Caption = value;
+  internal void RtfContent(string value) {
+    _RtfContent = value;
   }
 
   internal ContentKind PrintMode() {
@@ -122,31 +122,31 @@ internal sealed class PrintSettings : Component {
     _PrintMode = value;
   }
 
-  internal int ColumnCount() {
-    return _ColumnCount;
+  internal int TabSize() {
+    return _TabSize;
   }
 
-  internal void ColumnCount(int value) {
+  internal void TabSize(int value) {
     if(2 > value || value > 16)
       throw new ArgumentException(string.Format("NumberOfLinesInPage 프로퍼티에 잘못된 값({0})을 지정하지 마세요.", value));
 
-    _ColumnCount = value;
+    _TabSize = value;
   }
 
-  internal HeaderFooterAlignment Orientation() {
-    return _Orientation;
+  internal HeaderFooterAlignment HeaderFooterAlign() {
+    return _HeaderFooterAlign;
   }
 
-  internal void Orientation(HeaderFooterAlignment value) {
-    _Orientation = value;
+  internal void HeaderFooterAlign(HeaderFooterAlignment value) {
+    _HeaderFooterAlign = value;
   }
 
-  internal string Footer() {
-    return _Footer;
+  internal string HeaderFormat() {
+    return _HeaderFormat;
   }
 
-  internal void Footer(string value) {
-    _Footer = value;
+  internal void HeaderFormat(string value) {
+    _HeaderFormat = value;
   }
 
   internal float HeaderHeight() {
@@ -157,12 +157,12 @@ internal sealed class PrintSettings : Component {
     _HeaderHeight = value;
   }
 
-  internal string Subtitle() {
-    return _Subtitle;
+  internal string TopText() {
+    return _TopText;
   }
 
-  internal void Subtitle(string value) {
-    _Subtitle = value;
+  internal void TopText(string value) {
+    _TopText = value;
   }
 
   internal float TopMargin() {
@@ -181,12 +181,12 @@ internal sealed class PrintSettings : Component {
     _BottomMargin = value;
   }
 
-  internal string FileName() {
-    return _FileName;
+  internal string BottomText() {
+    return _BottomText;
   }
 
-  internal void FileName(string value) {
-    _FileName = value;
+  internal void BottomText(string value) {
+    _BottomText = value;
   }
 
   internal float LeftMargin() {
@@ -252,15 +252,15 @@ internal sealed class PrintSettings : Component {
   /// <summary>
   /// 소유자 없이 인쇄 미리보기 창을 띄운다.
   /// </summary>
-  internal void ShowSetup() {
-    ShowSetupDialog((IWin32Window) null);
+  internal void ShowPreview() {
+    ShowPreviewDialog((IWin32Window) null);
   }
 
   /// <summary>
   /// 인쇄 미리보기 창을 띄운다.
   /// </summary>
   /// <param name="owner">소유자 창. null이면 소유자 없이 띄운다.</param>
-  internal void ShowSetupDialog(IWin32Window owner) {
+  internal void ShowPreviewDialog(IWin32Window owner) {
     PrintPreviewForm3 form = _CreatePreviewForm();
     form.SetPreviewMode(_Scaling);
     form.StartPosition = FormStartPosition.CenterScreen;
@@ -276,7 +276,7 @@ internal sealed class PrintSettings : Component {
   /// <summary>
   /// 설정된 내용으로 바로 인쇄한다.
   /// </summary>
-  internal void PreviewDocument() {
+  internal void PrintDirectly() {
     PrintPreviewForm3 form = _CreatePreviewForm();
     form.PrintDirectly();
   }
@@ -289,25 +289,25 @@ internal sealed class PrintSettings : Component {
     form.SetContentKind(_PrintMode);
 
     if(_PrintMode == ContentKind.Rtf) {
-      form.SetRtfContent(_Caption);
+      form.SetRtfContent(_RtfContent);
       form.SetPrintFont(_Font);
     } else {
       form.SetPrintFont(_Font);
-      form.SetTabSize(_ColumnCount);
-      form.SetDocumentText(_Title);
+      form.SetTabSize(_TabSize);
+      form.SetDocumentText(_DocumentText);
     }
 
     form.SetPaperKind(_PaperKind);
     form.SetLandscape(_Landscape);
     form.SetMargins(_Margins);
     form.Size = _PageSize;
-    form.SetHeaderFooterAlign(_Orientation);
-    form.SetHeaderFormat(_Footer);
+    form.SetHeaderFooterAlign(_HeaderFooterAlign);
+    form.SetHeaderFormat(_HeaderFormat);
     form.SetHeaderMargin(_HeaderHeight);
-    form.SetTopText(_Subtitle);
+    form.SetTopText(_TopText);
     form.SetTopY(_TopMargin);
     form.SetTopX(_BottomMargin);
-    form.SetBottomText(_FileName);
+    form.SetBottomText(_BottomText);
     form.SetBottomOffset(_LeftMargin);
     form.SetBottomX(_RightMargin);
     return form;
@@ -325,35 +325,35 @@ internal sealed class PrintSettings : Component {
 
   #region 기본 정보(Basic Information)(s)
 
-  private string _Title;
+  private string _DocumentText;
 
   private Size _PageSize;
 
   private Font _Font;
 
-  private string _Caption;
+  private string _RtfContent;
 
   private ContentKind _PrintMode;
 
-  private int _ColumnCount;
+  private int _TabSize;
 
-  private HeaderFooterAlignment _Orientation;
+  private HeaderFooterAlignment _HeaderFooterAlign;
 
   #endregion
 
   #region 기타(Others)(s)
 
-  private string _Footer;
+  private string _HeaderFormat;
 
   private float _HeaderHeight;
 
-  private string _Subtitle;
+  private string _TopText;
 
   private float _TopMargin;
 
   private float _BottomMargin;
 
-  private string _FileName;
+  private string _BottomText;
 
   private float _LeftMargin;
 

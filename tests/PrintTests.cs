@@ -137,10 +137,10 @@ public class PrintTests : IDisposable
     {
         PrintSettings settings = new PrintSettings();
         settings.PrintMode(ContentKind.Rtf);
-        settings.Caption(Rtf(Lines(lines)));
-        settings.Subtitle(marker);
-        settings.Footer(StringTable.GetString(23799685));
-        settings.Orientation(HeaderFooterAlignment.TopCenter);
+        settings.RtfContent(Rtf(Lines(lines)));
+        settings.TopText(marker);
+        settings.HeaderFormat(StringTable.GetString(23799685));
+        settings.HeaderFooterAlign(HeaderFooterAlignment.TopCenter);
         return settings;
     }
 
@@ -151,7 +151,7 @@ public class PrintTests : IDisposable
         PrintSettings settings = NumberedAtTop(marker, 150);
 
         int count;
-        string[] pages = PrintThroughPreview(marker, 0, 0, settings.ShowSetup, out count);
+        string[] pages = PrintThroughPreview(marker, 0, 0, settings.ShowPreview, out count);
 
         Assert.True(2 <= pages.Length);
         for (int i = 0; i < pages.Length; i++)
@@ -167,7 +167,7 @@ public class PrintTests : IDisposable
         PrintSettings settings = NumberedAtTop(marker, 300);
 
         int count;
-        string[] pages = PrintThroughPreview(marker, 2, 3, settings.ShowSetup, out count);
+        string[] pages = PrintThroughPreview(marker, 2, 3, settings.ShowPreview, out count);
 
         Assert.Equal(2, pages.Length);
         Assert.Matches(@"Page 2 / \d", pages[0]);

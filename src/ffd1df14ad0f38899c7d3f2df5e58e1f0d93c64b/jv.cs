@@ -68,7 +68,7 @@ public sealed class PrintableEditor : UserControl
 			{
 				Cursor = Cursors.WaitCursor;
 				PreparePrintSettings(filePath, editor.Text, editor.Font);
-				printSettings.ShowSetupDialog(this);
+				printSettings.ShowPreviewDialog(this);
 			}
 			catch (Exception ex)
 			{
@@ -97,10 +97,10 @@ public sealed class PrintableEditor : UserControl
 		}
 		printSettings.PrintMode(ContentKind.RichText);
 		printSettings.Font(font);
-		printSettings.Caption(rtf);
-		printSettings.Subtitle(path);
-		printSettings.Footer(StringTable.Get(23799685));
-		printSettings.Orientation(HeaderFooterAlignment.BottomLeft);
+		printSettings.RtfContent(rtf);
+		printSettings.TopText(path);
+		printSettings.HeaderFormat(StringTable.Get(23799685));
+		printSettings.HeaderFooterAlign(HeaderFooterAlignment.BottomLeft);
 		printSettings.BottomMargin(AppConstants.AppConstant60);
 		printSettings.TopMargin(AppConstants.AppConstant60);
 		printSettings.RightMargin(AppConstants.AppConstant60);

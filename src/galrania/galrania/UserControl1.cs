@@ -75,7 +75,7 @@ public sealed class RichTextPrintPanel : UserControl {
 
 			// show the print dialog
 			Print( _printingBody, _cntl.GetEditor().Rtf, _cntl.Font );
-			_doc.ShowSetupDialog( this );
+			_doc.ShowPreviewDialog( this );
 		}
 		catch ( Exception ex ) {
 			AppUtilities.ShowError( this, ex );
@@ -95,10 +95,10 @@ public sealed class RichTextPrintPanel : UserControl {
 		// set up the content
 		_doc.PrintMode( ContentKind.RichText );
 		_doc.Font( font );
-		_doc.Caption( body );
-		_doc.Subtitle( header );
-		_doc.Footer( StringTable.GetString( 23799685 ) );
-		_doc.Orientation( HeaderFooterAlignment.BottomLeft );
+		_doc.RtfContent( body );
+		_doc.TopText( header );
+		_doc.HeaderFormat( StringTable.GetString( 23799685 ) );
+		_doc.HeaderFooterAlign( HeaderFooterAlignment.BottomLeft );
 		// set up the margins
 		_doc.BottomMargin( AppConstants.AppConstant60 );
 		_doc.TopMargin( AppConstants.AppConstant60 );
