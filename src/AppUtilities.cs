@@ -107,9 +107,9 @@ internal sealed class AppUtilities{
 	internal static string GetAppDataFolder(){
 		string path = Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData );
 		if( !path.EndsWith( StringTable.GetString( 23809941 ) ) ) path += StringTable.GetString( 23809941 );
-		string xxx = StringTable.GetString( 23840417 );
-		string zzz = StringTable.GetString( 23840400 );
-		path = path + xxx + StringTable.GetString( 23809941 ) + zzz + StringTable.GetString( 23809941 );
+		string productFolder = StringTable.GetString( 23840417 );
+		string settingsFolder = StringTable.GetString( 23840400 );
+		path = path + productFolder + StringTable.GetString( 23809941 ) + settingsFolder + StringTable.GetString( 23809941 );
 		if( !Directory.Exists( path ) ){
 			Directory.CreateDirectory( path );
 		}
@@ -913,7 +913,7 @@ internal sealed class AppUtilities{
 #endregion
 
 #region ComboBox
-	internal static void PopulateSelectionList( ImageComboBox cmbo, bool isOption, PathKind ht0 ){
+	internal static void PopulateSelectionList( ImageComboBox cmbo, bool isOption, PathKind pathKind ){
 
 		IconLibrary o = new IconLibrary();
 
@@ -931,7 +931,7 @@ internal sealed class AppUtilities{
 		if( isOption ) cmbo.SelectedIndex = cmbo.Items.Count -1;
 		else cmbo.SelectedIndex = 0;
 
-		int cmboIdx = (int)ht0;
+		int cmboIdx = (int)pathKind;
 		if( cmboIdx < cmbo.Items.Count ){
 			cmbo.SelectedIndex = cmboIdx;
 		}
