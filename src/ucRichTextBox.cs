@@ -1441,32 +1441,32 @@ public sealed class RichTextEditor
 
 
     //!	@brief	プロパティ要求のイベントハンドラを追加します。
-    //!	@param	isc					イベントハンドラ
+    //!	@param	handler					イベントハンドラ
     //-------------------------------------------------------------------
-    internal void AddPrintRequestedHandler(EventHandler isc)
+    internal void AddPrintRequestedHandler(EventHandler handler)
     {
         //  :スレッドセーフにする
         EventHandler local_event = this.printRequested;
         EventHandler handler_event;
         do {
             handler_event = local_event;
-            EventHandler new_event = (EventHandler)Delegate.Combine(handler_event, isc);
+            EventHandler new_event = (EventHandler)Delegate.Combine(handler_event, handler);
             local_event = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.printRequested, new_event, handler_event);
         } while (local_event != handler_event);
     }
 
 
     //!	@brief	プロパティ要求のイベントハンドラを削除します。
-    //!	@param	isc					イベントハンドラ
+    //!	@param	handler					イベントハンドラ
     //-------------------------------------------------------------------
-    internal void RemovePrintRequestedHandler(EventHandler isc)
+    internal void RemovePrintRequestedHandler(EventHandler handler)
     {
         //  :スレッドセーフにする
         EventHandler local_event = this.printRequested;
         EventHandler handler_event;
         do {
             handler_event = local_event;
-            EventHandler new_event = (EventHandler)Delegate.Remove(handler_event, isc);
+            EventHandler new_event = (EventHandler)Delegate.Remove(handler_event, handler);
             local_event = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.printRequested, new_event, handler_event);
         } while (local_event != handler_event);
     }
@@ -2231,8 +2231,8 @@ public sealed class RichTextEditor
         }
 
         try {
-            ToolStripComboBox tcb = this.toolbar.fontNameBox;
-            string fnt = tcb.SelectedItem.ToString();
+            ToolStripComboBox nameBox = this.toolbar.fontNameBox;
+            string fnt = nameBox.SelectedItem.ToString();
             this.ApplyFontFamily(fnt);
         } catch (Exception err) {
             AppUtilities.ShowError(this, err);
@@ -2251,8 +2251,8 @@ public sealed class RichTextEditor
         }
 
         try {
-            ToolStripComboBox rtbc = this.toolbar.fontSizeBox;
-            string fsz = rtbc.SelectedItem.ToString();
+            ToolStripComboBox sizeBox = this.toolbar.fontSizeBox;
+            string fsz = sizeBox.SelectedItem.ToString();
             float line = 9.0F;
             if (float.TryParse(fsz, out line)) {
                 this.ApplyFontSize(line);
@@ -2291,13 +2291,13 @@ public sealed class RichTextEditor
             this.updatingToolbar = true;
 
             //  :メインメニューバーのセレクションフォント
-            Font icu = this.GetFirstCharFont(this.editor, this.workBox);
-            if (icu == null) {
-                icu = this.editor.SelectionFont ?? this.editor.Font;
+            Font font = this.GetFirstCharFont(this.editor, this.workBox);
+            if (font == null) {
+                font = this.editor.SelectionFont ?? this.editor.Font;
             }
 
             //  :メインメニューバーのセレクションフォントコンボボックスをセットする
-            this.toolbar.ApplyFont(icu);
+            this.toolbar.ApplyFont(font);
         } finally {
             this.updatingToolbar = false;
         }
