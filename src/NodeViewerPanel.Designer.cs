@@ -577,15 +577,15 @@ public sealed partial class NodeViewerPanel : UserControl
             childListView.EndUpdate();
         }
 
-        string ntt = title;
-        if (50 < ntt.Length)
+        string tabText = title;
+        if (50 < tabText.Length)
         {
-            ntt = ntt.Substring(0, 50);
+            tabText = tabText.Substring(0, 50);
         }
 
         tabControl.TabPages.Add(childListTabPage);
 
-        childListTabPage.Text = ntt;
+        childListTabPage.Text = tabText;
         childListTabPage.ImageKey = key;
 
         tabControl.SelectedTab = childListTabPage;
@@ -760,11 +760,11 @@ public sealed partial class NodeViewerPanel : UserControl
                 TreeNode tn = (TreeNode)Tag;
                 if (tn.Tag != null && tn.Tag.GetType() == typeof(RecordData))
                 {
-                    RecordData uti = (RecordData)tn.Tag;
-                    uti.SetDescription(e.GetText());
-                    tn.Tag = uti;
+                    RecordData record = (RecordData)tn.Tag;
+                    record.SetDescription(e.GetText());
+                    tn.Tag = record;
 
-                    noteEditor.GetEditorBox().Text = uti.GetDescription();
+                    noteEditor.GetEditorBox().Text = record.GetDescription();
                 }
             }
         }
@@ -783,12 +783,12 @@ public sealed partial class NodeViewerPanel : UserControl
                 TreeNode tn = (TreeNode)Tag;
                 if (tn.Tag != null && tn.Tag.GetType() == typeof(RecordData))
                 {
-                    RecordData uti = (RecordData)tn.Tag;
-                    uti.SetAuthor(e.GetText());
-                    tn.Tag = uti;
+                    RecordData record = (RecordData)tn.Tag;
+                    record.SetAuthor(e.GetText());
+                    tn.Tag = record;
 
-                    artworkEditor.GetEditor().Rtf = uti.GetAuthor();
-                    artworkEditor.SetFilePath(uti.GetAuthor());
+                    artworkEditor.GetEditor().Rtf = record.GetAuthor();
+                    artworkEditor.SetFilePath(record.GetAuthor());
                 }
             }
         }
@@ -807,11 +807,11 @@ public sealed partial class NodeViewerPanel : UserControl
                 TreeNode tn = (TreeNode)Tag;
                 if (tn.Tag != null && tn.Tag.GetType() == typeof(RecordData))
                 {
-                    RecordData uti = (RecordData)tn.Tag;
-                    uti.SetLocation(e.GetText());
-                    tn.Tag = uti;
+                    RecordData record = (RecordData)tn.Tag;
+                    record.SetLocation(e.GetText());
+                    tn.Tag = record;
 
-                    commentEditor.GetEditorBox().Text = uti.GetLocation();
+                    commentEditor.GetEditorBox().Text = record.GetLocation();
                 }
             }
         }
@@ -885,7 +885,7 @@ public sealed partial class NodeViewerPanel : UserControl
 
     }
 
-    internal bool FindText(RichTextBox TargetRTB, string TargetText, int SelectionStart, int SelectionLength, bool Flag, bool Reverse)
+    internal bool FindText(RichTextBox TargetRTB, string TargetText, int SelectionStart, int SelectionLength, bool Wrap, bool Reverse)
     {
         if (TargetText.Equals(string.Empty))
         {
@@ -896,30 +896,30 @@ public sealed partial class NodeViewerPanel : UserControl
 
         string TargetRTBText = TargetRTB.Text;
 
-        int hoofs = SelectionStart;
+        int startIndex = SelectionStart;
         if (!(Reverse))
         {
-            hoofs = hoofs + SelectionLength;
+            startIndex = startIndex + SelectionLength;
         }
         else if (1 == TargetText.Length)
         {
-            hoofs = hoofs - 1;
-            if (hoofs < 0)
+            startIndex = startIndex - 1;
+            if (startIndex < 0)
             {
-                hoofs = TargetRTBText.Length;
+                startIndex = TargetRTBText.Length;
             }
         }
 
-        int hoofs2 = -1;
+        int foundIndex = -1;
         if (Reverse)
         {
-            hoofs2 = TargetRTBText.LastIndexOf(TargetText, hoofs, comparison);
-            if (hoofs2 < 0)
+            foundIndex = TargetRTBText.LastIndexOf(TargetText, startIndex, comparison);
+            if (foundIndex < 0)
             {
-                if ((Flag))
+                if ((Wrap))
                 {
-                    hoofs2 = TargetRTBText.LastIndexOf(TargetText, TargetRTBText.Length, comparison);
-                    if (hoofs2 < 0)
+                    foundIndex = TargetRTBText.LastIndexOf(TargetText, TargetRTBText.Length, comparison);
+                    if (foundIndex < 0)
                     {
                         return false;
                     }
@@ -932,13 +932,13 @@ public sealed partial class NodeViewerPanel : UserControl
         }
         else
         {
-            hoofs2 = TargetRTBText.IndexOf(TargetText, hoofs, comparison);
-            if (hoofs2 < 0)
+            foundIndex = TargetRTBText.IndexOf(TargetText, startIndex, comparison);
+            if (foundIndex < 0)
             {
-                if ((Flag))
+                if ((Wrap))
                 {
-                    hoofs2 = TargetRTBText.IndexOf(TargetText, 0, comparison);
-                    if (hoofs2 < 0)
+                    foundIndex = TargetRTBText.IndexOf(TargetText, 0, comparison);
+                    if (foundIndex < 0)
                     {
                         return false;
                     }
@@ -950,7 +950,7 @@ public sealed partial class NodeViewerPanel : UserControl
             }
         }
 
-        TargetRTB.SelectionStart = hoofs2;
+        TargetRTB.SelectionStart = foundIndex;
         TargetRTB.SelectionLength = TargetText.Length;
         TargetRTB.ScrollToCaret();
         return true;
