@@ -333,16 +333,16 @@ public class BorderlessForm : BaseDialog
         catch { }
     }
 
-    private int GetResizeHitCode(int wp, int ha, int mx, int my)
+    private int GetResizeHitCode(int width, int height, int x, int y)
     {
         // Rectángulo de selección para redimensionar
         resizeMargin = ResizeMargin;
         int res = 0;
         bool[] panel = new bool[4];
-        panel[0] = mx < resizeMargin;
-        panel[1] = my < resizeMargin;
-        panel[2] = mx > wp - resizeMargin;
-        panel[3] = my > ha - resizeMargin;
+        panel[0] = x < resizeMargin;
+        panel[1] = y < resizeMargin;
+        panel[2] = x > width - resizeMargin;
+        panel[3] = y > height - resizeMargin;
 
         if (panel[0])
         {

@@ -49,19 +49,19 @@ internal sealed class ZoomComboBox : ComboBox
 	public void SetZoomPercent( int value )
 	{
 		// ２５未満または４００を超える値はクリップします
-		int whk = value;
+		int percent = value;
 
-		if ( whk < 25 ) {
-			whk = 25;
+		if ( percent < 25 ) {
+			percent = 25;
 		}
 
-		if ( 400 < whk ) {
-			whk = 400;
+		if ( 400 < percent ) {
+			percent = 400;
 		}
 
 		// テキストボックスにセットします
 		// 値は、逆に文字列表現にしています
-		this.Text = whk.ToString() + "%";
+		this.Text = percent.ToString() + "%";
 	}
 
 	/// <summary>
