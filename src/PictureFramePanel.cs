@@ -936,8 +936,8 @@ public sealed class PictureFramePanel
             this.Cursor = Cursors.WaitCursor;
 
             // クリップボードへコピー
-            Boolean work = this.CopyImageToClipboard();
-            if ((work == true) && (Event_CopiedImage != null))
+            Boolean copied = this.CopyImageToClipboard();
+            if ((copied == true) && (Event_CopiedImage != null))
             {
                 Event_CopiedImage(sender, e);
             }

@@ -112,14 +112,14 @@ public sealed class NodeListView : UserControl
 	internal void AddItemChosen(EventHandler value)
 	{
 		EventHandler local = this.m_treeNodeSelectedHander;
-		EventHandler use;
+		EventHandler comparand;
 		do
 		{
-			use = local;
-			EventHandler toSet = (EventHandler)Delegate.Combine(use, value);
-			local = System.Threading.Interlocked.CompareExchange(ref this.m_treeNodeSelectedHander, toSet, use);
+			comparand = local;
+			EventHandler toSet = (EventHandler)Delegate.Combine(comparand, value);
+			local = System.Threading.Interlocked.CompareExchange(ref this.m_treeNodeSelectedHander, toSet, comparand);
 		}
-		while (local != use);
+		while (local != comparand);
 
 		return;
 	}
@@ -127,14 +127,14 @@ public sealed class NodeListView : UserControl
 	internal void RemoveItemChosen(EventHandler value)
 	{
 		EventHandler local = this.m_treeNodeSelectedHander;
-		EventHandler use;
+		EventHandler comparand;
 		do
 		{
-			use = local;
-			EventHandler toSet = (EventHandler)Delegate.Remove(use, value);
-			local = System.Threading.Interlocked.CompareExchange(ref this.m_treeNodeSelectedHander, toSet, use);
+			comparand = local;
+			EventHandler toSet = (EventHandler)Delegate.Remove(comparand, value);
+			local = System.Threading.Interlocked.CompareExchange(ref this.m_treeNodeSelectedHander, toSet, comparand);
 		}
-		while (local != use);
+		while (local != comparand);
 
 		return;
 	}

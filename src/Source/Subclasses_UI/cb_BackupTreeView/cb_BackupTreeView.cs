@@ -1084,9 +1084,9 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
             string linkS = string.Empty;
             string otherS = string.Empty;
             string imageS = string.Empty;
-            NodeKind tc = NodeKind.None;
+            NodeKind kind = NodeKind.None;
 
-            RecordHelper.ReadRecord(selectedNode.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out tc);
+            RecordHelper.ReadRecord(selectedNode.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out kind);
 
             if( textS != null && 0 < textS.Length )
             {
@@ -1269,15 +1269,15 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
             string linkS = string.Empty;
             string otherS = string.Empty;
             string imageS = string.Empty;
-            NodeKind tc = NodeKind.None;
+            NodeKind kind = NodeKind.None;
 
-            RecordHelper.ReadRecord(e.Node.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out tc);
+            RecordHelper.ReadRecord(e.Node.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out kind);
             #endregion
 
             UpdateToolbar(ToolbarState2.Item);
 
             this.infoPanel.Enabled = false;
-            this.infoPanel.ShowNodeContent(tc, textS, linkS, otherS, imageS, e.Node, strTmpText);
+            this.infoPanel.ShowNodeContent(kind, textS, linkS, otherS, imageS, e.Node, strTmpText);
             this.infoPanel.Enabled = true;
         }
         catch (System.Exception ex)
@@ -1464,9 +1464,9 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
         string linkS = string.Empty;
         string otherS = string.Empty;
         string imageS = string.Empty;
-        NodeKind tc = NodeKind.None;
+        NodeKind kind = NodeKind.None;
 
-        RecordHelper.ReadRecord(selectedNode.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out tc);
+        RecordHelper.ReadRecord(selectedNode.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out kind);
 
         if (textS != null && 0 < textS.Length)
         {
@@ -1494,9 +1494,9 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
         string linkS = string.Empty;
         string otherS = string.Empty;
         string imageS = string.Empty;
-        NodeKind tc = NodeKind.None;
+        NodeKind kind = NodeKind.None;
 
-        RecordHelper.ReadRecord(selectedNode.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out tc);
+        RecordHelper.ReadRecord(selectedNode.Tag, out contentsS, out textS, out linkS, out otherS, out imageS, out kind);
 
         if (imageS != null && 0 < imageS.Length)
         {

@@ -461,17 +461,17 @@ internal sealed class UndoTextBox : TextBox
 		}
 	}
 
-	internal void AttachExternalMenu(FormattingToolbar c)
+	internal void AttachExternalMenu(FormattingToolbar toolbar)
 	{
-		m_TCommand = c;
+		m_TCommand = toolbar;
 
-		c.SetState(ToolbarState.TextEdit);
-		c.firstButton.Click += HandleUndoClick;
-		c.secondButton.Click += HandleRedoClick;
-		c.thirdButton.Click += HandleCutClick;
-		c.fourthButton.Click += HandleCopyClick;
-		c.fifthButton.Click += HandlePasteClick;
-		c.lastButton.Click += HandlePrintClick;
+		toolbar.SetState(ToolbarState.TextEdit);
+		toolbar.firstButton.Click += HandleUndoClick;
+		toolbar.secondButton.Click += HandleRedoClick;
+		toolbar.thirdButton.Click += HandleCutClick;
+		toolbar.fourthButton.Click += HandleCopyClick;
+		toolbar.fifthButton.Click += HandlePasteClick;
+		toolbar.lastButton.Click += HandlePrintClick;
 
 		if(m_TCommand != null)
 		{
