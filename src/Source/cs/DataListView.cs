@@ -74,68 +74,68 @@ public sealed class DataListView : ListView {
 
     internal void AddItemActivated(ErrorEventHandler value) {
         ErrorEventHandler existing = _OpenItem;
-        ErrorEventHandler priortodelivery, newvalue;
+        ErrorEventHandler comparand, newvalue;
         do {
-            priortodelivery = existing;
-            newvalue = (ErrorEventHandler)Delegate.Combine(priortodelivery, value);
-            existing = Interlocked.CompareExchange(ref _OpenItem, newvalue, priortodelivery);
+            comparand = existing;
+            newvalue = (ErrorEventHandler)Delegate.Combine(comparand, value);
+            existing = Interlocked.CompareExchange(ref _OpenItem, newvalue, comparand);
         }
-        while (existing != priortodelivery);
+        while (existing != comparand);
     }
 
     internal void RemoveItemActivated(ErrorEventHandler value) {
         ErrorEventHandler existing = _OpenItem;
-        ErrorEventHandler priortodelivery, newvalue;
+        ErrorEventHandler comparand, newvalue;
         do {
-            priortodelivery = existing;
-            newvalue = (ErrorEventHandler)Delegate.Remove(priortodelivery, value);
-            existing = Interlocked.CompareExchange(ref _OpenItem, newvalue, priortodelivery);
+            comparand = existing;
+            newvalue = (ErrorEventHandler)Delegate.Remove(comparand, value);
+            existing = Interlocked.CompareExchange(ref _OpenItem, newvalue, comparand);
         }
-        while (existing != priortodelivery);
+        while (existing != comparand);
     }
 
     internal void AddItemDeleted(ErrorHandler value) {
         ErrorHandler existing = _DeleteItem;
-        ErrorHandler priortodelivery, newvalue;
+        ErrorHandler comparand, newvalue;
         do {
-            priortodelivery = existing;
-            newvalue = (ErrorHandler)Delegate.Combine(priortodelivery, value);
-            existing = Interlocked.CompareExchange(ref _DeleteItem, newvalue, priortodelivery);
+            comparand = existing;
+            newvalue = (ErrorHandler)Delegate.Combine(comparand, value);
+            existing = Interlocked.CompareExchange(ref _DeleteItem, newvalue, comparand);
         }
-        while (existing != priortodelivery);
+        while (existing != comparand);
     }
 
     internal void RemoveItemDeleted(ErrorHandler value) {
         ErrorHandler existing = _DeleteItem;
-        ErrorHandler priortodelivery, newvalue;
+        ErrorHandler comparand, newvalue;
         do {
-            priortodelivery = existing;
-            newvalue = (ErrorHandler)Delegate.Remove(priortodelivery, value);
-            existing = Interlocked.CompareExchange(ref _DeleteItem, newvalue, priortodelivery);
+            comparand = existing;
+            newvalue = (ErrorHandler)Delegate.Remove(comparand, value);
+            existing = Interlocked.CompareExchange(ref _DeleteItem, newvalue, comparand);
         }
-        while (existing != priortodelivery);
+        while (existing != comparand);
     }
 
     internal void AddLabelChanged(StatusEventHandler value) {
         StatusEventHandler existing = _SelectItemTextChanged;
-        StatusEventHandler priortodelivery, newvalue;
+        StatusEventHandler comparand, newvalue;
         do {
-            priortodelivery = existing;
-            newvalue = (StatusEventHandler)Delegate.Combine(priortodelivery, value);
-            existing = Interlocked.CompareExchange(ref _SelectItemTextChanged, newvalue, priortodelivery);
+            comparand = existing;
+            newvalue = (StatusEventHandler)Delegate.Combine(comparand, value);
+            existing = Interlocked.CompareExchange(ref _SelectItemTextChanged, newvalue, comparand);
         }
-        while (existing != priortodelivery);
+        while (existing != comparand);
     }
 
     internal void RemoveLabelChanged(StatusEventHandler value) {
         StatusEventHandler existing = _SelectItemTextChanged;
-        StatusEventHandler priortodelivery, newvalue;
+        StatusEventHandler comparand, newvalue;
         do {
-            priortodelivery = existing;
-            newvalue = (StatusEventHandler)Delegate.Remove(priortodelivery, value);
-            existing = Interlocked.CompareExchange(ref _SelectItemTextChanged, newvalue, priortodelivery);
+            comparand = existing;
+            newvalue = (StatusEventHandler)Delegate.Remove(comparand, value);
+            existing = Interlocked.CompareExchange(ref _SelectItemTextChanged, newvalue, comparand);
         }
-        while (existing != priortodelivery);
+        while (existing != comparand);
     }
 
     internal bool ShowAllRows() {
@@ -209,7 +209,7 @@ public sealed class DataListView : ListView {
             this.Items.Insert(index - 1, item);
 
             this.SaveItemsIndex();
-            this.FindItem(item);
+            this.SelectItem(item);
 
             return true;
         } finally {
@@ -239,7 +239,7 @@ public sealed class DataListView : ListView {
             this.Items.Insert(index + 1, item);
 
             this.SaveItemsIndex();
-            this.FindItem(item);
+            this.SelectItem(item);
 
             return true;
         } finally {
@@ -258,8 +258,8 @@ public sealed class DataListView : ListView {
         return true;
     }
 
-    internal bool RemoveItem(ListViewItem item, bool questionable) {
-        if (questionable) {
+    internal bool RemoveItem(ListViewItem item, bool confirm) {
+        if (confirm) {
             string value = item.Text;
             string question = AppConstants.WrapInTags(value);
             if (DialogResult.Cancel == AppUtilities.ConfirmOkCancel(this, question)) {
@@ -280,9 +280,9 @@ public sealed class DataListView : ListView {
         int count = this.Items.Count;
         if (0 < count) {
             if (index < count) {
-                FindItem(this.Items[index]);
+                SelectItem(this.Items[index]);
             } else {
-                FindItem(this.Items[index - 1]);
+                SelectItem(this.Items[index - 1]);
             }
         }
 
@@ -472,7 +472,7 @@ public sealed class DataListView : ListView {
         }
     }
 
-    private void FindItem(ListViewItem item) {
+    private void SelectItem(ListViewItem item) {
         item.Selected = true;
         item.Focused = true;
         this.EnsureVisible(item.Index);

@@ -31,8 +31,8 @@ namespace Man.Windows.Tools {
             _DeleteRequested = (RenameEventHandler)Delegate.Combine(_DeleteRequested, value);
         }
 
-        internal bool DeleteNode(TreeNode node, bool questionable) {
-            if (questionable) {
+        internal bool DeleteNode(TreeNode node, bool confirm) {
+            if (confirm) {
                 string question = AppConstants.WrapInTags(node.Text);
                 if (DialogResult.Cancel == AppUtilities.ConfirmOkCancel(this, question)) {
                     return false;
