@@ -611,14 +611,14 @@ public sealed class PictureFramePanel
     /// <param name="value">コンポーネント ハンドラ</param>
     internal void AddSavingImageHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_SavingImage;
+        EventHandler current = this.Event_SavingImage;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Combine(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref Event_SavingImage, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref Event_SavingImage, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
@@ -627,14 +627,14 @@ public sealed class PictureFramePanel
     /// <param name="value">コンポーネント ハンドラ</param>
     internal void RemoveSavingImageHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_SavingImage;
+        EventHandler current = this.Event_SavingImage;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Remove(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref Event_SavingImage, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref Event_SavingImage, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
@@ -643,14 +643,14 @@ public sealed class PictureFramePanel
     /// <param name="value">コンポーネント ハンドラ</param>
     internal void AddSavedImageHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_SavedImage;
+        EventHandler current = this.Event_SavedImage;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Combine(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref this.Event_SavedImage, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref this.Event_SavedImage, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
@@ -659,14 +659,14 @@ public sealed class PictureFramePanel
     /// <param name="value">コンポーネント ハンドラ</param>
     internal void RemoveSavedImageHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_SavedImage;
+        EventHandler current = this.Event_SavedImage;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Remove(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref this.Event_SavedImage, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref this.Event_SavedImage, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
@@ -675,14 +675,14 @@ public sealed class PictureFramePanel
     /// <param name="value">コンポーネント ハンドラ</param>
     internal void AddCopiedImageHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_CopiedImage;
+        EventHandler current = this.Event_CopiedImage;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Combine(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref this.Event_CopiedImage, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref this.Event_CopiedImage, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
@@ -691,14 +691,14 @@ public sealed class PictureFramePanel
     /// <param name="value">コンポーネント ハンドラ</param>
     internal void RemoveCopiedImageHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_CopiedImage;
+        EventHandler current = this.Event_CopiedImage;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Remove(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref this.Event_CopiedImage, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref this.Event_CopiedImage, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
@@ -816,14 +816,14 @@ public sealed class PictureFramePanel
     /// <param name="value">EVENT HANDLER.</param>
     internal void AddPrintRequestedHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_PrintRequested;
+        EventHandler current = this.Event_PrintRequested;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Combine(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref this.Event_PrintRequested, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref this.Event_PrintRequested, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
@@ -832,14 +832,14 @@ public sealed class PictureFramePanel
     /// <param name="value">EVENT HANDLER.</param>
     internal void RemovePrintRequestedHandler(EventHandler @value)
     {
-        EventHandler blocal = this.Event_PrintRequested;
+        EventHandler current = this.Event_PrintRequested;
         EventHandler comparand;
         do
         {
-            comparand = blocal;
+            comparand = current;
             EventHandler value2 = (EventHandler)Delegate.Remove(comparand, @value);
-            blocal = Interlocked.CompareExchange(ref this.Event_PrintRequested, value2, comparand);
-        } while (blocal != comparand);
+            current = Interlocked.CompareExchange(ref this.Event_PrintRequested, value2, comparand);
+        } while (current != comparand);
     }
 
     /// <summary>
