@@ -22,7 +22,7 @@ public sealed class PrintableEditor : UserControl
 		InitializeComponent();
 		textEditorControl.Dock = DockStyle.Fill;
 		editor = textEditorControl.GetEditor();
-		textEditorControl.SetDocument(formattingToolbar);
+		textEditorControl.SetToolbar(formattingToolbar);
 		printSettings = new PrintSettings();
 		editor.AddPrintRequested(new EventHandler(OnPrintRequested));
 	}

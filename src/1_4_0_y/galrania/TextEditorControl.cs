@@ -846,7 +846,7 @@ public sealed class TextEditorControl : UserControl
     /// 書式ツールバーを関連付けます。
     /// </summary>
     /// <param name="toolbar">書式ツールバー。</param>
-    internal void SetDocument(FormattingToolbar toolbar)
+    internal void SetToolbar(FormattingToolbar toolbar)
     {
         this.textBox.AttachExternalMenu(toolbar);
     }
