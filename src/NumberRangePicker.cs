@@ -9,27 +9,27 @@ public sealed class NumberRangePicker : UserControl
 {
     private IContainer components;
     private Label label;
-    private ComboBox secondComboBox;
+    private ComboBox minuteComboBox;
     private ComboBox hourComboBox;
     private ArrayList hour;
-    private ArrayList second;
+    private ArrayList minute;
     private Int32 m_SelectedHour = -1;
-    private Int32 m_SelectedSecond = -1;
+    private Int32 m_SelectedMinute = -1;
     private int HourUpperLimit;
     private int HourLowerLimit;
-    private StepSize SecondInterval;
+    private StepSize MinuteInterval;
     
     public NumberRangePicker()
         : base()
     {
         this.InitializeComponent();
         this.m_SelectedHour = -1;
-        this.m_SelectedSecond = -1;
-        SecondInterval = StepSize.One;
+        this.m_SelectedMinute = -1;
+        MinuteInterval = StepSize.One;
         HourUpperLimit = 23;
         HourLowerLimit = 0;
         this.hour = new ArrayList();
-        this.second = new ArrayList();
+        this.minute = new ArrayList();
         this.ArrangeControls();
         this.SetComboBoxValue();
     }
@@ -46,7 +46,7 @@ public sealed class NumberRangePicker : UserControl
     private void InitializeComponent()
     {
         this.label = new Label();
-        this.secondComboBox = new ComboBox();
+        this.minuteComboBox = new ComboBox();
         this.hourComboBox = new ComboBox();
         this.SuspendLayout();
 
@@ -61,14 +61,14 @@ public sealed class NumberRangePicker : UserControl
         this.label.TextAlign = ContentAlignment.MiddleCenter;
         
         //
-        // secondComboBox
+        // minuteComboBox
         //
-        this.secondComboBox.FormattingEnabled = true;
-        this.secondComboBox.Location = new System.Drawing.Point(56, 0);
-        this.secondComboBox.Name = "secondComboBox";
-        this.secondComboBox.Size = new System.Drawing.Size(40, 20);
-        this.secondComboBox.TabIndex = 2;
-        this.secondComboBox.Validated += new EventHandler(this.SecondValidated);
+        this.minuteComboBox.FormattingEnabled = true;
+        this.minuteComboBox.Location = new System.Drawing.Point(56, 0);
+        this.minuteComboBox.Name = "secondComboBox";
+        this.minuteComboBox.Size = new System.Drawing.Size(40, 20);
+        this.minuteComboBox.TabIndex = 2;
+        this.minuteComboBox.Validated += new EventHandler(this.MinuteValidated);
         
         //
         // hourComboBox
@@ -86,7 +86,7 @@ public sealed class NumberRangePicker : UserControl
         this.AutoScaleDimensions = new SizeF(6F, 12F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.Controls.Add(this.label);
-        this.Controls.Add(this.secondComboBox);
+        this.Controls.Add(this.minuteComboBox);
         this.Controls.Add(this.hourComboBox);
         this.Name = "TimeControl";
         this.ResumeLayout(false);
@@ -112,21 +112,21 @@ public sealed class NumberRangePicker : UserControl
     }
     public int GetEndValue()
     {
-        this.m_SelectedSecond = -1;
-        string str = this.secondComboBox.SelectedValue.ToString();
+        this.m_SelectedMinute = -1;
+        string str = this.minuteComboBox.SelectedValue.ToString();
         if (!str.Equals(string.Empty))
         {
-            this.m_SelectedSecond = System.Convert.ToInt32(str);
+            this.m_SelectedMinute = System.Convert.ToInt32(str);
         }
-        return this.m_SelectedSecond;
+        return this.m_SelectedMinute;
     }
 
     public void SetEndValue(int i)
     {
-        if (this.second.Contains(i))
+        if (this.minute.Contains(i))
         {
-            this.m_SelectedSecond = i;
-            this.secondComboBox.SelectedValue = i;
+            this.m_SelectedMinute = i;
+            this.minuteComboBox.SelectedValue = i;
         }
     }
     public int GetMaxValue()
@@ -153,12 +153,12 @@ public sealed class NumberRangePicker : UserControl
     
     public StepSize GetStep()
     {
-        return SecondInterval;
+        return MinuteInterval;
     }
 
     public void SetStep(StepSize i)
     {
-        SecondInterval = i;
+        MinuteInterval = i;
         this.SetComboBoxValue();
     }
     
@@ -170,11 +170,11 @@ public sealed class NumberRangePicker : UserControl
         this.label.Top = 0;
         this.label.Left = this.hourComboBox.Width;
 
-        this.secondComboBox.Top = 0;
-        this.secondComboBox.Left = this.label.Left + this.label.Width;
+        this.minuteComboBox.Top = 0;
+        this.minuteComboBox.Left = this.label.Left + this.label.Width;
         
         int h = this.hourComboBox.Height;
-        int w = this.hourComboBox.Width + this.label.Width + this.secondComboBox.Width;
+        int w = this.hourComboBox.Width + this.label.Width + this.minuteComboBox.Width;
         this.Height = h;
         this.Width = w;
     }
@@ -182,15 +182,15 @@ public sealed class NumberRangePicker : UserControl
     private void SetComboBoxValue()
     {
         hour.Clear();
-        second.Clear();
+        minute.Clear();
 
         DataTable dt = new DataTable();
         dt.Columns.Add("FIELD1", typeof(int));
         dt.Columns.Add("FIELD2", typeof(string));
 
-        DataTable dtSecond = new DataTable();
-        dtSecond.Columns.Add("SECOND", typeof(int));
-        dtSecond.Columns.Add("FIELD2", typeof(string));
+        DataTable dtMinute = new DataTable();
+        dtMinute.Columns.Add("SECOND", typeof(int));
+        dtMinute.Columns.Add("FIELD2", typeof(string));
 
         for (int i = HourLowerLimit; i <= HourUpperLimit; i++)
         {
@@ -205,14 +205,14 @@ public sealed class NumberRangePicker : UserControl
         int j = 0;
         while (j < 60)
         {
-            second.Add(j);
+            minute.Add(j);
             string js = j.ToString("00");
-            DataRow f = dtSecond.NewRow();
+            DataRow f = dtMinute.NewRow();
             f["SECOND"] = j;
             f["FIELD2"] = js;
-            dtSecond.Rows.Add(f);
+            dtMinute.Rows.Add(f);
 
-            j += Math.Max(1, (int) SecondInterval);
+            j += Math.Max(1, (int) MinuteInterval);
         }
 
         DataRow dBlank = dt.NewRow();
@@ -220,18 +220,18 @@ public sealed class NumberRangePicker : UserControl
         dBlank["FIELD2"] = string.Empty;
         dt.Rows.InsertAt(dBlank, 0);
 
-        DataRow dBlankSecond = dtSecond.NewRow();
-        dBlankSecond["SECOND"] = -1;
-        dBlankSecond["FIELD2"] = string.Empty;
-        dtSecond.Rows.InsertAt(dBlankSecond, 0);
+        DataRow dBlankMinute = dtMinute.NewRow();
+        dBlankMinute["SECOND"] = -1;
+        dBlankMinute["FIELD2"] = string.Empty;
+        dtMinute.Rows.InsertAt(dBlankMinute, 0);
 
         this.hourComboBox.ValueMember = "FIELD1";
         this.hourComboBox.DisplayMember = "FIELD2";
         this.hourComboBox.DataSource = dt;
 
-        this.secondComboBox.ValueMember = "SECOND";
-        this.secondComboBox.DisplayMember = "FIELD2";
-        this.secondComboBox.DataSource = dtSecond;
+        this.minuteComboBox.ValueMember = "SECOND";
+        this.minuteComboBox.DisplayMember = "FIELD2";
+        this.minuteComboBox.DataSource = dtMinute;
     }
 
     protected override void OnResize(System.EventArgs e)
@@ -245,13 +245,13 @@ public sealed class NumberRangePicker : UserControl
         base.OnLoad(e);
 
         this.hourComboBox.MaxLength = 2;
-        this.secondComboBox.MaxLength = 2;
+        this.minuteComboBox.MaxLength = 2;
 
         this.hourComboBox.ImeMode = ImeMode.Disable;
-        this.secondComboBox.ImeMode = ImeMode.Disable;
+        this.minuteComboBox.ImeMode = ImeMode.Disable;
 
         this.hourComboBox.ContextMenuStrip = new ContextMenuStrip();
-        this.secondComboBox.ContextMenuStrip = new ContextMenuStrip();
+        this.minuteComboBox.ContextMenuStrip = new ContextMenuStrip();
     }
 
     private void HourValidated(object sender, EventArgs e)
@@ -283,28 +283,28 @@ public sealed class NumberRangePicker : UserControl
         }
     }
 
-    private void SecondValidated(object sender, EventArgs e)
+    private void MinuteValidated(object sender, EventArgs e)
     {
         try
         {
             int i = -1;
-            string s = this.secondComboBox.Text;
+            string s = this.minuteComboBox.Text;
 
             if (!int.TryParse(s, out i))
             {
-                this.secondComboBox.SelectedValue = -1;
-                this.secondComboBox.Text = string.Empty;
+                this.minuteComboBox.SelectedValue = -1;
+                this.minuteComboBox.Text = string.Empty;
                 return;
             }
 
-            if (!this.second.Contains(i))
+            if (!this.minute.Contains(i))
             {
-                this.secondComboBox.SelectedValue = -1;
-                this.secondComboBox.Text = string.Empty;
+                this.minuteComboBox.SelectedValue = -1;
+                this.minuteComboBox.Text = string.Empty;
                 return;
             }
 
-            this.secondComboBox.SelectedValue = i;
+            this.minuteComboBox.SelectedValue = i;
         }
         finally
         {
@@ -319,32 +319,32 @@ public sealed class NumberRangePicker : UserControl
             return;
         }
 
-        if (this.secondComboBox.SelectedValue == null)
+        if (this.minuteComboBox.SelectedValue == null)
         {
             return;
         }
 
         string hourString = this.hourComboBox.SelectedValue.ToString();
-        string secondString = this.secondComboBox.SelectedValue.ToString();
-        if (hourString .Equals("-1") && secondString .Equals("-1"))
+        string minuteString = this.minuteComboBox.SelectedValue.ToString();
+        if (hourString .Equals("-1") && minuteString .Equals("-1"))
         {
             return;
         }
 
-        if (!hourString .Equals("-1") && secondString .Equals("-1"))
+        if (!hourString .Equals("-1") && minuteString .Equals("-1"))
         {
-            this.secondComboBox.SelectedValue = 0;
+            this.minuteComboBox.SelectedValue = 0;
         }
 
-        if (hourString .Equals("-1") && !secondString .Equals("-1"))
+        if (hourString .Equals("-1") && !minuteString .Equals("-1"))
         {
-            this.secondComboBox.SelectedValue = -1;
+            this.minuteComboBox.SelectedValue = -1;
         }
     }
 
     internal void ResetSelections()
     {
         this.hourComboBox.SelectedValue = -1;
-        this.secondComboBox.SelectedValue = -1;
+        this.minuteComboBox.SelectedValue = -1;
     }
 }
