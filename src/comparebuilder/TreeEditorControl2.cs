@@ -62,7 +62,7 @@ public sealed class TreeEditorControl2:UserControl
 		tree.SetDefaultTableName(StringTable.GetString(23790722));
 		tree.SetImageList(treeImageList);
 		tree.GetTreeView().LabelEdit=false;
-		tree.SetEditMode(DragMode.copy);
+		tree.SetDragMode(DragMode.copy);
 		addGroupButton.Click+=new EventHandler(AddGroup_Click);
 		addTableButton.Click+=new EventHandler(AddTable_Click);
 		editTableButton.Click+=new EventHandler(EditTable_Click);

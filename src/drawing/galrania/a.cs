@@ -45,7 +45,7 @@ internal sealed class DataTreeControl : UserControl
 
     private TreeNode lastSelectedNode;
 
-    private DragMode editMode;
+    private DragMode dragMode;
 
     private DropPosition dropPosition;
 
@@ -95,7 +95,7 @@ internal sealed class DataTreeControl : UserControl
         var nodeData = new TextPair();
         rootNode.Tag = nodeData;
 
-        editMode = DragMode.none;
+        dragMode = DragMode.none;
         dropPosition = DropPosition.downAllowed;
 
         #region Drag-And-Drop
@@ -1312,14 +1312,14 @@ internal sealed class DataTreeControl : UserControl
         }
     }
 
-    internal DragMode GetEditMode()
+    internal DragMode GetDragMode()
     {
-        return editMode;
+        return dragMode;
     }
 
-    internal void SetEditMode(DragMode mode)
+    internal void SetDragMode(DragMode mode)
     {
-        editMode = mode;
+        dragMode = mode;
     }
 
     internal DropPosition GetDropPosition()
@@ -1353,7 +1353,7 @@ internal sealed class DataTreeControl : UserControl
     {
         try
         {
-            if (DragMode.replica == editMode)
+            if (DragMode.replica == dragMode)
             {
                 return;
             }
@@ -1408,7 +1408,7 @@ internal sealed class DataTreeControl : UserControl
     private void UpdateDragEffect(object sender, DragEventArgs e)
     {
         //「編集モード」が「Readonly」
-        if (DragMode.replica == editMode)
+        if (DragMode.replica == dragMode)
         {
             return;
         }
@@ -1416,7 +1416,7 @@ internal sealed class DataTreeControl : UserControl
         if (e.Data.GetDataPresent(typeof(TreeNode)))
         {
             //「編集モード」が「Copy」
-            if (DragMode.copy == editMode)
+            if (DragMode.copy == dragMode)
             {
                 if ((e.KeyState & 8) == 8 && (e.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy)
                 {
@@ -1514,7 +1514,7 @@ internal sealed class DataTreeControl : UserControl
                     if (nodeAt != null)
                     {
                         //Copy
-                        if (DragMode.copy == editMode &&
+                        if (DragMode.copy == dragMode &&
                             DragDropEffects.Copy == e.Effect)
                         {
                             if (nodeAt != null &&
@@ -1560,7 +1560,7 @@ internal sealed class DataTreeControl : UserControl
 
                 case DropPosition.downAllowed:
                     //Copy
-                    if (DragMode.copy == editMode &&
+                    if (DragMode.copy == dragMode &&
                         DragDropEffects.Copy == e.Effect)
                     {
                         if (nodeAt != null &&
@@ -1635,7 +1635,7 @@ internal sealed class DataTreeControl : UserControl
         as_TreeView = null;
         as_TreeNode = null;
 
-        if (DragMode.replica == editMode)
+        if (DragMode.replica == dragMode)
         {
             return;
         }
@@ -1675,7 +1675,7 @@ internal sealed class DataTreeControl : UserControl
                     else
                     {
                         //Copy
-                        if (DragMode.copy == editMode &&
+                        if (DragMode.copy == dragMode &&
                             DragDropEffects.Copy == e.Effect)
                         {
                             if (nodeAt != null &&
@@ -1721,7 +1721,7 @@ internal sealed class DataTreeControl : UserControl
 
                 case DropPosition.downAllowed:
                     //Copy
-                    if (DragMode.copy == editMode &&
+                    if (DragMode.copy == dragMode &&
                         DragDropEffects.Copy == e.Effect)
                     {
                         if (nodeAt != null &&
