@@ -107,9 +107,9 @@ internal sealed class AppUtilities{
 	internal static string GetAppDataFolder(){
 		string path = Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData );
 		if( !path.EndsWith( StringTable.GetString( 23809941 ) ) ) path += StringTable.GetString( 23809941 );
-		string xxx = StringTable.GetString( 23840417 );
-		string zzz = StringTable.GetString( 23840400 );
-		path = path + xxx + StringTable.GetString( 23809941 ) + zzz + StringTable.GetString( 23809941 );
+		string productFolder = StringTable.GetString( 23840417 );
+		string settingsFolder = StringTable.GetString( 23840400 );
+		path = path + productFolder + StringTable.GetString( 23809941 ) + settingsFolder + StringTable.GetString( 23809941 );
 		if( !Directory.Exists( path ) ){
 			Directory.CreateDirectory( path );
 		}
@@ -913,7 +913,7 @@ internal sealed class AppUtilities{
 #endregion
 
 #region ComboBox
-	internal static void PopulateSelectionList( ImageComboBox cmbo, bool isOption, PathKind ht0 ){
+	internal static void PopulateSelectionList( ImageComboBox cmbo, bool isOption, PathKind pathKind ){
 
 		IconLibrary o = new IconLibrary();
 
@@ -931,7 +931,7 @@ internal sealed class AppUtilities{
 		if( isOption ) cmbo.SelectedIndex = cmbo.Items.Count -1;
 		else cmbo.SelectedIndex = 0;
 
-		int cmboIdx = (int)ht0;
+		int cmboIdx = (int)pathKind;
 		if( cmboIdx < cmbo.Items.Count ){
 			cmbo.SelectedIndex = cmboIdx;
 		}
@@ -1261,22 +1261,22 @@ internal sealed class AppUtilities{
 		PrintSettings pds = new PrintSettings();
 		try{
 			pds.Font( new Font( StringTable.GetString( 23798664 ), 9, FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)128 ) );
-			pds.Title( contents );
+			pds.DocumentText( contents );
 			if( 0 < header.Length ){
-				pds.Subtitle( header );
+				pds.TopText( header );
 			}
 			if( 0 < footer.Length ){
-				pds.FileName( footer );
+				pds.BottomText( footer );
 			}
-			pds.Footer( StringTable.GetString( 23799685 ) );
-			pds.Orientation( HeaderFooterAlignment.BottomLeft );
+			pds.HeaderFormat( StringTable.GetString( 23799685 ) );
+			pds.HeaderFooterAlign( HeaderFooterAlignment.BottomLeft );
 			pds.BottomMargin( AppConstants.PrintMargin );
 			pds.TopMargin( AppConstants.PrintMargin );
 			pds.RightMargin( AppConstants.PrintMargin );
 			pds.LeftMargin( AppConstants.PrintMargin );
 			pds.HeaderHeight( AppConstants.PrintMargin );
 			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin ) );
-			pds.ShowSetupDialog( win );
+			pds.ShowPreviewDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();
 		}
@@ -1285,22 +1285,22 @@ internal sealed class AppUtilities{
 		PrintSettings pds = new PrintSettings();
 		try{
 			pds.PrintMode( ContentKind.Rtf );
-			pds.Caption( contents );
+			pds.RtfContent( contents );
 			if( 0 < header.Length ){
-				pds.Subtitle( header );
+				pds.TopText( header );
 			}
 			if( 0 < footer.Length ){
-				pds.FileName( footer );
+				pds.BottomText( footer );
 			}
-			pds.Footer( StringTable.GetString( 23799685 ) );
-			pds.Orientation( HeaderFooterAlignment.BottomLeft );
+			pds.HeaderFormat( StringTable.GetString( 23799685 ) );
+			pds.HeaderFooterAlign( HeaderFooterAlignment.BottomLeft );
 			pds.BottomMargin( AppConstants.PrintMargin );
 			pds.TopMargin( AppConstants.PrintMargin );
 			pds.RightMargin( AppConstants.PrintMargin );
 			pds.LeftMargin( AppConstants.PrintMargin );
 			pds.HeaderHeight( AppConstants.PrintMargin );
 			pds.Margins( new System.Drawing.Printing.Margins( AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin, AppConstants.PageMargin ) );
-			pds.ShowSetupDialog( win );
+			pds.ShowPreviewDialog( win );
 		}finally{
 			((IDisposable)pds).Dispose();
 		}

@@ -158,10 +158,10 @@ internal sealed class UndoTextBox : TextBox
 	// 查找/替换
 	void FindAndReplace(bool bUsingReplaceMenu)
 	{
-		TabIndentDialog findText = new TabIndentDialog();
-		findText.erk(this);
-		findText.erk(bUsingReplaceMenu);
-		findText.ShowDialog(this);
+		TabIndentDialog findDialog = new TabIndentDialog();
+		findDialog.SetTarget(this);
+		findDialog.SetReplaceMode(bUsingReplaceMenu);
+		findDialog.ShowDialog(this);
 	}
 
 	// 设置TextBox Tab单词间距
@@ -461,17 +461,17 @@ internal sealed class UndoTextBox : TextBox
 		}
 	}
 
-	internal void AttachExternalMenu(FormattingToolbar c)
+	internal void AttachExternalMenu(FormattingToolbar toolbar)
 	{
-		m_TCommand = c;
+		m_TCommand = toolbar;
 
-		c.SetState(ToolbarState.TextEdit);
-		c.firstButton.Click += HandleUndoClick;
-		c.secondButton.Click += HandleRedoClick;
-		c.thirdButton.Click += HandleCutClick;
-		c.fourthButton.Click += HandleCopyClick;
-		c.fifthButton.Click += HandlePasteClick;
-		c.lastButton.Click += HandlePrintClick;
+		toolbar.SetState(ToolbarState.TextEdit);
+		toolbar.firstButton.Click += HandleUndoClick;
+		toolbar.secondButton.Click += HandleRedoClick;
+		toolbar.thirdButton.Click += HandleCutClick;
+		toolbar.fourthButton.Click += HandleCopyClick;
+		toolbar.fifthButton.Click += HandlePasteClick;
+		toolbar.lastButton.Click += HandlePrintClick;
 
 		if(m_TCommand != null)
 		{
