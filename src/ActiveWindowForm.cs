@@ -22,15 +22,15 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 	public ActiveWindowForm() {
 		InitializeComponent();
 		this.TopMost = true;
-		this.Text = StringTable.bhj(23801341);
-		this.captureCheckBox.Image = this.imageList.Images[StringTable.bhj(23801316)];
-		this.checkAllButton.Image = this.imageList.Images[StringTable.bhj(23806491)];
-		this.uncheckAllButton.Image = this.imageList.Images[StringTable.bhj(23806476)];
-		this.removeButton.Image = this.imageList.Images[StringTable.bhj(23806502)];
-		this.toolTip.SetToolTip(this.captureCheckBox, StringTable.bhj(23801310));
-		this.toolTip.SetToolTip(this.checkAllButton, StringTable.bhj(23805995));
-		this.toolTip.SetToolTip(this.uncheckAllButton, StringTable.bhj(23806070));
-		this.toolTip.SetToolTip(this.removeButton, StringTable.bhj(23806198));
+		this.Text = StringTable.GetString(23801341);
+		this.captureCheckBox.Image = this.imageList.Images[StringTable.GetString(23801316)];
+		this.checkAllButton.Image = this.imageList.Images[StringTable.GetString(23806491)];
+		this.uncheckAllButton.Image = this.imageList.Images[StringTable.GetString(23806476)];
+		this.removeButton.Image = this.imageList.Images[StringTable.GetString(23806502)];
+		this.toolTip.SetToolTip(this.captureCheckBox, StringTable.GetString(23801310));
+		this.toolTip.SetToolTip(this.checkAllButton, StringTable.GetString(23805995));
+		this.toolTip.SetToolTip(this.uncheckAllButton, StringTable.GetString(23806070));
+		this.toolTip.SetToolTip(this.removeButton, StringTable.GetString(23806198));
 		captureCheckBox.CheckedChanged += new System.EventHandler(this.OnCaptureCheckedChanged);
 		checkAllButton.Click += new System.EventHandler(this.OnCheckAllClick);
 		uncheckAllButton.Click += new System.EventHandler(this.OnUncheckAllClick);
@@ -74,7 +74,7 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 			_ = ownProcess.MainModule.FileName;
 			foregroundProcess.Dispose();
 			ownProcess.Dispose();
-			System.Data.DataRow[] matches = this.workingTable.Select(SettingsData.SettingValue + StringTable.bhj(23801297) + fileName.Replace("'", "''") + StringTable.bhj(23812828));
+			System.Data.DataRow[] matches = this.workingTable.Select(SettingsData.SettingValue + StringTable.GetString(23801297) + fileName.Replace("'", "''") + StringTable.GetString(23812828));
 			if (0 < matches.Length) {
 				return;
 			}
@@ -103,13 +103,13 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 		if (this.captureCheckBox.Checked) {
 			this.lastWindowHandle = System.IntPtr.Zero;
 			this.pollTimer.Start();
-			this.captureCheckBox.Image = this.imageList.Images[StringTable.bhj(23797155)];
-			this.toolTip.SetToolTip(this.captureCheckBox, StringTable.bhj(23801290));
+			this.captureCheckBox.Image = this.imageList.Images[StringTable.GetString(23797155)];
+			this.toolTip.SetToolTip(this.captureCheckBox, StringTable.GetString(23801290));
 			return;
 		}
 		this.pollTimer.Stop();
-		this.captureCheckBox.Image = this.imageList.Images[StringTable.bhj(23801316)];
-		this.toolTip.SetToolTip(this.captureCheckBox, StringTable.bhj(23801310));
+		this.captureCheckBox.Image = this.imageList.Images[StringTable.GetString(23801316)];
+		this.toolTip.SetToolTip(this.captureCheckBox, StringTable.GetString(23801310));
 	}
 
 	private void OnCheckAllClick(object sender, System.EventArgs e) {
@@ -182,22 +182,22 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 		this.buttonSeparator.Size = new System.Drawing.Size(547, 2);
 		this.buttonSeparator.TabIndex = 8;
 		this.instructionLabel.Location = new System.Drawing.Point(48, 8);
-		this.instructionLabel.Name = StringTable.bhj(23808268);
+		this.instructionLabel.Name = StringTable.GetString(23808268);
 		this.instructionLabel.Size = new System.Drawing.Size(500, 16);
 		this.instructionLabel.TabIndex = 1;
-		this.instructionLabel.Text = StringTable.bhj(23801149);
+		this.instructionLabel.Text = StringTable.GetString(23801149);
 		this.instructionLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		this.captureCheckBox.Appearance = System.Windows.Forms.Appearance.Button;
 		this.captureCheckBox.Location = new System.Drawing.Point(12, 12);
-		this.captureCheckBox.Name = StringTable.bhj(23801174);
+		this.captureCheckBox.Name = StringTable.GetString(23801174);
 		this.captureCheckBox.Size = new System.Drawing.Size(28, 28);
 		this.captureCheckBox.TabIndex = 0;
 		this.captureCheckBox.UseVisualStyleBackColor = true;
 		this.listLabel.Location = new System.Drawing.Point(8, 56);
-		this.listLabel.Name = StringTable.bhj(23817855);
+		this.listLabel.Name = StringTable.GetString(23817855);
 		this.listLabel.Size = new System.Drawing.Size(396, 20);
 		this.listLabel.TabIndex = 3;
-		this.listLabel.Text = StringTable.bhj(23801158);
+		this.listLabel.Text = StringTable.GetString(23801158);
 		this.listLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		this.applicationListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
 			this.nameColumn,
@@ -208,45 +208,45 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 		this.applicationListView.Location = new System.Drawing.Point(8, 76);
 		this.applicationListView.SetMinimumColumnWidth(70);
 		this.applicationListView.MultiSelect = false;
-		this.applicationListView.Name = StringTable.bhj(23810326);
+		this.applicationListView.Name = StringTable.GetString(23810326);
 		this.applicationListView.Size = new System.Drawing.Size(508, 352);
 		this.applicationListView.TabIndex = 4;
 		this.applicationListView.UseCompatibleStateImageBehavior = false;
 		this.applicationListView.View = System.Windows.Forms.View.Details;
-		this.nameColumn.Text = StringTable.bhj(23806995);
-		this.pathColumn.Text = StringTable.bhj(23798437);
+		this.nameColumn.Text = StringTable.GetString(23806995);
+		this.pathColumn.Text = StringTable.GetString(23798437);
 		this.checkAllButton.Location = new System.Drawing.Point(520, 212);
-		this.checkAllButton.Name = StringTable.bhj(23796706);
+		this.checkAllButton.Name = StringTable.GetString(23796706);
 		this.checkAllButton.Size = new System.Drawing.Size(28, 28);
 		this.checkAllButton.TabIndex = 5;
 		this.checkAllButton.UseVisualStyleBackColor = true;
 		this.uncheckAllButton.Location = new System.Drawing.Point(520, 268);
-		this.uncheckAllButton.Name = StringTable.bhj(23796716);
+		this.uncheckAllButton.Name = StringTable.GetString(23796716);
 		this.uncheckAllButton.Size = new System.Drawing.Size(28, 28);
 		this.uncheckAllButton.TabIndex = 6;
 		this.uncheckAllButton.UseVisualStyleBackColor = true;
 		this.removeButton.Location = new System.Drawing.Point(520, 400);
-		this.removeButton.Name = StringTable.bhj(23798424);
+		this.removeButton.Name = StringTable.GetString(23798424);
 		this.removeButton.Size = new System.Drawing.Size(28, 28);
 		this.removeButton.TabIndex = 7;
 		this.removeButton.UseVisualStyleBackColor = true;
 		this.toolTip.AutoPopDelay = 5000;
 		this.toolTip.InitialDelay = 500;
 		this.toolTip.ReshowDelay = 100;
-		this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.bhj(23809775))));
+		this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.GetString(23809775))));
 		this.imageList.TransparentColor = System.Drawing.Color.Transparent;
-		this.imageList.Images.SetKeyName(0, StringTable.bhj(23806502));
-		this.imageList.Images.SetKeyName(1, StringTable.bhj(23798408));
-		this.imageList.Images.SetKeyName(2, StringTable.bhj(23806476));
-		this.imageList.Images.SetKeyName(3, StringTable.bhj(23798525));
-		this.imageList.Images.SetKeyName(4, StringTable.bhj(23806491));
-		this.imageList.Images.SetKeyName(5, StringTable.bhj(23801316));
-		this.imageList.Images.SetKeyName(6, StringTable.bhj(23797155));
+		this.imageList.Images.SetKeyName(0, StringTable.GetString(23806502));
+		this.imageList.Images.SetKeyName(1, StringTable.GetString(23798408));
+		this.imageList.Images.SetKeyName(2, StringTable.GetString(23806476));
+		this.imageList.Images.SetKeyName(3, StringTable.GetString(23798525));
+		this.imageList.Images.SetKeyName(4, StringTable.GetString(23806491));
+		this.imageList.Images.SetKeyName(5, StringTable.GetString(23801316));
+		this.imageList.Images.SetKeyName(6, StringTable.GetString(23797155));
 		this.hintLabel.Location = new System.Drawing.Point(48, 28);
-		this.hintLabel.Name = StringTable.bhj(23817829);
+		this.hintLabel.Name = StringTable.GetString(23817829);
 		this.hintLabel.Size = new System.Drawing.Size(500, 16);
 		this.hintLabel.TabIndex = 2;
-		this.hintLabel.Text = StringTable.bhj(23798519);
+		this.hintLabel.Text = StringTable.GetString(23798519);
 		this.hintLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -260,9 +260,9 @@ public sealed class ActiveWindowForm : OkCancelDialog {
 		this.Controls.Add(this.instructionLabel);
 		this.Controls.Add(this.captureCheckBox);
 		HelpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.TableOfContents);
-		this.Name = StringTable.bhj(23798318);
+		this.Name = StringTable.GetString(23798318);
 		HelpProvider.SetShowHelp(this, true);
-		this.Text = StringTable.bhj(23798318);
+		this.Text = StringTable.GetString(23798318);
 		this.Controls.SetChildIndex(this.captureCheckBox, 0);
 		this.Controls.SetChildIndex(this.instructionLabel, 0);
 		this.Controls.SetChildIndex(this.okButton, 0);

@@ -45,9 +45,9 @@ using System.Data;
         private bool m__UI_TS_Vis_New;
         private bool m__UI_TS_Vis_Del;
 
-        private static readonly string m__Col_Index_UI = StringTable.bhj(23806265);
-        private static readonly string m__Col_ItemIndex = StringTable.bhj(23806252);
-        private static readonly string m__Col_ItemID = StringTable.bhj(23806240);
+        private static readonly string m__Col_Index_UI = StringTable.GetString(23806265);
+        private static readonly string m__Col_ItemIndex = StringTable.GetString(23806252);
+        private static readonly string m__Col_ItemID = StringTable.GetString(23806240);
 
         public DataItemListControl()
         {	
@@ -97,10 +97,10 @@ using System.Data;
 
             m__IgnoreItems = false;
             
-            m__UI_Caption = StringTable.bhj(23810046);
+            m__UI_Caption = StringTable.GetString(23810046);
             _Title.SetTitle(this.m__UI_Caption);
             
-            m__UI_Column_DispName = StringTable.bhj(23806418);
+            m__UI_Column_DispName = StringTable.GetString(23806418);
 
             SetShowToolSeparator(true);
             SetShowTrailingSeparator(false);
@@ -165,75 +165,75 @@ using System.Data;
                 this.btnSort,
                 this.mnuTsLineDel});
             this.TS.Location = new System.Drawing.Point(0, 24);
-            this.TS.Name = StringTable.bhj(23806234);
+            this.TS.Name = StringTable.GetString(23806234);
             this.TS.Size = new System.Drawing.Size(200, 25);
             this.TS.TabIndex = 0;
-            this.TS.Text = StringTable.bhj(23806234);
+            this.TS.Text = StringTable.GetString(23806234);
 
-            this.mnuTsLineNew.Name = StringTable.bhj(23806218);
+            this.mnuTsLineNew.Name = StringTable.GetString(23806218);
             this.mnuTsLineNew.Size = new System.Drawing.Size(6, 25);
 
             this.btnItemNew.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnItemNew.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806319))));
+            this.btnItemNew.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23806319))));
             this.btnItemNew.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnItemNew.Name = StringTable.bhj(23806299);
+            this.btnItemNew.Name = StringTable.GetString(23806299);
             this.btnItemNew.Size = new System.Drawing.Size(23, 22);
-            this.btnItemNew.Text = StringTable.bhj(23806281);
+            this.btnItemNew.Text = StringTable.GetString(23806281);
 
             this.btnItemRename.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnItemRename.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23807676))));
+            this.btnItemRename.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23807676))));
             this.btnItemRename.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnItemRename.Name = StringTable.bhj(23807653);
+            this.btnItemRename.Name = StringTable.GetString(23807653);
             this.btnItemRename.Size = new System.Drawing.Size(23, 22);
-            this.btnItemRename.Text = StringTable.bhj(23807632);
+            this.btnItemRename.Text = StringTable.GetString(23807632);
 
             this.btnItemDelete.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnItemDelete.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806110))));
+            this.btnItemDelete.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23806110))));
             this.btnItemDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnItemDelete.Name = StringTable.bhj(23806085);
+            this.btnItemDelete.Name = StringTable.GetString(23806085);
             this.btnItemDelete.Size = new System.Drawing.Size(23, 22);
-            this.btnItemDelete.Text = StringTable.bhj(23806198);
+            this.btnItemDelete.Text = StringTable.GetString(23806198);
 
-            this.tsSep1.Name = StringTable.bhj(23807627);
+            this.tsSep1.Name = StringTable.GetString(23807627);
             this.tsSep1.Size = new System.Drawing.Size(6, 25);
 
             this.btnItemMoveUp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnItemMoveUp.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806155))));
+            this.btnItemMoveUp.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23806155))));
             this.btnItemMoveUp.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnItemMoveUp.Name = StringTable.bhj(23806006);
+            this.btnItemMoveUp.Name = StringTable.GetString(23806006);
             this.btnItemMoveUp.Size = new System.Drawing.Size(23, 22);
-            this.btnItemMoveUp.Text = StringTable.bhj(23805995);
+            this.btnItemMoveUp.Text = StringTable.GetString(23805995);
 
             this.btnItemMoveDown.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnItemMoveDown.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23805978))));
+            this.btnItemMoveDown.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23805978))));
             this.btnItemMoveDown.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnItemMoveDown.Name = StringTable.bhj(23805959);
+            this.btnItemMoveDown.Name = StringTable.GetString(23805959);
             this.btnItemMoveDown.Size = new System.Drawing.Size(23, 22);
-            this.btnItemMoveDown.Text = StringTable.bhj(23806070);
+            this.btnItemMoveDown.Text = StringTable.GetString(23806070);
 
-            this.tsSep2.Name = StringTable.bhj(23807725);
+            this.tsSep2.Name = StringTable.GetString(23807725);
             this.tsSep2.Size = new System.Drawing.Size(6, 25);
 
             this.btnSort.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.btnSort.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.mnuSrtOld,
                 this.mnuSrtNew});
-            this.btnSort.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23807703))));
+            this.btnSort.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23807703))));
             this.btnSort.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.btnSort.Name = StringTable.bhj(23807548);
+            this.btnSort.Name = StringTable.GetString(23807548);
             this.btnSort.Size = new System.Drawing.Size(29, 22);
-            this.btnSort.Text = StringTable.bhj(23807539);
+            this.btnSort.Text = StringTable.GetString(23807539);
 
-            this.mnuSrtOld.Name = StringTable.bhj(23807522);
+            this.mnuSrtOld.Name = StringTable.GetString(23807522);
             this.mnuSrtOld.Size = new System.Drawing.Size(119, 22);
-            this.mnuSrtOld.Text = StringTable.bhj(23807504);
+            this.mnuSrtOld.Text = StringTable.GetString(23807504);
 
-            this.mnuSrtNew.Name = StringTable.bhj(23807491);
+            this.mnuSrtNew.Name = StringTable.GetString(23807491);
             this.mnuSrtNew.Size = new System.Drawing.Size(119, 22);
-            this.mnuSrtNew.Text = StringTable.bhj(23807602);
+            this.mnuSrtNew.Text = StringTable.GetString(23807602);
 
             this.mnuTsLineDel.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            this.mnuTsLineDel.Name = StringTable.bhj(23807581);
+            this.mnuTsLineDel.Name = StringTable.GetString(23807581);
             this.mnuTsLineDel.Size = new System.Drawing.Size(6, 25);
 
             this._CM.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -245,54 +245,54 @@ using System.Data;
                 this.mnuItemMoveDown,
                 this.mnuSep2,
                 this.mnuSort});
-            this._CM.Name = StringTable.bhj(23807555);
+            this._CM.Name = StringTable.GetString(23807555);
             this._CM.Size = new System.Drawing.Size(216, 170);
 
-            this.mnuItemNew.Name = StringTable.bhj(23807910);
+            this.mnuItemNew.Name = StringTable.GetString(23807910);
             this.mnuItemNew.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
             this.mnuItemNew.Size = new System.Drawing.Size(215, 22);
-            this.mnuItemNew.Text = StringTable.bhj(23807892);
+            this.mnuItemNew.Text = StringTable.GetString(23807892);
 
-            this.mnuItemRename.Name = StringTable.bhj(23807879);
+            this.mnuItemRename.Name = StringTable.GetString(23807879);
             this.mnuItemRename.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
             this.mnuItemRename.Size = new System.Drawing.Size(215, 22);
-            this.mnuItemRename.Text = StringTable.bhj(23807986);
+            this.mnuItemRename.Text = StringTable.GetString(23807986);
 
-            this.mnuItemDelete.Name = StringTable.bhj(23809077);
-            this.mnuItemDelete.ShortcutKeyDisplayString = StringTable.bhj(23809062);
+            this.mnuItemDelete.Name = StringTable.GetString(23809077);
+            this.mnuItemDelete.ShortcutKeyDisplayString = StringTable.GetString(23809062);
             this.mnuItemDelete.Size = new System.Drawing.Size(215, 22);
-            this.mnuItemDelete.Text = StringTable.bhj(23809048);
+            this.mnuItemDelete.Text = StringTable.GetString(23809048);
 
-            this.mnuSep1.Name = StringTable.bhj(23807963);
+            this.mnuSep1.Name = StringTable.GetString(23807963);
             this.mnuSep1.Size = new System.Drawing.Size(212, 6);
 
-            this.mnuItemMoveUp.Name = StringTable.bhj(23809133);
+            this.mnuItemMoveUp.Name = StringTable.GetString(23809133);
             this.mnuItemMoveUp.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Up)));
             this.mnuItemMoveUp.Size = new System.Drawing.Size(215, 22);
-            this.mnuItemMoveUp.Text = StringTable.bhj(23809122);
+            this.mnuItemMoveUp.Text = StringTable.GetString(23809122);
 
-            this.mnuItemMoveDown.Name = StringTable.bhj(23809097);
+            this.mnuItemMoveDown.Name = StringTable.GetString(23809097);
             this.mnuItemMoveDown.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Down)));
             this.mnuItemMoveDown.Size = new System.Drawing.Size(215, 22);
-            this.mnuItemMoveDown.Text = StringTable.bhj(23807800);
+            this.mnuItemMoveDown.Text = StringTable.GetString(23807800);
 
-            this.mnuSep2.Name = StringTable.bhj(23807783);
+            this.mnuSep2.Name = StringTable.GetString(23807783);
             this.mnuSep2.Size = new System.Drawing.Size(212, 6);
 
             this.mnuSort.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.mnuSortOld,
                 this.mnuSortNew});
-            this.mnuSort.Name = StringTable.bhj(23807748);
+            this.mnuSort.Name = StringTable.GetString(23807748);
             this.mnuSort.Size = new System.Drawing.Size(215, 22);
-            this.mnuSort.Text = StringTable.bhj(23807867);
+            this.mnuSort.Text = StringTable.GetString(23807867);
 
-            this.mnuSortOld.Name = StringTable.bhj(23807842);
+            this.mnuSortOld.Name = StringTable.GetString(23807842);
             this.mnuSortOld.Size = new System.Drawing.Size(119, 22);
-            this.mnuSortOld.Text = StringTable.bhj(23807504);
+            this.mnuSortOld.Text = StringTable.GetString(23807504);
 
-            this.mnuSortNew.Name = StringTable.bhj(23807820);
+            this.mnuSortNew.Name = StringTable.GetString(23807820);
             this.mnuSortNew.Size = new System.Drawing.Size(119, 22);
-            this.mnuSortNew.Text = StringTable.bhj(23807602);
+            this.mnuSortNew.Text = StringTable.GetString(23807602);
 
             this.IL.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
             this.IL.ImageSize = new System.Drawing.Size(16, 16);
@@ -305,33 +305,33 @@ using System.Data;
             this.lvwItems.LabelEdit = true;
             this.lvwItems.Location = new System.Drawing.Point(4, 48);
             this.lvwItems.MultiSelect = false;
-            this.lvwItems.Name = StringTable.bhj(23807008);
+            this.lvwItems.Name = StringTable.GetString(23807008);
             this.lvwItems.Size = new System.Drawing.Size(188, 120);
             this.lvwItems.TabIndex = 3;
             this.lvwItems.UseCompatibleStateImageBehavior = false;
             this.lvwItems.View = System.Windows.Forms.View.Details;
 
-            this.colDisplayName.Text = StringTable.bhj(23806995);
+            this.colDisplayName.Text = StringTable.GetString(23806995);
 
             this._Title.BackColor = System.Drawing.Color.SlateGray;
             this._Title.Dock = System.Windows.Forms.DockStyle.Top;
             this._Title.ForeColor = System.Drawing.Color.White;
             this._Title.Location = new System.Drawing.Point(0, 0);
-            this._Title.Name = StringTable.bhj(23807150);
+            this._Title.Name = StringTable.GetString(23807150);
             this._Title.SetShowBottomBar(true);
             this._Title.SetShowLeftBar(true);
             this._Title.SetShowRightBar(true);
             this._Title.Size = new System.Drawing.Size(200, 24);
             this._Title.TabIndex = 0;
             this._Title.TabStop = false;
-            this._Title.SetTitle(StringTable.bhj(23810046));
+            this._Title.SetTitle(StringTable.GetString(23810046));
 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.lvwItems);
             this.Controls.Add(this.TS);
             this.Controls.Add(this._Title);
-            this.Name = StringTable.bhj(23806982);
+            this.Name = StringTable.GetString(23806982);
             this.Size = new System.Drawing.Size(200, 200);
             this.TS.ResumeLayout(false);
             this.TS.PerformLayout();
@@ -466,7 +466,7 @@ using System.Data;
             mnuItemMoveDown.Image = IL.Images["Browse"];
             mnuItemNew.Image = IL.Images["Add"];
             mnuItemRename.Image = IL.Images["Rename"];
-            mnuSort.Image = IL.Images[StringTable.bhj(23807211)];
+            mnuSort.Image = IL.Images[StringTable.GetString(23807211)];
             mnuSortNew.Image = IL.Images["SortNew"];
             mnuSortOld.Image = IL.Images["SortOld"];
 
@@ -475,7 +475,7 @@ using System.Data;
             btnItemMoveDown.Image = IL.Images["Browse"];
             btnItemDelete.Image = IL.Images["Del"];
             btnItemRename.Image = IL.Images["Rename"];
-            btnSort.Image = IL.Images[StringTable.bhj(23807211)];
+            btnSort.Image = IL.Images[StringTable.GetString(23807211)];
             mnuSrtOld.Image = IL.Images["SortOld"];
             mnuSrtNew.Image = IL.Images["SortNew"];
         }
@@ -623,7 +623,7 @@ using System.Data;
                 string _orgname = _row[m__Col_Index_UI].ToString();
 
                 EntryDialog _frm = new EntryDialog();
-                _frm.Text = StringTable.bhj(23807031);
+                _frm.Text = StringTable.GetString(23807031);
                 _frm.SetItemName(_orgname);
 
                 if (System.Windows.Forms.DialogResult.Cancel == _frm.ShowDialog(this))

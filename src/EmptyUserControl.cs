@@ -38,7 +38,7 @@ public sealed class EmptyUserControl : UserControl
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-        this.Name = StringTable.bhj(23816256);
+        this.Name = StringTable.GetString(23816256);
         this.ResumeLayout(false);
     }
 

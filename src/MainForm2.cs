@@ -12,15 +12,15 @@ public sealed class MainForm2 : StatusForm
         InitializeComponent();
         printableEditor.Dock = DockStyle.Fill;
         printableEditor.GetEditor().SetSearchEnabled(true);
-        mnuFileOpen.Image = imlMenus.Images[StringTable.bhj(23793026)];
-        mnuFileSave.Image = imlMenus.Images[StringTable.bhj(23818606)];
-        mnuFilePrint.Image = imlMenus.Images[StringTable.bhj(23821324)];
-        mnuEditUndo.Image = imlMenus.Images[StringTable.bhj(23821426)];
-        mnuEditRedo.Image = imlMenus.Images[StringTable.bhj(23821439)];
-        mnuEditCut.Image = imlMenus.Images[StringTable.bhj(23821734)];
-        mnuEditCopy.Image = imlMenus.Images[StringTable.bhj(23806565)];
-        mnuEditPaste.Image = imlMenus.Images[StringTable.bhj(23821699)];
-        mnuEditFind.Image = imlMenus.Images[StringTable.bhj(23811004)];
+        mnuFileOpen.Image = imlMenus.Images[StringTable.GetString(23793026)];
+        mnuFileSave.Image = imlMenus.Images[StringTable.GetString(23818606)];
+        mnuFilePrint.Image = imlMenus.Images[StringTable.GetString(23821324)];
+        mnuEditUndo.Image = imlMenus.Images[StringTable.GetString(23821426)];
+        mnuEditRedo.Image = imlMenus.Images[StringTable.GetString(23821439)];
+        mnuEditCut.Image = imlMenus.Images[StringTable.GetString(23821734)];
+        mnuEditCopy.Image = imlMenus.Images[StringTable.GetString(23806565)];
+        mnuEditPaste.Image = imlMenus.Images[StringTable.GetString(23821699)];
+        mnuEditFind.Image = imlMenus.Images[StringTable.GetString(23811004)];
 
         mnuEdit.DropDownOpening += mnuEdit_Opening;
         mnuFileOpen.Click += mnuFile_Click;
@@ -100,7 +100,7 @@ public sealed class MainForm2 : StatusForm
         // printableEditor
         // 
         printableEditor.Location = new System.Drawing.Point(8, 28);
-        printableEditor.Name = StringTable.bhj(23798351);
+        printableEditor.Name = StringTable.GetString(23798351);
         printableEditor.Size = new System.Drawing.Size(376, 272);
         printableEditor.TabIndex = 1;
         // 
@@ -111,10 +111,10 @@ public sealed class MainForm2 : StatusForm
             this.mnuEdit,
             this.mnuList});
         this.mnuMain.Location = new System.Drawing.Point(0, 0);
-        this.mnuMain.Name = StringTable.bhj(23841161);
+        this.mnuMain.Name = StringTable.GetString(23841161);
         this.mnuMain.Size = new System.Drawing.Size(434, 24);
         this.mnuMain.TabIndex = 0;
-        this.mnuMain.Text = StringTable.bhj(23841161);
+        this.mnuMain.Text = StringTable.GetString(23841161);
         // 
         // mnuFile
         // 
@@ -123,35 +123,35 @@ public sealed class MainForm2 : StatusForm
             this.mnuFileSave,
             this.mnuFileStrip1,
             this.mnuFilePrint});
-        this.mnuFile.Name = StringTable.bhj(23841274);
+        this.mnuFile.Name = StringTable.GetString(23841274);
         this.mnuFile.Size = new System.Drawing.Size(66, 20);
-        this.mnuFile.Text = StringTable.bhj(23841257);
+        this.mnuFile.Text = StringTable.GetString(23841257);
         // 
         // mnuFileOpen
         // 
-        this.mnuFileOpen.Name = StringTable.bhj(23841232);
+        this.mnuFileOpen.Name = StringTable.GetString(23841232);
         this.mnuFileOpen.ShortcutKeys = Keys.O | Keys.Control;
         this.mnuFileOpen.Size = new System.Drawing.Size(196, 22);
-        this.mnuFileOpen.Text = StringTable.bhj(23791799);
+        this.mnuFileOpen.Text = StringTable.GetString(23791799);
         // 
         // mnuFileSave
         // 
-        this.mnuFileSave.Name = StringTable.bhj(23820242);
+        this.mnuFileSave.Name = StringTable.GetString(23820242);
         this.mnuFileSave.ShortcutKeys = Keys.S | Keys.Control;
         this.mnuFileSave.Size = new System.Drawing.Size(196, 22);
-        this.mnuFileSave.Text = StringTable.bhj(23809523);
+        this.mnuFileSave.Text = StringTable.GetString(23809523);
         // 
         // mnuFileStrip1
         // 
-        this.mnuFileStrip1.Name = StringTable.bhj(23807627);
+        this.mnuFileStrip1.Name = StringTable.GetString(23807627);
         this.mnuFileStrip1.Size = new System.Drawing.Size(193, 6);
         // 
         // mnuFilePrint
         // 
-        this.mnuFilePrint.Name = StringTable.bhj(23791876);
+        this.mnuFilePrint.Name = StringTable.GetString(23791876);
         this.mnuFilePrint.ShortcutKeys = Keys.P | Keys.Control;
         this.mnuFilePrint.Size = new System.Drawing.Size(196, 22);
-        this.mnuFilePrint.Text = StringTable.bhj(23819468);
+        this.mnuFilePrint.Text = StringTable.GetString(23819468);
         // 
         // mnuEdit
         // 
@@ -166,96 +166,96 @@ public sealed class MainForm2 : StatusForm
             this.mnuEditStrip2,
             this.mnuEditFind,
             this.mnuEditReplace});
-        this.mnuEdit.Name = StringTable.bhj(23799678);
+        this.mnuEdit.Name = StringTable.GetString(23799678);
         this.mnuEdit.Size = new System.Drawing.Size(56, 20);
-        this.mnuEdit.Text = StringTable.bhj(23841223);
+        this.mnuEdit.Text = StringTable.GetString(23841223);
         // 
         // mnuEditUndo
         // 
-        this.mnuEditUndo.Name = StringTable.bhj(23798746);
-        this.mnuEditUndo.ShortcutKeyDisplayString = StringTable.bhj(23798729);
+        this.mnuEditUndo.Name = StringTable.GetString(23798746);
+        this.mnuEditUndo.ShortcutKeyDisplayString = StringTable.GetString(23798729);
         this.mnuEditUndo.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditUndo.Text = StringTable.bhj(23798590);
+        this.mnuEditUndo.Text = StringTable.GetString(23798590);
         // 
         // mnuEditRedo
         // 
-        this.mnuEditRedo.Name = StringTable.bhj(23798565);
-        this.mnuEditRedo.ShortcutKeyDisplayString = StringTable.bhj(23798548);
+        this.mnuEditRedo.Name = StringTable.GetString(23798565);
+        this.mnuEditRedo.ShortcutKeyDisplayString = StringTable.GetString(23798548);
         this.mnuEditRedo.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditRedo.Text = StringTable.bhj(23798988);
+        this.mnuEditRedo.Text = StringTable.GetString(23798988);
         // 
         // mnuEditStrip1
         // 
-        this.mnuEditStrip1.Name = StringTable.bhj(23798640);
+        this.mnuEditStrip1.Name = StringTable.GetString(23798640);
         this.mnuEditStrip1.Size = new System.Drawing.Size(174, 6);
         // 
         // mnuEditCut
         // 
-        this.mnuEditCut.Name = StringTable.bhj(23798609);
-        this.mnuEditCut.ShortcutKeyDisplayString = StringTable.bhj(23798599);
+        this.mnuEditCut.Name = StringTable.GetString(23798609);
+        this.mnuEditCut.ShortcutKeyDisplayString = StringTable.GetString(23798599);
         this.mnuEditCut.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditCut.Text = StringTable.bhj(23797940);
+        this.mnuEditCut.Text = StringTable.GetString(23797940);
         // 
         // mnuEditCopy
         // 
-        this.mnuEditCopy.Name = StringTable.bhj(23820259);
-        this.mnuEditCopy.ShortcutKeyDisplayString = StringTable.bhj(23791895);
+        this.mnuEditCopy.Name = StringTable.GetString(23820259);
+        this.mnuEditCopy.ShortcutKeyDisplayString = StringTable.GetString(23791895);
         this.mnuEditCopy.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditCopy.Text = StringTable.bhj(23809404);
+        this.mnuEditCopy.Text = StringTable.GetString(23809404);
         // 
         // mnuEditPaste
         // 
-        this.mnuEditPaste.Name = StringTable.bhj(23797923);
-        this.mnuEditPaste.ShortcutKeyDisplayString = StringTable.bhj(23797907);
+        this.mnuEditPaste.Name = StringTable.GetString(23797923);
+        this.mnuEditPaste.ShortcutKeyDisplayString = StringTable.GetString(23797907);
         this.mnuEditPaste.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditPaste.Text = StringTable.bhj(23797888);
+        this.mnuEditPaste.Text = StringTable.GetString(23797888);
         // 
         // mnuEditSelectAll
         // 
-        this.mnuEditSelectAll.Name = StringTable.bhj(23797999);
-        this.mnuEditSelectAll.ShortcutKeyDisplayString = StringTable.bhj(23797979);
+        this.mnuEditSelectAll.Name = StringTable.GetString(23797999);
+        this.mnuEditSelectAll.ShortcutKeyDisplayString = StringTable.GetString(23797979);
         this.mnuEditSelectAll.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditSelectAll.Text = StringTable.bhj(23796786);
+        this.mnuEditSelectAll.Text = StringTable.GetString(23796786);
         // 
         // mnuEditStrip2
         // 
-        this.mnuEditStrip2.Name = StringTable.bhj(23807725);
+        this.mnuEditStrip2.Name = StringTable.GetString(23807725);
         this.mnuEditStrip2.Size = new System.Drawing.Size(174, 6);
         // 
         // mnuEditFind
         // 
-        this.mnuEditFind.Name = StringTable.bhj(23798818);
-        this.mnuEditFind.ShortcutKeyDisplayString = StringTable.bhj(23841074);
+        this.mnuEditFind.Name = StringTable.GetString(23798818);
+        this.mnuEditFind.ShortcutKeyDisplayString = StringTable.GetString(23841074);
         this.mnuEditFind.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditFind.Text = StringTable.bhj(23798801);
+        this.mnuEditFind.Text = StringTable.GetString(23798801);
         // 
         // mnuEditReplace
         // 
-        this.mnuEditReplace.Name = StringTable.bhj(23798906);
-        this.mnuEditReplace.ShortcutKeyDisplayString = StringTable.bhj(23841063);
+        this.mnuEditReplace.Name = StringTable.GetString(23798906);
+        this.mnuEditReplace.ShortcutKeyDisplayString = StringTable.GetString(23841063);
         this.mnuEditReplace.Size = new System.Drawing.Size(177, 22);
-        this.mnuEditReplace.Text = StringTable.bhj(23798884);
+        this.mnuEditReplace.Text = StringTable.GetString(23798884);
         // 
         // mnuList
         // 
         this.mnuList.DropDownItems.AddRange(new ToolStripItem[] {
             this.mnuListMenu,
             this.mnuChartMenu});
-        this.mnuList.Name = StringTable.bhj(23841044);
+        this.mnuList.Name = StringTable.GetString(23841044);
         this.mnuList.Size = new System.Drawing.Size(61, 20);
-        this.mnuList.Text = StringTable.bhj(23841035);
+        this.mnuList.Text = StringTable.GetString(23841035);
         // 
         // mnuListMenu
         // 
-        this.mnuListMenu.Name = StringTable.bhj(23841136);
+        this.mnuListMenu.Name = StringTable.GetString(23841136);
         this.mnuListMenu.Size = new System.Drawing.Size(180, 22);
-        this.mnuListMenu.Text = StringTable.bhj(23841123);
+        this.mnuListMenu.Text = StringTable.GetString(23841123);
         // 
         // mnuChartMenu
         // 
-        this.mnuChartMenu.Name = StringTable.bhj(23841094);
+        this.mnuChartMenu.Name = StringTable.GetString(23841094);
         this.mnuChartMenu.Size = new System.Drawing.Size(180, 22);
-        this.mnuChartMenu.Text = StringTable.bhj(23842476);
+        this.mnuChartMenu.Text = StringTable.GetString(23842476);
         // 
         // pnlMain
         // 
@@ -263,23 +263,23 @@ public sealed class MainForm2 : StatusForm
         this.pnlMain.Controls.Add(this.printableEditor);
         this.pnlMain.Controls.Add(this.mnuMain);
         this.pnlMain.Location = new System.Drawing.Point(0, 0);
-        this.pnlMain.Name = StringTable.bhj(23842445);
+        this.pnlMain.Name = StringTable.GetString(23842445);
         this.pnlMain.Size = new System.Drawing.Size(434, 348);
         this.pnlMain.TabIndex = 0;
         // 
         // imlMenus
         // 
-        this.imlMenus.ImageStream = (ImageListStreamer)resources.GetObject(StringTable.bhj(23806694));
+        this.imlMenus.ImageStream = (ImageListStreamer)resources.GetObject(StringTable.GetString(23806694));
         this.imlMenus.TransparentColor = System.Drawing.Color.Transparent;
-        this.imlMenus.Images.SetKeyName(0, StringTable.bhj(23793026));
-        this.imlMenus.Images.SetKeyName(1, StringTable.bhj(23818606));
-        this.imlMenus.Images.SetKeyName(2, StringTable.bhj(23821324));
-        this.imlMenus.Images.SetKeyName(3, StringTable.bhj(23821426));
-        this.imlMenus.Images.SetKeyName(4, StringTable.bhj(23821439));
-        this.imlMenus.Images.SetKeyName(5, StringTable.bhj(23821734));
-        this.imlMenus.Images.SetKeyName(6, StringTable.bhj(23806565));
-        this.imlMenus.Images.SetKeyName(7, StringTable.bhj(23821699));
-        this.imlMenus.Images.SetKeyName(8, StringTable.bhj(23811004));
+        this.imlMenus.Images.SetKeyName(0, StringTable.GetString(23793026));
+        this.imlMenus.Images.SetKeyName(1, StringTable.GetString(23818606));
+        this.imlMenus.Images.SetKeyName(2, StringTable.GetString(23821324));
+        this.imlMenus.Images.SetKeyName(3, StringTable.GetString(23821426));
+        this.imlMenus.Images.SetKeyName(4, StringTable.GetString(23821439));
+        this.imlMenus.Images.SetKeyName(5, StringTable.GetString(23821734));
+        this.imlMenus.Images.SetKeyName(6, StringTable.GetString(23806565));
+        this.imlMenus.Images.SetKeyName(7, StringTable.GetString(23821699));
+        this.imlMenus.Images.SetKeyName(8, StringTable.GetString(23811004));
         // 
         // MainForm2
         // 
@@ -289,9 +289,9 @@ public sealed class MainForm2 : StatusForm
         this.Controls.Add(this.pnlMain);
         HelpProvider.SetHelpNavigator(this, HelpNavigator.TableOfContents);
         this.MainMenuStrip = this.mnuMain;
-        this.Name = StringTable.bhj(23842557);
+        this.Name = StringTable.GetString(23842557);
         HelpProvider.SetShowHelp(this, true);
-        this.Text = StringTable.bhj(23842557);
+        this.Text = StringTable.GetString(23842557);
         this.Controls.SetChildIndex(this.pnlMain, 0);
         this.Controls.SetChildIndex(okButton, 0);
         this.Controls.SetChildIndex(cancelButton, 0);
@@ -403,8 +403,8 @@ public sealed class MainForm2 : StatusForm
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
-        mnuListMenu.DropDownItems.Add(StringTable.bhj(23842538));
-        mnuChartMenu.DropDownItems.Add(StringTable.bhj(23842538));
+        mnuListMenu.DropDownItems.Add(StringTable.GetString(23842538));
+        mnuChartMenu.DropDownItems.Add(StringTable.GetString(23842538));
     }
 
     private void mnuEdit_Opening(object sender, EventArgs e)
@@ -496,7 +496,7 @@ public sealed class MainForm2 : StatusForm
             BuildListMenu();
             if (mnuListMenu.DropDownItems.Count == 0)
             {
-                mnuListMenu.DropDownItems.Add(StringTable.bhj(23842538));
+                mnuListMenu.DropDownItems.Add(StringTable.GetString(23842538));
             }
         }
         catch (Exception y)
@@ -518,7 +518,7 @@ public sealed class MainForm2 : StatusForm
             BuildChartMenu();
             if (mnuChartMenu.DropDownItems.Count == 0)
             {
-                mnuChartMenu.DropDownItems.Add(StringTable.bhj(23842538));
+                mnuChartMenu.DropDownItems.Add(StringTable.GetString(23842538));
             }
         }
         catch (Exception y)
@@ -568,7 +568,7 @@ public sealed class MainForm2 : StatusForm
                     string s3 = s1;
                     if (textLimit < s3.Length)
                     {
-                        s3 = AppUtilities.Truncate(s3, textLimit) + StringTable.bhj(23808696);
+                        s3 = AppUtilities.Truncate(s3, textLimit) + StringTable.GetString(23808696);
                     }
                     m.ToolTipText = s3;
                     m.Tag = s1;
@@ -583,7 +583,7 @@ public sealed class MainForm2 : StatusForm
                     {
                         m.DropDownOpening += ListSubMenu_DropDownOpening;
                         ToolStripItem t1 = m.DropDownItems.Add(string.Empty);
-                        t1.Tag = StringTable.bhj(23842521);
+                        t1.Tag = StringTable.GetString(23842521);
                     }
                 }
             }
@@ -670,7 +670,7 @@ public sealed class MainForm2 : StatusForm
                     string s3 = s1;
                     if (textLimit < s3.Length)
                     {
-                        s3 = AppUtilities.Truncate(s3, textLimit) + StringTable.bhj(23808696);
+                        s3 = AppUtilities.Truncate(s3, textLimit) + StringTable.GetString(23808696);
                     }
                     m.ToolTipText = s3;
                     m.Tag = s1;

@@ -12,8 +12,8 @@ public sealed class PasswordForm : OkCancelDialog {
 
 	public PasswordForm() {
 		InitializeComponent();
-		this.Text = StringTable.bhj(23813090);
-		iconPanel.BackgroundImage = imageList.Images[StringTable.bhj(23813065)];
+		this.Text = StringTable.GetString(23813090);
+		iconPanel.BackgroundImage = imageList.Images[StringTable.GetString(23813065)];
 		currentPasswordBox.GetValueBox().PasswordChar = '*';
 		newPasswordBox.GetValueBox().PasswordChar = '*';
 		confirmPasswordBox.GetValueBox().PasswordChar = '*';
@@ -25,13 +25,13 @@ public sealed class PasswordForm : OkCancelDialog {
 	protected override bool CanConfirm() {
 		string current = currentPasswordBox.Text;
 		if (originalPassword != current) {
-			AppUtilities.ShowWarning(this, StringTable.bhj(23813059));
+			AppUtilities.ShowWarning(this, StringTable.GetString(23813059));
 			return false;
 		}
 		string newPassword = newPasswordBox.Text;
 		string confirmation = confirmPasswordBox.Text;
 		if (newPassword != confirmation) {
-			AppUtilities.ShowWarning(this, StringTable.bhj(23813059));
+			AppUtilities.ShowWarning(this, StringTable.GetString(23813059));
 			return false;
 		}
 		return true;
@@ -74,32 +74,32 @@ public sealed class PasswordForm : OkCancelDialog {
 		this.buttonSeparator.Size = new System.Drawing.Size(288, 2);
 		this.buttonSeparator.TabIndex = 5;
 		this.messageLabel.Location = new System.Drawing.Point(44, 12);
-		this.messageLabel.Name = StringTable.bhj(23812896);
+		this.messageLabel.Name = StringTable.GetString(23812896);
 		this.messageLabel.Size = new System.Drawing.Size(232, 24);
 		this.messageLabel.TabIndex = 1;
-		this.messageLabel.Text = StringTable.bhj(23812881);
+		this.messageLabel.Text = StringTable.GetString(23812881);
 		this.messageLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		this.iconPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
 		this.iconPanel.Location = new System.Drawing.Point(12, 12);
-		this.iconPanel.Name = StringTable.bhj(23807415);
+		this.iconPanel.Name = StringTable.GetString(23807415);
 		this.iconPanel.Size = new System.Drawing.Size(24, 24);
 		this.iconPanel.TabIndex = 0;
-		this.newPasswordBox.SetTitle(StringTable.bhj(23812974));
+		this.newPasswordBox.SetTitle(StringTable.GetString(23812974));
 		this.newPasswordBox.Location = new System.Drawing.Point(48, 96);
-		this.newPasswordBox.Name = StringTable.bhj(23812943);
+		this.newPasswordBox.Name = StringTable.GetString(23812943);
 		this.newPasswordBox.Size = new System.Drawing.Size(204, 43);
 		this.newPasswordBox.TabIndex = 3;
-		this.confirmPasswordBox.SetTitle(StringTable.bhj(23812281));
+		this.confirmPasswordBox.SetTitle(StringTable.GetString(23812281));
 		this.confirmPasswordBox.Location = new System.Drawing.Point(48, 140);
-		this.confirmPasswordBox.Name = StringTable.bhj(23812236);
+		this.confirmPasswordBox.Name = StringTable.GetString(23812236);
 		this.confirmPasswordBox.Size = new System.Drawing.Size(204, 43);
 		this.confirmPasswordBox.TabIndex = 4;
-		this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.bhj(23809775))));
+		this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.GetString(23809775))));
 		this.imageList.TransparentColor = System.Drawing.Color.Transparent;
-		this.imageList.Images.SetKeyName(0, StringTable.bhj(23813065));
-		this.currentPasswordBox.SetTitle(StringTable.bhj(23812341));
+		this.imageList.Images.SetKeyName(0, StringTable.GetString(23813065));
+		this.currentPasswordBox.SetTitle(StringTable.GetString(23812341));
 		this.currentPasswordBox.Location = new System.Drawing.Point(48, 44);
-		this.currentPasswordBox.Name = StringTable.bhj(23812312);
+		this.currentPasswordBox.Name = StringTable.GetString(23812312);
 		this.currentPasswordBox.Size = new System.Drawing.Size(204, 43);
 		this.currentPasswordBox.TabIndex = 2;
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -110,8 +110,8 @@ public sealed class PasswordForm : OkCancelDialog {
 		this.Controls.Add(this.messageLabel);
 		this.Controls.Add(this.iconPanel);
 		this.Controls.Add(this.newPasswordBox);
-		this.Name = StringTable.bhj(23812293);
-		this.Text = StringTable.bhj(23812146);
+		this.Name = StringTable.GetString(23812293);
+		this.Text = StringTable.GetString(23812146);
 		this.Controls.SetChildIndex(this.okButton, 0);
 		this.Controls.SetChildIndex(this.cancelButton, 0);
 		this.Controls.SetChildIndex(this.buttonSeparator, 0);

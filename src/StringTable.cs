@@ -165,9 +165,4 @@ internal static class StringTable
     {
         return GetString(id);
     }
-
-    internal static string bhj(int id)
-    {
-        return GetString(id);
-    }
 }

@@ -39,12 +39,12 @@ public sealed class TreeSidePanel : Form
     {
         if (isExpanded)
         {
-            lblToggle.Text = StringTable.bhj(23841193);
+            lblToggle.Text = StringTable.GetString(23841193);
             this.Size = narrowSize;
         }
         else
         {
-            lblToggle.Text = StringTable.bhj(23810561);
+            lblToggle.Text = StringTable.GetString(23810561);
             this.Size = wideSize;
         }
         isExpanded = !isExpanded;
@@ -82,7 +82,7 @@ public sealed class TreeSidePanel : Form
         this.pnlTool.Controls.Add(this.lblCaption);
         this.pnlTool.GradientEndColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(255)))));
         this.pnlTool.Location = new System.Drawing.Point(0, 4);
-        this.pnlTool.Name = StringTable.bhj(23797002);
+        this.pnlTool.Name = StringTable.GetString(23797002);
         this.pnlTool.BorderDarkColor = System.Drawing.Color.Blue;
         this.pnlTool.Size = new System.Drawing.Size(168, 316);
         this.pnlTool.GradientStartColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
@@ -93,10 +93,10 @@ public sealed class TreeSidePanel : Form
         this.lblToggle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right))));
         this.lblToggle.BackColor = System.Drawing.Color.Transparent;
         this.lblToggle.Location = new System.Drawing.Point(148, 8);
-        this.lblToggle.Name = StringTable.bhj(23797070);
+        this.lblToggle.Name = StringTable.GetString(23797070);
         this.lblToggle.Size = new System.Drawing.Size(16, 16);
         this.lblToggle.TabIndex = 5;
-        this.lblToggle.Text = StringTable.bhj(23841193);
+        this.lblToggle.Text = StringTable.GetString(23841193);
         this.lblToggle.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
         // 
         // nodeListView
@@ -105,7 +105,7 @@ public sealed class TreeSidePanel : Form
                     | System.Windows.Forms.AnchorStyles.Left)
                     | System.Windows.Forms.AnchorStyles.Right)));
         this.nodeListView.Location = new System.Drawing.Point(8, 28);
-        this.nodeListView.Name = StringTable.bhj(23794428);
+        this.nodeListView.Name = StringTable.GetString(23794428);
         this.nodeListView.Size = new System.Drawing.Size(152, 244);
         this.nodeListView.TabIndex = 4;
         // 
@@ -116,10 +116,10 @@ public sealed class TreeSidePanel : Form
         this.lblContractorType.BackColor = System.Drawing.Color.Transparent;
         this.lblContractorType.ForeColor = System.Drawing.Color.White;
         this.lblContractorType.Location = new System.Drawing.Point(8, 292);
-        this.lblContractorType.Name = StringTable.bhj(23817855);
+        this.lblContractorType.Name = StringTable.GetString(23817855);
         this.lblContractorType.Size = new System.Drawing.Size(152, 16);
         this.lblContractorType.TabIndex = 3;
-        this.lblContractorType.Text = StringTable.bhj(23840831);
+        this.lblContractorType.Text = StringTable.GetString(23840831);
         this.lblContractorType.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         // 
         // lblMinuteMenus
@@ -129,20 +129,20 @@ public sealed class TreeSidePanel : Form
         this.lblMinuteMenus.BackColor = System.Drawing.Color.Transparent;
         this.lblMinuteMenus.ForeColor = System.Drawing.Color.White;
         this.lblMinuteMenus.Location = new System.Drawing.Point(8, 276);
-        this.lblMinuteMenus.Name = StringTable.bhj(23808268);
+        this.lblMinuteMenus.Name = StringTable.GetString(23808268);
         this.lblMinuteMenus.Size = new System.Drawing.Size(152, 16);
         this.lblMinuteMenus.TabIndex = 2;
-        this.lblMinuteMenus.Text = StringTable.bhj(23840784);
+        this.lblMinuteMenus.Text = StringTable.GetString(23840784);
         this.lblMinuteMenus.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         // 
         // lblCaption
         // 
         this.lblCaption.BackColor = System.Drawing.Color.Transparent;
         this.lblCaption.Location = new System.Drawing.Point(8, 8);
-        this.lblCaption.Name = StringTable.bhj(23816351);
+        this.lblCaption.Name = StringTable.GetString(23816351);
         this.lblCaption.Size = new System.Drawing.Size(104, 16);
         this.lblCaption.TabIndex = 1;
-        this.lblCaption.Text = StringTable.bhj(23840879);
+        this.lblCaption.Text = StringTable.GetString(23840879);
         this.lblCaption.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         // 
         // TreeSidePanel
@@ -152,8 +152,8 @@ public sealed class TreeSidePanel : Form
         this.ClientSize = new System.Drawing.Size(170, 330);
         this.Controls.Add(this.pnlTool);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-        this.Name = StringTable.bhj(23841185);
-        this.Text = StringTable.bhj(23794192);
+        this.Name = StringTable.GetString(23841185);
+        this.Text = StringTable.GetString(23794192);
         this.pnlTool.ResumeLayout(false);
         this.ResumeLayout(false);
     }

@@ -134,16 +134,16 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
     private System.Windows.Forms.ImageList imageList;
 
-    internal static readonly string RootImageKey = StringTable.bhj(23809747);
-    internal static readonly string ItemImageKey = StringTable.bhj(23809734);
-    internal static readonly string FolderImageKey = StringTable.bhj(23809631);
-    internal static readonly string DocumentImageKey = StringTable.bhj(23809589);
-    internal static readonly string ReportImageKey = StringTable.bhj(23809576);
-    internal static readonly string QueryImageKey = StringTable.bhj(23809570);
-    internal static readonly string TableImageKey = StringTable.bhj(23809654);
-    internal static readonly string _NodeImageKeyExeption = StringTable.bhj(23809557);
-    internal static readonly string _NodeImageKeyAbsolute = StringTable.bhj(23809540);
-    internal static readonly string ViewImageKey = StringTable.bhj(23809612);
+    internal static readonly string RootImageKey = StringTable.GetString(23809747);
+    internal static readonly string ItemImageKey = StringTable.GetString(23809734);
+    internal static readonly string FolderImageKey = StringTable.GetString(23809631);
+    internal static readonly string DocumentImageKey = StringTable.GetString(23809589);
+    internal static readonly string ReportImageKey = StringTable.GetString(23809576);
+    internal static readonly string QueryImageKey = StringTable.GetString(23809570);
+    internal static readonly string TableImageKey = StringTable.GetString(23809654);
+    internal static readonly string _NodeImageKeyExeption = StringTable.GetString(23809557);
+    internal static readonly string _NodeImageKeyAbsolute = StringTable.GetString(23809540);
+    internal static readonly string ViewImageKey = StringTable.GetString(23809612);
 
     #endregion
 
@@ -166,11 +166,11 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         this.treeView.LabelEdit = true;
 
         this._IsDirty = false;
-        this._GroupNodeText = StringTable.bhj(23810046);
-        this._PartNodeText = StringTable.bhj(23807467);
+        this._GroupNodeText = StringTable.GetString(23810046);
+        this._PartNodeText = StringTable.GetString(23807467);
 
         // ルートノードを作成する
-        this._RootNode = this.treeView.Nodes.Add(StringTable.bhj(23807450));
+        this._RootNode = this.treeView.Nodes.Add(StringTable.GetString(23807450));
         this._RootNode.ImageKey = RootImageKey;
         this._RootNode.SelectedImageKey = RootImageKey;
         RecordData rootData = new RecordData();
@@ -646,7 +646,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
         if (String.IsNullOrEmpty(text))
         {
-            addnodetext = StringTable.bhj(23807294);
+            addnodetext = StringTable.GetString(23807294);
 
             if (NodeKind.Table == kind)
             {
@@ -1113,7 +1113,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
                 string name = RecordHelper.GetRecordName(child.Tag);
                 try
                 {
-                    string filter = StringTable.bhj(23812849) + name + "'";
+                    string filter = StringTable.GetString(23812849) + name + "'";
                     DataRow[] rows = table.Select(filter);
                     if (0 < rows.Length)
                     {
@@ -1225,7 +1225,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
                 string author = rowview["TABLESHEET"].ToString();
                 string location = rowview["TABLEREFNAME"].ToString();
                 string url = rowview["PARTCATEGORY"].ToString();
-                string kindText = rowview[StringTable.bhj(23813015)].ToString();
+                string kindText = rowview[StringTable.GetString(23813015)].ToString();
                 NodeKind kind = NodeKindParser.Parse(kindText);
 
                 TreeNode addnode = new TreeNode();
@@ -1332,7 +1332,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
                 addrow["TABLESHEET"] = author;
                 addrow["TABLEREFNAME"] = location;
                 addrow["PARTCATEGORY"] = url;
-                addrow[StringTable.bhj(23813015)] = ((int)kind).ToString();
+                addrow[StringTable.GetString(23813015)] = ((int)kind).ToString();
             }
 
             addrow[Resource1._292_00004] = treenode.Level;
@@ -2294,7 +2294,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         this.treeView.ImageIndex = 0;
         this.treeView.ImageList = this.imageList;
         this.treeView.Location = new System.Drawing.Point(8, 8);
-        this.treeView.Name = StringTable.bhj(23807167);
+        this.treeView.Name = StringTable.GetString(23807167);
         this.treeView.SelectedImageIndex = 0;
         this.treeView.Size = new System.Drawing.Size(121, 97);
         this.treeView.TabIndex = 0;
@@ -2310,7 +2310,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.Controls.Add(this.treeView);
-        this.Name = StringTable.bhj(23813115);
+        this.Name = StringTable.GetString(23813115);
         this.ResumeLayout(false);
     }
 

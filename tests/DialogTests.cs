@@ -141,7 +141,7 @@ public class DialogTests
             ok.PerformClick();
         });
         Assert.Equal(DialogResult.OK, result);
-        Assert.All(warnings, w => Assert.Equal(StringTable.bhj(23813059), w));
+        Assert.All(warnings, w => Assert.Equal(StringTable.GetString(23813059), w));
         Assert.Equal("new", dialog.GetNewPassword());
     }
 

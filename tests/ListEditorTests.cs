@@ -9,10 +9,10 @@ public class ListEditorTests : IDisposable
 {
     private Form host;
 
-    private static readonly string Id = StringTable.bhj(23806240);
-    private static readonly string Name = StringTable.bhj(23806265);
-    private static readonly string Order = StringTable.bhj(23806252);
-    private static readonly string Icon = StringTable.bhj(23796278);
+    private static readonly string Id = StringTable.GetString(23806240);
+    private static readonly string Name = StringTable.GetString(23806265);
+    private static readonly string Order = StringTable.GetString(23806252);
+    private static readonly string Icon = StringTable.GetString(23796278);
 
     // The named, ordered table an editor binds: id, name, order and (for the icon editors) an icon index.
     private static DataTable Table()

@@ -77,10 +77,10 @@ internal sealed class Gallery : Form
     private static DataTable Items()
     {
         DataTable table = new DataTable("items");
-        table.Columns.Add(StringTable.bhj(23806240));
-        table.Columns.Add(StringTable.bhj(23806265));
-        table.Columns.Add(StringTable.bhj(23806252), typeof(int));
-        table.Columns.Add(StringTable.bhj(23796278), typeof(int));
+        table.Columns.Add(StringTable.GetString(23806240));
+        table.Columns.Add(StringTable.GetString(23806265));
+        table.Columns.Add(StringTable.GetString(23806252), typeof(int));
+        table.Columns.Add(StringTable.GetString(23796278), typeof(int));
         string[] names = { "Apples", "Pears", "Plums" };
         for (int i = 0; i < names.Length; i++) table.Rows.Add(i.ToString(AppConstants.IdFormat), names[i], i, i);
         return table;

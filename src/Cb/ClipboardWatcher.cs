@@ -164,7 +164,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 		{
 			// アプリケーションの処理を続行する。
 			//エラーログ。
-			string.Concat(StringTable.bhj(23812856), DateTime.Now.ToString(), StringTable.bhj(23793702), ex.Message);
+			string.Concat(StringTable.GetString(23812856), DateTime.Now.ToString(), StringTable.GetString(23793702), ex.Message);
 		}
 
 		try
@@ -176,7 +176,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 		catch (Exception ex)
 		{
 			//エラーログ。
-			string.Concat(StringTable.bhj(23812856), DateTime.Now.ToString(), StringTable.bhj(23793666), ex.Message);
+			string.Concat(StringTable.GetString(23812856), DateTime.Now.ToString(), StringTable.GetString(23793666), ex.Message);
 		}
 	}
 
@@ -253,7 +253,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 						for (int i = 0; i < fileCount; i++)
 						{
 							string fileName = fileNames[i];
-							builder.Append(fileName + StringTable.bhj(23812856));
+							builder.Append(fileName + StringTable.GetString(23812856));
 						}
 						string fileList = builder.ToString();
 						text = fileList;
@@ -359,7 +359,7 @@ internal sealed class ClipboardWatcher : NativeWindow
 		catch (Exception ex)
 		{
 			//エラーログ。
-			string.Concat(StringTable.bhj(23812856), DateTime.Now.ToString(), StringTable.bhj(23793756), ex.Message);
+			string.Concat(StringTable.GetString(23812856), DateTime.Now.ToString(), StringTable.GetString(23793756), ex.Message);
 		}
 		//伝言を届ける。
 		base.WndProc(ref m);

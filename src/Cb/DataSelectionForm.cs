@@ -72,7 +72,7 @@ internal sealed class DataSelectionForm : WizardDialog
 		this.InitializeComponent();
 
 		// テキスト表示設定
-		this.Text = StringTable.bhj(23794287);
+		this.Text = StringTable.GetString(23794287);
 
 		// フォームサイズ
 		this.Size = new System.Drawing.Size(600, 550);
@@ -236,7 +236,7 @@ internal sealed class DataSelectionForm : WizardDialog
 				// チェックなし時は操作画面遷移を中止する
 				if (!isChecked)
 				{
-					string message = StringTable.bhj(23794616);
+					string message = StringTable.GetString(23794616);
 					AppUtilities.ShowWarning(this, message);
 
 					// キャンセル引数にキャンセルをセットする
@@ -263,7 +263,7 @@ internal sealed class DataSelectionForm : WizardDialog
 			System.Windows.Forms.TreeNode node = groupTree.GetLastSelectedNode();
 			if (node == null)
 			{
-				string message = StringTable.bhj(23794577);
+				string message = StringTable.GetString(23794577);
 				AppUtilities.ShowWarning(this, message);
 
 				// キャンセル引数にキャンセルをセットする
@@ -350,7 +350,7 @@ internal sealed class DataSelectionForm : WizardDialog
 			case 1:
 
 				// 操作通達設定
-				this.SetTitle(StringTable.bhj(23794674));
+				this.SetTitle(StringTable.GetString(23794674));
 
 				// コンテンツ選択用ツリーにフォーカスをセットする
 				this.contentTree.Focus();
@@ -358,7 +358,7 @@ internal sealed class DataSelectionForm : WizardDialog
 			case 2:
 
 				// 操作通達設定
-				this.SetTitle(StringTable.bhj(23794649));
+				this.SetTitle(StringTable.GetString(23794649));
 				if (PageIndex.Next == index)
 				{
 					// グループリストにフォーカスをセットする
@@ -393,28 +393,28 @@ internal sealed class DataSelectionForm : WizardDialog
 				System.Data.DataRow row = table.Rows[i];
 
 				// ID
-				row[StringTable.bhj(23806240)].ToString();
+				row[StringTable.GetString(23806240)].ToString();
 
 				// グループ名
-				string groupName = row[StringTable.bhj(23806265)].ToString();
+				string groupName = row[StringTable.GetString(23806265)].ToString();
 
 				// コンテンツ名
-				row[StringTable.bhj(23812684)].ToString();
+				row[StringTable.GetString(23812684)].ToString();
 
 				// コンテンツ
-				string kindText = row[StringTable.bhj(23813015)].ToString();
+				string kindText = row[StringTable.GetString(23813015)].ToString();
 
 				// インターネットアドレスタイトル
-				string description = row[StringTable.bhj(23812675)].ToString();
+				string description = row[StringTable.GetString(23812675)].ToString();
 
 				// インターネットアドレス
-				string author = row[StringTable.bhj(23813046)].ToString();
+				string author = row[StringTable.GetString(23813046)].ToString();
 
 				// 幅
-				string location = row[StringTable.bhj(23813032)].ToString();
+				string location = row[StringTable.GetString(23813032)].ToString();
 
 				// 高さ
-				string url = row[StringTable.bhj(23813027)].ToString();
+				string url = row[StringTable.GetString(23813027)].ToString();
 
 				// 入力形式
 				NodeKind kind = NodeKindParser.Parse(kindText);
@@ -485,15 +485,15 @@ internal sealed class DataSelectionForm : WizardDialog
 				if (string.IsNullOrEmpty(name))
 				{
 					// コンテンツ名設定
-					text = StringTable.bhj(23807294);
+					text = StringTable.GetString(23807294);
 
 					if (NodeKind.Image == type)
 					{
-						text += StringTable.bhj(23806626);
+						text += StringTable.GetString(23806626);
 					}
 					else
 					{
-						text += StringTable.bhj(23807283);
+						text += StringTable.GetString(23807283);
 					}
 				}
 				else
@@ -619,7 +619,7 @@ internal sealed class DataSelectionForm : WizardDialog
         // 
         // iconPanel
         // 
-        this.iconPanel.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23794628))));
+        this.iconPanel.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23794628))));
         this.iconPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
         // 
         // finishButton
@@ -648,7 +648,7 @@ internal sealed class DataSelectionForm : WizardDialog
         this.groupPanel.Controls.Add(this.groupTree);
         this.groupPanel.Controls.Add(this.groupLabel);
         this.groupPanel.Location = new System.Drawing.Point(16, 284);
-        this.groupPanel.Name = StringTable.bhj(23797264);
+        this.groupPanel.Name = StringTable.GetString(23797264);
         this.groupPanel.Size = new System.Drawing.Size(316, 148);
         this.groupPanel.TabIndex = 1;
         // 
@@ -657,10 +657,10 @@ internal sealed class DataSelectionForm : WizardDialog
         this.noteLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
         this.noteLabel.AutoSize = true;
         this.noteLabel.Location = new System.Drawing.Point(56, 120);
-        this.noteLabel.Name = StringTable.bhj(23794475);
+        this.noteLabel.Name = StringTable.GetString(23794475);
         this.noteLabel.Size = new System.Drawing.Size(235, 12);
         this.noteLabel.TabIndex = 6;
-        this.noteLabel.Text = StringTable.bhj(23794456);
+        this.noteLabel.Text = StringTable.GetString(23794456);
         // 
         // groupTree
         // 
@@ -671,7 +671,7 @@ internal sealed class DataSelectionForm : WizardDialog
         this.groupTree.SetModified(false);
         this.groupTree.SetRootSelected(false);
         this.groupTree.Location = new System.Drawing.Point(12, 32);
-        this.groupTree.Name = StringTable.bhj(23794525);
+        this.groupTree.Name = StringTable.GetString(23794525);
         this.groupTree.Size = new System.Drawing.Size(292, 76);
         this.groupTree.TabIndex = 1;
         // 
@@ -679,17 +679,17 @@ internal sealed class DataSelectionForm : WizardDialog
         // 
         this.groupLabel.AutoSize = true;
         this.groupLabel.Location = new System.Drawing.Point(12, 12);
-        this.groupLabel.Name = StringTable.bhj(23817829);
+        this.groupLabel.Name = StringTable.GetString(23817829);
         this.groupLabel.Size = new System.Drawing.Size(133, 12);
         this.groupLabel.TabIndex = 0;
-        this.groupLabel.Text = StringTable.bhj(23794577);
+        this.groupLabel.Text = StringTable.GetString(23794577);
         // 
         // contentPanel
         // 
         this.contentPanel.Controls.Add(this.contentTree);
         this.contentPanel.Controls.Add(this.contentLabel);
         this.contentPanel.Location = new System.Drawing.Point(12, 12);
-        this.contentPanel.Name = StringTable.bhj(23793852);
+        this.contentPanel.Name = StringTable.GetString(23793852);
         this.contentPanel.Size = new System.Drawing.Size(408, 268);
         this.contentPanel.TabIndex = 0;
         // 
@@ -702,7 +702,7 @@ internal sealed class DataSelectionForm : WizardDialog
         this.contentTree.HideSelection = false;
         this.contentTree.LabelEdit = true;
         this.contentTree.Location = new System.Drawing.Point(12, 32);
-        this.contentTree.Name = StringTable.bhj(23791762);
+        this.contentTree.Name = StringTable.GetString(23791762);
         this.contentTree.ShowLines = false;
         this.contentTree.ShowRootLines = false;
         this.contentTree.Size = new System.Drawing.Size(384, 224);
@@ -712,10 +712,10 @@ internal sealed class DataSelectionForm : WizardDialog
         // 
         this.contentLabel.AutoSize = true;
         this.contentLabel.Location = new System.Drawing.Point(12, 12);
-        this.contentLabel.Name = StringTable.bhj(23808268);
+        this.contentLabel.Name = StringTable.GetString(23808268);
         this.contentLabel.Size = new System.Drawing.Size(168, 12);
         this.contentLabel.TabIndex = 0;
-        this.contentLabel.Text = StringTable.bhj(23794616);
+        this.contentLabel.Text = StringTable.GetString(23794616);
         // 
         // mainPanel
         // 
@@ -725,25 +725,25 @@ internal sealed class DataSelectionForm : WizardDialog
         this.mainPanel.Controls.Add(this.contentPanel);
         this.mainPanel.Controls.Add(this.groupPanel);
         this.mainPanel.Location = new System.Drawing.Point(4, 68);
-        this.mainPanel.Name = StringTable.bhj(23793841);
+        this.mainPanel.Name = StringTable.GetString(23793841);
         this.mainPanel.Size = new System.Drawing.Size(546, 442);
         this.mainPanel.TabIndex = 1;
         // 
         // imageList
         // 
-        this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.bhj(23809775))));
+        this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.GetString(23809775))));
         this.imageList.TransparentColor = System.Drawing.Color.Transparent;
-        this.imageList.Images.SetKeyName(0, StringTable.bhj(23809747));
-        this.imageList.Images.SetKeyName(1, StringTable.bhj(23809734));
-        this.imageList.Images.SetKeyName(2, StringTable.bhj(23809589));
-        this.imageList.Images.SetKeyName(3, StringTable.bhj(23809576));
-        this.imageList.Images.SetKeyName(4, StringTable.bhj(23809570));
-        this.imageList.Images.SetKeyName(5, StringTable.bhj(23809557));
-        this.imageList.Images.SetKeyName(6, StringTable.bhj(23809540));
-        this.imageList.Images.SetKeyName(7, StringTable.bhj(23809654));
-        this.imageList.Images.SetKeyName(8, StringTable.bhj(23809642));
-        this.imageList.Images.SetKeyName(9, StringTable.bhj(23809631));
-        this.imageList.Images.SetKeyName(10, StringTable.bhj(23809612));
+        this.imageList.Images.SetKeyName(0, StringTable.GetString(23809747));
+        this.imageList.Images.SetKeyName(1, StringTable.GetString(23809734));
+        this.imageList.Images.SetKeyName(2, StringTable.GetString(23809589));
+        this.imageList.Images.SetKeyName(3, StringTable.GetString(23809576));
+        this.imageList.Images.SetKeyName(4, StringTable.GetString(23809570));
+        this.imageList.Images.SetKeyName(5, StringTable.GetString(23809557));
+        this.imageList.Images.SetKeyName(6, StringTable.GetString(23809540));
+        this.imageList.Images.SetKeyName(7, StringTable.GetString(23809654));
+        this.imageList.Images.SetKeyName(8, StringTable.GetString(23809642));
+        this.imageList.Images.SetKeyName(9, StringTable.GetString(23809631));
+        this.imageList.Images.SetKeyName(10, StringTable.GetString(23809612));
         // 
         // DataSelectionForm
         // 
@@ -752,7 +752,7 @@ internal sealed class DataSelectionForm : WizardDialog
         this.ClientSize = new System.Drawing.Size(554, 555);
         this.Controls.Add(this.mainPanel);
         HelpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.TableOfContents);
-        this.Name = StringTable.bhj(23793825);
+        this.Name = StringTable.GetString(23793825);
         HelpProvider.SetShowHelp(this, true);
         this.Text = string.Empty;
         this.Controls.SetChildIndex(this.buttonPanel, 0);

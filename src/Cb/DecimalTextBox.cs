@@ -258,40 +258,40 @@ public sealed class DecimalTextBox : TextBox
 
 		if (this.groupDigits)
 		{
-			format = StringTable.bhj(23793733);
+			format = StringTable.GetString(23793733);
 		}
 		else
 		{
-			format = StringTable.bhj(23794104);
+			format = StringTable.GetString(23794104);
 		}
 
 		// 整数部
 		if (this.showSign)
 		{
-			format += StringTable.bhj(23812107);
+			format += StringTable.GetString(23812107);
 		}
 		else
 		{
-			format += StringTable.bhj(23794098);
+			format += StringTable.GetString(23794098);
 		}
 
 		// 小数の桁数判別
 		if (0 < this.decimalPlaces)
 		{
-			format += StringTable.bhj(23794090);
+			format += StringTable.GetString(23794090);
 
 			for (int i = 0; i < this.decimalPlaces; i++)
 			{
 				if (this.fixedDecimals)
 				{
-					format += StringTable.bhj(23812107);
+					format += StringTable.GetString(23812107);
 				}
 				else
 				{
-					format += StringTable.bhj(23794098);
+					format += StringTable.GetString(23794098);
 				}
 			}
-			format = format.Replace(StringTable.bhj(23794082), StringTable.bhj(23794075));
+			format = format.Replace(StringTable.GetString(23794082), StringTable.GetString(23794075));
 		}
 
 		return format;
@@ -339,7 +339,7 @@ public sealed class DecimalTextBox : TextBox
 		decimal number = new decimal(0);
 		if (decimal.TryParse(this.Text, out number))
 		{
-			this.Text = this.Text.Replace(StringTable.bhj(23793741), string.Empty);
+			this.Text = this.Text.Replace(StringTable.GetString(23793741), string.Empty);
 		}
 
 		// 最大最小用に桁数チェック

@@ -82,18 +82,18 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         Load += new System.EventHandler(control_Load);
 
         mIsReordering = false;
-        mHeader = StringTable.bhj(23796450);
+        mHeader = StringTable.GetString(23796450);
         tvwCategory.SetTitle(mHeader);
 
         SetShowFirstSeparator(true);
         SetShowSecondSeparator(false);
     }
 
-    private static readonly string TAG_TITLE     = StringTable.bhj(23806265);
-    private static readonly string TAG_ORDER     = StringTable.bhj(23806252);
-    private static readonly string TAG_KEY       = StringTable.bhj(23806240);
-    private static readonly string TAG_IMAGEKEY  = StringTable.bhj(23796278);
-    private static readonly string SORT_DESC     = StringTable.bhj(23807171);
+    private static readonly string TAG_TITLE     = StringTable.GetString(23806265);
+    private static readonly string TAG_ORDER     = StringTable.GetString(23806252);
+    private static readonly string TAG_KEY       = StringTable.GetString(23806240);
+    private static readonly string TAG_IMAGEKEY  = StringTable.GetString(23796278);
+    private static readonly string SORT_DESC     = StringTable.GetString(23807171);
 
     internal void AddChangeHandler(SelectionHandler e)
     {
@@ -206,23 +206,23 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
     {
         listNote.SmallImageList = imglstIcons;
 
-        mnuCategoryNew.Image                 = imglstIcons.Images[StringTable.bhj(23807106)];
-        mnuCategoryRename.Image              = imglstIcons.Images[StringTable.bhj(23807220)];
-        mnuCategoryDelete.Image              = imglstIcons.Images[StringTable.bhj(23806502)];
-        mnuCategoryMoveUp.Image              = imglstIcons.Images[StringTable.bhj(23806491)];
-        mnuCategoryMoveDown.Image            = imglstIcons.Images[StringTable.bhj(23806476)];
-        mnuCategorySort.Image                = imglstIcons.Images[StringTable.bhj(23807211)];
-        mnuCategorySortA_Z.Image             = imglstIcons.Images[StringTable.bhj(23807198)];
-        mnuCategorySortZ_A.Image             = imglstIcons.Images[StringTable.bhj(23807180)];
+        mnuCategoryNew.Image                 = imglstIcons.Images[StringTable.GetString(23807106)];
+        mnuCategoryRename.Image              = imglstIcons.Images[StringTable.GetString(23807220)];
+        mnuCategoryDelete.Image              = imglstIcons.Images[StringTable.GetString(23806502)];
+        mnuCategoryMoveUp.Image              = imglstIcons.Images[StringTable.GetString(23806491)];
+        mnuCategoryMoveDown.Image            = imglstIcons.Images[StringTable.GetString(23806476)];
+        mnuCategorySort.Image                = imglstIcons.Images[StringTable.GetString(23807211)];
+        mnuCategorySortA_Z.Image             = imglstIcons.Images[StringTable.GetString(23807198)];
+        mnuCategorySortZ_A.Image             = imglstIcons.Images[StringTable.GetString(23807180)];
 
-        tbnNew.Image                         = imglstIcons.Images[StringTable.bhj(23807106)];
-        tbnEdit.Image                        = imglstIcons.Images[StringTable.bhj(23807220)];
-        tbnDelete.Image                      = imglstIcons.Images[StringTable.bhj(23806502)];
-        tbnMoveUp.Image                      = imglstIcons.Images[StringTable.bhj(23806491)];
-        tbnMoveDown.Image                    = imglstIcons.Images[StringTable.bhj(23806476)];
-        tbnSort.Image                        = imglstIcons.Images[StringTable.bhj(23807211)];
-        mnuListSortA_Z.Image                 = imglstIcons.Images[StringTable.bhj(23807198)];
-        mnuListSortZ_A.Image                 = imglstIcons.Images[StringTable.bhj(23807180)];
+        tbnNew.Image                         = imglstIcons.Images[StringTable.GetString(23807106)];
+        tbnEdit.Image                        = imglstIcons.Images[StringTable.GetString(23807220)];
+        tbnDelete.Image                      = imglstIcons.Images[StringTable.GetString(23806502)];
+        tbnMoveUp.Image                      = imglstIcons.Images[StringTable.GetString(23806491)];
+        tbnMoveDown.Image                    = imglstIcons.Images[StringTable.GetString(23806476)];
+        tbnSort.Image                        = imglstIcons.Images[StringTable.GetString(23807211)];
+        mnuListSortA_Z.Image                 = imglstIcons.Images[StringTable.GetString(23807198)];
+        mnuListSortZ_A.Image                 = imglstIcons.Images[StringTable.GetString(23807180)];
     }
 
     private void ReloadCategory()
@@ -340,7 +340,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
             listNote.BeginUpdate();
 
             NewItemDialog adder = new NewItemDialog();
-            adder.Text = StringTable.bhj(23796262);
+            adder.Text = StringTable.GetString(23796262);
 
             if (System.Windows.Forms.DialogResult.Cancel == adder.ShowDialog(this))
             {
@@ -402,7 +402,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
             int.TryParse(v, out value);
 
             NewItemDialog adder = new NewItemDialog();
-            adder.Text = StringTable.bhj(23796239);
+            adder.Text = StringTable.GetString(23796239);
             adder.SetInputText(key);
             adder.SetSelectedIndex(value);
 
@@ -820,7 +820,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         // tbnNew
         // 
 		this.tbnNew.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this.tbnNew.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806319))));
+		this.tbnNew.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23806319))));
 		this.tbnNew.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.tbnNew.Name = "tbnNew";
 		this.tbnNew.Size = new System.Drawing.Size(23, 22);
@@ -829,7 +829,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         // tbnEdit
         // 
 		this.tbnEdit.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this.tbnEdit.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23807676))));
+		this.tbnEdit.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23807676))));
 		this.tbnEdit.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.tbnEdit.Name = "tbnEdit";
 		this.tbnEdit.Size = new System.Drawing.Size(23, 22);
@@ -838,7 +838,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         // tbnDelete
         // 
 		this.tbnDelete.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this.tbnDelete.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806110))));
+		this.tbnDelete.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23806110))));
 		this.tbnDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.tbnDelete.Name = "tbnDelete";
 		this.tbnDelete.Size = new System.Drawing.Size(23, 22);
@@ -852,7 +852,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         // tbnMoveUp
         // 
 		this.tbnMoveUp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this.tbnMoveUp.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23806155))));
+		this.tbnMoveUp.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23806155))));
 		this.tbnMoveUp.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.tbnMoveUp.Name = "tbnMoveUp";
 		this.tbnMoveUp.Size = new System.Drawing.Size(23, 22);
@@ -861,7 +861,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         // tbnMoveDown
         // 
 		this.tbnMoveDown.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this.tbnMoveDown.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23805978))));
+		this.tbnMoveDown.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23805978))));
 		this.tbnMoveDown.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.tbnMoveDown.Name = "tbnMoveDown";
 		this.tbnMoveDown.Size = new System.Drawing.Size(23, 22);
@@ -878,7 +878,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
 		this.tbnSort.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.mnuListSortA_Z,
 			this.mnuListSortZ_A});
-		this.tbnSort.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.bhj(23807703))));
+		this.tbnSort.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(23807703))));
 		this.tbnSort.ImageTransparentColor = System.Drawing.Color.Magenta;
 		this.tbnSort.Name = "tbnSort";
 		this.tbnSort.Size = new System.Drawing.Size(29, 22);
@@ -1005,7 +1005,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         // 
         // hdrCategoryTitle
         // 
-        this.hdrCategoryTitle.Text = StringTable.bhj(23806995);
+        this.hdrCategoryTitle.Text = StringTable.GetString(23806995);
         // 
         // tvwCategory
         // 
@@ -1020,7 +1020,7 @@ public sealed class RecordListControl : System.Windows.Forms.UserControl
         this.tvwCategory.Size = new System.Drawing.Size(200, 24);
         this.tvwCategory.TabIndex = 0;
         this.tvwCategory.TabStop = false;
-        this.tvwCategory.SetTitle(StringTable.bhj(23796450));
+        this.tvwCategory.SetTitle(StringTable.GetString(23796450));
         // 
         // RecordListControl
         // 

@@ -18,7 +18,7 @@ public sealed class TreeToolWindow : FormBase
 	public TreeToolWindow()
 	{
 		InitializeComponent();
-		Text = StringTable.bhj(23802043);
+		Text = StringTable.GetString(23802043);
 		StartPosition = FormStartPosition.Manual;
 		ShowInTaskbar = false;
 		ShowIcon = false;
@@ -42,15 +42,15 @@ public sealed class TreeToolWindow : FormBase
 		treeEditor = new TreeEditorControl2();
 		SuspendLayout();
 		this.treeEditor.Location = new System.Drawing.Point(8, 12);
-		this.treeEditor.Name = StringTable.bhj(23841716);
+		this.treeEditor.Name = StringTable.GetString(23841716);
 		this.treeEditor.Size = new System.Drawing.Size(240, 208);
 		this.treeEditor.TabIndex = 5;
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 12.0f);
 		this.AutoScaleMode = AutoScaleMode.Font;
 		this.ClientSize = new System.Drawing.Size(292, 266);
 		this.Controls.Add(this.treeEditor);
-		this.Name = StringTable.bhj(23841694);
-		this.Text = StringTable.bhj(23841664);
+		this.Name = StringTable.GetString(23841694);
+		this.Text = StringTable.GetString(23841664);
 		this.Controls.SetChildIndex(this.treeEditor, 0);
 		this.ResumeLayout(false);
 		PerformLayout();

@@ -21,7 +21,7 @@ public sealed class NodePickerDialog : OkCancelDialog
 	public NodePickerDialog()
 	{
 		InitializeComponent();
-		Text = StringTable.bhj(23803298);
+		Text = StringTable.GetString(23803298);
 		ShowInTaskbar = false;
 		ShowIcon = false;
 		FormBorderStyle = FormBorderStyle.FixedToolWindow;
@@ -77,12 +77,12 @@ public sealed class NodePickerDialog : OkCancelDialog
 				string name = node.Text;
 				TextPair pair = (TextPair)node.Tag;
 				string content = pair.GetSecond();
-				content = content.Replace(StringTable.bhj(23812856), StringTable.bhj(23820103));
+				content = content.Replace(StringTable.GetString(23812856), StringTable.GetString(23820103));
 				content = content.Replace('\r', '\n');
 				content = content.Replace('\n', ' ');
 				int length = content.Length;
 				if (50 < length) {
-					content = content.Substring(0, 50) + StringTable.bhj(23808696);
+					content = content.Substring(0, 50) + StringTable.GetString(23808696);
 				}
 				string imageKey = node.ImageKey;
 				CheckableListView listView = itemsListView;
@@ -111,12 +111,12 @@ public sealed class NodePickerDialog : OkCancelDialog
 	{
 		ListView.CheckedListViewItemCollection checkedItems = itemsListView.CheckedItems;
 		if (checkedItems.Count == 0) {
-			AppUtilities.ShowWarning(this, StringTable.bhj(23841770));
+			AppUtilities.ShowWarning(this, StringTable.GetString(23841770));
 			return false;
 		}
 		TreeNode target = folderTree.GetLastSelectedNode();
 		if (target is null) {
-			AppUtilities.ShowWarning(this, StringTable.bhj(23794577));
+			AppUtilities.ShowWarning(this, StringTable.GetString(23794577));
 			return false;
 		}
 		ArrayList nodes = new ArrayList();
@@ -160,23 +160,23 @@ public sealed class NodePickerDialog : OkCancelDialog
 		buttonSeparator.TabIndex = 2;
 		itemsGroupBox.Controls.Add(this.itemsListView);
 		itemsGroupBox.Location = new System.Drawing.Point(8, 8);
-		itemsGroupBox.Name = StringTable.bhj(23819816);
+		itemsGroupBox.Name = StringTable.GetString(23819816);
 		itemsGroupBox.Size = new System.Drawing.Size(232, 344);
 		itemsGroupBox.TabIndex = 0;
 		itemsGroupBox.TabStop = false;
-		itemsGroupBox.Text = StringTable.bhj(23841731);
+		itemsGroupBox.Text = StringTable.GetString(23841731);
 		targetGroupBox.Controls.Add(this.folderTree);
 		targetGroupBox.Location = new System.Drawing.Point(248, 8);
-		targetGroupBox.Name = StringTable.bhj(23791056);
+		targetGroupBox.Name = StringTable.GetString(23791056);
 		targetGroupBox.Size = new System.Drawing.Size(232, 344);
 		targetGroupBox.TabIndex = 1;
 		targetGroupBox.TabStop = false;
-		targetGroupBox.Text = StringTable.bhj(23794577);
+		targetGroupBox.Text = StringTable.GetString(23794577);
 		folderTree.SetTable(null);
 		folderTree.SetModified(false);
 		folderTree.SelectRoot(false);
 		folderTree.Location = new System.Drawing.Point(8, 16);
-		folderTree.Name = StringTable.bhj(23807167);
+		folderTree.Name = StringTable.GetString(23807167);
 		folderTree.Size = new System.Drawing.Size(212, 320);
 		folderTree.TabIndex = 0;
 		this.itemsListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.nameColumn, this.contentColumn });
@@ -186,22 +186,22 @@ public sealed class NodePickerDialog : OkCancelDialog
 		this.itemsListView.Location = new System.Drawing.Point(8, 16);
 		this.itemsListView.SetMinimumColumnWidth(70);
 		this.itemsListView.MultiSelect = false;
-		this.itemsListView.Name = StringTable.bhj(23810326);
+		this.itemsListView.Name = StringTable.GetString(23810326);
 		this.itemsListView.Size = new System.Drawing.Size(212, 320);
 		this.itemsListView.TabIndex = 0;
 		this.itemsListView.UseCompatibleStateImageBehavior = false;
 		this.itemsListView.View = System.Windows.Forms.View.Details;
-		this.nameColumn.Text = StringTable.bhj(23806995);
-		this.contentColumn.Text = StringTable.bhj(23790722);
+		this.nameColumn.Text = StringTable.GetString(23806995);
+		this.contentColumn.Text = StringTable.GetString(23790722);
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 12.0f);
 		this.AutoScaleMode = AutoScaleMode.Font;
 		this.ClientSize = new System.Drawing.Size(488, 406);
 		this.Controls.Add(targetGroupBox);
 		this.Controls.Add(itemsGroupBox);
 		HelpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.TableOfContents);
-		this.Name = StringTable.bhj(23841562);
+		this.Name = StringTable.GetString(23841562);
 		HelpProvider.SetShowHelp(this, true);
-		this.Text = StringTable.bhj(23841562);
+		this.Text = StringTable.GetString(23841562);
 		this.Controls.SetChildIndex(itemsGroupBox, 0);
 		this.Controls.SetChildIndex(okButton, 0);
 		this.Controls.SetChildIndex(cancelButton, 0);

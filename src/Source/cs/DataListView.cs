@@ -21,8 +21,8 @@ public sealed class DataListView : ListView {
 
     #region --------  Constructor & Destructor  --------
     public DataListView() {
-        ITEM_COLUMN = StringTable.bhj(23806265);
-        INDEX_COLUMN = StringTable.bhj(23806252);
+        ITEM_COLUMN = StringTable.GetString(23806265);
+        INDEX_COLUMN = StringTable.GetString(23806252);
 
         this.InitializeComponent();
 

@@ -8,12 +8,12 @@ using System.Windows.Forms;
 internal sealed class ContentView : UserControl
 {
     // Image keys of a record by its kind (none, text, RTF, HTML, image, unknown): the link tree's keys.
-    internal static readonly string NoneKindImageKey = StringTable.bhj(23809631);
-    internal static readonly string TextKindImageKey = StringTable.bhj(23809589);
-    internal static readonly string RtfKindImageKey = StringTable.bhj(23809576);
-    internal static readonly string HtmlKindImageKey = StringTable.bhj(23809570);
-    internal static readonly string ImageKindImageKey = StringTable.bhj(23809654);
-    internal static readonly string UnknownKindImageKey = StringTable.bhj(23809612);
+    internal static readonly string NoneKindImageKey = StringTable.GetString(23809631);
+    internal static readonly string TextKindImageKey = StringTable.GetString(23809589);
+    internal static readonly string RtfKindImageKey = StringTable.GetString(23809576);
+    internal static readonly string HtmlKindImageKey = StringTable.GetString(23809570);
+    internal static readonly string ImageKindImageKey = StringTable.GetString(23809654);
+    internal static readonly string UnknownKindImageKey = StringTable.GetString(23809612);
 
     private int pageIndex;
     private Form owner;

@@ -15,8 +15,8 @@ namespace Man.Windows.Tools {
         private readonly string INDEX_COLUMN;
 
         public DataListTreeView() {
-            ITEM_COLUMN = StringTable.bhj(23806265);
-            INDEX_COLUMN = StringTable.bhj(23806252);
+            ITEM_COLUMN = StringTable.GetString(23806265);
+            INDEX_COLUMN = StringTable.GetString(23806252);
 
             this.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.TreeView_NodeMouseDoubleClick);
             this.KeyDown += new KeyEventHandler(this.TreeView_KeyDown);

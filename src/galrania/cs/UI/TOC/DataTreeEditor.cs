@@ -13,10 +13,10 @@ public sealed class DataTreeEditor : UserControl
 	private SelectionEventHandler _activated;
 	private SortEventHandler _selectionChanged;
 
-	private static readonly string ItemTextColumn = StringTable.bhj( 23806265 );
-	private static readonly string OrderColumn = StringTable.bhj( 23806252 );
-	private static readonly string IdColumn = StringTable.bhj( 23806240 );
-	private static readonly string ImageIndexColumn = StringTable.bhj( 23796278 );
+	private static readonly string ItemTextColumn = StringTable.GetString( 23806265 );
+	private static readonly string OrderColumn = StringTable.GetString( 23806252 );
+	private static readonly string IdColumn = StringTable.GetString( 23806240 );
+	private static readonly string ImageIndexColumn = StringTable.GetString( 23796278 );
 	#endregion
 
 	#region Ctor
@@ -59,9 +59,9 @@ public sealed class DataTreeEditor : UserControl
 		
 		this.Load                  += new System.EventHandler( this.DataTreeEditor_Load );
 		this._updating       =  false;
-		this._headerText       =  StringTable.bhj( 23796450 );
+		this._headerText       =  StringTable.GetString( 23796450 );
 		this._header.SetTitle( this._headerText );
-		this._defaultNodeName  =  StringTable.bhj( 23796429 );
+		this._defaultNodeName  =  StringTable.GetString( 23796429 );
 		this.SetLeftSeparatorVisible( true );
 		this.SetRightSeparatorVisible( false );
 	}
@@ -217,23 +217,23 @@ public sealed class DataTreeEditor : UserControl
 	private void InitializeImages()
 	{
 		this._treeView.ImageList = this._imageList;
-		this._addToolStripMenuItem.Image             =  this._imageList.Images[StringTable.bhj( 23807106 )];
-		this._editToolStripMenuItem.Image            =  this._imageList.Images[StringTable.bhj( 23807220 )];
-		this._deleteToolStripMenuItem.Image          =  this._imageList.Images[StringTable.bhj( 23806502 )];
-		this._upToolStripMenuItem.Image              =  this._imageList.Images[StringTable.bhj( 23806491 )];
-		this._downToolStripMenuItem.Image            =  this._imageList.Images[StringTable.bhj( 23806476 )];
-		this._sortToolStripMenuItem.Image            =  this._imageList.Images[StringTable.bhj( 23807211 )];
-		this._sortAscendingToolStripMenuItem.Image   =  this._imageList.Images[StringTable.bhj( 23807198 )];
-		this._sortDescendingToolStripMenuItem.Image  =  this._imageList.Images[StringTable.bhj( 23807180 )];
+		this._addToolStripMenuItem.Image             =  this._imageList.Images[StringTable.GetString( 23807106 )];
+		this._editToolStripMenuItem.Image            =  this._imageList.Images[StringTable.GetString( 23807220 )];
+		this._deleteToolStripMenuItem.Image          =  this._imageList.Images[StringTable.GetString( 23806502 )];
+		this._upToolStripMenuItem.Image              =  this._imageList.Images[StringTable.GetString( 23806491 )];
+		this._downToolStripMenuItem.Image            =  this._imageList.Images[StringTable.GetString( 23806476 )];
+		this._sortToolStripMenuItem.Image            =  this._imageList.Images[StringTable.GetString( 23807211 )];
+		this._sortAscendingToolStripMenuItem.Image   =  this._imageList.Images[StringTable.GetString( 23807198 )];
+		this._sortDescendingToolStripMenuItem.Image  =  this._imageList.Images[StringTable.GetString( 23807180 )];
 
-		this._addToolStripButton.Image               =  this._imageList.Images[StringTable.bhj( 23807106 )];
-		this._editToolStripButton.Image              =  this._imageList.Images[StringTable.bhj( 23807220 )];
-		this._deleteToolStripButton.Image            =  this._imageList.Images[StringTable.bhj( 23806502 )];
-		this._upToolStripButton.Image                =  this._imageList.Images[StringTable.bhj( 23806491 )];
-		this._downToolStripButton.Image              =  this._imageList.Images[StringTable.bhj( 23806476 )];
-		this._sortToolStripDropDownButton.Image      =  this._imageList.Images[StringTable.bhj( 23807211 )];
-		this._sortAscendingDropDownItem.Image        =  this._imageList.Images[StringTable.bhj( 23807198 )];
-		this._sortDescendingDropDownItem.Image       =  this._imageList.Images[StringTable.bhj( 23807180 )];
+		this._addToolStripButton.Image               =  this._imageList.Images[StringTable.GetString( 23807106 )];
+		this._editToolStripButton.Image              =  this._imageList.Images[StringTable.GetString( 23807220 )];
+		this._deleteToolStripButton.Image            =  this._imageList.Images[StringTable.GetString( 23806502 )];
+		this._upToolStripButton.Image                =  this._imageList.Images[StringTable.GetString( 23806491 )];
+		this._downToolStripButton.Image              =  this._imageList.Images[StringTable.GetString( 23806476 )];
+		this._sortToolStripDropDownButton.Image      =  this._imageList.Images[StringTable.GetString( 23807211 )];
+		this._sortAscendingDropDownItem.Image        =  this._imageList.Images[StringTable.GetString( 23807198 )];
+		this._sortDescendingDropDownItem.Image       =  this._imageList.Images[StringTable.GetString( 23807180 )];
 	}
 
 	private void FillTree()
@@ -300,7 +300,7 @@ public sealed class DataTreeEditor : UserControl
 		{
 			this._treeView.BeginUpdate();
 			string id   =  AppUtilities.GetNextId( this._dataTable, IdColumn );
-			string descending  =  StringTable.bhj( 23807171 );
+			string descending  =  StringTable.GetString( 23807171 );
 			System.Data.DataRow[] rows   =  this._dataTable.Select( string.Empty, OrderColumn + descending );
 			int order   =  0;
 			string s;
@@ -338,7 +338,7 @@ public sealed class DataTreeEditor : UserControl
 		{
 			this._treeView.BeginUpdate();
 			NewItemDialog dialog  =  new NewItemDialog();
-			dialog.Text   =  StringTable.bhj( 23796262 );
+			dialog.Text   =  StringTable.GetString( 23796262 );
 			if( System.Windows.Forms.DialogResult.Cancel == dialog.ShowDialog( this ) )
 			{
 				return null;
@@ -346,7 +346,7 @@ public sealed class DataTreeEditor : UserControl
 			string text   =  dialog.GetInputText();
 			int imageIndex   =  dialog.GetSelectedIndex();
 			string id  =  AppUtilities.GetNextId( this._dataTable, IdColumn );
-			string descending  =  StringTable.bhj( 23807171 );
+			string descending  =  StringTable.GetString( 23807171 );
 			System.Data.DataRow[] rows   =  this._dataTable.Select( string.Empty, OrderColumn + descending );
 			int order  =  0;
 			string s;
@@ -397,7 +397,7 @@ public sealed class DataTreeEditor : UserControl
 				int.TryParse( s, out imageIndex );
 				using( NewItemDialog dialog = new NewItemDialog() )
 				{
-					dialog.Text   =  StringTable.bhj( 23796239 );
+					dialog.Text   =  StringTable.GetString( 23796239 );
 					dialog.SetInputText( text );
 					dialog.SetSelectedIndex( imageIndex );
 					if( System.Windows.Forms.DialogResult.Cancel == dialog.ShowDialog( this ) )
@@ -476,7 +476,7 @@ public sealed class DataTreeEditor : UserControl
 		string order   =  ItemTextColumn;
 		if( descending )
 		{
-			order += StringTable.bhj( 23807171 );
+			order += StringTable.GetString( 23807171 );
 		}
 		this.FillTree( order );
 		this.UpdateOrder();
@@ -792,45 +792,45 @@ public sealed class DataTreeEditor : UserControl
 		toolStripArray[9]   =  this._hiddenToolbarToolStripSeparator;
 		toolStripItems.AddRange( toolStripArray );
 		this._toolStrip.Location   =  new System.Drawing.Point( 0, 24 );
-		this._toolStrip.Name   =  StringTable.bhj( 23806234 );
+		this._toolStrip.Name   =  StringTable.GetString( 23806234 );
 		this._toolStrip.Size   =  new System.Drawing.Size( 200, 25 );
 		this._toolStrip.TabIndex   =  0;
-		this._toolStrip.Text   =  StringTable.bhj( 23806234 );
-		this._windowToolStripSeparator.Name   =  StringTable.bhj( 23806218 );
+		this._toolStrip.Text   =  StringTable.GetString( 23806234 );
+		this._windowToolStripSeparator.Name   =  StringTable.GetString( 23806218 );
 		this._windowToolStripSeparator.Size   =  new System.Drawing.Size( 6, 25 );
 		this._addToolStripButton.DisplayStyle   =  System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this._addToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.bhj( 23806319 ) ) );
+		this._addToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.GetString( 23806319 ) ) );
 		this._addToolStripButton.ImageTransparentColor   =  System.Drawing.Color.Magenta;
-		this._addToolStripButton.Name   =  StringTable.bhj( 23806299 );
+		this._addToolStripButton.Name   =  StringTable.GetString( 23806299 );
 		this._addToolStripButton.Size   =  new System.Drawing.Size( 23, 22 );
-		this._addToolStripButton.Text   =  StringTable.bhj( 23806281 );
+		this._addToolStripButton.Text   =  StringTable.GetString( 23806281 );
 		this._editToolStripButton.DisplayStyle   =  System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this._editToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.bhj( 23807676 ) ) );
+		this._editToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.GetString( 23807676 ) ) );
 		this._editToolStripButton.ImageTransparentColor   =  System.Drawing.Color.Magenta;
-		this._editToolStripButton.Name   =  StringTable.bhj( 23807653 );
+		this._editToolStripButton.Name   =  StringTable.GetString( 23807653 );
 		this._editToolStripButton.Size   =  new System.Drawing.Size( 23, 22 );
-		this._editToolStripButton.Text   =  StringTable.bhj( 23807632 );
+		this._editToolStripButton.Text   =  StringTable.GetString( 23807632 );
 		this._deleteToolStripButton.DisplayStyle   =  System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this._deleteToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.bhj( 23806110 ) ) );
+		this._deleteToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.GetString( 23806110 ) ) );
 		this._deleteToolStripButton.ImageTransparentColor   =  System.Drawing.Color.Magenta;
-		this._deleteToolStripButton.Name   =  StringTable.bhj( 23806085 );
+		this._deleteToolStripButton.Name   =  StringTable.GetString( 23806085 );
 		this._deleteToolStripButton.Size   =  new System.Drawing.Size( 23, 22 );
-		this._deleteToolStripButton.Text   =  StringTable.bhj( 23806198 );
-		this._toolStripSeparator6.Name   =  StringTable.bhj( 23807627 );
+		this._deleteToolStripButton.Text   =  StringTable.GetString( 23806198 );
+		this._toolStripSeparator6.Name   =  StringTable.GetString( 23807627 );
 		this._toolStripSeparator6.Size   =  new System.Drawing.Size( 6, 25 );
 		this._upToolStripButton.DisplayStyle   =  System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this._upToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.bhj( 23806155 ) ) );
+		this._upToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.GetString( 23806155 ) ) );
 		this._upToolStripButton.ImageTransparentColor   =  System.Drawing.Color.Magenta;
-		this._upToolStripButton.Name   =  StringTable.bhj( 23806006 );
+		this._upToolStripButton.Name   =  StringTable.GetString( 23806006 );
 		this._upToolStripButton.Size   =  new System.Drawing.Size( 23, 22 );
-		this._upToolStripButton.Text   =  StringTable.bhj( 23805995 );
+		this._upToolStripButton.Text   =  StringTable.GetString( 23805995 );
 		this._downToolStripButton.DisplayStyle   =  System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-		this._downToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.bhj( 23805978 ) ) );
+		this._downToolStripButton.Image   =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.GetString( 23805978 ) ) );
 		this._downToolStripButton.ImageTransparentColor   =  System.Drawing.Color.Magenta;
-		this._downToolStripButton.Name   =  StringTable.bhj( 23805959 );
+		this._downToolStripButton.Name   =  StringTable.GetString( 23805959 );
 		this._downToolStripButton.Size   =  new System.Drawing.Size( 23, 22 );
-		this._downToolStripButton.Text   =  StringTable.bhj( 23806070 );
-		this._toolStripSeparator8.Name   =  StringTable.bhj( 23807725 );
+		this._downToolStripButton.Text   =  StringTable.GetString( 23806070 );
+		this._toolStripSeparator8.Name   =  StringTable.GetString( 23807725 );
 		this._toolStripSeparator8.Size   =  new System.Drawing.Size( 6, 25 );
 		this._sortToolStripDropDownButton.DisplayStyle   =  System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 		System.Windows.Forms.ToolStripItemCollection dropDownItems   =  this._sortToolStripDropDownButton.DropDownItems;
@@ -838,19 +838,19 @@ public sealed class DataTreeEditor : UserControl
 		dropDownArray[0]   =  this._sortAscendingDropDownItem;
 		dropDownArray[1]   =  this._sortDescendingDropDownItem;
 		dropDownItems.AddRange( dropDownArray );
-		this._sortToolStripDropDownButton.Image  =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.bhj( 23807703 ) ) );
+		this._sortToolStripDropDownButton.Image  =  ( ( System.Drawing.Image )componentResourceManager.GetObject( StringTable.GetString( 23807703 ) ) );
 		this._sortToolStripDropDownButton.ImageTransparentColor   =  System.Drawing.Color.Magenta;
-		this._sortToolStripDropDownButton.Name   =  StringTable.bhj( 23807548 );
+		this._sortToolStripDropDownButton.Name   =  StringTable.GetString( 23807548 );
 		this._sortToolStripDropDownButton.Size   =  new System.Drawing.Size( 29, 22 );
-		this._sortToolStripDropDownButton.Text   =  StringTable.bhj( 23807539 );
-		this._sortAscendingDropDownItem.Name   =  StringTable.bhj( 23807522 );
+		this._sortToolStripDropDownButton.Text   =  StringTable.GetString( 23807539 );
+		this._sortAscendingDropDownItem.Name   =  StringTable.GetString( 23807522 );
 		this._sortAscendingDropDownItem.Size   =  new System.Drawing.Size( 110, 22 );
-		this._sortAscendingDropDownItem.Text   =  StringTable.bhj( 23807504 );
-		this._sortDescendingDropDownItem.Name   =  StringTable.bhj( 23807491 );
+		this._sortAscendingDropDownItem.Text   =  StringTable.GetString( 23807504 );
+		this._sortDescendingDropDownItem.Name   =  StringTable.GetString( 23807491 );
 		this._sortDescendingDropDownItem.Size   =  new System.Drawing.Size( 110, 22 );
-		this._sortDescendingDropDownItem.Text   =  StringTable.bhj( 23807602 );
+		this._sortDescendingDropDownItem.Text   =  StringTable.GetString( 23807602 );
 		this._hiddenToolbarToolStripSeparator.Alignment   =  System.Windows.Forms.ToolStripItemAlignment.Right;
-		this._hiddenToolbarToolStripSeparator.Name   =  StringTable.bhj( 23807581 );
+		this._hiddenToolbarToolStripSeparator.Name   =  StringTable.GetString( 23807581 );
 		this._hiddenToolbarToolStripSeparator.Size   =  new System.Drawing.Size( 6, 25 );
 		System.Windows.Forms.ToolStripItemCollection contextMenuItems   =  this._contextMenuStrip.Items;
 		System.Windows.Forms.ToolStripItem[] contextMenuArray   =  new System.Windows.Forms.ToolStripItem[8];
@@ -863,46 +863,46 @@ public sealed class DataTreeEditor : UserControl
 		contextMenuArray[6]   =  this._toolStripSeparator9;
 		contextMenuArray[7]   =  this._sortToolStripMenuItem;
 		contextMenuItems.AddRange( contextMenuArray );
-		this._contextMenuStrip.Name   =  StringTable.bhj( 23807555 );
+		this._contextMenuStrip.Name   =  StringTable.GetString( 23807555 );
 		this._contextMenuStrip.Size   =  new System.Drawing.Size( 191, 148 );
-		this._addToolStripMenuItem.Name   =  StringTable.bhj( 23807910 );
+		this._addToolStripMenuItem.Name   =  StringTable.GetString( 23807910 );
 		this._addToolStripMenuItem.ShortcutKeys   =  System.Windows.Forms.Keys.N | System.Windows.Forms.Keys.Control;
 		this._addToolStripMenuItem.Size   =  new System.Drawing.Size( 190, 22 );
-		this._addToolStripMenuItem.Text   =  StringTable.bhj( 23807892 );
-		this._editToolStripMenuItem.Name   =  StringTable.bhj( 23807879 );
+		this._addToolStripMenuItem.Text   =  StringTable.GetString( 23807892 );
+		this._editToolStripMenuItem.Name   =  StringTable.GetString( 23807879 );
 		this._editToolStripMenuItem.ShortcutKeys   =  System.Windows.Forms.Keys.R | System.Windows.Forms.Keys.Control;
 		this._editToolStripMenuItem.Size   =  new System.Drawing.Size( 190, 22 );
-		this._editToolStripMenuItem.Text   =  StringTable.bhj( 23807986 );
-		this._deleteToolStripMenuItem.Name   =  StringTable.bhj( 23809077 );
-		this._deleteToolStripMenuItem.ShortcutKeyDisplayString   =  StringTable.bhj( 23809062 );
+		this._editToolStripMenuItem.Text   =  StringTable.GetString( 23807986 );
+		this._deleteToolStripMenuItem.Name   =  StringTable.GetString( 23809077 );
+		this._deleteToolStripMenuItem.ShortcutKeyDisplayString   =  StringTable.GetString( 23809062 );
 		this._deleteToolStripMenuItem.Size   =  new System.Drawing.Size( 190, 22 );
-		this._deleteToolStripMenuItem.Text   =  StringTable.bhj( 23809048 );
-		this._toolStripSeparator7.Name   =  StringTable.bhj( 23807963 );
+		this._deleteToolStripMenuItem.Text   =  StringTable.GetString( 23809048 );
+		this._toolStripSeparator7.Name   =  StringTable.GetString( 23807963 );
 		this._toolStripSeparator7.Size   =  new System.Drawing.Size( 187, 6 );
-		this._upToolStripMenuItem.Name   =  StringTable.bhj( 23809133 );
+		this._upToolStripMenuItem.Name   =  StringTable.GetString( 23809133 );
 		this._upToolStripMenuItem.ShortcutKeys   =  System.Windows.Forms.Keys.Up | System.Windows.Forms.Keys.Control;
 		this._upToolStripMenuItem.Size   =  new System.Drawing.Size( 190, 22 );
-		this._upToolStripMenuItem.Text   =  StringTable.bhj( 23809122 );
-		this._downToolStripMenuItem.Name   =  StringTable.bhj( 23809097 );
+		this._upToolStripMenuItem.Text   =  StringTable.GetString( 23809122 );
+		this._downToolStripMenuItem.Name   =  StringTable.GetString( 23809097 );
 		this._downToolStripMenuItem.ShortcutKeys   =  System.Windows.Forms.Keys.Down | System.Windows.Forms.Keys.Control;
 		this._downToolStripMenuItem.Size   =  new System.Drawing.Size( 190, 22 );
-		this._downToolStripMenuItem.Text   =  StringTable.bhj( 23807800 );
-		this._toolStripSeparator9.Name   =  StringTable.bhj( 23807783 );
+		this._downToolStripMenuItem.Text   =  StringTable.GetString( 23807800 );
+		this._toolStripSeparator9.Name   =  StringTable.GetString( 23807783 );
 		this._toolStripSeparator9.Size   =  new System.Drawing.Size( 187, 6 );
 		System.Windows.Forms.ToolStripItemCollection sortMenuItems   =  this._sortToolStripMenuItem.DropDownItems;
 		System.Windows.Forms.ToolStripItem[] sortMenuArray   =  new System.Windows.Forms.ToolStripItem[2];
 		sortMenuArray[0]   =  this._sortAscendingToolStripMenuItem;
 		sortMenuArray[1]   =  this._sortDescendingToolStripMenuItem;
 		sortMenuItems.AddRange( sortMenuArray );
-		this._sortToolStripMenuItem.Name   =  StringTable.bhj( 23807748 );
+		this._sortToolStripMenuItem.Name   =  StringTable.GetString( 23807748 );
 		this._sortToolStripMenuItem.Size   =  new System.Drawing.Size( 190, 22 );
-		this._sortToolStripMenuItem.Text   =  StringTable.bhj( 23807867 );
-		this._sortAscendingToolStripMenuItem.Name   =  StringTable.bhj( 23807842 );
+		this._sortToolStripMenuItem.Text   =  StringTable.GetString( 23807867 );
+		this._sortAscendingToolStripMenuItem.Name   =  StringTable.GetString( 23807842 );
 		this._sortAscendingToolStripMenuItem.Size   =  new System.Drawing.Size( 110, 22 );
-		this._sortAscendingToolStripMenuItem.Text   =  StringTable.bhj( 23807504 );
-		this._sortDescendingToolStripMenuItem.Name   =  StringTable.bhj( 23807820 );
+		this._sortAscendingToolStripMenuItem.Text   =  StringTable.GetString( 23807504 );
+		this._sortDescendingToolStripMenuItem.Name   =  StringTable.GetString( 23807820 );
 		this._sortDescendingToolStripMenuItem.Size   =  new System.Drawing.Size( 110, 22 );
-		this._sortDescendingToolStripMenuItem.Text   =  StringTable.bhj( 23807602 );
+		this._sortDescendingToolStripMenuItem.Text   =  StringTable.GetString( 23807602 );
 		this._imageList.ColorDepth   =  System.Windows.Forms.ColorDepth.Depth32Bit;
 		this._imageList.ImageSize   =  new System.Drawing.Size( 16, 16 );
 		this._imageList.TransparentColor   =  System.Drawing.Color.Transparent;
@@ -911,7 +911,7 @@ public sealed class DataTreeEditor : UserControl
 		this._treeView.ItemHeight   =  18;
 		this._treeView.LabelEdit   =  true;
 		this._treeView.Location   =  new System.Drawing.Point( 8, 56 );
-		this._treeView.Name   =  StringTable.bhj( 23807167 );
+		this._treeView.Name   =  StringTable.GetString( 23807167 );
 		this._treeView.ShowLines   =  false;
 		this._treeView.ShowRootLines   =  false;
 		this._treeView.Size   =  new System.Drawing.Size( 144, 120 );
@@ -920,20 +920,20 @@ public sealed class DataTreeEditor : UserControl
 		this._header.Dock   =  System.Windows.Forms.DockStyle.Top;
 		this._header.ForeColor   =  System.Drawing.Color.White;
 		this._header.Location   =  new System.Drawing.Point( 0, 0 );
-		this._header.Name   =  StringTable.bhj( 23807150 );
+		this._header.Name   =  StringTable.GetString( 23807150 );
 		this._header.SetShowBottomBar( true );
 		this._header.SetShowLeftBar( true );
 		this._header.SetShowRightBar( true );
 		this._header.Size   =  new System.Drawing.Size( 200, 24 );
 		this._header.TabIndex   =  0;
 		this._header.TabStop   =  false;
-		this._header.SetTitle( StringTable.bhj( 23810046 ) );
+		this._header.SetTitle( StringTable.GetString( 23810046 ) );
 		base.AutoScaleDimensions   =  new System.Drawing.SizeF( 6f, 12f );
 		base.AutoScaleMode   =  System.Windows.Forms.AutoScaleMode.Font;
 		base.Controls.Add( this._treeView );
 		base.Controls.Add( this._toolStrip );
 		base.Controls.Add( this._header );
-		base.Name   =  StringTable.bhj( 23807135 );
+		base.Name   =  StringTable.GetString( 23807135 );
 		base.Size   =  new System.Drawing.Size( 200, 200 );
 		this._toolStrip.ResumeLayout( false );
 		this._toolStrip.PerformLayout();
