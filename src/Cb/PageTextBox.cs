@@ -137,9 +137,7 @@ internal sealed class PageTextBox : TextBox {
 
         //表示文字列を記憶
         this.Tag = this.Text;
-        string currentText = this.Text;
-        string source = currentText;
-        string indexText; indexText = source.Split('/')[0].Trim(); this.Text = indexText;
+        this.Text = this.Text.Split('/')[0].Trim();
         this.MaxLength = this.pageCount.ToString().Length;
     }
 
@@ -188,8 +186,7 @@ internal sealed class PageTextBox : TextBox {
     /// </summary>
     private void UpdateText() {
 
-        string text; text = this.pageIndex.ToString() + StringTable.GetString(23812121) + this.pageCount.ToString();
-        this.Text = text;
+        this.Text = this.pageIndex.ToString() + StringTable.GetString(23812121) + this.pageCount.ToString();
     }
 
     #endregion
