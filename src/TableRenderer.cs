@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Data;
-using GridVerticalAlign = DisplayMode;
 
 /// <summary>
 /// 將資料表繪製成格線表格
@@ -190,7 +189,7 @@ internal sealed class TableRenderer
 			x1 = x0;
 			float rowHeight = rowObject.GetHeight();
 			StringAlignment rowVerticalAlignment = StringAlignment.Near;
-			switch (rowObject.GetDisplayMode())
+			switch (rowObject.GetVerticalAlign())
 			{
 				case GridVerticalAlign.Top:
 					rowVerticalAlignment = StringAlignment.Near;

@@ -1,12 +1,12 @@
 internal sealed class ViewSettings
 {
     private float height;
-    private DisplayMode displayMode;
+    private GridVerticalAlign verticalAlign;
 
     public ViewSettings()
     {
         height = 15f;
-        displayMode = DisplayMode.Standard;
+        verticalAlign = GridVerticalAlign.Standard;
     }
 
     public float GetHeight()
@@ -19,13 +19,13 @@ internal sealed class ViewSettings
         height = value;
     }
 
-    public DisplayMode GetDisplayMode()
+    public GridVerticalAlign GetVerticalAlign()
     {
-        return displayMode;
+        return verticalAlign;
     }
 
-    public void SetDisplayMode(DisplayMode value)
+    public void SetVerticalAlign(GridVerticalAlign value)
     {
-        displayMode = value;
+        verticalAlign = value;
     }
 }

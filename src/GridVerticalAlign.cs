@@ -1,7 +1,7 @@
 /// <summary>
 /// Vertical alignment of a table row; Standard is the top.
 /// </summary>
-internal enum DisplayMode
+internal enum GridVerticalAlign
 {
     Standard = 0,
     Top,
