@@ -1375,10 +1375,10 @@ public sealed class ExplorerControl : System.Windows.Forms.UserControl
     private void ApplyIconSource(IconSource source)
     {
         ImageCache.SetIconSource(source);
-        this.treeViewSources.GetImageList().Images.RemoveByKey(TreeEditorControl.ItemImageKey);
+        this.treeViewSources.GetImageList().Images.RemoveByKey(TreeEditorControl.GroupImageKey);
         IconLibrary library = new IconLibrary();
         System.Drawing.Image image = library.GetStateImage(source);
-        this.treeViewSources.GetImageList().Images.Add(TreeEditorControl.ItemImageKey, image);
+        this.treeViewSources.GetImageList().Images.Add(TreeEditorControl.GroupImageKey, image);
         this.treeViewSources.RefreshImageKeys();
     }
 

@@ -1499,11 +1499,11 @@ internal sealed class MainForm : BaseDialog {
                 link = (RecordData) node.Tag;
                 link.SetTitle(nodeText);
                 string imageKey = node.ImageKey;
-                bool isGroupKey = TreeEditorControl.IsGroupKey(imageKey);
+                bool isRecordKey = TreeEditorControl.IsRecordKey(imageKey);
                 ToolStripMenuItem menuItem = new ToolStripMenuItem(AppUtilities.ReplaceSpecialChars(nodeText));
                 menuItem.Image = images.Images[imageKey];
                 parentItem.DropDownItems.Add(menuItem);
-                if (isGroupKey) {
+                if (isRecordKey) {
                     menuItem.Tag = link;
                     menuItem.Click += new EventHandler(this.LinkMenuItem_Click);
                 } else {

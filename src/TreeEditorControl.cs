@@ -135,7 +135,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
     private System.Windows.Forms.ImageList imageList;
 
     internal static readonly string RootImageKey = StringTable.GetString(23809747);
-    internal static readonly string ItemImageKey = StringTable.GetString(23809734);
+    internal static readonly string GroupImageKey = StringTable.GetString(23809734);
     internal static readonly string FolderImageKey = StringTable.GetString(23809631);
     internal static readonly string DocumentImageKey = StringTable.GetString(23809589);
     internal static readonly string ReportImageKey = StringTable.GetString(23809576);
@@ -478,7 +478,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         if (node != null)
         {
             string imageKey = node.ImageKey;
-            if (IsGroupKey(imageKey))
+            if (IsRecordKey(imageKey))
             {
                 bChanged = true;
             }
@@ -552,7 +552,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
         // グループ選択時は追加しない
         string imageKey = targetnode.ImageKey;
-        if (IsGroupKey(imageKey))
+        if (IsRecordKey(imageKey))
         {
             return false;
         }
@@ -588,7 +588,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         addnode.Tag = nodeData;
 
         // ノードに画像を設定する
-        string key = ItemImageKey;
+        string key = GroupImageKey;
         addnode.ImageKey = key;
         addnode.SelectedImageKey = key;
 
@@ -794,7 +794,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
         string addnodetext = String.Empty;
         string imageKey = selnode.ImageKey;
-        if (IsGroupKey(imageKey))
+        if (IsRecordKey(imageKey))
         {
             addnodetext += Resource1._291_00062 + nodeName + Resource1._291_00060;
             addnodetext += Resource1._291_00068;
@@ -987,7 +987,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
     {
         TreeNode target = node;
         string imageKey = node.ImageKey;
-        if (IsGroupKey(imageKey))
+        if (IsRecordKey(imageKey))
         {
             target = node.Parent;
         }
@@ -1395,7 +1395,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
             TreeNode n = e.Node;
             string imageKey = n.ImageKey;
-            if (IsGroupKey(imageKey))
+            if (IsRecordKey(imageKey))
             {
                 if (null != this._GroupSelectedEventHandler)
                 {
@@ -1490,8 +1490,8 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         if (e.Button != MouseButtons.Left) { return; }
 
         string imageKey = e.Node.ImageKey;
-        bool isGroup = IsGroupKey(imageKey);
-        if (!isGroup) { return; }
+        bool isRecord = IsRecordKey(imageKey);
+        if (!isRecord) { return; }
 
         if (this.treeView.SelectedNode != e.Node)
         {
@@ -1680,7 +1680,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
             bool bFloder = false;
             string imageKey = currentTreenode.ImageKey;
-            if (IsGroupKey(imageKey))
+            if (IsRecordKey(imageKey))
             {
                 bFloder = true;
             }
@@ -1825,7 +1825,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
             bool bFloder = false;
             string imageKey = curreentNode.ImageKey;
-            if (IsGroupKey(imageKey))
+            if (IsRecordKey(imageKey))
             {
                 bFloder = true;
             }
@@ -1901,7 +1901,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
             bool bFloder = false;
             string imageKey = null == currentTreenode ? null : currentTreenode.ImageKey;
-            if (IsGroupKey(imageKey))
+            if (IsRecordKey(imageKey))
             {
                 bFloder = true;
             }
@@ -2053,7 +2053,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
 
             bool bFloder = false;
             string imageKey = currentTreenode.ImageKey;
-            if (IsGroupKey(imageKey))
+            if (IsRecordKey(imageKey))
             {
                 bFloder = true;
             }
@@ -2120,7 +2120,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
         return false;
     }
 
-    internal static bool IsGroupKey(string imageKey)
+    internal static bool IsRecordKey(string imageKey)
     {
         if (DocumentImageKey == imageKey
             || ReportImageKey == imageKey
@@ -2234,7 +2234,7 @@ internal sealed class TreeEditorControl : System.Windows.Forms.UserControl
             e.Node.Text = tmp;
 
             string imageKey = e.Node.ImageKey;
-            if (IsGroupKey(imageKey))
+            if (IsRecordKey(imageKey))
             {
                 if (null != this._GroupLabelEditedEventHandler)
                 {

@@ -292,7 +292,7 @@ public class HistoryTests : IDisposable
     {
         Modal.Guard();
         DataTable links = LinkTests.NewTable();
-        links.Rows.Add("Web", 1, 0, "00000000-00000000", "00000001", 0, 0, "00000000", true, TreeEditorControl.ItemImageKey, "", "", "", "", "0");
+        links.Rows.Add("Web", 1, 0, "00000000-00000000", "00000001", 0, 0, "00000000", true, TreeEditorControl.GroupImageKey, "", "", "", "", "0");
         settings.SetTable(links);
         settings.SetMonitoringEnabled(true);
         CopyImage(Picture());
@@ -324,7 +324,7 @@ public class HistoryTests : IDisposable
     public void LayoutAndLibraryStateComeBackAsMainFormRestoresThem()
     {
         DataTable links = LinkTests.NewTable();
-        links.Rows.Add("Web", 1, 0, "00000000-00000000", "00000001", 0, 0, "00000000", false, TreeEditorControl.ItemImageKey, "", "", "", "", "0");
+        links.Rows.Add("Web", 1, 0, "00000000-00000000", "00000001", 0, 0, "00000000", false, TreeEditorControl.GroupImageKey, "", "", "", "", "0");
         settings.SetTable(links);
         settings.SetPrimaryCaption("My links");
         settings.SetSecondaryCaption("00000001");

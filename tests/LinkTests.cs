@@ -25,9 +25,9 @@ public class LinkTests : IDisposable
         tree = explorer.GetTreeControl();
         // Web (1) holds News (2), which holds Daily (3, a note); Logo (4, an image) sits beside Web.
         DataTable table = NewTable();
-        Row(table, "Web", "00000001", TreeEditorControl.ItemImageKey, NodeKind.None, "", 0);
+        Row(table, "Web", "00000001", TreeEditorControl.GroupImageKey, NodeKind.None, "", 0);
         Row(table, "Logo", "00000004", TreeEditorControl.TableImageKey, NodeKind.Image, "", 1);
-        Row(table, "News", "00000002", TreeEditorControl.ItemImageKey, NodeKind.None, "", 0, 0);
+        Row(table, "News", "00000002", TreeEditorControl.GroupImageKey, NodeKind.None, "", 0, 0);
         Row(table, "Daily", "00000003", TreeEditorControl.DocumentImageKey, NodeKind.Text, "Read the news daily", 0, 0, 0);
         explorer.SetDataTable(table);
     }
@@ -130,7 +130,7 @@ public class LinkTests : IDisposable
         TreeNode item = tree.GetTree().SelectedNode;
 
         Assert.Equal(new[] { "Web", "Logo", "Mail" }, Texts(tree.GetRootNode()));
-        Assert.Equal(new[] { "00000005", TreeEditorControl.ItemImageKey }, new[] { Record(folder).GetName(), folder.ImageKey });
+        Assert.Equal(new[] { "00000005", TreeEditorControl.GroupImageKey }, new[] { Record(folder).GetName(), folder.ImageKey });
         Assert.Same(folder, item.Parent);
         Assert.Equal(new[] { "Search", "00000006", "https://example.com/", TreeEditorControl.DocumentImageKey },
             new[] { item.Text, Record(item).GetName(), Record(item).GetDescription(), item.ImageKey });
