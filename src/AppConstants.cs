@@ -119,8 +119,8 @@ internal sealed class AppConstants {
   internal readonly static string AppConstant83 = StringTable.GetString(23820626);
 
   // 날짜 범위 선택기의 표시 형식 (체크 박스 있음 / 없음).
-  internal readonly static string AL_00283 = "yyyy/MM/dd(ddd)";
-  internal readonly static string AD_00020 = "yyyy年MM月dd日(ddd)";
+  internal readonly static string CheckableDateFormat = "yyyy/MM/dd(ddd)";
+  internal readonly static string DateFormat = "yyyy年MM月dd日(ddd)";
 
   internal static decimal AppConstant84 = 1024m;
 

@@ -110,11 +110,11 @@ internal sealed class DateRangePicker : UserControl {
         dptEnd.ShowCheckBox = _hasCheckBox;
 
         if (_hasCheckBox) {
-            dptBegin.CustomFormat = AppConstants.AL_00283;
-            dptEnd.CustomFormat = AppConstants.AL_00283;
+            dptBegin.CustomFormat = AppConstants.CheckableDateFormat;
+            dptEnd.CustomFormat = AppConstants.CheckableDateFormat;
         } else {
-            dptBegin.CustomFormat = AppConstants.AD_00020;
-            dptEnd.CustomFormat = AppConstants.AD_00020;
+            dptBegin.CustomFormat = AppConstants.DateFormat;
+            dptEnd.CustomFormat = AppConstants.DateFormat;
         }
     }
 
