@@ -63,13 +63,13 @@ internal sealed class PrintSettings : Component {
     _HeaderFooterAlign = HeaderFooterAlignment.Left;
 
     _HeaderFormat = String.Empty;
-    _HeaderHeight = 30.0f;
+    _HeaderHeight = AppConstants.PrintMargin;
     _TopText = String.Empty;
-    _TopMargin = 30.0f;
-    _BottomMargin = 30.0f;
+    _TopMargin = AppConstants.PrintMargin;
+    _BottomMargin = AppConstants.PrintMargin;
     _BottomText = String.Empty;
-    _LeftMargin = 30.0f;
-    _RightMargin = 30.0f;
+    _LeftMargin = AppConstants.PrintMargin;
+    _RightMargin = AppConstants.PrintMargin;
 
     _PaperKind = System.Drawing.Printing.PaperKind.A4;
     _Landscape = false;
