@@ -1160,8 +1160,7 @@ public sealed class RichTextEditor2 : TextUserControl {
 
 			bool result = false;
 
-			int len_selrtf = editor.SelectionLength;
-			if (0 < len_selrtf) {
+			if (0 < editor.SelectionLength) {
 				editor.Copy();
 		 result = true;
 			}
