@@ -939,7 +939,51 @@ public sealed class RichTextEditor2 : TextUserControl {
 			saveAsMenuItem.Click += new System.EventHandler(this.SaveAsMenuItemClick);
 			replaceMenuItem.Click += new System.EventHandler(this.ReplaceMenuItemClick);
 			copyPasteMenuItem.Click += new System.EventHandler(this.CopyPasteMenuItemClick);
+			// 編集、書式、色、配置、箇条書き、日付の挿入
+			undoMenuItem.Click += delegate { editor.Undo(); };
+			redoMenuItem.Click += delegate { editor.Redo(); };
+			cutMenuItem.Click += delegate { editor.Cut(); };
+			pasteMenuItem.Click += delegate { editor.Paste(); };
+			boldMenuItem.Click += delegate { ToggleFontStyle(FontStyle.Bold); };
+			italicMenuItem.Click += delegate { ToggleFontStyle(FontStyle.Italic); };
+			underlineMenuItem.Click += delegate { ToggleFontStyle(FontStyle.Underline); };
+			strikeoutMenuItem.Click += delegate { ToggleFontStyle(FontStyle.Strikeout); };
+			colorMenuItem1.Click += delegate { editor.SelectionColor = Color.Red; };
+			colorMenuItem2.Click += delegate { editor.SelectionColor = Color.Orange; };
+			colorMenuItem3.Click += delegate { editor.SelectionColor = Color.Yellow; };
+			colorMenuItem4.Click += delegate { editor.SelectionColor = Color.Green; };
+			colorMenuItem5.Click += delegate { editor.SelectionColor = Color.Blue; };
+			colorMenuItem6.Click += delegate { editor.SelectionColor = Color.Purple; };
+			colorMenuItem7.Click += delegate { editor.SelectionColor = Color.Pink; };
+			colorMenuItem8.Click += delegate { editor.SelectionColor = Color.Gray; };
+			colorMenuItem9.Click += delegate { editor.SelectionColor = Color.Black; };
+			colorMenuItem10.Click += delegate {
+				using (ColorDialog dialog = new ColorDialog()) {
+					dialog.Color = editor.SelectionColor;
+					if (DialogResult.OK == dialog.ShowDialog(this)) {
+						editor.SelectionColor = dialog.Color;
+					}
+				}
+			};
+			alignLeftMenuItem.Click += delegate { editor.SelectionAlignment = HorizontalAlignment.Left; };
+			alignCenterMenuItem.Click += delegate { editor.SelectionAlignment = HorizontalAlignment.Center; };
+			alignRightMenuItem.Click += delegate { editor.SelectionAlignment = HorizontalAlignment.Right; };
+			bulletMenuItem.Click += delegate { editor.SelectionBullet = !editor.SelectionBullet; };
+			shortDateMenuItem.Click += delegate { editor.SelectedText = DateTime.Now.ToString(AppConstants.ShortDateFormat); };
+			longTimeMenuItem.Click += delegate { editor.SelectedText = DateTime.Now.ToString(AppConstants.LongTimeFormat); };
+			customDateMenuItem.Click += delegate {
+				using (DateFormatDialog dialog = new DateFormatDialog()) {
+					if (DialogResult.OK == dialog.ShowDialog(this)) {
+						editor.SelectedText = dialog.GetPreviewText();
+					}
+				}
+			};
+		}
 
+		// 選択範囲の文字スタイル (太字など) を切り替える
+		private void ToggleFontStyle(FontStyle style) {
+			Font font = editor.SelectionFont ?? editor.Font;
+			editor.SelectionFont = new Font(font, font.Style ^ style);
 		}
 
 		// メニューのアイコンイメージを設定

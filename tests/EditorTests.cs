@@ -207,6 +207,31 @@ public class EditorTests : IDisposable
     }
 
     [Fact]
+    public void ViewersMenuFormatsColoursAlignsCutsAndPastesTheSelection()
+    {
+        RichTextEditor2 viewer = new RichTextEditor2();
+        RichTextBox box = viewer.GetEditor();
+        box.Text = "hello world";
+        Func<int, ToolStripMenuItem> item = id => MenuItem(viewer.ContextMenuStrip.Items, i => i.Text == StringTable.GetString(id));
+
+        box.Select(0, 5);
+        MenuItem(viewer.ContextMenuStrip.Items, i => i.ShortcutKeys == (Keys.Control | Keys.B)).PerformClick();
+        item(23819015).PerformClick();
+        item(23818642).PerformClick();
+        box.Select(0, 5);
+        Assert.Equal(Color.Red.ToArgb(), box.SelectionColor.ToArgb());
+        Assert.Equal(HorizontalAlignment.Center, box.SelectionAlignment);
+        Assert.True(IsBold(box, 0, 5));
+        Assert.False(IsBold(box, 6, 5));
+
+        box.Select(6, 5);
+        item(23797940).PerformClick();
+        box.Select(0, 0);
+        item(23797888).PerformClick();
+        Assert.Equal("worldhello ", box.Text.TrimEnd('\n'));
+    }
+
+    [Fact]
     public void CancellingTheEditDialogHandsNothingBack()
     {
         RichTextEditor2 viewer = new RichTextEditor2();
