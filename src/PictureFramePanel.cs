@@ -910,8 +910,11 @@ public sealed class PictureFramePanel
         {
             this.Cursor = Cursors.WaitCursor;
 
-            // クリップボードへコピー
-            this.CopyImageToClipboard();
+            // 実寸表示とパネルに合わせた拡大/縮小表示を切り替える
+            bool fit = this.pictureBox.Dock != DockStyle.Fill;
+            this.pictureBox.SizeMode = fit ? PictureBoxSizeMode.Zoom : PictureBoxSizeMode.Normal;
+            this.pictureBox.Dock = fit ? DockStyle.Fill : DockStyle.None;
+            this.SetImage(this.image);
         }
         catch (Exception exception)
         {

@@ -254,7 +254,12 @@ public class LinkTests : IDisposable
         Record(Node("00000004")).SetUrl(AppUtilities.ImageToBase64(new Bitmap(5, 3)));
         Select("00000004");
         Assert.Equal(new[] { "Image", "Note" }, Tabs());
-        Assert.Equal(new Size(5, 3), ((PictureBox)Part<PictureFramePanel>("imagePanel").Controls.Find("pictureBox", true)[0]).Image.Size);
+        PictureBox picture = (PictureBox)Part<PictureFramePanel>("imagePanel").Controls.Find("pictureBox", true)[0];
+        Assert.Equal(new Size(5, 3), picture.Image.Size);
+        Part<PictureFramePanel>("imagePanel").ContextMenuStrip.Items["menuItem_ChangeSize"].PerformClick();
+        Assert.Equal(new[] { picture.Parent.ClientSize, picture.Parent.ClientSize }, new[] { picture.Size, picture.ClientSize });
+        Part<PictureFramePanel>("imagePanel").ContextMenuStrip.Items["menuItem_ChangeSize"].PerformClick();
+        Assert.Equal(new Size(5, 3), picture.Size);
 
         Select("00000001");
         Assert.Equal(new[] { "Web" }, Tabs());
