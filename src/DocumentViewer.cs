@@ -820,10 +820,15 @@ public sealed class UrlInputDialog : OkCancelDialog
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                if (AppUtilities.TryOpenFile(AppConstants.AppConstant82) == false)
+                using (OpenFileDialog dialog = new OpenFileDialog())
                 {
-                    AppUtilities.ShowInfo(this, "文字コードが見つかりません、タイトル");
-                    return;
+                    dialog.Title = AppConstants.OpenDialogTitle;
+                    dialog.Filter = AppConstants.HtmlFileFilter;
+                    if (DialogResult.Cancel == dialog.ShowDialog(this))
+                    {
+                        return;
+                    }
+                    txb_filename.Text = dialog.FileName;
                 }
             }
             catch { }

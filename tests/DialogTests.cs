@@ -150,14 +150,20 @@ public class DialogTests
     {
         UrlInputDialog dialog = new UrlInputDialog();
         bool image = false;
+        string page = Path.Combine(Path.GetTempPath(), "index.html"), picked = null;
+        File.WriteAllText(page, "<p>hi</p>");
         DialogResult result = Run(dialog, d =>
         {
+            LinkTests.AnswerFileDialog(page, "Open");
+            MiscUi.All<Button>(d).Single(b => b.Image != null).PerformClick();
+            picked = MiscUi.All<TextBox>(d).Single().Text;
             MiscUi.All<TextBox>(d).Single().Text = "https://example.org/index.html";
             image = MiscUi.All<Button>(d).Any(b => b.Image != null);
             MiscUi.All<Button>(d).Single(b => b.Text == "OK").PerformClick();
         });
         Assert.Equal(DialogResult.OK, result);
         Assert.Equal("https://example.org/index.html", dialog.GetUrl());
+        Assert.Equal(page, picked);
         Assert.True(image);
     }
 
