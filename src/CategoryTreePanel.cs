@@ -189,7 +189,7 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
         this.btnNewCategory.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnNewCategory.Name = "btnNewCategory";
         this.btnNewCategory.Size = new System.Drawing.Size(23, 22);
-        this.btnNewCategory.Text = "Create New Category";
+        this.btnNewCategory.Text = "Rename";
         // 
         // btnCut
         // 
@@ -198,7 +198,7 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
         this.btnCut.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnCut.Name = "btnCut";
         this.btnCut.Size = new System.Drawing.Size(23, 22);
-        this.btnCut.Text = "Cut Selection";
+        this.btnCut.Text = "Delete";
         // 
         // toolStripSeparator2
         // 
@@ -212,7 +212,7 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
         this.btnPaste.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnPaste.Name = "btnPaste";
         this.btnPaste.Size = new System.Drawing.Size(23, 22);
-        this.btnPaste.Text = "Paste";
+        this.btnPaste.Text = "Move Up";
         // 
         // btnCopy
         // 
@@ -221,7 +221,7 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
         this.btnCopy.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnCopy.Name = "btnCopy";
         this.btnCopy.Size = new System.Drawing.Size(23, 22);
-        this.btnCopy.Text = "Copy";
+        this.btnCopy.Text = "Move Down";
         // 
         // toolStripSeparator3
         // 
@@ -291,7 +291,7 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
         this.mnuProperties.Name = "btnProperties";
         this.mnuProperties.ShortcutKeyDisplayString = "";
         this.mnuProperties.Size = new System.Drawing.Size(190, 22);
-        this.mnuProperties.Text = "Properties";
+        this.mnuProperties.Text = "Delete";
         // 
         // mnuSeparator1
         // 
@@ -303,14 +303,14 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
         this.mnuCopyToClipboard.Name = "copyToClipboardToolStripMenuItem";
         this.mnuCopyToClipboard.ShortcutKeys = ((System.Windows.Forms.Keys) ((((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.MButton) | System.Windows.Forms.Keys.Space) | System.Windows.Forms.Keys.Control)));
         this.mnuCopyToClipboard.Size = new System.Drawing.Size(190, 22);
-        this.mnuCopyToClipboard.Text = "Copy To Clipboard";
+        this.mnuCopyToClipboard.Text = "Move Up";
         // 
         // mnuRemove
         // 
         this.mnuRemove.Name = "btnRemove";
         this.mnuRemove.ShortcutKeys = ((System.Windows.Forms.Keys) ((((System.Windows.Forms.Keys.Back | System.Windows.Forms.Keys.Space) | System.Windows.Forms.Keys.Space) | System.Windows.Forms.Keys.Control)));
         this.mnuRemove.Size = new System.Drawing.Size(190, 22);
-        this.mnuRemove.Text = "Remove";
+        this.mnuRemove.Text = "Move Down";
         // 
         // mnuSeparator2
         // 
@@ -324,7 +324,7 @@ public sealed class CategoryTreePanel : System.Windows.Forms.UserControl
         this.mnuSortDescending});
         this.mnuExpand.Name = "expandToolStripMenuItem";
         this.mnuExpand.Size = new System.Drawing.Size(190, 22);
-        this.mnuExpand.Text = "Expand";
+        this.mnuExpand.Text = "Sort";
         // 
         // mnuSortAscending
         // 

@@ -214,6 +214,8 @@ public class ListEditorTests : IDisposable
         TreeView tree = panel.GetTreeView();
         string removed = null;
         panel.AddItemAction((sender, e) => removed = e.GetValue());
+        Assert.Equal(new[] { "Rename", "Delete", "Move Up", "Move Down" }, new[] { 2, 3, 5, 6 }.Select(i => tools.Items[i].Text));
+        Assert.Equal(new[] { "New", "Rename", "Delete", "", "Move Up", "Move Down", "", "Sort" }, tree.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
 
         tools.Items[1].PerformClick();
         tree.Controls.OfType<TextBox>().First().Text = "Delta";
