@@ -820,16 +820,12 @@ public sealed class UrlInputDialog : OkCancelDialog
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                using (OpenFileDialog dialog = new OpenFileDialog())
+                string fileName = AppUtilities.ShowOpenDialog(AppConstants.HtmlFileFilter, this);
+                if (fileName.Length == 0)
                 {
-                    dialog.Title = AppConstants.OpenDialogTitle;
-                    dialog.Filter = AppConstants.HtmlFileFilter;
-                    if (DialogResult.Cancel == dialog.ShowDialog(this))
-                    {
-                        return;
-                    }
-                    txb_filename.Text = dialog.FileName;
+                    return;
                 }
+                txb_filename.Text = fileName;
             }
             catch { }
         }
